@@ -1,0 +1,17 @@
+/// <summary>
+/// Callbacks from the software-update and release-note windows.
+/// </summary>
+public interface ISoftwareUpdateEventListener
+{
+    /// <summary>
+    /// The argument is the path of the downloaded installer to run.
+    /// </summary>
+    void updateHeadSetup(string f_hStrFileDownloadLocn);
+    void manuallyCheckForApplicnUpdates();
+    void displayReleaseNote(string f_hStrReleaseNoteFile);
+    /// <summary>
+    /// Both close callbacks let the owner release its references to those windows.
+    /// </summary>
+    void releaseNoteWndClosed();
+    void SWUpdateWndClosed();
+}
