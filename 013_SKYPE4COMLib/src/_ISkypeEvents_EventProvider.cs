@@ -74,8 +74,9 @@ namespace SKYPE4COMLib
       }
 
       // Add / remove methods for each method on the current source interface.
-      public void add_Command(_ISkypeEvents_CommandEventHandler handler)
+      public event _ISkypeEvents_CommandEventHandler Command { add
       {
+          _ISkypeEvents_CommandEventHandler handler = value;
           // Every add and remove on this provider locks on the instance itself, including the lazy
           // Init, so two first subscriptions racing each other cannot both create a connection
           // point. Outside code that locks on the same instance blocks them as well.
@@ -119,8 +120,9 @@ namespace SKYPE4COMLib
       /// list order. Removing a handler that was never added, or removing before any add, leaves
       /// everything unchanged.
       /// </summary>
-      public void remove_Command(_ISkypeEvents_CommandEventHandler handler)
+      remove
       {
+          _ISkypeEvents_CommandEventHandler handler = value;
           // Takes the same lock as every add, so the list and the connection point are never
           // changed halfway through by another thread.
           Monitor.Enter(this);
@@ -178,11 +180,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to Reply through a new helper with only m_ReplyDelegate set.
       /// </summary>
-      public void add_Reply(_ISkypeEvents_ReplyEventHandler handler)
+      public event _ISkypeEvents_ReplyEventHandler Reply { add
       {
+          _ISkypeEvents_ReplyEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -216,8 +220,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Removes one matching Reply helper. A handler that is not found is ignored.
       /// </summary>
-      public void remove_Reply(_ISkypeEvents_ReplyEventHandler handler)
+      remove
       {
+          _ISkypeEvents_ReplyEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -266,12 +271,14 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to Error. Each call opens a separate connection, even for a handler
       /// that is already subscribed.
       /// </summary>
-      public void add_Error(_ISkypeEvents_ErrorEventHandler handler)
+      public event _ISkypeEvents_ErrorEventHandler Error { add
       {
+          _ISkypeEvents_ErrorEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -306,8 +313,9 @@ namespace SKYPE4COMLib
       /// Removes the first helper whose m_ErrorDelegate equals handler. If none matches, it does
       /// nothing.
       /// </summary>
-      public void remove_Error(_ISkypeEvents_ErrorEventHandler handler)
+      remove
       {
+          _ISkypeEvents_ErrorEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -356,11 +364,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to AttachmentStatus. Init runs only if no connection point exists yet.
       /// </summary>
-      public void add_AttachmentStatus(_ISkypeEvents_AttachmentStatusEventHandler handler)
+      public event _ISkypeEvents_AttachmentStatusEventHandler AttachmentStatus { add
       {
+          _ISkypeEvents_AttachmentStatusEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -395,8 +405,9 @@ namespace SKYPE4COMLib
       /// Removes one AttachmentStatus subscription per call, even when the same handler was added
       /// more than once.
       /// </summary>
-      public void remove_AttachmentStatus(_ISkypeEvents_AttachmentStatusEventHandler handler)
+      remove
       {
+          _ISkypeEvents_AttachmentStatusEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -445,11 +456,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to ConnectionStatus through its own sink helper and cookie.
       /// </summary>
-      public void add_ConnectionStatus(_ISkypeEvents_ConnectionStatusEventHandler handler)
+      public event _ISkypeEvents_ConnectionStatusEventHandler ConnectionStatus { add
       {
+          _ISkypeEvents_ConnectionStatusEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -483,8 +496,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Unsubscribes one ConnectionStatus handler. Calling it when the list is null does nothing.
       /// </summary>
-      public void remove_ConnectionStatus(_ISkypeEvents_ConnectionStatusEventHandler handler)
+      remove
       {
+          _ISkypeEvents_ConnectionStatusEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -533,11 +547,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to UserStatus. A handler added twice needs two removes.
       /// </summary>
-      public void add_UserStatus(_ISkypeEvents_UserStatusEventHandler handler)
+      public event _ISkypeEvents_UserStatusEventHandler UserStatus { add
       {
+          _ISkypeEvents_UserStatusEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -570,8 +586,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Removes the first UserStatus helper whose delegate equals handler.
       /// </summary>
-      public void remove_UserStatus(_ISkypeEvents_UserStatusEventHandler handler)
+      remove
       {
+          _ISkypeEvents_UserStatusEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -620,11 +637,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to OnlineStatus with a dedicated sink helper.
       /// </summary>
-      public void add_OnlineStatus(_ISkypeEvents_OnlineStatusEventHandler handler)
+      public event _ISkypeEvents_OnlineStatusEventHandler OnlineStatus { add
       {
+          _ISkypeEvents_OnlineStatusEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -658,8 +677,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Removes one OnlineStatus subscription, or nothing if handler is not found.
       /// </summary>
-      public void remove_OnlineStatus(_ISkypeEvents_OnlineStatusEventHandler handler)
+      remove
       {
+          _ISkypeEvents_OnlineStatusEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -707,11 +727,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to CallStatus. Init is skipped while a connection point already exists.
       /// </summary>
-      public void add_CallStatus(_ISkypeEvents_CallStatusEventHandler handler)
+      public event _ISkypeEvents_CallStatusEventHandler CallStatus { add
       {
+          _ISkypeEvents_CallStatusEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -744,8 +766,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Removes at most one CallStatus helper per call.
       /// </summary>
-      public void remove_CallStatus(_ISkypeEvents_CallStatusEventHandler handler)
+      remove
       {
+          _ISkypeEvents_CallStatusEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -793,11 +816,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to CallHistory through a new sink helper.
       /// </summary>
-      public void add_CallHistory(_ISkypeEvents_CallHistoryEventHandler handler)
+      public event _ISkypeEvents_CallHistoryEventHandler CallHistory { add
       {
+          _ISkypeEvents_CallHistoryEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -830,8 +855,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Removes the first CallHistory helper that matches. Unknown handlers are ignored.
       /// </summary>
-      public void remove_CallHistory(_ISkypeEvents_CallHistoryEventHandler handler)
+      remove
       {
+          _ISkypeEvents_CallHistoryEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -879,11 +905,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to Mute. Adding it twice yields two independent connections.
       /// </summary>
-      public void add_Mute(_ISkypeEvents_MuteEventHandler handler)
+      public event _ISkypeEvents_MuteEventHandler Mute { add
       {
+          _ISkypeEvents_MuteEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -917,8 +945,9 @@ namespace SKYPE4COMLib
       /// Unsubscribes one Mute handler. A null list means nothing is subscribed, and the call
       /// returns.
       /// </summary>
-      public void remove_Mute(_ISkypeEvents_MuteEventHandler handler)
+      remove
       {
+          _ISkypeEvents_MuteEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -966,11 +995,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to MessageStatus with its own sink helper and cookie.
       /// </summary>
-      public void add_MessageStatus(_ISkypeEvents_MessageStatusEventHandler handler)
+      public event _ISkypeEvents_MessageStatusEventHandler MessageStatus { add
       {
+          _ISkypeEvents_MessageStatusEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -1003,8 +1034,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Removes one MessageStatus subscription per call.
       /// </summary>
-      public void remove_MessageStatus(_ISkypeEvents_MessageStatusEventHandler handler)
+      remove
       {
+          _ISkypeEvents_MessageStatusEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -1052,11 +1084,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to MessageHistory. Init runs on the first add of any event.
       /// </summary>
-      public void add_MessageHistory(_ISkypeEvents_MessageHistoryEventHandler handler)
+      public event _ISkypeEvents_MessageHistoryEventHandler MessageHistory { add
       {
+          _ISkypeEvents_MessageHistoryEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -1089,8 +1123,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Removes the first matching MessageHistory helper, if there is one.
       /// </summary>
-      public void remove_MessageHistory(_ISkypeEvents_MessageHistoryEventHandler handler)
+      remove
       {
+          _ISkypeEvents_MessageHistoryEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -1138,11 +1173,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to AutoAway through a dedicated helper.
       /// </summary>
-      public void add_AutoAway(_ISkypeEvents_AutoAwayEventHandler handler)
+      public event _ISkypeEvents_AutoAwayEventHandler AutoAway { add
       {
+          _ISkypeEvents_AutoAwayEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -1175,8 +1212,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Removes one AutoAway subscription. A handler that is not found changes nothing.
       /// </summary>
-      public void remove_AutoAway(_ISkypeEvents_AutoAwayEventHandler handler)
+      remove
       {
+          _ISkypeEvents_AutoAwayEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -1223,11 +1261,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to CallDtmfReceived with its own connection.
       /// </summary>
-      public void add_CallDtmfReceived(_ISkypeEvents_CallDtmfReceivedEventHandler handler)
+      public event _ISkypeEvents_CallDtmfReceivedEventHandler CallDtmfReceived { add
       {
+          _ISkypeEvents_CallDtmfReceivedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -1260,8 +1300,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Removes the first CallDtmfReceived helper equal to handler.
       /// </summary>
-      public void remove_CallDtmfReceived(_ISkypeEvents_CallDtmfReceivedEventHandler handler)
+      remove
       {
+          _ISkypeEvents_CallDtmfReceivedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -1309,11 +1350,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to VoicemailStatus. Repeated adds of the same handler stack up.
       /// </summary>
-      public void add_VoicemailStatus(_ISkypeEvents_VoicemailStatusEventHandler handler)
+      public event _ISkypeEvents_VoicemailStatusEventHandler VoicemailStatus { add
       {
+          _ISkypeEvents_VoicemailStatusEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -1346,8 +1389,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Unsubscribes one VoicemailStatus handler, or does nothing if none matches.
       /// </summary>
-      public void remove_VoicemailStatus(_ISkypeEvents_VoicemailStatusEventHandler handler)
+      remove
       {
+          _ISkypeEvents_VoicemailStatusEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -1394,11 +1438,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to ApplicationConnecting with a fresh sink helper.
       /// </summary>
-      public void add_ApplicationConnecting(_ISkypeEvents_ApplicationConnectingEventHandler handler)
+      public event _ISkypeEvents_ApplicationConnectingEventHandler ApplicationConnecting { add
       {
+          _ISkypeEvents_ApplicationConnectingEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -1431,8 +1477,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Removes at most one ApplicationConnecting helper per call.
       /// </summary>
-      public void remove_ApplicationConnecting(_ISkypeEvents_ApplicationConnectingEventHandler handler)
+      remove
       {
+          _ISkypeEvents_ApplicationConnectingEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -1479,11 +1526,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to ApplicationStreams. Init runs only when no connection point exists.
       /// </summary>
-      public void add_ApplicationStreams(_ISkypeEvents_ApplicationStreamsEventHandler handler)
+      public event _ISkypeEvents_ApplicationStreamsEventHandler ApplicationStreams { add
       {
+          _ISkypeEvents_ApplicationStreamsEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -1516,8 +1565,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Removes the first ApplicationStreams helper that matches handler.
       /// </summary>
-      public void remove_ApplicationStreams(_ISkypeEvents_ApplicationStreamsEventHandler handler)
+      remove
       {
+          _ISkypeEvents_ApplicationStreamsEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -1564,11 +1614,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to ApplicationDatagram through its own helper and cookie.
       /// </summary>
-      public void add_ApplicationDatagram(_ISkypeEvents_ApplicationDatagramEventHandler handler)
+      public event _ISkypeEvents_ApplicationDatagramEventHandler ApplicationDatagram { add
       {
+          _ISkypeEvents_ApplicationDatagramEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -1601,8 +1653,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Unsubscribes one ApplicationDatagram handler. A handler that is not found is ignored.
       /// </summary>
-      public void remove_ApplicationDatagram(_ISkypeEvents_ApplicationDatagramEventHandler handler)
+      remove
       {
+          _ISkypeEvents_ApplicationDatagramEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -1650,11 +1703,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to ApplicationSending. A duplicate add makes a second connection.
       /// </summary>
-      public void add_ApplicationSending(_ISkypeEvents_ApplicationSendingEventHandler handler)
+      public event _ISkypeEvents_ApplicationSendingEventHandler ApplicationSending { add
       {
+          _ISkypeEvents_ApplicationSendingEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -1687,8 +1742,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Removes one ApplicationSending subscription per call.
       /// </summary>
-      public void remove_ApplicationSending(_ISkypeEvents_ApplicationSendingEventHandler handler)
+      remove
       {
+          _ISkypeEvents_ApplicationSendingEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -1737,11 +1793,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to ApplicationReceiving with a dedicated sink helper.
       /// </summary>
-      public void add_ApplicationReceiving(_ISkypeEvents_ApplicationReceivingEventHandler handler)
+      public event _ISkypeEvents_ApplicationReceivingEventHandler ApplicationReceiving { add
       {
+          _ISkypeEvents_ApplicationReceivingEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -1774,8 +1832,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Removes the first matching ApplicationReceiving helper, if there is one.
       /// </summary>
-      public void remove_ApplicationReceiving(_ISkypeEvents_ApplicationReceivingEventHandler handler)
+      remove
       {
+          _ISkypeEvents_ApplicationReceivingEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -1822,11 +1881,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to ContactsFocused. Each call opens its own connection.
       /// </summary>
-      public void add_ContactsFocused(_ISkypeEvents_ContactsFocusedEventHandler handler)
+      public event _ISkypeEvents_ContactsFocusedEventHandler ContactsFocused { add
       {
+          _ISkypeEvents_ContactsFocusedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -1859,8 +1920,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Unsubscribes one ContactsFocused handler. A null list means there is nothing to do.
       /// </summary>
-      public void remove_ContactsFocused(_ISkypeEvents_ContactsFocusedEventHandler handler)
+      remove
       {
+          _ISkypeEvents_ContactsFocusedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -1907,11 +1969,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to GroupVisible through a fresh helper.
       /// </summary>
-      public void add_GroupVisible(_ISkypeEvents_GroupVisibleEventHandler handler)
+      public event _ISkypeEvents_GroupVisibleEventHandler GroupVisible { add
       {
+          _ISkypeEvents_GroupVisibleEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -1944,8 +2008,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Removes at most one GroupVisible helper equal to handler.
       /// </summary>
-      public void remove_GroupVisible(_ISkypeEvents_GroupVisibleEventHandler handler)
+      remove
       {
+          _ISkypeEvents_GroupVisibleEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -1992,11 +2057,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to GroupExpanded. A second add of the same handler stacks up.
       /// </summary>
-      public void add_GroupExpanded(_ISkypeEvents_GroupExpandedEventHandler handler)
+      public event _ISkypeEvents_GroupExpandedEventHandler GroupExpanded { add
       {
+          _ISkypeEvents_GroupExpandedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -2029,8 +2096,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Removes the first GroupExpanded helper that matches. Otherwise it does nothing.
       /// </summary>
-      public void remove_GroupExpanded(_ISkypeEvents_GroupExpandedEventHandler handler)
+      remove
       {
+          _ISkypeEvents_GroupExpandedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -2078,11 +2146,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to GroupUsers with its own connection.
       /// </summary>
-      public void add_GroupUsers(_ISkypeEvents_GroupUsersEventHandler handler)
+      public event _ISkypeEvents_GroupUsersEventHandler GroupUsers { add
       {
+          _ISkypeEvents_GroupUsersEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -2115,8 +2185,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Unsubscribes one GroupUsers handler per call.
       /// </summary>
-      public void remove_GroupUsers(_ISkypeEvents_GroupUsersEventHandler handler)
+      remove
       {
+          _ISkypeEvents_GroupUsersEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -2164,11 +2235,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to GroupDeleted. Init runs on the very first subscription.
       /// </summary>
-      public void add_GroupDeleted(_ISkypeEvents_GroupDeletedEventHandler handler)
+      public event _ISkypeEvents_GroupDeletedEventHandler GroupDeleted { add
       {
+          _ISkypeEvents_GroupDeletedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -2201,8 +2274,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Removes the first GroupDeleted helper equal to handler.
       /// </summary>
-      public void remove_GroupDeleted(_ISkypeEvents_GroupDeletedEventHandler handler)
+      remove
       {
+          _ISkypeEvents_GroupDeletedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -2250,11 +2324,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to UserMood through a dedicated sink helper.
       /// </summary>
-      public void add_UserMood(_ISkypeEvents_UserMoodEventHandler handler)
+      public event _ISkypeEvents_UserMoodEventHandler UserMood { add
       {
+          _ISkypeEvents_UserMoodEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -2287,8 +2363,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Removes one UserMood subscription. A handler that is not found is ignored.
       /// </summary>
-      public void remove_UserMood(_ISkypeEvents_UserMoodEventHandler handler)
+      remove
       {
+          _ISkypeEvents_UserMoodEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -2335,11 +2412,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to SmsMessageStatusChanged with its own helper and cookie.
       /// </summary>
-      public void add_SmsMessageStatusChanged(_ISkypeEvents_SmsMessageStatusChangedEventHandler handler)
+      public event _ISkypeEvents_SmsMessageStatusChangedEventHandler SmsMessageStatusChanged { add
       {
+          _ISkypeEvents_SmsMessageStatusChangedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -2372,8 +2451,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Removes at most one SmsMessageStatusChanged helper per call.
       /// </summary>
-      public void remove_SmsMessageStatusChanged(_ISkypeEvents_SmsMessageStatusChangedEventHandler handler)
+      remove
       {
+          _ISkypeEvents_SmsMessageStatusChangedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -2422,11 +2502,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to SmsTargetStatusChanged. Init runs only if it is not connected yet.
       /// </summary>
-      public void add_SmsTargetStatusChanged(_ISkypeEvents_SmsTargetStatusChangedEventHandler handler)
+      public event _ISkypeEvents_SmsTargetStatusChangedEventHandler SmsTargetStatusChanged { add
       {
+          _ISkypeEvents_SmsTargetStatusChangedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -2459,8 +2541,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Unsubscribes one SmsTargetStatusChanged handler, or does nothing if none matches.
       /// </summary>
-      public void remove_SmsTargetStatusChanged(_ISkypeEvents_SmsTargetStatusChangedEventHandler handler)
+      remove
       {
+          _ISkypeEvents_SmsTargetStatusChangedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -2507,11 +2590,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to CallInputStatusChanged through a new sink helper.
       /// </summary>
-      public void add_CallInputStatusChanged(_ISkypeEvents_CallInputStatusChangedEventHandler handler)
+      public event _ISkypeEvents_CallInputStatusChangedEventHandler CallInputStatusChanged { add
       {
+          _ISkypeEvents_CallInputStatusChangedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -2544,8 +2629,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Removes the first CallInputStatusChanged helper equal to handler.
       /// </summary>
-      public void remove_CallInputStatusChanged(_ISkypeEvents_CallInputStatusChangedEventHandler handler)
+      remove
       {
+          _ISkypeEvents_CallInputStatusChangedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -2593,12 +2679,14 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to AsyncSearchUsersFinished. Duplicate adds create duplicate
       /// connections.
       /// </summary>
-      public void add_AsyncSearchUsersFinished(_ISkypeEvents_AsyncSearchUsersFinishedEventHandler handler)
+      public event _ISkypeEvents_AsyncSearchUsersFinishedEventHandler AsyncSearchUsersFinished { add
       {
+          _ISkypeEvents_AsyncSearchUsersFinishedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -2631,8 +2719,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Removes one AsyncSearchUsersFinished subscription per call.
       /// </summary>
-      public void remove_AsyncSearchUsersFinished(_ISkypeEvents_AsyncSearchUsersFinishedEventHandler handler)
+      remove
       {
+          _ISkypeEvents_AsyncSearchUsersFinishedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -2681,11 +2770,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to CallSeenStatusChanged with its own connection.
       /// </summary>
-      public void add_CallSeenStatusChanged(_ISkypeEvents_CallSeenStatusChangedEventHandler handler)
+      public event _ISkypeEvents_CallSeenStatusChangedEventHandler CallSeenStatusChanged { add
       {
+          _ISkypeEvents_CallSeenStatusChangedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -2718,8 +2809,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Removes the first matching CallSeenStatusChanged helper, if there is one.
       /// </summary>
-      public void remove_CallSeenStatusChanged(_ISkypeEvents_CallSeenStatusChangedEventHandler handler)
+      remove
       {
+          _ISkypeEvents_CallSeenStatusChangedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -2766,11 +2858,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to PluginEventClicked through a fresh helper.
       /// </summary>
-      public void add_PluginEventClicked(_ISkypeEvents_PluginEventClickedEventHandler handler)
+      public event _ISkypeEvents_PluginEventClickedEventHandler PluginEventClicked { add
       {
+          _ISkypeEvents_PluginEventClickedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -2803,8 +2897,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Unsubscribes one PluginEventClicked handler per call.
       /// </summary>
-      public void remove_PluginEventClicked(_ISkypeEvents_PluginEventClickedEventHandler handler)
+      remove
       {
+          _ISkypeEvents_PluginEventClickedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -2852,12 +2947,14 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to PluginMenuItemClicked. Init runs on the first subscription of any
       /// event.
       /// </summary>
-      public void add_PluginMenuItemClicked(_ISkypeEvents_PluginMenuItemClickedEventHandler handler)
+      public event _ISkypeEvents_PluginMenuItemClickedEventHandler PluginMenuItemClicked { add
       {
+          _ISkypeEvents_PluginMenuItemClickedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -2890,8 +2987,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Removes at most one PluginMenuItemClicked helper equal to handler.
       /// </summary>
-      public void remove_PluginMenuItemClicked(_ISkypeEvents_PluginMenuItemClickedEventHandler handler)
+      remove
       {
+          _ISkypeEvents_PluginMenuItemClickedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -2938,11 +3036,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to WallpaperChanged with a dedicated sink helper.
       /// </summary>
-      public void add_WallpaperChanged(_ISkypeEvents_WallpaperChangedEventHandler handler)
+      public event _ISkypeEvents_WallpaperChangedEventHandler WallpaperChanged { add
       {
+          _ISkypeEvents_WallpaperChangedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -2975,8 +3075,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Removes one WallpaperChanged subscription. A handler that is not found changes nothing.
       /// </summary>
-      public void remove_WallpaperChanged(_ISkypeEvents_WallpaperChangedEventHandler handler)
+      remove
       {
+          _ISkypeEvents_WallpaperChangedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -3024,11 +3125,13 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       /// <summary>
       /// Subscribes handler to FileTransferStatusChanged through its own helper and cookie.
       /// </summary>
-      public void add_FileTransferStatusChanged(_ISkypeEvents_FileTransferStatusChangedEventHandler handler)
+      public event _ISkypeEvents_FileTransferStatusChangedEventHandler FileTransferStatusChanged { add
       {
+          _ISkypeEvents_FileTransferStatusChangedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -3061,8 +3164,9 @@ namespace SKYPE4COMLib
       /// <summary>
       /// Removes the first FileTransferStatusChanged helper that matches handler.
       /// </summary>
-      public void remove_FileTransferStatusChanged(_ISkypeEvents_FileTransferStatusChangedEventHandler handler)
+      remove
       {
+          _ISkypeEvents_FileTransferStatusChangedEventHandler handler = value;
           Monitor.Enter(this);
           try
           {
@@ -3110,9 +3214,10 @@ namespace SKYPE4COMLib
               Monitor.Exit(this);
           }
       }
+      }
       public void Dispose()
       {
-          Finalize();
+          // Finalize(); -- C# forbids this call; with no finalizer declared here it ran the empty object.Finalize, so it is dropped.
           // This runs after the call above, so if that call throws, the object stays registered
           // for finalization.
           GC.SuppressFinalize(this);

@@ -174,6 +174,14 @@ namespace FwuApi
         [global::System.Runtime.InteropServices.DispIdAttribute(7)]
         [global::System.Runtime.CompilerServices.MethodImplAttribute(((global::System.Runtime.CompilerServices.MethodImplOptions)(4096)))]
         public virtual extern void SetFile([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string Path);
+
+        public virtual extern event global::FwuApi._IFwuEvents_StatusEventHandler Status;
+
+        public virtual extern event global::FwuApi._IFwuEvents_ProgressEventHandler Progress;
+
+        public virtual extern event global::FwuApi._IFwuEvents_TxReportEventHandler TxReport;
+
+        public virtual extern event global::FwuApi._IFwuEvents_TxMessageEventHandler TxMessage;
     }
 
     /// <summary>

@@ -24,7 +24,18 @@ namespace RalteRia
 		/// <summary>
         /// This enum is used to specifies the debug message should write into both the developer log file and user log file.
         /// </summary>
-        COMMON_LOG
+        COMMON_LOG,
+
+        /// <summary>
+        /// The names the other parts write their debug messages under; all go to the developer log.
+        /// </summary>
+        DEBUG = DEVELOPER_LOG, CPP_EVENT_LOG = DEVELOPER_LOG, DETAILED = DEVELOPER_LOG, LOG_TYPE_FILE = DEVELOPER_LOG,
+        INFO_LOG = DEVELOPER_LOG, LOG_INFO = DEVELOPER_LOG, HOST_APPLICATION_LOGGING = DEVELOPER_LOG, INFO = DEVELOPER_LOG,
+        LOG_DBG = DEVELOPER_LOG, LOG_ERROR = DEVELOPER_LOG, LOG_INFORM = DEVELOPER_LOG, LOG_TYPE_APPLI = DEVELOPER_LOG,
+        eLogInfo = DEVELOPER_LOG, HSU_LOGS = DEVELOPER_LOG, LOG_TYPE_DEBUG = DEVELOPER_LOG, LOG_DEBUG = DEVELOPER_LOG,
+        LOG_LEVEL_INFO = DEVELOPER_LOG, LogType_Information_1 = DEVELOPER_LOG, FILE_LOG_NORMAL = DEVELOPER_LOG, Info = DEVELOPER_LOG,
+        MP_MEDIA_PLAYER = DEVELOPER_LOG, LOG_TYPE_INFO = DEVELOPER_LOG, INFORMATION = DEVELOPER_LOG, LOGINFO = DEVELOPER_LOG,
+        PeltezaLogLevelDetail = DEVELOPER_LOG, SF_STATE = DEVELOPER_LOG, LogType_Information = DEVELOPER_LOG, LOG_TRACE = DEVELOPER_LOG
     }
 
     /// <summary> 

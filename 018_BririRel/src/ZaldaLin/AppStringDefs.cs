@@ -284,6 +284,13 @@ namespace ZaldaLin
         /// The String symbol which has to be used inside file and meta names if same are placed on Server
         /// </summary>
         public static string FILE_NAME_PART_UNDERSCORE_AT_SERVER = @"__";
+        // The same parts under the names the older update code uses.
+        public static string HS_IMAGE_NAME_PART_SPACE = " ";
+        public static string HS_IMAGE_NAME_PART_SPACE_AT_SERVER = "_";
+        public static string HS_IMAGE_NAME_PART_HYPHEN = "-";
+        public static string HS_IMAGE_NAME_PART_HYPHEN_AT_SERVER = "___";
+        public static string HS_IMAGE_NAME_PART_UNDERSCORE = "_";
+        public static string HS_IMAGE_NAME_PART_UNDERSCORE_AT_SERVER = "__";
 
         // HeadSetup System Tray Icon Names
         public static string SYSTRAY_HS_IDLE_ICON_STRING = "NoCall.ico";

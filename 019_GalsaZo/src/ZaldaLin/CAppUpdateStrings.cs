@@ -208,6 +208,15 @@ namespace ZaldaLin
         // Service Event Log Related Definitions
         public static String PELTEZA_SERVICES_EVENT_LOG_SOURCE_NAME = "PeltezaServiceLogSource";
         public static String PELTEZA_SERVICES_EVENT_LOG_NAME = "PeltezaServiceLog";
+
+        // Tags of the firmware version info file that the older update code reads.
+        public static String FWU_VERSION_INFO_FILE_ROOT = "PelteZaAppHSFWU";
+        public static String FWU_VERSION_INFO_HEADSET_MODEL = "Model";
+        public static String FWU_VERSION_INFO_HEADSET_VERSION = "HeadsetVersion";
+        public static String FWU_VERSION_INFO_BASESTATION_VERSION = "BaseStationVersion";
+        public static String FWU_VERSION_INFO_RELEASE_NOTE = "ReleaseNote";
+        public static String FWU_VERSION_INFO_HS_FW_FILE = "HeadsetFWFile";
+        public static String FWU_VERSION_INFO_BASESTATION_FW_FILE = "BaseStationFWFile";
     }
 
 
