@@ -653,5 +653,8 @@ namespace STMLCONTROLLib {
         [System.Runtime.InteropServices.DispIdAttribute(128)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern int FindLineByAddressRaw([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string bstrAddress);
+        
+        /// <remarks/>
+        public virtual extern event STMLCONTROLLib._ICtlEvents_EventReadyEventHandler EventReady;
     }
 }

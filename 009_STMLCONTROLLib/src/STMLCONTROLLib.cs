@@ -44,8 +44,11 @@ namespace STMLCONTROLLib
 			this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) pCP;
 			this.m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
-		public void add_EventReady(_ICtlEvents_EventReadyEventHandler h)
+		public event _ICtlEvents_EventReadyEventHandler EventReady
 		{
+		add
+		{
+            _ICtlEvents_EventReadyEventHandler h = value;
             bool lockTaken = false;
             try
 			{
@@ -74,8 +77,9 @@ namespace STMLCONTROLLib
 				     }
 			}
 		}
-		public void remove_EventReady(_ICtlEvents_EventReadyEventHandler h)
+		remove
 		{
+            _ICtlEvents_EventReadyEventHandler h = value;
             bool lockTaken = false;
             try
 			{
@@ -118,6 +122,7 @@ namespace STMLCONTROLLib
 				    }
 			}
 		}
+		}
         public _ICtlEvents_EventProvider(System.Object container)
         {
             // The cast throws InvalidCastException unless container implements
@@ -126,7 +131,7 @@ namespace STMLCONTROLLib
         }
         public void Dispose()
 		{
-		this.Finalize();
+		// this.Finalize() is rejected by C# (CS0245); no Finalize is declared here, so it was object.Finalize, which does nothing.
 		GC.SuppressFinalize(this);
 		}
 	}

@@ -50,6 +50,26 @@ namespace HeadSetInterfaceLib
 
 		[MethodImpl(MethodImplOptions.InternalCall), DispId(11)]
 		public virtual extern void BlacklistEvent([In, MarshalAs(UnmanagedType.BStr)] string sEventName);
+
+		public virtual extern event _IGaldeviaHeadsetInterfaceEvents_SessionCreatedEventEventHandler SessionCreatedEvent;
+
+		public virtual extern event _IGaldeviaHeadsetInterfaceEvents_EstablishedEventEventHandler EstablishedEvent;
+
+		public virtual extern event _IGaldeviaHeadsetInterfaceEvents_IncomingSessionEventEventHandler IncomingSessionEvent;
+
+		public virtual extern event _IGaldeviaHeadsetInterfaceEvents_SessionEndedEventEventHandler SessionEndedEvent;
+
+		public virtual extern event _IGaldeviaHeadsetInterfaceEvents_HeldEventEventHandler HeldEvent;
+
+		public virtual extern event _IGaldeviaHeadsetInterfaceEvents_UnheldEventEventHandler UnheldEvent;
+
+		public virtual extern event _IGaldeviaHeadsetInterfaceEvents_MuteStateEventEventHandler MuteStateEvent;
+
+		public virtual extern event _IGaldeviaHeadsetInterfaceEvents_SessionUpdatedEventEventHandler SessionUpdatedEvent;
+
+		public virtual extern event _IGaldeviaHeadsetInterfaceEvents_SessionCreatedEventExEventHandler SessionCreatedEventEx;
+
+		public virtual extern event _IGaldeviaHeadsetInterfaceEvents_IncomingSessionEventExEventHandler IncomingSessionEventEx;
 	}
 	/// <summary>
 	/// One sink per subscribed handler. Each add sets exactly one delegate field and leaves the

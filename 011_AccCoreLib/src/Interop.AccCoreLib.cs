@@ -989,6 +989,18 @@ namespace AccCoreLib
         AccSecondarySessionState_Online = 500,
         
         AccSecondarySessionState_Paused = 600,
+        
+        /// <summary>
+        /// Short aliases used by the plug-in. ASS_UNKNOWN (-1) is no real state; it marks "no
+        /// state pending".
+        /// </summary>
+        ASS_UNKNOWN = -1,
+        
+        ASS_OFFLINE = AccSecondarySessionState_Offline,
+        
+        ASS_CONNECTING = AccSecondarySessionState_Connecting,
+        
+        ASS_ONLINE = AccSecondarySessionState_Online,
     }
     
     public enum AccCallAlertProp

@@ -118,6 +118,7 @@ namespace FWUInterface
     }
 }
 
+namespace FWUInterface {
 /// <summary>
 /// Interface to have multiple callbacks
 /// </summary>
@@ -130,6 +131,7 @@ public interface IFWUEventListener
     /// <param name="f_eDeviceType">The Device type for which the Event is generated</param>
     /// <param name="f_unPercentComplete">1 - 99% the progress of the Update process </param>
     void handleFWUEvents(FWUEvents f_eFWUEvents, FWU_DeviceType f_eDeviceType, UInt32 f_unPercentComplete);
+}
 }
 
 namespace FWUInterface
