@@ -47,7 +47,7 @@ using ixbeNex;
 /// manages event notifications between Comms and UI
 /// maintains Application state
 /// </summary>
-internal partial class CAppManager: PeltezaHSEventList.IHSEventListener, PeltezaCTIEvents.ISFEventListener, PeltezaUIEvents.IUIEventListener, PeltezaAUEvents.IAUEventListener, PeltezaSDKEvents.ISDKEventListener, CAudioRouter.CAudioRouter.IAudioListener, IDisposable
+internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEventListener, IAUEventListener, ISDKEventListener, CAudioRouter.CAudioRouter.IAudioListener, IDisposable
 {
     #region PUBLIC_VARIABLES
     //this is the pointer to pass to native component DLLs. 
