@@ -6,10 +6,8 @@ using System.IO;
 using System.Security;
 
 using System.Windows.Forms;
-using PelteZaAppConfig;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
-using Remoting_Connectivity;
 
 public static partial class CGaldeviaOneXUtilities
 {

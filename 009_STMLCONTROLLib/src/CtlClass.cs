@@ -10,6 +10,14 @@ namespace STMLCONTROLLib {
     [System.Runtime.InteropServices.ClassInterfaceAttribute(((short)(0)))]
     [System.Runtime.InteropServices.ComSourceInterfacesAttribute("STMLCONTROLLib._ICtlEvents\0\0")]
     public class CtlClass : STMLCONTROLLib.ICtl, STMLCONTROLLib.Ctl, STMLCONTROLLib._ICtlEvents_Event {
+        /// <remarks/>
+        public virtual extern bool LogFile { [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] set; }
+        
+        /// <remarks/>
+        public virtual extern STMLCONTROLLib.ControlLogLevel LogLevel { [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] set; }
+        
+        /// <remarks/>
+        public virtual extern string LogFileName { [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] set; }
         
         // Методы
         

@@ -590,6 +590,10 @@ namespace STMLCONTROLLib {
         /// plain 0x1 to 0x8000 states.
         /// </summary>
         tcsConnectedNearEndAnswered = 67109120,
+        
+        STMLCS_CONNECTED = tcsConnected,
+        
+        STMLCS_DISCONNECTED = tcsDisconnected,
     }
     
     
@@ -727,6 +731,8 @@ namespace STMLCONTROLLib {
         /// 0x80000001 and rise by one, and the errST codes start at 0xC0000001.
         /// </summary>
         errSuccess = 0,
+        
+        STMLERR_OK = errSuccess,
         
         /// <summary>
         /// No member holds 0x80000004 or 0x80000031. A returned value in a gap casts to an unnamed

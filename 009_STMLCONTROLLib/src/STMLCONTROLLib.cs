@@ -156,14 +156,19 @@ namespace STMLCONTROLLib
 		cevRequestComplete,
 		cevPhoneDevState,
 		cevPhoneDigit,
-		cevFault
+		cevFault,
+		// The names 026 uses for these events; the six this control never sends follow cevFault.
+		CE_LINE_STATE = cevLineState, CE_PHONE_STATE = cevPhoneDevState, CE_CALL_STATE = cevCallState, CE_CALL_INFO = cevCallInfo,
+		CE_CALL_INFOSTRING = cevCallSTInfo, CE_REQUEST_COMPLETE = cevRequestComplete,
+		CE_LINE_ADD = cevFault + 1, CE_LINE_REMOVE, CE_PHONE_ADD, CE_CALL_INACTIVE, CE_CALL_SPEED_DIAL, CE_CALL_SERVICE_STATE_CHANGE
 	}
     public enum ControlLogLevel
     {
 		cllNone,
 		cllLow,
 		cllMedium,
-		cllHigh
+		cllHigh,
+		LL_VERBOSE = cllHigh
     }
 	public enum ControlWavePlayCompleteEvent
 	{

@@ -122,8 +122,38 @@ namespace SKYPE4COMLib
     public delegate void _ISkypeEvents_WallpaperChangedEventHandler(System.String path);
     public delegate void _ISkypeEvents_FileTransferStatusChangedEventHandler(SKYPE4COMLib.IFileTransfer transfer, TFileTransferStatus status);
 
-    public enum TAttachmentStatus { }
-    public enum TCallStatus { }
+    public enum TAttachmentStatus
+    {
+        apiAttachSuccess = 0,
+        apiAttachRefused = 2,
+        apiAttachNotAvailable = 3,
+        apiAttachAvailable = 0x8001
+    }
+    public enum TCallStatus
+    {
+        clsUnplaced = 0,
+        clsRouting = 1,
+        clsEarlyMedia = 2,
+        clsFailed = 3,
+        clsRinging = 4,
+        clsInProgress = 5,
+        clsOnHold = 6,
+        clsFinished = 7,
+        clsMissed = 8,
+        clsRefused = 9,
+        clsBusy = 10,
+        clsCancelled = 11,
+        clsLocalHold = 12,
+        clsRemoteHold = 13
+    }
+    public enum TCallType
+    {
+        cltUnknown = -1,
+        cltIncomingPSTN = 0,
+        cltOutgoingPSTN = 1,
+        cltIncomingP2P = 2,
+        cltOutgoingP2P = 3
+    }
     public enum TChatMessageStatus { }
     public enum TConnectionStatus { }
     public enum TFileTransferStatus { }
@@ -140,7 +170,34 @@ namespace SKYPE4COMLib
     public interface Call
     {
         int Id { get; }
+        TCallStatus Status { get; }
+        TCallType Type { get; }
+        string PartnerHandle { get; }
+        int ConferenceId { get; }
+        void Answer();
+        void Finish();
+        void Hold();
+        void Resume();
     }
+    /// <summary>
+    /// The calls of the client, enumerated with foreach.
+    /// </summary>
+    public interface CallCollection : System.Collections.IEnumerable
+    {
+        int Count { get; }
+    }
+    /// <summary>
+    /// The Skype client object (ProgId "Skype4COM.Skype"). Its events come through _ISkypeEvents_Event.
+    /// </summary>
+    public interface ISkype
+    {
+        void Attach(int Protocol = 5, bool Wait = true);
+        TAttachmentStatus AttachmentStatus { get; }
+        CallCollection ActiveCalls { get; }
+        bool Mute { get; set; }
+        Call PlaceCall(string Target, string Target2 = "", string Target3 = "", string Target4 = "");
+    }
+    public interface Skype : ISkype, _ISkypeEvents_Event { }
     public interface ChatMessage { }
     public interface Command { }
     public interface Group { }

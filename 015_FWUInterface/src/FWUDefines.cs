@@ -94,6 +94,8 @@ namespace NorreTro
     /// </summary>
     public enum FEUEvents
     {
+        eFEUEventDevicePresent = 0,
+        eFEUEventDeviceAbsent = 1
     }
 
     /// <summary>

@@ -69,3 +69,18 @@ namespace CAudioRouter.CAudioRouter
     {
     }
 }
+
+namespace BririRel
+{
+    /// <summary>
+    /// Panels of the discover-and-pair wizard, in the order the wizard shows them.
+    /// </summary>
+    public enum PairingWizardPanels
+    {
+        PWP_INIT_PAIRING = 0,
+        PWP_HS_DISCOVERED,
+        PWP_PAIRING_INFO,
+        PWP_WAIT_WHILE_PAIRING,
+        PWP_PAIRING_SUMMARY
+    }
+}

@@ -6,7 +6,6 @@ using System.IO;
 
 using TalsaRix;
 
-using HSInterface;
 using Microsoft.Win32;
 using Microsoft.WindowsAzure.Storage;
 using Microsoft.WindowsAzure.Storage.Auth;
@@ -14,17 +13,13 @@ using Microsoft.WindowsAzure.Storage.Blob;
 using Microsoft.WindowsAzure.Storage.Table;
 using Newtonsoft.Json.Linq;
 using ZaldaLin;
-using PelteZaSoftphoneInfo;
-using PeltezaSarService;
+using ZaldaLinNative = ZaldaLin;
+using PelteZaProjectAppSharedDataExportLib;
+using PelteZaImplementationLayer;
 using TortaDex;
-using PeltezaDataQueue;
 using VelteNia;
 using RalteRia;
-using PeltezaConfigSettings;
-using AppConfigManager;
 using RenneNex;
-using SeldeToCollection;
-using PeltezaCCPInterface;
 using SeldeTo;
 using BririRel;
 using GalsaZo;
@@ -32,8 +27,6 @@ using PelteZaHSDefines;
 using VelveMex;
 
 using DorlaVel;
-using SFInterface;
-using PeltezaHSInfo;
 using CookComputing.XmlRpc;
 using System.Collections;
 

@@ -6,7 +6,7 @@ using ZaldaLin;
 using SeldeTo;
 
 [DefaultMemberAttribute(@"Item")]
-class CCallCollection : System.Collections.CollectionBase, IDisposable
+partial class CCallCollection : System.Collections.CollectionBase, IDisposable
 {
 	private void releaseManagedResources()
 	{

@@ -513,7 +513,7 @@ public static partial class CCommonUtilities
 
         string hReturnPath;
         // The trailing backslash is kept. Example: "C:\Tools\hsu.exe" gives "C:\Tools\".
-        int nIndex = hStrAppPath.LastIndexOf('\\');
+        int nIndex = hStrAppPath.LastIndexOf(Path.DirectorySeparatorChar);
         hStrAppPath = hStrAppPath.Substring(0, nIndex + 1); //CONV: substring takes (start,end)instead of (start,Numberof char).
         hReturnPath = hStrAppPath;
         return hReturnPath;
@@ -661,7 +661,7 @@ public static partial class CCommonUtilities
         string hIconPath = null;
         string hStrLanguageTemp = null;
         hIconPath = string.Empty;
-        hStrLanguageTemp = TortaDex.CAppLanguages.ENGLISH_LANGUAGE;
+        hStrLanguageTemp = ZaldaLin.CAppLanguages.ENGLISH_LANGUAGE;
 
         // A null, empty or unsupported language falls back to English for the image name.
         if ((false == string.IsNullOrEmpty(f_hStrCurrentLanguage)) &&

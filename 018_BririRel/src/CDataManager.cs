@@ -10,7 +10,7 @@ using RalteRia;
  * Class to handle the configuration.xml file
  * Handles reading from and writing to the configuration.xml file
  */
-internal class CDataManager:IDisposable
+internal partial class CDataManager:IDisposable
 {
     /* constant information */
     public CLogManager m_hLogManager;

@@ -1,4 +1,5 @@
 using System;
+using static CCommonUtilities;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;

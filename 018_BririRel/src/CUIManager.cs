@@ -9,7 +9,7 @@ using DorlaVel;
 /// <summary>
 /// All UI related activity involving data or notification from the Logic component shall be handled here.
 /// </summary>
-class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
+partial class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
                    ISoftwareUpdateEventListener, IHSUDownloadEventListener, IDisposable
 {
     #region variables and functions

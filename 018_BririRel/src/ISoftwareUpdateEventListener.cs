@@ -14,4 +14,9 @@ public interface ISoftwareUpdateEventListener
     /// </summary>
     void releaseNoteWndClosed();
     void SWUpdateWndClosed();
+    /// <summary>
+    /// Whether a headset's firmware may be updated now, and the update of the named headset.
+    /// </summary>
+    bool canUpdateFirmware();
+    void updateFirmwareOfThisHeadset(string f_hStrHeadsetName);
 }

@@ -8,14 +8,9 @@ using System.Xml.Serialization;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization.Formatters.Binary;
 using Microsoft.Win32;
-using ManagersCommon;
-using LogManager;
 using System.Security.AccessControl;
 
-using HSInterface;
-using RegProp = HSInterface.RegistryProperty;
 using System.Security.Cryptography;
-using MediaPlayerManager;
 using ZaldaLin;
 using RenneNex;
 
@@ -251,7 +246,7 @@ public partial class CAppPDSData : IDisposable
 /// getInstance returns one shared object for each process. The constructor is public, so code can
 /// still create separate instances that the shared one does not see.
 /// </summary>
-public class CAppConfigData : IDisposable
+public partial class CAppConfigData : IDisposable
 {
     // To make all instances of this class this class as a singleton in the /HSUpdate.exe process. Not in the other processes.
     private static CAppConfigData m_shActiveInstance = null;

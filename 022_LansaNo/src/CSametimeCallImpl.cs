@@ -132,6 +132,16 @@ namespace LansaNo
 			return m_hStrSFID;
 		}
 
+		public virtual ZaldaLin.CallState getCallState()
+		{
+			return m_eCallState;
+		}
+
+		public virtual ZaldaLin.SFCallEvents getCallDirection()
+		{
+			return m_eCallDirection;
+		}
+
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public virtual bool holdCall()
 		{

@@ -1,4 +1,5 @@
 using ZaldaLin;
+using RalteRia;
 using System;
 using System.Windows.Forms;
 

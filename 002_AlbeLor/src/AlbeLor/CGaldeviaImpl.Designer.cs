@@ -8,8 +8,6 @@ using DorraVik;
 using RalteRia;
 using ZaldaLin;
 using SFAdapterInterface;
-using PelteZaSFAdapter;
-using SFHelperInterface;
 
 namespace AlbeLor
 {

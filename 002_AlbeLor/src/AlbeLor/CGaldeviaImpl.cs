@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using PelteZaSFAdapter;
 using RalteRia;
 using System.Threading;
 using ZaldaLin;
@@ -11,7 +10,6 @@ using System.Runtime.ExceptionServices;
 using Microsoft.Win32;
 using SFAdapterInterface;
 using DorraVik;
-using SFHelperInterface;
 
 namespace AlbeLor
 {

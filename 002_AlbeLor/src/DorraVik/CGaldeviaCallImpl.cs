@@ -42,6 +42,8 @@ namespace DorraVik
             // the call is answered. For example, 10.9 s after the epoch gives 10, because the cast
             // truncates.
             m_callTime              = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
+            // The call logs into the adapter's log.
+            m_hLogManager           = AlbeLor.CGaldeviaImpl.getLogManager();
             writeToLog("DorraVik::CGaldeviaCallImpl::CGaldeviaCallImpl", "Start");
             m_hlstGaldeviaICall        = new List<CGaldeviaCallImpl>();
             m_eCallState            = CallState.CALL_STATE_NONE;          
@@ -167,6 +169,19 @@ namespace DorraVik
         public virtual long getCallTime()
         {
             return m_callTime;
+        }
+
+        public virtual CallState getCallState()
+        {
+            return m_eCallState;
+        }
+
+        /// <summary>
+        /// Incoming or outgoing, as given when the call was created.
+        /// </summary>
+        public virtual SFCallEvents getCallDirection()
+        {
+            return m_eSFCallEvnt;
         }
 
         public object getGaldeviaCallObject()

@@ -4,8 +4,6 @@ using System.Net.Sockets;
 using ZaldaLin;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using PelteZaAppConfig;
-using Remoting_Connectivity;
 using GaldeviaOneXDefines;
 using GaldeviaOneXMessageClasses;
 
@@ -16,7 +14,7 @@ namespace BrimeFen
     /// conference call, holding only a conference ID, or a plain call, holding only a connection
     /// ID.
     /// </summary>
-    public class CGaldeviaOneXCallImpl : SeldeTo.ICall, IDisposable
+    public partial class CGaldeviaOneXCallImpl : SeldeTo.ICall, IDisposable
     {
         #region "PRIVATE MEMBERS"
         string m_hStrConnecnId;
@@ -200,7 +198,7 @@ namespace BrimeFen
             m_hStrConferenceID = f_hStrConferenceID;
 
             #region "LOG IT"
-            writeToLog("CGaldeviaOneXCallImpl::callAddedToConference()", String.Format("Call added to Conference: {0}", m_hStrConnectionID));
+            writeToLog("CGaldeviaOneXCallImpl::callAddedToConference()", String.Format("Call added to Conference: {0}", m_hStrConnecnId));
             #endregion
         }
 
@@ -214,7 +212,7 @@ namespace BrimeFen
             m_hStrConferenceID = "";
 
             #region "LOG IT"
-            writeToLog("CGaldeviaOneXCallImpl::callRemovedFromConference()", String.Format("Call removed from Conference: {0}", m_hStrConnectionID));
+            writeToLog("CGaldeviaOneXCallImpl::callRemovedFromConference()", String.Format("Call removed from Conference: {0}", m_hStrConnecnId));
             #endregion
         }
         #endregion
@@ -233,13 +231,13 @@ namespace BrimeFen
             }
 
             hObjCallEventListener = m_hObjCallEventListener as IGaldeviaOneXCallInterface;
-            if (true == m_boConfCall)
+            if (true == m_boConferenceCall)
             {
                 hObjCallEventListener.writeToLogFile(f_hStrFuncnName, f_hStrMessage, m_hStrConferenceID);
             }
             else
             {
-                hObjCallEventListener.writeToLogFile(f_hStrFuncnName, f_hStrMessage, m_hStrConnectionID);
+                hObjCallEventListener.writeToLogFile(f_hStrFuncnName, f_hStrMessage, m_hStrConnecnId);
             }
         }
 
@@ -254,10 +252,10 @@ namespace BrimeFen
                 return;
             }
             hObjCallEventListener = m_hObjCallEventListener as IGaldeviaOneXCallInterface;
-            hObjCallEventListener.callEnded(m_hStrConnectionID);
+            hObjCallEventListener.callEnded(m_hStrConnecnId);
 
             #region "LOG IT"
-            writeToLog("CGaldeviaOneXCallImpl::informAdapterCallEnded()", String.Format("Call ended: {0}", m_hStrConnectionID));
+            writeToLog("CGaldeviaOneXCallImpl::informAdapterCallEnded()", String.Format("Call ended: {0}", m_hStrConnecnId));
             #endregion
         }
 

@@ -267,7 +267,8 @@ namespace CalraLor
         #region ONE_X_CALL_INTERFACE_FUNCTN_IMPLMTN
         public virtual string getNextRequestID()
         {
-            string hStrId = ms_ulRequestID.ToString();
+            // Each request takes the current number and moves it on, so no two requests share an ID.
+            string hStrId = (ms_ulRequestID++).ToString();
             return hStrId;
 
         }
@@ -381,6 +382,12 @@ namespace CalraLor
                         // Broadcast to MainForm thread to start processing received data.  Cant use Invoke() as m_hListeningThread is not created through Invoke
                         sendMessageToAdapter(ONEX_DATA_RECEIVED);
                     }
+                    else
+                    {
+                        // A read of zero bytes means one-X closed its end. It is handled as a lost
+                        // connection instead of being read again, at once, for ever.
+                        throw new SocketException((int)SocketError.ConnectionReset);
+                    }
                 }
             }
             catch(Exception hExcep)
@@ -431,7 +438,9 @@ namespace CalraLor
             {
                 if(null != m_hListeningThread)
                 {
-                    if(m_hListeningThread.IsAlive)
+                    // The listener calls this itself when its socket is lost; it is leaving anyway and
+                    // is not aborted, so it still posts ONEX_CONN_REMOVED.
+                    if(m_hListeningThread.IsAlive && (Thread.CurrentThread != m_hListeningThread))
                     {
                         // An abort raised inside the listener's try block is caught there like any
                         // other exception, so it can still post ONEX_CONN_REMOVED.

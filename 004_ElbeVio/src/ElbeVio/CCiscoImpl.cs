@@ -279,8 +279,8 @@ namespace ElbeVio
                             // classifies the call.
                             uint uiTimerId = 1;
                             uint uiTimeout = 400;
-                            // m_hWndCiscoAdapter is never assigned in this class, so the timer is
-                            // set on whatever handle it holds, which is zero unless set elsewhere.
+                            // m_hWndCiscoAdapter is this form's own handle, taken in connect(), so
+                            // WM_TIMER comes back to this WndProc.
                             NativeMethods.SetTimer(m_hWndCiscoAdapter, (UIntPtr)uiTimerId, uiTimeout, IntPtr.Zero);
                         }
                         else if (CIPCState.CISCO_ACTIVE_STATE == m_eCiscoState)

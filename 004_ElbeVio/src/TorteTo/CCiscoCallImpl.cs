@@ -13,7 +13,7 @@ namespace TorteTo
     /// <summary>
     /// Call implementation for the Cisco softphone
     /// </summary>
-    public class CCiscoCallImpl : SeldeTo.ICall, IDisposable
+    public partial class CCiscoCallImpl : SeldeTo.ICall, IDisposable
     {
 
         /// <summary>

@@ -64,10 +64,20 @@ namespace CyneRixImpl
                 m_hFeatureUpdate.Dispose();
             }
 
-            // The worker threads are aborted after the objects they use have been disposed.
-            m_hACUpdateThread.Abort();
-            m_hDECTUpdateThread.Abort();
-            m_hFWVersionThread.Abort();
+            // The worker threads that were started are aborted after the objects they use have been
+            // disposed.
+            if ( null != m_hACUpdateThread )
+            {
+                m_hACUpdateThread.Abort();
+            }
+            if ( null != m_hDECTUpdateThread )
+            {
+                m_hDECTUpdateThread.Abort();
+            }
+            if ( null != m_hFWVersionThread )
+            {
+                m_hFWVersionThread.Abort();
+            }
         }
         #endregion private
         /// <summary>

@@ -50,7 +50,9 @@ namespace ZaldaLin
     /// </summary>
     public enum SF_ERROR
     {
-        SF_SUCCESS = 0
+        SF_SUCCESS = 0,
+        SF_NOT_CONNECTED = 1,
+        SF_CALL_ACTION_FAILED = 2
     }
 
     /// <summary>

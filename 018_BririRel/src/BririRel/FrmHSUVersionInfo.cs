@@ -9,7 +9,6 @@ using System.Globalization;
 using System.Resources;
 using System.Runtime.InteropServices;
 using System.Threading;
-using SE.HEADSET.FWU;
 
 namespace BririRel
 {
@@ -373,7 +372,7 @@ namespace BririRel
                                     m_hHSUVersionInfo.getReleaseNoteDestnFileName(),
                                     m_hHSUVersionInfo.isHSUUpdateAvailable(),
                                     false/* HSU component not headset*/,
-                                    String.Empty);
+                                    String.Empty, m_hLogManager);
             m_hlstUpdatableComponents.Add(frmHSComponent);
 
             writeToLog("FrmHSUVersionInfo::displayHSUComponents()", "HSU Component added. Now add headsets");
@@ -458,7 +457,7 @@ namespace BririRel
         private List<frmUpdateHSUComponents> createListForHeadsets()
         {
 
-            CFWUVersionInfo fwuVersionInfo = null;
+            GalsaZo.IFWUVersionInfo fwuVersionInfo = null;
             String sHsModel = null;
             String sCurrentVersion = null;
             String sImagePath = null;
@@ -489,11 +488,11 @@ namespace BririRel
 
                 if (null != m_hlstConnectedHS)
                 {
-                    List<CFWUVersionInfo> lstFWUVersionInfo = null;
+                    List<GalsaZo.IFWUVersionInfo> lstFWUVersionInfo = null;
                     lstFWUVersionInfo
                                 = m_hHSUVersionInfo.getListOfFWUVersions();
 
-                    foreach (CFWUVersionInfo fwuVersionInfo_loopVariable in lstFWUVersionInfo)
+                    foreach (GalsaZo.IFWUVersionInfo fwuVersionInfo_loopVariable in lstFWUVersionInfo)
                     {
                         fwuVersionInfo = fwuVersionInfo_loopVariable;
 
@@ -522,7 +521,7 @@ namespace BririRel
                                                     fwuVersionInfo.getReleaseNoteDestnPath(),
                                                     fwuVersionInfo.canFWBeUpdated(),
                                                     true/* Headset */,
-                                                    sHsModel);
+                                                    sHsModel, m_hLogManager);
 
                             lstFrmHSComponents.Add(frmHSComponent);
 
@@ -665,7 +664,7 @@ namespace BririRel
                 String.Empty,
                 false,//Check for Update not relevant
                 true/* Headset*/,
-                f_hHeadset.m_hStrModel);
+                f_hHeadset.m_hStrModel, m_hLogManager);
             m_hlstUpdatableComponents.Add(frmHSootComponent);
 
             writeToLog("FrmHSUVersionInfo::addUpdateNotSupportedComponent()", "End");

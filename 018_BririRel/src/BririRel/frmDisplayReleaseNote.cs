@@ -6,7 +6,7 @@ namespace BririRel
     /// <summary>
     /// Window that shows the release notes read-only and tells the listener when it closes.
     /// </summary>
-    public class frmDisplayReleaseNote : Form
+    public partial class frmDisplayReleaseNote : Form
     {
         private ISoftwareUpdateEventListener m_hEvtListener;
         private string m_hStrAppLanguage;

@@ -8,8 +8,6 @@ using System.IO;
 using System.Drawing;
 using System.Text;
 
-using LogManager;
-using SFInterface;
 
 #endregion
 

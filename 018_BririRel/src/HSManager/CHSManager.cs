@@ -5,15 +5,10 @@ using System.Windows.Forms;
 using System.ServiceProcess;
 using System.Runtime.InteropServices;
 using ZaldaLin;
-using PeltezaCommonUtility;
-using PeltezaRegistryUtility;
-using PeltezaXmlParser;
 using RenneNex;
 using HSAdapterInterface;
 using HSStackInterface;
-using SeldeToManager;
 using RalteRia;
-using PeltezaHSEventIntf;
 using JalvaVio;
 
 namespace HSManager
@@ -1483,7 +1478,7 @@ Param Out	:	None
             string hStrPath = Application.ExecutablePath;
             // The trailing backslash is kept. For example, "C:\App\run.exe" gives "C:\App\". A
             // path with no backslash gives index -1 and so an empty string.
-            int nIndex = hStrPath.LastIndexOf('\\');
+            int nIndex = hStrPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
             hStrPath = hStrPath.Substring(0, nIndex + 1);
             return hStrPath;
         }

@@ -6,7 +6,6 @@ using System;
 
 using FWUInterface;
 using CyneRixImpl;
-using FWUpdateCommon;
 using NorreTro;
 
 namespace HSUpdate

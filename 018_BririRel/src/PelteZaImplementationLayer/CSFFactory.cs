@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using LogManager;
-using std;
 using DorlaVel;
 using ZaldaLin;
-using PeltezaSessionWrapper;
-using SessionHandlerManager;
-using PeltezaImplementationLayer;
 using DalvoZa;
 using PelteZaSametimeAdapter;
 using CalraLor;
@@ -17,11 +12,7 @@ using MivoMex;
 using DorraNia;
 using System.Windows.Forms;
 using PelteZaProjectAppSharedDataExportLib;
-using PelteZaWebBrowserAdapter;
-using VendorSFAdapter;
-using PelteZaBroadSoftAdapter;
 using System.Xml.Serialization;
-using CommonUtilities;
 using Newtonsoft.Json;
 
 namespace PelteZaImplementationLayer
@@ -144,36 +135,36 @@ namespace PelteZaImplementationLayer
             // m_hlstSoftphoneAdapters.
             if (0 == String.Compare(f_hStrSoftphone, CHeadSetupStrings.SF_SKYPE_ID))
             {
-                hSkypeSFImp = CSkypeImpl.getInstance(null, f_hStrSoftphone);
+                hSkypeSFImp = CSkypeImpl.getInstance(m_hEventListener, f_hStrSoftphone);
                 hSFInterface = hSkypeSFImp;
             }
             else if (0 == String.Compare(f_hStrSoftphone, CHeadSetupStrings.SF_CISCO_ID))
             {
-                hCiscoSFImp = CCiscoImpl.getInstance(null, f_hStrSoftphone);
+                hCiscoSFImp = CCiscoImpl.getInstance(m_hEventListener, f_hStrSoftphone);
                 hSFInterface = hCiscoSFImp;
             }
             else if (0 == String.Compare(f_hStrSoftphone, CHeadSetupStrings.SF_GALDEVIA_ID))
             {
-                hGaldeviaSFImp = CGaldeviaImpl.getInstance(null, f_hStrSoftphone);
+                hGaldeviaSFImp = CGaldeviaImpl.getInstance(m_hEventListener, f_hStrSoftphone);
                 hSFInterface = hGaldeviaSFImp;
             }
             else if ((0 == String.Compare(f_hStrSoftphone, CHeadSetupStrings.SF_AVAYAONEX_ID))
                 || (0 == String.Compare(f_hStrSoftphone, CHeadSetupStrings.SF_AVAYAC_ID))
                 || (0 == String.Compare(f_hStrSoftphone, CHeadSetupStrings.SF_AVAYAONEXAGENT_ID)))
             {
-                hGaldeviaOnexSFImp = CGaldeviaOneXImpl.getInstance(null, f_hStrSoftphone);
+                hGaldeviaOnexSFImp = CGaldeviaOneXImpl.getInstance(m_hEventListener, f_hStrSoftphone);
                 hSFInterface = hGaldeviaOnexSFImp;
             }
 
             else if (0 == String.Compare(f_hStrSoftphone, CHeadSetupStrings.SF_SAMETIME_ID))
             {
-                hSametimeSFImp = CSametimeImpl.getInstance(null, f_hStrSoftphone);
+                hSametimeSFImp = CSametimeImpl.getInstance(m_hEventListener, f_hStrSoftphone);
                 hSFInterface = hSametimeSFImp;
             }
 
             else if (0 == String.Compare(f_hStrSoftphone, CHeadSetupStrings.SF_SHORETEL_ID))
             {
-                hShorteSFImpl = CShoretelImpl.getInstance(null, f_hStrSoftphone);
+                hShorteSFImpl = CShoretelImpl.getInstance(m_hEventListener, f_hStrSoftphone);
                 hSFInterface = hShorteSFImpl;
             }
             else

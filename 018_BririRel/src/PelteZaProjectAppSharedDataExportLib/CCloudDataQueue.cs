@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using SessionHandlerManager;
-using LogManager;
-using std;
-using PeltezaImplementationLayer;
 using Microsoft.WindowsAzure.Storage;
 using Microsoft.WindowsAzure.Storage.Table;
 using Microsoft.WindowsAzure.Storage.Auth;
-using Microsoft.WindowsAzure.Configuration;
 using System.Collections;
 
 namespace PelteZaProjectAppSharedDataExportLib

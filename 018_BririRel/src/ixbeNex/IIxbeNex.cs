@@ -4,7 +4,6 @@ namespace ixbeNex
 {
     using System.Runtime.Remoting.Services;
     using System.Runtime.Remoting;
-    using DownloadManager;
     using CookComputing.XmlRpc;
     
 	public  interface IIxbeNex

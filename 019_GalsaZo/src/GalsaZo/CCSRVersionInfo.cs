@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ZaldaLin;
-using PeltezaFWUpdate;
 using RalteRia;
 
 namespace GalsaZo
@@ -11,7 +10,7 @@ namespace GalsaZo
     /// device (keyed by device path), the newest available version, and the firmware file names to
     /// download from the model's update URL.
     /// </summary>
-    class CCSRVersionInfo : IFWUVersionInfo, IDisposable
+    partial class CCSRVersionInfo : IFWUVersionInfo, IDisposable
     {
         private string m_hStrHSModel;
 

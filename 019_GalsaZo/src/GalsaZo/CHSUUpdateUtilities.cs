@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Text;
 using ZaldaLin;
-using PeltezaFWUpdate;
 
 namespace GalsaZo
 {
@@ -11,7 +10,7 @@ namespace GalsaZo
     /// Builds local folder and file names for firmware update. Every path getter that checks
     /// Directory.Exists creates the folder as a side effect of being called.
     /// </summary>
-    static class CHSUUpdateUtilities
+    static partial class CHSUUpdateUtilities
     {
         public static string getDownloadPath()
         {

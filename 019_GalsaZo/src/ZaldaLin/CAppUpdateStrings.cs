@@ -151,6 +151,13 @@ namespace ZaldaLin
 
 
         public static String HSU_UPDATE_SERVICE_NAME = "EvlaVan";
+        /// <summary>
+        /// Custom commands to the update service (ServiceController.ExecuteCommand, 128-255).
+        /// DWNLD_CMPLT: an update check is done, the service records its date (UpdateCheckedOn).
+        /// </summary>
+        public const Int32 HSU_SERVICE_CONST_CMD_DWNLD_CMPLT = 133;
+        public const Int32 HSU_SERVICE_CONST_CMD_DELETE_FOLDERS = 141;
+        public const Int32 HSU_SERVICE_CONST_CMD_FORCE_STOP = 142;
 
 
         // FWU 

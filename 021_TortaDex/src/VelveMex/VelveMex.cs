@@ -143,7 +143,7 @@ namespace VelveMex
                 }
                 else if(CFeatureStrings.FEATURE_STRING_MEDIA_PLAYER_WMP == lSuppMediaPlayerItr)
                 {
-                    if(true == VelveMex.MediaPlayerAdapter.WMPImpl.isInstalled())
+                    if(true == MediaPlayerAdapter.WMPImpl.isInstalled())
                     {
                         m_hlstMediaPlayers.Add(MediaPlayerAdapter.WMPImpl.getInstance());
                     }
@@ -169,7 +169,7 @@ namespace VelveMex
 
             // Every installed player is added whatever the configuration says;
             // updateMediaPlayerList narrows the list later.
-            if (true == VelveMex.MediaPlayerAdapter.WMPImpl.isInstalled())
+            if (true == MediaPlayerAdapter.WMPImpl.isInstalled())
             {
                 writeToLog("VelveMex::CMediaPlayerManager::CMediaPlayerManager", "WMP Object added");
                 m_hlstMediaPlayers.Add(MediaPlayerAdapter.WMPImpl.getInstance());

@@ -5,14 +5,12 @@ using STMLCONTROLLib;
 using Microsoft.Win32;
 using System.Collections.Generic;
 using ZaldaLin;
-using PelteZaAzureMonitoring;
 using System.Diagnostics;
 using RalteRia;
 using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
 using ZendeLio;
 using System.Data;
-using HSH_BasePlugIn;
 
 namespace DalvoZa
 {

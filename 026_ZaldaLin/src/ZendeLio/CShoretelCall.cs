@@ -6,7 +6,7 @@ namespace ZendeLio
     /// <summary>
     /// This class is used to handle all the call realted tasks
     /// </summary>
-    class CShoretelCall:SeldeTo.ICall
+    partial class CShoretelCall:SeldeTo.ICall
     {
         /// <summary>
         /// This data variable is used to store Call Id 

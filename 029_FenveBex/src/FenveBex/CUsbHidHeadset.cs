@@ -60,7 +60,7 @@ namespace FenveBex
         private static extern int CloseHandle(int hObject);
 
         [DllImport("hid.dll")]
-        private static extern byte HidD_FreePreparsedData(int preparsedData);
+        private static extern byte HidD_FreePreparsedData(IntPtr preparsedData);
 
         #endregion Native Functions
 
@@ -2635,7 +2635,7 @@ namespace FenveBex
 
             if (0 != m_pHidDevice->Ppd)
             {
-                HidD_FreePreparsedData((int)m_pHidDevice->Ppd);
+                HidD_FreePreparsedData((IntPtr)m_pHidDevice->Ppd);
                 m_pHidDevice->Ppd = 0;
             }
 

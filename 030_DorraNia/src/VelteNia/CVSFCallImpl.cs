@@ -340,6 +340,24 @@ namespace VelteNia
         }
 
         /// <summary>
+        /// Get Call State
+        /// </summary>
+        /// <returns> State set by setCallState</returns>
+        public virtual CallState getCallState()
+        {
+            return m_eCallState;
+        }
+
+        /// <summary>
+        /// Get Call Direction
+        /// </summary>
+        /// <returns> SF_CALL_IN or SF_CALL_OUT</returns>
+        public virtual SFCallEvents getCallDirection()
+        {
+            return m_eCallDirection;
+        }
+
+        /// <summary>
         /// Hold Call
         /// </summary>
         /// <returns>Hold Succes/Failure</returns>

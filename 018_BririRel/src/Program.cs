@@ -1,0 +1,35 @@
+using System;
+using System.Windows.Forms;
+using RalteRia;
+using ZaldaLin;
+
+namespace BririRel
+{
+    /// <summary>
+    /// Starts the application: the splash, the application core, the main window and its message
+    /// loop. "-nofade" starts without the splash, "-enablelog" writes the log files.
+    /// </summary>
+    static class Program
+    {
+        [STAThread]
+        static void Main(string[] f_hStrArgs)
+        {
+            bool boShowSplash = (0 > Array.IndexOf(f_hStrArgs, CHeadSetupStrings.NO_SPLASH_SCREEN_FLAG));
+            if (0 <= Array.IndexOf(f_hStrArgs, CHeadSetupStrings.ENABLE_LOGGING_FLAG))
+            {
+                CLogManagerOptions.getInstance().setLogEnableStatus(true);
+            }
+            Application.EnableVisualStyles();
+            if (boShowSplash)
+            {
+                new frmSplashDialog(CCommonUtilities.getAppLanguageFromPDS());
+            }
+            CAppManager hAppManager = CAppManager.getInstance(true);
+            CUIManager hUIManager = hAppManager.getUIManager();
+            frmCallControlAppUI hMainWindow = new frmCallControlAppUI(hUIManager, false, boShowSplash);
+            hUIManager.m_hfrmApplicationUI = hMainWindow;
+            Application.Run(hMainWindow);
+            hAppManager.Dispose();
+        }
+    }
+}

@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using ZaldaLin;
+using NordeTra;
+
+namespace GalsaZo
+{
+    public partial class CHSUUpdate
+    {
+        /***Functions***/
+
+        /// <summary>
+        /// Asks the server for the size of the setup file of the offered version. The answer comes
+        /// back through getDownloadSize: m_LFileSize and AU_EVENT_FILESIZE_AVAILABLE, or 3076 on failure.
+        /// </summary>
+        public void getDownloadFileSize()
+        {
+            writeToLog("GalsaZo::CHSUUpdate::getDownloadFileSize", "Start");
+
+            string strExcepn = string.Empty;
+            string strSetupFileDownloadURL = null;
+
+            if (null != m_hUpdateVersionInfo)
+            {
+                strSetupFileDownloadURL = m_hUpdateVersionInfo.getHSUDownloadURL();
+            }
+
+            if (string.IsNullOrEmpty(strSetupFileDownloadURL))
+            {
+                writeToLog("GalsaZo::CHSUUpdate::getDownloadFileSize", "Ending as no setup file is known, check for updates first");
+                getDownloadSize(false, strSetupFileDownloadURL, 0, "No setup file known");
+                return;
+            }
+
+            if (null == m_hDownloadMgr)
+            {
+                m_hDownloadMgr = CDownloadManager.getInstance();
+            }
+
+            List<String> lstFiles = new List<String>();
+            lstFiles.Add(strSetupFileDownloadURL);
+
+            if (!m_hDownloadMgr.getDownloadSizeOfTheseFiles(lstFiles, ref strExcepn))
+            {
+                getDownloadSize(false, strSetupFileDownloadURL, 0, strExcepn);
+            }
+
+            writeToLog("GalsaZo::CHSUUpdate::getDownloadFileSize", "End");
+        }
+
+        /***Functions***/
+
+        /// <summary>
+        /// True once the setup file is downloaded: the setup is being run, or the update waits for
+        /// the reboot. A second download is not to be started then.
+        /// </summary>
+        public bool hasUpdateBeenDownloaded()
+        {
+            return (AUState.AU_STATE_UPDATING_HSU == m_eAUState) ||
+                   (AUState.AU_STATE_WAITING_FOR_REBOOT == m_eAUState);
+        }
+
+        /* Notes whether the machine runs a 64-bit Windows */
+        private void getTargetMachineOSInfo()
+        {
+            m_boTargetIs64Bit = Environment.Is64BitOperatingSystem;
+
+            writeToLog("GalsaZo::CHSUUpdate::getTargetMachineOSInfo", "64 bit: " + m_boTargetIs64Bit.ToString());
+        }
+    }
+}
