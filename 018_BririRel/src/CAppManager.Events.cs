@@ -48,13 +48,7 @@ internal partial class CAppManager
     {
     }
 
-    public void applyUIChanges(IDictionary<string, object> f_hidUIChanges, bool f_boNotResumingFromStandby)
-    {
-    }
 
-    public void changeDefaultHeadset()
-    {
-    }
 
     public int addSoftphoneToList(string f_hStrSoftphone)
     {
