@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using System.Reflection;
+using ZaldaLin;
+using Xunit;
+
+/// <summary>
+/// J2: the settings the main window applies are kept in the PDS file and read at the next start.
+/// </summary>
+public class SettingsTests : IDisposable
+{
+    private readonly string m_hStrHome = Path.Combine(Path.GetTempPath(), "hsu-pds-" + Guid.NewGuid().ToString("N"));
+    private readonly string m_hStrOldHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+
+    public SettingsTests()
+    {
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", m_hStrHome);
+    }
+
+    public void Dispose()
+    {
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", m_hStrOldHome);
+    }
+
+    /// <summary>
+    /// A data manager as the program makes it at start, reading the PDS file anew.
+    /// </summary>
+    internal static CDataManager newDataManager()
+    {
+        return (CDataManager)Activator.CreateInstance(typeof(CDataManager), true);
+    }
+
+    [Fact]
+    public void SettingsWrittenAreReadAtTheNextStart()
+    {
+        CDataManager hFirst = newDataManager();
+        Assert.True(File.Exists(CCommonUtilities.getConfigurablesFolder() + "\\" + CAppPDSDataStrings.PDSFILENAME));
+        Assert.Equal(CHeadSetupStrings.Default_SP, hFirst.m_hPDSData.m_hStrDefaultSPID);
+
+        hFirst.write(CAppPDSDataStrings.XMLTAG_START_UP_OPTION, false);
+        hFirst.write(CAppPDSDataStrings.XMLTAG_NOTIFY_UPDATE_AVAILABLE, false);
+        hFirst.write(CAppPDSDataStrings.XMLTAG_CALL_CONTROL_FOR_MSOC_ONLY, true);
+        hFirst.write(CAppPDSDataStrings.XMLTAG_AUDIO_MODE_STRING, true);
+        hFirst.write(CAppPDSDataStrings.XMLTAG_DEFAULT_SP_ID, CHeadSetupStrings.SF_SKYPE_ID);
+        hFirst.write(CAppPDSDataStrings.XMLTAG_LANGUAGE_USED, CAppLanguages.DANISH_LANGUAGE);
+
+        CAppPDSData hRead = newDataManager().m_hPDSData;
+        Assert.False(hRead.m_boAppLaunchAtStartup);
+        Assert.False(hRead.m_boNotifyUserOfUpdate);
+        Assert.True(hRead.m_boCallCtrlForMSOCOnly);
+        Assert.True(hRead.m_boAudioModeStatus);
+        Assert.Equal(CHeadSetupStrings.SF_SKYPE_ID, hRead.m_hStrDefaultSPID);
+        Assert.Equal(CAppLanguages.DANISH_LANGUAGE, hRead.m_hStrLanguage);
+    }
+
+    [Fact]
+    public void AnIncompleteFileIsWrittenAnewWithDefaults()
+    {
+        newDataManager();
+        string hStrFile = CCommonUtilities.getConfigurablesFolder() + "\\" + CAppPDSDataStrings.PDSFILENAME;
+        File.WriteAllText(hStrFile, "<PelteZaApp><Language>xx</Language></PelteZaApp>");
+
+        CAppPDSData hRead = newDataManager().m_hPDSData;
+        Assert.Equal(CAppPDSDataStrings.DEFAULTSTRING_LANGUAGE, hRead.m_hStrLanguage);
+        Assert.Contains(CAppPDSDataStrings.XMLTAG_LOGSPREPORT_INCLOUD, File.ReadAllText(hStrFile));
+    }
+}
