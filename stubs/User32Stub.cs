@@ -260,7 +260,7 @@ internal static class User32Stub
         {
             foreach (IntPtr hWnd in ms_hDeviceRecipients)
             {
-                postMessage(hWnd, 0x219, f_hWParam, f_hLParam);
+                ms_hPost.Invoke(null, new object[] { hWnd, Enum.ToObject(ms_hMsgType, 0x219), f_hWParam, f_hLParam });
             }
         }
     }

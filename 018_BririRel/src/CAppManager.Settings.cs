@@ -78,6 +78,11 @@ internal partial class CAppManager
         writeToLog("CAppManager::makeThisHeadsetDefault", f_hHeadset.m_hStrHSName);
         m_hHSManager.connectHeadset(f_hHeadset, true);
         m_hDefaultHeadset = f_hHeadset;
+        if (f_hHeadset.m_boIsUsb || f_hHeadset.m_boIsConnected)
+        {
+            m_boHSConnected = true;
+            m_hHSManager.setHeadsetStatus(1);
+        }
         m_hPDSData.m_hDefaultHS = f_hHeadset;
         m_hPDSData.m_hStrDefaultHSType = f_hHeadset.m_boIsUsb ? CAppPDSDataStrings.VALUESTRING_DEFAULT_HEADSET_USB : CAppPDSDataStrings.VALUESTRING_DEFAULT_HEADSET_BLUETOOTH;
         CDataManager.getInstance().write(CAppPDSDataStrings.XMLTAG_DEFAULT_HEADSET_TYPE, m_hPDSData.m_hStrDefaultHSType);

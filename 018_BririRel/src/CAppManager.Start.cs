@@ -37,6 +37,7 @@ internal partial class CAppManager
         {
             m_hSDKWMsgListener.informHSUStarted();
         }
+        useHeadsetFoundAtStart();
         writeToLog("CAppManager::initializeVariablesAfterStart", "End");
     }
 

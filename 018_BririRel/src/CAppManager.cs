@@ -1414,7 +1414,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
             }
         }
 
-        if(l_SFIndex >= 0)
+        if((l_SFIndex >= 0) && (l_SFIndex < m_hlstOtherSoftphoneList.Count))
         {
             l_hStrMROSFId = m_hlstOtherSoftphoneList[l_SFIndex].m_hStrSFID;
             // The "UnsupportedSF" prefix marks the id as an unsupported softphone for

@@ -201,7 +201,8 @@ namespace EvlaVan
                     hStrCCL = String.Format("{0}\"{1}{2}\" {3}", CCLObjectArray);
                 }
                 Process hProcess = new Process();
-                hProcess.StartInfo.FileName = hStrPathToSetup;
+                // Mono starts no program whose path begins with '\' (its CommonProgramFiles is empty)
+                hProcess.StartInfo.FileName = hStrPathToSetup.Replace('\\', Path.DirectorySeparatorChar);
                 hProcess.StartInfo.Arguments = hStrCCL;
                 hProcess.StartInfo.CreateNoWindow = true;
                 hProcess.StartInfo.RedirectStandardOutput = false;
@@ -225,6 +226,10 @@ namespace EvlaVan
                 Boolean boDone = false;
                 do
                 {
+                    // A fresh handle each time: Mono's registry empties an open handle when another
+                    // one to the key is closed (OnCustomCommand), and keeps what it read until then
+                    hGalsaZoRegKey.Close();
+                    hGalsaZoRegKey = hHKLM.CreateSubKey(CAppUpdateStrings.HSU_CONFIGS_REGISTRY_KEY_PATH);
                     hRv = hGalsaZoRegKey.GetValue(CAppUpdateStrings.HSU_REGNAME_WATCHDOG_MONITOR);
                     String hStrWatchDogMonitor = (string) hRv;
                     if (0 == String.Compare(hStrWatchDogMonitor, CAppUpdateStrings.HSU_REGVALUE_WATCHDOG_DO_NOTHING))
@@ -391,7 +396,7 @@ namespace EvlaVan
                 CAppUpdateStrings.HSU_INSTALLER_UPDATE_ARGUMENT};
             String hStrCCL = String.Format("{0}\"{1}{2}\" {3}", hCCLObjectArray);
             Process hProcess = new Process();
-            hProcess.StartInfo.FileName = hStrPathToSetup;
+            hProcess.StartInfo.FileName = hStrPathToSetup.Replace('\\', Path.DirectorySeparatorChar);
             hProcess.StartInfo.Arguments = hStrCCL;
             hProcess.StartInfo.CreateNoWindow = true;
             hProcess.StartInfo.RedirectStandardOutput = false;

@@ -6,6 +6,7 @@ namespace DalveRel
 	using ZaldaLin;
 	using RalteRia;
 	using SyveDorDefs;
+	using Interop = SyveDor.NativeMethods;
 
 	/** @brief Class provides implementation of AIM call object, to handle call actions.
 	* Implements the ICall interface. Has an Virtual Dispose method which

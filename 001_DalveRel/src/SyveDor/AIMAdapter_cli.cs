@@ -20,6 +20,12 @@ namespace SyveDor
 
         [DllImport("user32.dll")]
         internal static extern unsafe int PostMessageW(HWND__* hWnd, uint msg, UIntPtr wParam, IntPtr lParam);
+
+        [DllImport("user32.dll")]
+        internal static extern int IsWindow(IntPtr hWnd);
+
+        [DllImport("user32.dll")]
+        internal static extern int PostMessageW(IntPtr hWnd, uint msg, uint wParam, int lParam);
     }
 
     public partial class CAIMImpl : Form, SFAdapterInterface.ISFInterface

@@ -25,10 +25,22 @@ namespace SyveDorDefs
     }
 
     /// <summary>
-    /// Strings of the AIM plug-in: the name it registers under the AIM client's Plugins key.
+    /// Strings of the AIM plug-in: the name it registers under the AIM client's Plugins key, and
+    /// the handle information file through which the adapter and the plug-in find each other's
+    /// window: one line "key=handle", written by the side that starts first and read by the other.
     /// </summary>
     public static class AIMStringDefines
     {
         public const string AIM_PLUGIN_NAME = "AIMPlugin";
+        /// <summary>
+        /// Folder under the user's local application data that holds the handle information file.
+        /// </summary>
+        public const string AIM_HANDLE_INFO_FOLDER_NAME = "Fenlanix";
+        public const string AIM_HANDLE_INFO_FILE_NAME = "AIMHandleInfo.dat";
+        /// <summary>
+        /// Key of the line the adapter writes (its window) and of the one the plug-in writes.
+        /// </summary>
+        public const string AIM_ADAPTER_HANDLE_KEY = "AIMAdapter";
+        public const string AIM_PLUGIN_HANDLE_KEY = "AIMPlugin";
     }
 }

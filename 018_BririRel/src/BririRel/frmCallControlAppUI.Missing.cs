@@ -137,19 +137,22 @@ namespace BririRel
 
         partial class CSoftphoneDisplay
         {
+            /// <summary>
+            /// Without a softphone the display is left empty.
+            /// </summary>
             public void displayForThisDefaultSF(CSoftphoneInfo f_hSoftphone, bool f_boLoggedIn)
             {
-                showSoftphone(m_hLblDefaultSFIcon, m_hLblDefaultSFName, f_hSoftphone.m_hStrSFName, f_hSoftphone.m_hStrSFIconPath, f_boLoggedIn);
+                showSoftphone(m_hLblDefaultSFIcon, m_hLblDefaultSFName, (null == f_hSoftphone) ? "" : f_hSoftphone.m_hStrSFName, (null == f_hSoftphone) ? null : f_hSoftphone.m_hStrSFIconPath, f_boLoggedIn);
             }
 
             public void displayForThisDefaultSF(CSoftphoneDetails f_hSoftphone, bool f_boLoggedIn)
             {
-                showSoftphone(m_hLblDefaultSFIcon, m_hLblDefaultSFName, f_hSoftphone.m_hStrSoftphoneName, f_hSoftphone.m_hStrSFIconPath, f_boLoggedIn);
+                showSoftphone(m_hLblDefaultSFIcon, m_hLblDefaultSFName, (null == f_hSoftphone) ? "" : f_hSoftphone.m_hStrSoftphoneName, (null == f_hSoftphone) ? null : f_hSoftphone.m_hStrSFIconPath, f_boLoggedIn);
             }
 
             public void displayForThisSF(CSoftphoneDetails f_hSoftphone, bool f_boLoggedIn)
             {
-                showSoftphone(m_hLblSFIcon, m_hLblSFName, f_hSoftphone.m_hStrSoftphoneName, f_hSoftphone.m_hStrSFIconPath, f_boLoggedIn);
+                showSoftphone(m_hLblSFIcon, m_hLblSFName, (null == f_hSoftphone) ? "" : f_hSoftphone.m_hStrSoftphoneName, (null == f_hSoftphone) ? null : f_hSoftphone.m_hStrSFIconPath, f_boLoggedIn);
             }
 
             /// <summary>

@@ -20,7 +20,7 @@ namespace HSUUpdateWatchDog
         /// The watchdog thread's handle is kept here so the form holds a reference to the thread.
         /// </summary>
         private System.Threading.Thread m_hUpdateWatchDogThread = null;
-        private System.ServiceProcess.ServiceController m_hServiceController = null;
+        private ServiceController m_hServiceController = null;
 
         /// <summary>
         /// Static, so getMessageString and the thread share one language code for the process.

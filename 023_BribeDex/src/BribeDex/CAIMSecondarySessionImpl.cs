@@ -206,7 +206,7 @@ namespace BribeDex
             // Both ending and rejecting leave the call in the Offline state.
             setCallState(AccSecondarySessionState.AccSecondarySessionState_Offline);
             writeToLog("BribeDex::CAIMSecondarySessionImpl::rejectCall", "End", m_lCallIdentifier);
-            boRetVal = false;
+            boRetVal = true;
 
             return boRetVal;
         }

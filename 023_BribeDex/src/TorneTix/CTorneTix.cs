@@ -1106,7 +1106,7 @@ namespace TorneTix
 			hLogPath=hLogPath+"\\Logs";			
 		}
 
-		ms_hLogManager = new CLogManager(hLogPath,"AIMPlugin");
+		ms_hLogManager = new CLogManager(hLogPath+"\\","AIMPlugin");
 	}
 
 #region Windows Form Designer generated code
