@@ -1,8 +1,8 @@
 // Stand-in for Windows' user32.dll under Mono: the C library stubs/native/user32.c exports the
 // functions the program imports and hands each call to these handlers. Messages go to the
 // program's own windows through Mono's message queue; registered messages get the same id in
-// every process; a message broadcast to all windows also reaches the other programs that use
-// this stand-in, through a shared file.
+// every process (stubs/native/user32.c); a message broadcast to all windows also reaches the other
+// programs that use this stand-in, through the file user32.c appends it to.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -56,7 +56,6 @@ internal static class User32Stub
             set(2, (h, m, w, l) => (IntPtr)(isWindow(h) ? 1 : 0));
             set(3, (h, m, w, l) => (IntPtr)(isVisible(h) ? 1 : 0));
             set(4, (h, m, w, l) => (IntPtr)showWindow(h, (int)m));
-            set(5, (h, m, w, l) => (IntPtr)registerWindowMessage(Marshal.PtrToStringUni(h)));
             set(6, (h, m, w, l) => setTimer(h, m, (int)w));
             set(7, (h, m, w, l) => (IntPtr)killTimer(h, m));
             set(8, (h, m, w, l) => registerDeviceNotification(h));
@@ -88,7 +87,7 @@ internal static class User32Stub
 
     /// <summary>
     /// Queues the message for the window; a broadcast goes to every top-level window of this
-    /// program and of the other programs.
+    /// program (and, through the file, of the other programs).
     /// </summary>
     internal static int postMessage(IntPtr f_hWnd, int f_nMsg, IntPtr f_hWParam, IntPtr f_hLParam)
     {
@@ -96,10 +95,6 @@ internal static class User32Stub
         IntPtr hL = lParamOf(f_hLParam);
         if (HWND_BROADCAST == (int)f_hWnd.ToInt64())
         {
-            lock (ms_hKeep)
-            {
-                File.AppendAllText(ms_hStrBroadcastFile, string.Format("{0} {1} {2} {3}\n", System.Diagnostics.Process.GetCurrentProcess().Id, f_nMsg, hW, hL));
-            }
             deliverToAllWindows(f_nMsg, hW, hL);
             return 1;
         }
@@ -196,20 +191,6 @@ internal static class User32Stub
             hShow();
         }
         return boWasVisible ? 1 : 0;
-    }
-
-    /// <summary>
-    /// Registered messages get an id from 0xC000 to 0xFFFE that depends only on the name, so
-    /// every program that registers a name gets the same id.
-    /// </summary>
-    internal static int registerWindowMessage(string f_hStrName)
-    {
-        uint unHash = 2166136261;
-        foreach (char cChar in f_hStrName)
-        {
-            unHash = (unHash ^ cChar) * 16777619;
-        }
-        return (int)(0xC000 + (unHash % 0x3FFF));
     }
 
     private static IntPtr setTimer(IntPtr f_hWnd, IntPtr f_hID, int f_nElapse)

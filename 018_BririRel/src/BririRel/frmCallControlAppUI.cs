@@ -849,6 +849,7 @@ namespace BririRel
                         {
                             components.Dispose();
                         }
+                        m_bFormExitEvent = true;
                         Application.Exit();
                     }
                     // Setting the exit flag before Close stops FormClosing from turning the close

@@ -1,0 +1,113 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using BririRel;
+using Xunit;
+
+/// <summary>
+/// J1 and J21: the program starts with its main window and ends on the registered exit message;
+/// power and session events reach their handlers.
+/// </summary>
+public class AppTests
+{
+    private static int messageId(string f_hStrName)
+    {
+        int nId = 0;
+        CCommonUtilities.registerWindowsMessage(f_hStrName, ref nId);
+        return nId;
+    }
+
+    [Fact]
+    public void TheProgramStartsAndEndsOnTheExitMessageAnotherProgramBroadcasts()
+    {
+        string hStrHome = Path.Combine(Path.GetTempPath(), "hsu-app-" + Guid.NewGuid().ToString("N"));
+        string hStrBroadcasts = Path.Combine(Path.GetTempPath(), "user32stub-broadcast.log");
+        ProcessStartInfo hStart = new ProcessStartInfo("mono", "\"" + typeof(CAppManager).Assembly.Location + "\" -nofade") { UseShellExecute = false };
+        hStart.EnvironmentVariables["XDG_DATA_HOME"] = hStrHome;
+        hStart.EnvironmentVariables["HSU_DEVICE_CONTROL"] = Path.Combine(hStrHome, "control");
+        using (Process hProgram = Process.Start(hStart))
+        {
+            string hStrStarted = hProgram.Id + " " + messageId("PeltezaSFSDK_HSU_StartedMesg") + " ";
+            DateTime hDeadline = DateTime.Now.AddSeconds(90);
+            // The SDK window announces the start when it is created and again when the main
+            // window has loaded.
+            while ((2 > File.ReadAllLines(hStrBroadcasts).Count(hLine => hLine.StartsWith(hStrStarted))) && (DateTime.Now < hDeadline) && !hProgram.HasExited)
+            {
+                Thread.Sleep(500);
+            }
+            Assert.False(hProgram.HasExited);
+            Assert.True(File.Exists(Path.Combine(hStrHome, "Fenlanix", "HeadSetup", "Pelteza.dat")));
+
+            Module1.PostMessageW((IntPtr)0xFFFF, (uint)messageId("exitHeadSetup"), 0, 0);
+            Assert.True(hProgram.WaitForExit(30000));
+            Assert.Equal(0, hProgram.ExitCode);
+        }
+    }
+
+    [Fact]
+    public void PowerEventsReapplyTheHeadsetAndSessionEndEndsTheProgram()
+    {
+        string hStrHome = Path.Combine(Path.GetTempPath(), "hsu-app-" + Guid.NewGuid().ToString("N"));
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", hStrHome);
+        // In this process the program's folder is the test runner's: it gets the data files the
+        // program ships beside it.
+        string hStrData = Path.Combine(CCommonUtilities.getApplicationExecutablePath(), "PDS");
+        Directory.CreateDirectory(hStrData);
+        foreach (string hStrFile in Directory.GetFiles(Path.Combine(Path.GetDirectoryName(typeof(CAppManager).Assembly.Location), "PDS")))
+        {
+            File.Copy(hStrFile, Path.Combine(hStrData, Path.GetFileName(hStrFile)), true);
+        }
+        UsbHeadsetStub.plug();
+        Exception hError = null;
+        string[] hStrTabs = null;
+        bool boEnded = false;
+        Thread hUIThread = new Thread(() =>
+        {
+            try
+            {
+                CAppManager hApp = CAppManager.getInstance(true);
+                CUIManager hUIManager = hApp.getUIManager();
+                frmCallControlAppUI hForm = new frmCallControlAppUI(hUIManager, false, false);
+                hUIManager.m_hfrmApplicationUI = hForm;
+                System.Windows.Forms.Timer hSteps = new System.Windows.Forms.Timer { Interval = 3000 };
+                int nStep = 0;
+                hSteps.Tick += (s, e) =>
+                {
+                    if (0 == nStep++)
+                    {
+                        hStrTabs = hForm.Controls.OfType<TabControl>().SelectMany(t => t.TabPages.Cast<TabPage>()).Select(p => p.Text).ToArray();
+                        Module1.PostMessageW(hForm.Handle, 0x218, 4, 0);
+                        Module1.PostMessageW(hForm.Handle, 0x218, 7, 0);
+                    }
+                    else
+                    {
+                        hSteps.Stop();
+                        hApp.OnSessionEnding(null, new SessionEndingEventArgs(SessionEndReasons.Logoff));
+                    }
+                };
+                hForm.Shown += (s, e) => hSteps.Start();
+                Application.Run(hForm);
+                boEnded = true;
+                hForm.Dispose();
+                hApp.Dispose();
+            }
+            catch (Exception hException)
+            {
+                hError = hException;
+            }
+        });
+        hUIThread.SetApartmentState(ApartmentState.STA);
+        hUIThread.Start();
+        Assert.True(hUIThread.Join(120000));
+        UsbHeadsetStub.unplug();
+        Assert.Null(hError);
+        Assert.True(boEnded);
+        Assert.Equal(new[] { "Status", "Settings", "Updates" }, hStrTabs.Take(3));
+        string hStrPDS = File.ReadAllText(Path.Combine(hStrHome, "Fenlanix", "HeadSetup", "Pelteza.dat"));
+        Assert.Contains("<Name>Fenlanix USB-DHSG</Name>", hStrPDS);
+    }
+}
