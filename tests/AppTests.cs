@@ -92,8 +92,15 @@ public class AppTests
                 hForm.Shown += (s, e) => hSteps.Start();
                 Application.Run(hForm);
                 boEnded = true;
+                // The window leaves its tray icon to the end of the process; here it goes now.
+                NotifyIcon hTrayIcon = (NotifyIcon)typeof(frmCallControlAppUI).GetField("m_hnotifyIconSysTray", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(hForm);
+                hTrayIcon.Dispose();
+                GC.SuppressFinalize(hTrayIcon);
                 hForm.Dispose();
+                hUIManager.m_hfrmApplicationUI = null;
                 hApp.Dispose();
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
             }
             catch (Exception hException)
             {
