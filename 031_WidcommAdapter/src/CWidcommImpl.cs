@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using HSInterface;
+using CWidcommHfp = WidcommBTHfp.HfpClient;
 using HSAdapterInterface;
 using WidcommSDP;
 using HSAdapterInterface;
@@ -313,6 +313,8 @@ namespace WidcommAdapter
         {
             Boolean hResult = true;
             this.log("CWidcommImpl: Connect Headset");
+            // Kept for the connect events, which carry only the address.
+            this.m_hConnectingHeadset = f_hBDAddress;
             if (null != m_hSdp)
             {
                 // An SCN of 0 means services are not yet known, so the headset is kept in

@@ -66,248 +66,277 @@ internal partial class Module1
 	internal static unsafe delegate*<void>* __onexitend_app_domain;
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public static extern unsafe void* _getFiberPtrId();
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern void _amsg_exit(int p0);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public static extern void __security_init_cookie();
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern void Sleep(uint p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern void LogFailure(string p0, Exception p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern void LogMessage(string p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern void ClearLog();
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern void LogNestedFailure(Exception p0, Exception p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern void RegisterUnloadHandler(EventHandler p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern void _cexit();
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern void terminate();
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern int __CxxQueryExceptionSize();
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public unsafe static extern int __CxxDetectRethrow(void* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public unsafe static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public unsafe static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public unsafe static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcrt.dll", EntryPoint = "free", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public unsafe static extern void delete(void* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public unsafe static extern void* malloc(uint p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public unsafe static extern int strncmp(sbyte* p0, sbyte* p1, uint p2);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern CRfCommPort.PORT_RETURN_CODE InitPort(CRfCommPort* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcrt.dll", EntryPoint = "malloc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public unsafe static extern void* AllocateBlock(uint p0);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern void* AvPlugInDevice(byte* p0, byte p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public unsafe static extern int CloseHandle(void* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public unsafe static extern int strcat_s(sbyte* p0, uint p1, sbyte* p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public unsafe static extern uint strtoul(sbyte* p0, sbyte** p1, int p2);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern CRfCommIf* GetPortInterface(CRfCommIf* p0);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern void ReleasePortInterface(CRfCommIf* p0);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern int RegisterService(CRfCommIf* p0, _GUID* p1, byte p2, sbyte* p3);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern int ConfigureService(CRfCommIf* p0, sbyte* p1, byte p2, int p3);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public unsafe static extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport("user32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public unsafe static extern int PostMessageW(HWND__* p0, uint p1, uint p2, int p3);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern CSdpService* CreateSdpService(CSdpService* p0);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern SDP_RETURN_CODE SdpSelectRecord(CSdpService* p0, int p1, _GUID* p2);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern SDP_RETURN_CODE SdpSetServiceName(CSdpService* p0, sbyte* p1);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern SDP_RETURN_CODE SdpSetProtocol(CSdpService* p0, _GUID* p1, ushort p2);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern SDP_RETURN_CODE SdpSetSlot(CSdpService* p0, byte p1);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern SDP_RETURN_CODE SdpInit(CSdpService* p0);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern SDP_RETURN_CODE SdpSetLevel(CSdpService* p0, byte p1);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern SDP_RETURN_CODE SdpClose(CSdpService* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public unsafe static extern int strcpy_s(sbyte* p0, uint p1, sbyte* p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public unsafe static extern int vsprintf_s(sbyte* p0, uint p1, sbyte* p2, sbyte* p3);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern CBtIf* GetBtInterface(CBtIf* p0);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern int BtInit(CBtIf* p0);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern int BtShutdown(CBtIf* p0);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern CRfCommPort* CreatePort(CRfCommPort* p0);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern void DestroyPort(CRfCommPort* p0);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern CRfCommPort.PORT_RETURN_CODE PortSetParams(CRfCommPort* p0, byte p1, ushort p2);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern CRfCommPort.PORT_RETURN_CODE PortWriteData(CRfCommPort* p0, byte p1, byte* p2, ushort p3);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern int PortGetStatus(CRfCommPort* p0, PortCallbackInfo* p1);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern CRfCommPort.PORT_RETURN_CODE PortReadData(CRfCommPort* p0, void* p1, ushort p2, ushort* p3);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern int PortSetRole(CRfCommPort* p0, MASTER_SLAVE_ROLE p1);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern AUDIO_RETURN_CODE PortGetAudioState(CRfCommPort* p0, int p1, ushort* p2);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern AUDIO_RETURN_CODE PortSetAudioGain(CRfCommPort* p0, ushort p1);
 
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("BtWdSdk.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	public unsafe static extern AUDIO_RETURN_CODE PortSetEscoParams(CRfCommPort* p0, byte p1, tBTM_ESCO_PARAMS* p2);
 

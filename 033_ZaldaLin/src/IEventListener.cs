@@ -1,3 +1,5 @@
+using InTheHand.Net.Bluetooth.Widcomm;
+
 /// <summary>
 /// Receives stack events on the UI thread of the window that owns the stack.
 /// </summary>

@@ -236,6 +236,12 @@ Param Out	:	None
                     m_hToshibaHS = null;
                 }
             }
+
+            // The stack in use hands its events to this manager, as the USB stack does.
+            if (null != m_hBTStackInUse)
+            {
+                m_hBTStackInUse.setEventListener(this);
+            }
         }
         /*****************************************************************************
         Name		:	getDiscoveredHSList

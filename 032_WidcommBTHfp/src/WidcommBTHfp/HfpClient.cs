@@ -23,6 +23,10 @@ public enum HfpErrors {
   /// No error
   /// </summary>
   HFP_NO_ERROR                           =    0,
+  /// <summary>
+  /// The name the adapter uses for HFP_NO_ERROR
+  /// </summary>
+  WBTHFP_RESULT_SUCCESS                  = HFP_NO_ERROR,
 }
 
 /// <summary>
@@ -98,6 +102,8 @@ namespace WidcommBTHfp {
     HFP_ENCRYPT      = 0x3,
     HFP_AUTHENTICATE = 0x2,
     HFP_NONE         = 0x1,
+    // The name the adapter uses for HFP_NONE.
+    WBTHFP_DISABLE_AUTHENTICATION = HFP_NONE,
   }
 
   public enum RetransmitEffort {
@@ -105,6 +111,10 @@ namespace WidcommBTHfp {
     ESCO_RETRANS_QUALITY  = 0x03,
     ESCO_RETRANS_POWER    = 0x02,
     ESCO_RETRANS_OFF      = 0x01,
+    // The names the adapter uses: basic-rate links without eSCO retransmission, and
+    // retransmission for link quality.
+    WBTHFP_RE_BR_EDR_ONLY  = ESCO_RETRANS_OFF,
+    WBTHFP_RE_LINK_QUALITY = ESCO_RETRANS_QUALITY,
   }
 
   /// <summary>

@@ -8,6 +8,7 @@ namespace WidcommSDP
     using System.Threading;
     using System.Windows.Forms;
     using WidcommSDPEventListener;
+    using InTheHand.Net.Bluetooth.Widcomm;
 
     public partial class CWidcommSdp : SdpEventListener
     {
