@@ -253,6 +253,12 @@ namespace NordeTra
             m_hDictDownloadUnits.Remove(f_nDownloadID);
             hDownloadUnit.Dispose();
 
+            // Headset images that could not be fetched are told apart from a failed update check.
+            if (!f_boDownloadState && (int)NorreTro.DownloadFileType.FILE_TYPE_HEADSET_IMAGE_FILES == f_nFileType)
+            {
+                f_nFileType = (int)NorreTro.DownloadFileType.FILE_TYPE_HEADSET_IMAGE_FILES_FAILED;
+            }
+
             downloadStatusDelegate hDownloadStatus = m_hDownloadStatus;
             if (null != hDownloadStatus)
             {

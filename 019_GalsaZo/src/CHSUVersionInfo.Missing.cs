@@ -7,7 +7,8 @@ public partial class CHSUVersionInfo
 {
     /// <summary>
     /// The update folder is the update URL the installation keeps in the registry (the folder the
-    /// version file came from); the setup of the new version is named after that version there.
+    /// version file came from); the setup of the new version lies there under the name it is saved
+    /// and run with (PelteZa_setup.exe, which the client starts with setup.exe arguments).
     /// Without that setting both stay empty and the download fails.
     /// </summary>
     private void setHSUDownloadURL()
@@ -21,11 +22,8 @@ public partial class CHSUVersionInfo
             return;
         }
 
-        // e.g. <update URL>Fenlanix_HeadSetup_v2.2.7.msi
-        m_hStrWebAddress = string.Format("{0}{1}{2}{3}", m_hStrDownloadURL,
-                                         CAppUpdateStrings.HSU_ONLY_SETUP_FILENAME,
-                                         m_hStrNewHSUVersion,
-                                         CAppUpdateStrings.HSU_SETUP_FILENAME_EXTENSION);
+        // e.g. <update URL>PelteZa_setup.exe
+        m_hStrWebAddress = string.Format("{0}{1}", m_hStrDownloadURL, CAppUpdateStrings.HSU_SETUP_FILENAME);
 
         writeToLog("CHSUVersionInfo::setHSUDownloadURL", "Setup address: " + m_hStrWebAddress);
     }

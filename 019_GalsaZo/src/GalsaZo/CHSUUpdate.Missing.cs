@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ZaldaLin;
+using NorreTro;
 using NordeTra;
 
 namespace GalsaZo
@@ -58,6 +59,36 @@ namespace GalsaZo
         {
             return (AUState.AU_STATE_UPDATING_HSU == m_eAUState) ||
                    (AUState.AU_STATE_WAITING_FOR_REBOOT == m_eAUState);
+        }
+
+        /* Fetches the release note the version file names into the update folder, where the
+           version dialog looks for it. A note the server does not have is no error. */
+        private void downloadReleaseNote()
+        {
+            writeToLog("GalsaZo::CHSUUpdate::downloadReleaseNote", "Start");
+
+            if (null == m_hUpdateVersionInfo || string.IsNullOrEmpty(m_hUpdateVersionInfo.getReleaseNoteURL()))
+            {
+                writeToLog("GalsaZo::CHSUUpdate::downloadReleaseNote", "Ending as no release note is named");
+                return;
+            }
+
+            if (null == m_hDownloadMgr)
+            {
+                m_hDownloadMgr = CDownloadManager.getInstance();
+            }
+
+            writeToLog("GalsaZo::CHSUUpdate::downloadReleaseNote", "Set file type as RELEASE_NOTE");
+
+            string strExcepn = string.Empty;
+            CDownloadFileInfo hReleaseNoteInfo = new CDownloadFileInfo(m_hUpdateVersionInfo.getReleaseNoteURL(),
+                                                                       m_hUpdateVersionInfo.getReleaseNoteDestnFileName());
+            if (0 == m_hDownloadMgr.downloadThisFile(hReleaseNoteInfo, ref strExcepn, true, (int)DownloadFileType.FILE_TYPE_RELEASE_NOTE))
+            {
+                writeToLog("GalsaZo::CHSUUpdate::downloadReleaseNote", "Download not started: " + strExcepn);
+            }
+
+            writeToLog("GalsaZo::CHSUUpdate::downloadReleaseNote", "End");
         }
 
         /* Notes whether the machine runs a 64-bit Windows */

@@ -136,7 +136,7 @@ namespace GalsaZo
                                 objData = hKeyHSU.GetValue(CAppUpdateStrings.HSU_REGNAME_UPDATE_CHECKED_ON);
                                 strValue = (String)objData;
 
-                                if (0 != strValue.Length)
+                                if (!String.IsNullOrEmpty(strValue))
                                 {
                                     DateTime hPreviousCheckDate = DateTime.Parse(strValue);
                                     DateTime hCurrentDate = DateTime.Now;
@@ -884,6 +884,8 @@ namespace GalsaZo
 
             readHSUVersionFile();
 
+            downloadReleaseNote();
+
             checkUpdateInformation();
 
             writeToLog("GalsaZo::CHSUUpdate::HSUConfigFileDownloaded", "End");
@@ -1042,8 +1044,8 @@ namespace GalsaZo
                                                         CAppUpdateStrings.HSU_UPDATE_INFO_COMMON_FOLDER,
                                                         CAppUpdateStrings.HSU_UPDATE_INFO_HSU_FOLDER);
 
-                strWorkingDir = CAppUpdateStrings.WINDOWS_FOLDER + CAppUpdateStrings.SYSTEM32_FOLDER;
-                hPELTEZASetupProcess.StartInfo.WorkingDirectory = strWorkingDir;
+                strWorkingDir = Environment.ExpandEnvironmentVariables(CAppUpdateStrings.WINDOWS_FOLDER + CAppUpdateStrings.SYSTEM32_FOLDER);
+                hPELTEZASetupProcess.StartInfo.WorkingDirectory = Directory.Exists(strWorkingDir) ? strWorkingDir : String.Empty;
                 hPELTEZASetupProcess.StartInfo.FileName = strFotaLoc + CAppUpdateStrings.HSU_SETUP_FILENAME;
 
                 if (isCurrentOSXP())
