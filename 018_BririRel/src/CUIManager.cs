@@ -702,6 +702,9 @@ partial class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
     public void showSoftwareUpdates(CHSUVersionInfo f_hVersionInfo, List<CHeadsetInfo> f_hlstHeadsets,
                                     bool f_boHeadsetUpdateState)
     {
+        BririRel.FrmHSUVersionInfo hVersionInfoForm = new BririRel.FrmHSUVersionInfo(this, f_hVersionInfo, f_hlstHeadsets, m_hStrCurrentLanguage, f_boHeadsetUpdateState, m_hUIMgrLogInstance);
+        hVersionInfoForm.refreshDisplay(f_hlstHeadsets);
+        hVersionInfoForm.showUI();
     }
 
     public void downloadFailed()
