@@ -9,8 +9,8 @@ using BririRel;
 using Xunit;
 
 /// <summary>
-/// J1 and J21: the program starts with its main window and ends on the registered exit message;
-/// power and session events reach their handlers.
+/// J1, J3 and J21: the program starts with its main window and ends on the registered exit message;
+/// the tray menu's language is kept; power and session events reach their handlers.
 /// </summary>
 public class AppTests
 {
@@ -49,7 +49,7 @@ public class AppTests
     }
 
     [Fact]
-    public void PowerEventsReapplyTheHeadsetAndSessionEndEndsTheProgram()
+    public void LanguageFromTheTrayMenuAndPowerEventsAreKeptAndSessionEndEndsTheProgram()
     {
         string hStrHome = Path.Combine(Path.GetTempPath(), "hsu-app-" + Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("XDG_DATA_HOME", hStrHome);
@@ -80,6 +80,7 @@ public class AppTests
                     if (0 == nStep++)
                     {
                         hStrTabs = hForm.Controls.OfType<TabControl>().SelectMany(t => t.TabPages.Cast<TabPage>()).Select(p => p.Text).ToArray();
+                        ((ToolStripMenuItem)typeof(frmCallControlAppUI).GetField("m_htlStrpMnuItmGerman", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(hForm)).PerformClick();
                         Module1.PostMessageW(hForm.Handle, 0x218, 4, 0);
                         Module1.PostMessageW(hForm.Handle, 0x218, 7, 0);
                     }
@@ -116,5 +117,6 @@ public class AppTests
         Assert.Equal(new[] { "Status", "Settings", "Updates" }, hStrTabs.Take(3));
         string hStrPDS = File.ReadAllText(Path.Combine(hStrHome, "Fenlanix", "HeadSetup", "Pelteza.dat"));
         Assert.Contains("<Name>Fenlanix USB-DHSG</Name>", hStrPDS);
+        Assert.Contains("<Language>de</Language>", hStrPDS);
     }
 }

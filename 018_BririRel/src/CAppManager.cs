@@ -1651,6 +1651,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         l_hpTempHeadset.m_hStrHSName = getUIManager().getDefaultListOptionString();
         l_hpTempHeadset.m_boIsUsb = false;
         m_hlstHSList.Add(l_hpTempHeadset);
+        m_hDummyHeadset = l_hpTempHeadset;
         // Paired Bluetooth headsets are loaded only when Bluetooth is enabled and a Bluetooth
         // stack was found.
         if (null != m_hPDSData && m_hPDSData.m_boBluetoothEnabled && (!m_boBTDeviceMissing))
