@@ -14,37 +14,52 @@ using Xunit;
 /// </summary>
 public class AppTests
 {
-    private static int messageId(string f_hStrName)
+    internal static int messageId(string f_hStrName)
     {
         int nId = 0;
         CCommonUtilities.registerWindowsMessage(f_hStrName, ref nId);
         return nId;
     }
 
+    /// <summary>
+    /// Starts the program with its settings under the given folder and waits until it has
+    /// announced its start twice: when the SDK window is created and when the main window has loaded.
+    /// </summary>
+    internal static Process startProgram(string f_hStrHome)
+    {
+        string hStrBroadcasts = Path.Combine(Path.GetTempPath(), "user32stub-broadcast.log");
+        ProcessStartInfo hStart = new ProcessStartInfo("mono", "\"" + typeof(CAppManager).Assembly.Location + "\" -nofade") { UseShellExecute = false };
+        hStart.EnvironmentVariables["XDG_DATA_HOME"] = f_hStrHome;
+        hStart.EnvironmentVariables["HSU_DEVICE_CONTROL"] = Path.Combine(f_hStrHome, "control");
+        Process hProgram = Process.Start(hStart);
+        string hStrStarted = hProgram.Id + " " + messageId("PeltezaSFSDK_HSU_StartedMesg") + " ";
+        DateTime hDeadline = DateTime.Now.AddSeconds(90);
+        while ((2 > File.ReadAllLines(hStrBroadcasts).Count(hLine => hLine.StartsWith(hStrStarted))) && (DateTime.Now < hDeadline) && !hProgram.HasExited)
+        {
+            Thread.Sleep(500);
+        }
+        return hProgram;
+    }
+
+    /// <summary>
+    /// Broadcasts the registered exit message, as another program does, and waits for the end.
+    /// </summary>
+    internal static void endProgram(Process f_hProgram)
+    {
+        Module1.PostMessageW((IntPtr)0xFFFF, (uint)messageId("exitHeadSetup"), 0, 0);
+        Assert.True(f_hProgram.WaitForExit(30000));
+        Assert.Equal(0, f_hProgram.ExitCode);
+    }
+
     [Fact]
     public void TheProgramStartsAndEndsOnTheExitMessageAnotherProgramBroadcasts()
     {
         string hStrHome = Path.Combine(Path.GetTempPath(), "hsu-app-" + Guid.NewGuid().ToString("N"));
-        string hStrBroadcasts = Path.Combine(Path.GetTempPath(), "user32stub-broadcast.log");
-        ProcessStartInfo hStart = new ProcessStartInfo("mono", "\"" + typeof(CAppManager).Assembly.Location + "\" -nofade") { UseShellExecute = false };
-        hStart.EnvironmentVariables["XDG_DATA_HOME"] = hStrHome;
-        hStart.EnvironmentVariables["HSU_DEVICE_CONTROL"] = Path.Combine(hStrHome, "control");
-        using (Process hProgram = Process.Start(hStart))
+        using (Process hProgram = startProgram(hStrHome))
         {
-            string hStrStarted = hProgram.Id + " " + messageId("PeltezaSFSDK_HSU_StartedMesg") + " ";
-            DateTime hDeadline = DateTime.Now.AddSeconds(90);
-            // The SDK window announces the start when it is created and again when the main
-            // window has loaded.
-            while ((2 > File.ReadAllLines(hStrBroadcasts).Count(hLine => hLine.StartsWith(hStrStarted))) && (DateTime.Now < hDeadline) && !hProgram.HasExited)
-            {
-                Thread.Sleep(500);
-            }
             Assert.False(hProgram.HasExited);
             Assert.True(File.Exists(Path.Combine(hStrHome, "Fenlanix", "HeadSetup", "Pelteza.dat")));
-
-            Module1.PostMessageW((IntPtr)0xFFFF, (uint)messageId("exitHeadSetup"), 0, 0);
-            Assert.True(hProgram.WaitForExit(30000));
-            Assert.Equal(0, hProgram.ExitCode);
+            endProgram(hProgram);
         }
     }
 

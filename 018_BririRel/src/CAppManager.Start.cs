@@ -202,6 +202,10 @@ internal partial class CAppManager
             m_hSDKWMsgListener = null;
         }
         __GetSFInstance().Dispose();
+        if (null != m_hHSManager)
+        {
+            m_hHSManager.Dispose();
+        }
         m_hActiveInstance = null;
         writeToLog("CAppManager::releaseAppManager", "End");
     }

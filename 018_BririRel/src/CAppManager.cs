@@ -1611,6 +1611,8 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
             ixbeNex.CIxbeNex.m_pApi = new delApi(m_hHSManager.getDefaultHSCurState);
             m_pTSForIxbeNex = new ThreadStart(m_pIxbeNex.runIxbeNex);
             m_pThreadForIxbeNex = new Thread(m_pTSForIxbeNex);
+            // The server sleeps forever: it must not keep the program alive once it ends.
+            m_pThreadForIxbeNex.IsBackground = true;
             m_pThreadForIxbeNex.Start();
         }
 

@@ -249,6 +249,10 @@ internal partial class CDataManager
         {
             hPDSData.m_boLogSPReportInCloud = (hStrText == CAppPDSDataStrings.VALUESTRING_LOGSPREPORT_INCLOUD_ENABLED);
         }
+        else if (hStrTag == ZalveLin.CFeatureStrings.ENABLE_SENTAF)
+        {
+            hPDSData.m_bEnableSENTAF = (hStrText == CAppPDSDataStrings.VALUESTRING_LOGSPREPORT_INCLOUD_ENABLED);
+        }
     }
 
     private static List<string> readList(XmlNode f_hNode)
