@@ -59,7 +59,6 @@ internal static class User32Stub
             set(6, (h, m, w, l) => setTimer(h, m, (int)w));
             set(7, (h, m, w, l) => (IntPtr)killTimer(h, m));
             set(8, (h, m, w, l) => registerDeviceNotification(h));
-            set(9, (h, m, w, l) => (IntPtr)1);
             ms_hStrBroadcastFile = Path.Combine(Path.GetTempPath(), "user32stub-broadcast.log");
             ms_lBroadcastRead = File.Exists(ms_hStrBroadcastFile) ? new FileInfo(ms_hStrBroadcastFile).Length : 0;
             new Thread(readBroadcasts) { IsBackground = true, Name = "user32stub broadcasts" }.Start();

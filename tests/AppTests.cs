@@ -34,7 +34,7 @@ public class AppTests
         Process hProgram = Process.Start(hStart);
         string hStrStarted = hProgram.Id + " " + messageId("PeltezaSFSDK_HSU_StartedMesg") + " ";
         DateTime hDeadline = DateTime.Now.AddSeconds(90);
-        while ((2 > File.ReadAllLines(hStrBroadcasts).Count(hLine => hLine.StartsWith(hStrStarted))) && (DateTime.Now < hDeadline) && !hProgram.HasExited)
+        while ((!File.Exists(hStrBroadcasts) || (2 > File.ReadAllLines(hStrBroadcasts).Count(hLine => hLine.StartsWith(hStrStarted)))) && (DateTime.Now < hDeadline) && !hProgram.HasExited)
         {
             Thread.Sleep(500);
         }

@@ -40,4 +40,5 @@ uintptr_t SetTimer(void* h, uintptr_t id, unsigned ms, void* fn) { return (uintp
 int KillTimer(void* h, uintptr_t id) { return (int)call(KILLTIMER, (intptr_t)h, (intptr_t)id, 0, 0); }
 void* RegisterDeviceNotification(void* h, void* filter, unsigned flags) { return (void*)call(REGDEV, (intptr_t)h, (intptr_t)filter, flags, 0); }
 void* RegisterDeviceNotificationW(void* h, void* filter, unsigned flags) { return RegisterDeviceNotification(h, filter, flags); }
-int UnregisterDeviceNotification(void* n) { return (int)call(UNREGDEV, (intptr_t)n, 0, 0, 0); }
+/* Answered here: finalizers call it while the runtime shuts down, when no managed code may run. */
+int UnregisterDeviceNotification(void* n) { (void)n; return 1; }

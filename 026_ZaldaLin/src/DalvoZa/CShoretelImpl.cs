@@ -437,7 +437,8 @@ namespace DalvoZa
 		{
 			bool boIsMuteEnabled;
 			int nPrivilege = 42;
-			boIsMuteEnabled = false;
+			// The mute state muteCall last gave the calls, so that the headset's unmute reaches them.
+			boIsMuteEnabled = m_bMuteStatus;
 
 			return boIsMuteEnabled;
 		}
