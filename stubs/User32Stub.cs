@@ -108,7 +108,7 @@ internal static class User32Stub
     private static void deliverToAllWindows(int f_nMsg, IntPtr f_hWParam, IntPtr f_hLParam)
     {
         List<IntPtr> hlstWindows = new List<IntPtr>();
-        foreach (Form hForm in Application.OpenForms)
+        foreach (Form hForm in topLevelForms())
         {
             try
             {
@@ -122,6 +122,41 @@ internal static class User32Stub
         {
             ms_hPost.Invoke(null, new object[] { hWnd, Enum.ToObject(ms_hMsgType, f_nMsg), f_hWParam, f_hLParam });
         }
+    }
+
+    /// <summary>
+    /// Every top-level window of this program, hidden ones included (they are in no list of open
+    /// forms): the forms in Mono's table of windows.
+    /// </summary>
+    private static HashSet<Form> topLevelForms()
+    {
+        HashSet<Form> hsetForms = new HashSet<Form>();
+        System.Collections.Hashtable hWindows = (System.Collections.Hashtable)typeof(Form).Assembly.GetType("System.Windows.Forms.Hwnd").GetField("windows", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        List<object> hlstHandles = new List<object>();
+        lock (hWindows)
+        {
+            foreach (object hHandle in hWindows.Keys)
+            {
+                hlstHandles.Add(hHandle);
+            }
+        }
+        foreach (object hHandle in hlstHandles)
+        {
+            Form hForm = null;
+            try
+            {
+                hForm = (hHandle is IntPtr) ? (Control.FromHandle((IntPtr)hHandle) as Form) : null;
+            }
+            catch (InvalidCastException)
+            {
+                // A window that is no control (a bare NativeWindow) makes Mono's FromHandle throw.
+            }
+            if ((null != hForm) && hForm.TopLevel && !hForm.IsDisposed)
+            {
+                hsetForms.Add(hForm);
+            }
+        }
+        return hsetForms;
     }
 
     /// <summary>
@@ -163,7 +198,7 @@ internal static class User32Stub
 
     private static bool isWindow(IntPtr f_hWnd)
     {
-        return (null != Control.FromHandle(f_hWnd)) || (null != NativeWindow.FromHandle(f_hWnd));
+        return (null != NativeWindow.FromHandle(f_hWnd)) || (null != Control.FromHandle(f_hWnd));
     }
 
     private static bool isVisible(IntPtr f_hWnd)

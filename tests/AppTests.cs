@@ -22,15 +22,20 @@ public class AppTests
     }
 
     /// <summary>
-    /// Starts the program with its settings under the given folder and waits until it has
+    /// Starts the program with its settings under the given folder (and the given NAME=value
+    /// environment variables) and waits until it has
     /// announced its start twice: when the SDK window is created and when the main window has loaded.
     /// </summary>
-    internal static Process startProgram(string f_hStrHome)
+    internal static Process startProgram(string f_hStrHome, params string[] f_hStrVariables)
     {
         string hStrBroadcasts = Path.Combine(Path.GetTempPath(), "user32stub-broadcast.log");
         ProcessStartInfo hStart = new ProcessStartInfo("mono", "\"" + typeof(CAppManager).Assembly.Location + "\" -nofade") { UseShellExecute = false };
         hStart.EnvironmentVariables["XDG_DATA_HOME"] = f_hStrHome;
         hStart.EnvironmentVariables["HSU_DEVICE_CONTROL"] = Path.Combine(f_hStrHome, "control");
+        foreach (string hStrVariable in f_hStrVariables)
+        {
+            hStart.EnvironmentVariables[hStrVariable.Substring(0, hStrVariable.IndexOf('='))] = hStrVariable.Substring(hStrVariable.IndexOf('=') + 1);
+        }
         Process hProgram = Process.Start(hStart);
         string hStrStarted = hProgram.Id + " " + messageId("PeltezaSFSDK_HSU_StartedMesg") + " ";
         DateTime hDeadline = DateTime.Now.AddSeconds(90);

@@ -93,21 +93,11 @@ public class CiscoTests
         Func<string> hLeds = () => File.Exists(hStrLeds) ? File.ReadAllText(hStrLeds) : string.Empty;
         Func<string> hReceived = () => File.Exists(hStrReceived) ? File.ReadAllText(hStrReceived) : string.Empty;
         Registry.LocalMachine.CreateSubKey(CSoftPhoneStrings.CIPC_INSTALLED_REGISTRY_KEY).Close();
-        ProcessStartInfo hStart = new ProcessStartInfo("mono", "\"" + typeof(CAppManager).Assembly.Location + "\" -nofade") { UseShellExecute = false };
-        hStart.EnvironmentVariables["XDG_DATA_HOME"] = hStrHome;
-        hStart.EnvironmentVariables["HSU_CISCO_CONTROL"] = hStrCisco;
-        hStart.EnvironmentVariables["HSU_DEVICE_CONTROL"] = hStrDevice;
-        hStart.EnvironmentVariables["HSU_DEVICE_LEDS"] = hStrLeds;
-        using (Process hProgram = Process.Start(hStart))
+        using (Process hProgram = AppTests.startProgram(hStrHome, "HSU_CISCO_CONTROL=" + hStrCisco, "HSU_DEVICE_CONTROL=" + hStrDevice, "HSU_DEVICE_LEDS=" + hStrLeds))
         {
             try
             {
-                // The program tells other programs it has started once its main window has loaded.
-                string hStrBroadcasts = Path.Combine(Path.GetTempPath(), "user32stub-broadcast.log");
-                int nStarted = 0;
-                CCommonUtilities.registerWindowsMessage("PeltezaSFSDK_HSU_StartedMesg", ref nStarted);
-                string hStrStarted = hProgram.Id + " " + nStarted + " ";
-                Assert.True(waitFor(() => 2 <= File.ReadAllLines(hStrBroadcasts).Count(hLine => hLine.StartsWith(hStrStarted)), 90));
+                Assert.False(hProgram.HasExited);
                 File.AppendAllText(hStrCisco, "ring 200\n");
                 Assert.True(waitFor(() => hLeds().Contains("ring")));
                 File.AppendAllText(hStrDevice, "press hook\n");
