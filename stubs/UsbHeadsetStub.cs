@@ -58,7 +58,6 @@ internal static unsafe class UsbHeadsetStub
 
     private static readonly object ms_hLock = new object();
     private static readonly List<Handler> ms_hKeep = new List<Handler>();
-    private static readonly HashSet<long> ms_hsetPreparsedData = new HashSet<long>();
     private static readonly Dictionary<long, string[]> ms_hDeviceSets = new Dictionary<long, string[]>();
     private static long ms_lNextDeviceSet = 0x5000;
     private static bool ms_boPlugged;
@@ -70,6 +69,8 @@ internal static unsafe class UsbHeadsetStub
     private static string ms_hStrLedsFile;
     private static string ms_hStrWritesFile;
 
+    [DllImport("libdevicestub.so")]
+    private static extern int devicestub_is_ppd(IntPtr f_pData);
     [DllImport("libdevicestub.so")]
     private static extern void devicestub_set(int f_nWhich, Handler f_hHandler);
     [DllImport("libdevicestub.so")]
@@ -96,8 +97,8 @@ internal static unsafe class UsbHeadsetStub
                 (a, b, c, d, e, f, g, h) => IntPtr.Zero,
                 (a, b, c, d, e, f, g, h) => { *(Guid*)a = HID_GUID; return IntPtr.Zero; },
                 (a, b, c, d, e, f, g, h) => (IntPtr)getAttributes((byte*)a),
-                (a, b, c, d, e, f, g, h) => (IntPtr)getPreparsedData((IntPtr*)a),
-                (a, b, c, d, e, f, g, h) => (IntPtr)freePreparsedData(a),
+                null,
+                null,
                 (a, b, c, d, e, f, g, h) => (IntPtr)getString(PRODUCT, (char*)a, (int)b),
                 (a, b, c, d, e, f, g, h) => (IntPtr)getString(MANUFACTURER, (char*)a, (int)b),
                 (a, b, c, d, e, f, g, h) => (IntPtr)getCaps(a, (ushort*)b),
@@ -418,36 +419,9 @@ internal static unsafe class UsbHeadsetStub
         return 1;
     }
 
-    private static int getPreparsedData(IntPtr* f_ppPreparsedData)
-    {
-        IntPtr pData = Marshal.AllocHGlobal(16);
-        lock (ms_hLock)
-        {
-            ms_hsetPreparsedData.Add((long)pData);
-        }
-        *f_ppPreparsedData = pData;
-        return 1;
-    }
-
-    private static int freePreparsedData(IntPtr f_pData)
-    {
-        lock (ms_hLock)
-        {
-            if (!ms_hsetPreparsedData.Remove((long)f_pData))
-            {
-                return 0;
-            }
-        }
-        Marshal.FreeHGlobal(f_pData);
-        return 1;
-    }
-
     private static bool isPreparsedData(IntPtr f_pData)
     {
-        lock (ms_hLock)
-        {
-            return ms_hsetPreparsedData.Contains((long)f_pData);
-        }
+        return 0 != devicestub_is_ppd(f_pData);
     }
 
     private static bool isField(int f_nType)

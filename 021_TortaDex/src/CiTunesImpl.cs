@@ -39,8 +39,8 @@ public partial class CiTunesImpl : IMediaPlayerFunctions, IDisposable
                 // Any state other than stopped counts as playing and is paused.
                 if (eITPlayerState == ITPlayerState.ITPlayerStateStopped)
                 {
-                    // Status stop
-                    m_boPlayingMediaWhenPaused = false;
+                    // Status stop: a pause this adapter made earlier in the call is still to be
+                    // resumed, so the flag keeps its value.
                 }
                 else
                 {
@@ -85,12 +85,12 @@ public partial class CiTunesImpl : IMediaPlayerFunctions, IDisposable
                 connectToiTunes();
             }
             iTunesLib.IiTunes hIiTunesobj = m_hIiTunesobj;
-            // The flag is not cleared after Play, so further playMedia calls resume again until
-            // the next pauseMedia records a new state.
+            // The flag is cleared after Play, so a later playMedia resumes nothing the user paused.
             if (null != hIiTunesobj && m_boPlayingMediaWhenPaused)
             {
                 // Resume only when media was playing at the time of the pause.
                 hIiTunesobj.Play();
+                m_boPlayingMediaWhenPaused = false;
             }
         }
         catch (System.Exception exc)

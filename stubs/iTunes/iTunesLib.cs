@@ -1,6 +1,8 @@
 // The members of the iTunes type library (iTunesLib) that the media-player adapter calls, and a
 // stand-in iTunes application for machines without iTunes: CreateObject("iTunes.Application")
-// gives this class under Mono. It keeps the player state that Play and Pause change.
+// gives this class under Mono. Its player state is the file $TMPDIR/itunes-standin/state
+// ("playing" or "paused"), and each Play and Pause is appended to $TMPDIR/itunes-standin/log.
+using System.IO;
 using System.Runtime.InteropServices;
 
 namespace iTunesLib
@@ -21,24 +23,37 @@ namespace iTunesLib
     [ProgId("iTunes.Application")]
     public class iTunesApp : IiTunes
     {
-        /// <summary>
-        /// The state a test or the control file starts the player in.
-        /// </summary>
-        public static ITPlayerState ms_eState = ITPlayerState.ITPlayerStateStopped;
+        private static string folder()
+        {
+            string hStrFolder = Path.Combine(Path.GetTempPath(), "itunes-standin");
+            Directory.CreateDirectory(hStrFolder);
+            return hStrFolder;
+        }
+
+        private static void set(string f_hStrState, string f_hStrAction)
+        {
+            File.WriteAllText(Path.Combine(folder(), "state"), f_hStrState + "\n");
+            File.AppendAllText(Path.Combine(folder(), "log"), f_hStrAction + "\n");
+        }
 
         public ITPlayerState PlayerState
         {
-            get { return ms_eState; }
+            get
+            {
+                string hStrFile = Path.Combine(folder(), "state");
+                bool boPlaying = File.Exists(hStrFile) && File.ReadAllText(hStrFile).StartsWith("playing");
+                return boPlaying ? ITPlayerState.ITPlayerStatePlaying : ITPlayerState.ITPlayerStateStopped;
+            }
         }
 
         public void Play()
         {
-            ms_eState = ITPlayerState.ITPlayerStatePlaying;
+            set("playing", "play");
         }
 
         public void Pause()
         {
-            ms_eState = ITPlayerState.ITPlayerStateStopped;
+            set("paused", "pause");
         }
     }
 }

@@ -7,6 +7,7 @@
    Marshal.GetLastWin32Error. */
 #define _GNU_SOURCE
 #include <stdint.h>
+#include <stdlib.h>
 #include <string.h>
 #include <errno.h>
 #include <pthread.h>
@@ -317,8 +318,36 @@ int DeleteFileW(const uint16_t* name)
 void HidD_GetHidGuid(void* guid) { call(H_GUID, (intptr_t)guid, 0, 0, 0, 0, 0, 0, 0); }
 #define DEVICE_CALL(h, w, a, b) (device_error(h, 0) ? 0 : (uint8_t)call(w, (intptr_t)(a), (intptr_t)(b), 0, 0, 0, 0, 0, 0))
 uint8_t HidD_GetAttributes(intptr_t h, void* attributes) { return DEVICE_CALL(h, H_ATTR, attributes, 0); }
-uint8_t HidD_GetPreparsedData(intptr_t h, void** ppd) { return DEVICE_CALL(h, H_PPD, ppd, 0); }
-uint8_t HidD_FreePreparsedData(void* ppd) { return (uint8_t)call(H_FREEPPD, (intptr_t)ppd, 0, 0, 0, 0, 0, 0, 0); }
+/* Preparsed data is kept here, not in managed code: finalizers free it while the runtime shuts down. */
+#define PPD_MAX 64
+static void* g_ppd[PPD_MAX];
+int devicestub_is_ppd(void* ppd)
+{
+    int i;
+    pthread_mutex_lock(&g_lock);
+    for (i = 0; i < PPD_MAX && (!ppd || g_ppd[i] != ppd); i++) ;
+    pthread_mutex_unlock(&g_lock);
+    return i < PPD_MAX;
+}
+uint8_t HidD_GetPreparsedData(intptr_t h, void** ppd)
+{
+    int i;
+    if (device_error(h, 0)) return 0;
+    pthread_mutex_lock(&g_lock);
+    for (i = 0; i < PPD_MAX && g_ppd[i]; i++) ;
+    if (i < PPD_MAX) *ppd = g_ppd[i] = calloc(1, 16);
+    pthread_mutex_unlock(&g_lock);
+    return i < PPD_MAX;
+}
+uint8_t HidD_FreePreparsedData(void* ppd)
+{
+    int i;
+    pthread_mutex_lock(&g_lock);
+    for (i = 0; i < PPD_MAX && (!ppd || g_ppd[i] != ppd); i++) ;
+    if (i < PPD_MAX) { free(ppd); g_ppd[i] = 0; }
+    pthread_mutex_unlock(&g_lock);
+    return i < PPD_MAX;
+}
 uint8_t HidD_GetProductString(intptr_t h, void* buffer, uint32_t size) { return DEVICE_CALL(h, H_PRODUCT, buffer, size); }
 uint8_t HidD_GetManufacturerString(intptr_t h, void* buffer, uint32_t size) { return DEVICE_CALL(h, H_MANUF, buffer, size); }
 uint8_t HidD_SetFeature(intptr_t h, void* report, uint32_t size) { return DEVICE_CALL(h, H_FEATURE, report, size); }

@@ -11,6 +11,37 @@ enum { POST, SEND, ISWINDOW, ISVISIBLE, SHOW, REGISTER, SETTIMER, KILLTIMER, REG
 static handler g_handlers[COUNT];
 void user32stub_set(int f_nWhich, handler f_hHandler) { if (f_nWhich >= 0 && f_nWhich < COUNT) g_handlers[f_nWhich] = f_hHandler; }
 static intptr_t call(int w, intptr_t a, intptr_t b, intptr_t c, intptr_t d) { return g_handlers[w] ? g_handlers[w](a, b, c, d) : 0; }
+/* Windows of other programs (stand-in helpers such as stubs/wmp): such a program writes its handle
+   to $TMPDIR/user32stub-windows/<title> and reads the messages posted to it, one a line, from
+   $TMPDIR/user32stub-windows/<handle>.msgs. */
+static void windowFile(char* path, size_t n, const char* name)
+{
+    const char* tmp = getenv("TMPDIR");
+    snprintf(path, n, "%s/user32stub-windows/%s", tmp ? tmp : "/tmp", name);
+}
+void* FindWindowW(const uint16_t* cls, const uint16_t* title)
+{
+    char name[256], path[512];
+    long handle = 0;
+    size_t i = 0;
+    (void)cls;
+    for (; title && title[i] && i < sizeof name - 1; i++) name[i] = (char)title[i];
+    name[i] = 0;
+    windowFile(path, sizeof path, name);
+    FILE* f = (0 < i) ? fopen(path, "r") : NULL;
+    if (f) { if (1 != fscanf(f, "%ld", &handle)) handle = 0; fclose(f); }
+    return (void*)(intptr_t)handle;
+}
+static int postToOtherProgram(void* h, unsigned m, uintptr_t w, intptr_t l)
+{
+    char name[64], path[512];
+    snprintf(name, sizeof name, "%ld.msgs", (long)(intptr_t)h);
+    windowFile(path, sizeof path, name);
+    if (0 == (intptr_t)h || 0 != access(path, F_OK)) return 0;
+    FILE* f = fopen(path, "a");
+    if (f) { fprintf(f, "%u %lu %ld\n", m, (unsigned long)(uint32_t)w, (long)(int32_t)l); fclose(f); }
+    return NULL != f;
+}
 int PostMessageW(void* h, unsigned m, uintptr_t w, intptr_t l)
 {
     if ((intptr_t)h == 0xFFFF)
@@ -21,6 +52,7 @@ int PostMessageW(void* h, unsigned m, uintptr_t w, intptr_t l)
         FILE* f = fopen(path, "a");
         if (f) { fprintf(f, "%d %u %lu %ld\n", (int)getpid(), m, (unsigned long)(uint32_t)w, (long)(int32_t)l); fclose(f); }
     }
+    if (postToOtherProgram(h, m, w, l)) return 1;
     return (int)call(POST, (intptr_t)h, m, (intptr_t)w, l);
 }
 int PostMessage(void* h, unsigned m, uintptr_t w, intptr_t l) { return PostMessageW(h, m, w, l); }

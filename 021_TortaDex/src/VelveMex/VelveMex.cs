@@ -116,9 +116,8 @@ namespace VelveMex
               {
               lIDisposable.Dispose();
               }
-              // After this the list is null. Later calls to setAsLogManager, pauseMedia, playMedia
-              // or updateMediaPlayerList throw NullReferenceException.
-              m_hlstMediaPlayers = null;
+              // The singleton stays in use, so later calls find an empty list.
+              m_hlstMediaPlayers.Clear();
 
             }
         }

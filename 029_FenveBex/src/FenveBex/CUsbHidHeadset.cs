@@ -483,8 +483,8 @@ namespace FenveBex
         ///<returns>Returns 1 on Success</returns>
         public virtual int unHoldCall(int f_nHoldCallCount)
         {
-            // Unhold is refused when call control is disabled or when the headset is not idle or
-            // ringing.
+            // Unhold is refused when call control is disabled or when the headset is not idle,
+            // ringing, or gone off hook by itself to take the held call back.
             int retVal;
             if (m_boCallCtrlDisabled)
             {
@@ -497,7 +497,7 @@ namespace FenveBex
 
             // un hold call is being currently supported only for a single active device i.e.,
             // when there are two active devices, unhold call is not supported.
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE != getHSState() && (UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING != getHSState())
+            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE != getHSState() && (UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING != getHSState() && (UsbHeadsetState)UsbHeadsetState.USB_HS_OUTGOING != getHSState())
             {
                 return 0;
             }

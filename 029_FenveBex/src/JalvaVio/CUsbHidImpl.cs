@@ -385,7 +385,8 @@ namespace JalvaVio
         public static CUsbHidImpl getInstance()
         {
            
-            if (null == ms_hActiveInstance)
+            // A stack disposed with its headset manager is made anew for the next one.
+            if (null == ms_hActiveInstance || ms_hActiveInstance.IsDisposed)
             {
                 ms_hActiveInstance = new CUsbHidImpl();
             }
