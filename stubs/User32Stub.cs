@@ -59,6 +59,11 @@ internal static class User32Stub
             set(6, (h, m, w, l) => setTimer(h, m, (int)w));
             set(7, (h, m, w, l) => (IntPtr)killTimer(h, m));
             set(8, (h, m, w, l) => registerDeviceNotification(h));
+            // Finalizers may call the stand-in while the domain unloads or the process exits, when C can no
+            // longer call back into managed code: the handlers are taken back then, and the C side answers 0.
+            EventHandler hRelease = (s, e) => { for (int nWhich = 0; nWhich < 10; ++nWhich) user32stub_set(nWhich, null); };
+            AppDomain.CurrentDomain.DomainUnload += hRelease;
+            AppDomain.CurrentDomain.ProcessExit += hRelease;
             ms_hStrBroadcastFile = Path.Combine(Path.GetTempPath(), "user32stub-broadcast.log");
             ms_lBroadcastRead = File.Exists(ms_hStrBroadcastFile) ? new FileInfo(ms_hStrBroadcastFile).Length : 0;
             new Thread(readBroadcasts) { IsBackground = true, Name = "user32stub broadcasts" }.Start();

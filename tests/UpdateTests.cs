@@ -77,10 +77,12 @@ public class UpdateTests : IDisposable
         Assert.Equal("2.3.0.0", m_hUpdate.m_hUpdateVersionInfo.getNewHSUVersion());
         Assert.True(waitFor(() => File.Exists(m_hUpdate.m_hUpdateVersionInfo.getReleaseNoteDestnFileName())));
         m_hUpdate.downloadApplicationUpdate();
-        Assert.True(waitFor(() => m_hListener.has(AUEvents.AU_EVENT_SETUP_DOWNLOADED) && File.Exists(m_hStrSetupLog)), m_hListener.ToString());
+        // the setup log may already hold a late line of an earlier test's setup run: wait for the expected line
+        string hStrExpected = "| /s /L1033 /vLAUNCHATSTART=1 /l*v " + Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) +
+                              "\\Fenlanix\\HeadSetupUpdateLog.txt" + Environment.NewLine;
+        Assert.True(waitFor(() => m_hListener.has(AUEvents.AU_EVENT_SETUP_DOWNLOADED) && setupLog().Contains(hStrExpected)), m_hListener.ToString());
         Assert.True(m_hUpdate.hasUpdateBeenDownloaded());
-        Assert.Contains("| /s /L1033 /vLAUNCHATSTART=1 /l*v " + Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) +
-                        "\\Fenlanix\\HeadSetupUpdateLog.txt" + Environment.NewLine, File.ReadAllText(m_hStrSetupLog));
+        Assert.Contains(hStrExpected, File.ReadAllText(m_hStrSetupLog));
     }
 
     [Fact]
@@ -258,6 +260,19 @@ public class UpdateTests : IDisposable
     {
         using (RegistryKey hKey = Registry.LocalMachine.OpenSubKey(CAppUpdateStrings.HSU_CONFIGS_REGISTRY_KEY_PATH))
             return hKey.GetValue(f_hStrName) as string;
+    }
+
+    /// <summary>What the setup stand-in logged so far (empty while there is no log or it is being written).</summary>
+    private string setupLog()
+    {
+        try
+        {
+            return File.Exists(m_hStrSetupLog) ? File.ReadAllText(m_hStrSetupLog) : string.Empty;
+        }
+        catch (IOException)
+        {
+            return string.Empty;
+        }
     }
 
     /// <summary>The texts of the control and all it holds, each between bars.</summary>

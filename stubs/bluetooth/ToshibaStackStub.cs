@@ -209,6 +209,11 @@ internal static unsafe class ToshibaStackStub
             set(19, (a, b, c, d, e, f, g, h) => (IntPtr)hfRejectCall((int*)b));
             set(20, (a, b, c, d, e, f, g, h) => (IntPtr)hfAnswerCall((int*)b));
             set(21, (a, b, c, d, e, f, g, h) => (IntPtr)voice(false, (int*)b));
+            // Finalizers may call the stand-in while the domain unloads or the process exits, when C can no
+            // longer call back into managed code: the handlers are taken back then, and the C side answers 0.
+            EventHandler hRelease = (s, e) => { for (int nWhich = 0; nWhich < 22; ++nWhich) tosbtstub_set(nWhich, null); };
+            AppDomain.CurrentDomain.DomainUnload += hRelease;
+            AppDomain.CurrentDomain.ProcessExit += hRelease;
             BluetoothHeadsetStub.start();
         }
         catch (DllNotFoundException)

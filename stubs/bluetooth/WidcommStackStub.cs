@@ -161,6 +161,11 @@ internal static unsafe class WidcommStackStub
             set(35, (a, b, c, d, e, f, g, h) => (IntPtr)unbond(address(b)));
             set(36, (a, b, c, d, e, f, g, h) => (IntPtr)startDiscovery(address(b), d, (uint)e));
             set(37, (a, b, c, d, e, f, g, h) => (IntPtr)readDiscoveryRecord(address(b), (uint*)c, (byte*)d));
+            // Finalizers may call the stand-in while the domain unloads or the process exits, when C can no
+            // longer call back into managed code: the handlers are taken back then, and the C side answers 0.
+            EventHandler hRelease = (s, e) => { for (int nWhich = 0; nWhich < 38; ++nWhich) btwdsdkstub_set(nWhich, null); };
+            AppDomain.CurrentDomain.DomainUnload += hRelease;
+            AppDomain.CurrentDomain.ProcessExit += hRelease;
             BluetoothHeadsetStub.start();
         }
         catch (DllNotFoundException)

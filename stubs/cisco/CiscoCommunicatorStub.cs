@@ -112,7 +112,13 @@ internal class CiscoCommunicatorStub : Control
                 System.Windows.Forms.Timer hFind = new System.Windows.Forms.Timer { Interval = 200 };
                 hFind.Tick += (s, e) => { if (announce(hWnd)) { hFind.Stop(); } };
                 hFind.Start();
-                Application.Run();
+                // Its own message loop, which ends with the window: under Mono, Application.ExitThread posts
+                // its quit message to the thread that made the first window, and would end that thread's loop.
+                while (!hWindow.IsDisposed)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
                 hFind.Dispose();
             }) { IsBackground = true, Name = "cisco communicator window" };
             hThread.SetApartmentState(ApartmentState.STA);
@@ -144,7 +150,7 @@ internal class CiscoCommunicatorStub : Control
             ms_hProcess = null;
             CiscoCommunicatorStub hWindow = ms_hWindow;
             ms_hWindow = null;
-            hWindow.BeginInvoke((Action)(() => { hWindow.Dispose(); Application.ExitThread(); }));
+            hWindow.BeginInvoke((Action)(() => hWindow.Dispose()));
         }
     }
 

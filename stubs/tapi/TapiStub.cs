@@ -141,6 +141,11 @@ internal static unsafe class TapiStub
                 ms_hKeep.Add(ahHandlers[nIndex]);
                 tapistub_set(nIndex, ahHandlers[nIndex]);
             }
+            // Finalizers may call the stand-in while the domain unloads or the process exits, when C can no
+            // longer call back into managed code: the handlers are taken back then, and the C side answers 0.
+            EventHandler hRelease = (s, e) => { for (int nWhich = 0; nWhich < ahHandlers.Length; ++nWhich) tapistub_set(nWhich, null); };
+            AppDomain.CurrentDomain.DomainUnload += hRelease;
+            AppDomain.CurrentDomain.ProcessExit += hRelease;
 
             ms_hStrControlFile = Environment.GetEnvironmentVariable("HSU_TAPI_CONTROL") ?? Path.Combine(Path.Combine(Path.GetTempPath(), "hsu-tapi"), "control");
             ms_hStrRequestsFile = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(ms_hStrControlFile)), "requests");
