@@ -126,11 +126,17 @@ namespace CyneRixImpl
             }
 
             m_boUpdateWaitingForDevice = true;
-            if ( m_boFEDevicePresent )
+            if ( !m_boFEDevicePresent )
+            {
+                // Asks the feature layer whether the headset is already there; it answers through
+                // handleFEUEvents, which starts the update.
+                m_hFeatureUpdate.findDevice();
+            }
+            else
             {
                 postUpdateFeature();
             }
-            else
+            if ( m_boUpdateWaitingForDevice )
             {
                 writeToLog( "Waiting for the device" );
             }
@@ -219,6 +225,12 @@ namespace CyneRixImpl
         private void postUpdateFeature()
         {
             m_boUpdateWaitingForDevice = false;
+            // Firmware files come first; the feature update follows when the device is up to date.
+            if ( !m_boHeadsetUpToDate || !m_boBaseUpToDate )
+            {
+                startFirmwareUpdate();
+                return;
+            }
             writeToLog( "Start feature update" );
             Module1.PostMessageW( m_hWnd, (uint) ( 0x00008010 + (int) DWMessages.UpdateFeature ), 0u, 0 );
         }

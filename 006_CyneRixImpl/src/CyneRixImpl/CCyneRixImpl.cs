@@ -16,7 +16,7 @@ namespace CyneRixImpl
     public partial class CCyneRixImpl : DWEventListener, IFWUInterface, IFEUEventListener
     {
         public static IntPtr m_hWnd;
-        private FwuApi.CFwuClass m_hFWUClass;
+        private FwuApi.IFwu m_hFWUClass;
         private static CCyneRixImpl m_hActiveInstance;
         private RalteRia.CLogManager m_hLogManager;
 
@@ -77,6 +77,12 @@ namespace CyneRixImpl
             if ( null != m_hFWVersionThread )
             {
                 m_hFWVersionThread.Abort();
+            }
+
+            // The next getInstance builds a new adapter instead of handing back this disposed one.
+            if ( this == m_hActiveInstance )
+            {
+                m_hActiveInstance = null;
             }
         }
         #endregion private

@@ -52,6 +52,12 @@ namespace FeatureUpdate
 
             // Runs on every disposing call, including the one the constructor makes when it fails.
             Module1.HidNotifyTerminate();
+
+            // The next getInstance builds a new instance instead of handing back this disposed one.
+            if (this == m_hActiveInstance)
+            {
+                m_hActiveInstance = null;
+            }
         }
         #endregion //Private methods.
 
