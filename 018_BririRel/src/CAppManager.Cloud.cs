@@ -18,6 +18,8 @@ internal partial class CAppManager
     /// </summary>
     private void logMessageToAzureCloud()
     {
+        // The thread does not keep the program alive: it ends with it.
+        Thread.CurrentThread.IsBackground = true;
         try
         {
             setAzureTablePropertiesForSPReports();

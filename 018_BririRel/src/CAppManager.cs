@@ -208,7 +208,8 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         CloudStorageAccount l_cloudStorageAccount = null;
         string l_storageConnectionString = null;
         l_cloudStorageAccount = null;
-        l_storageConnectionString = "DefaultEndpointsProtocol=https;AccountName=<storage-account-name>;AccountKey=<storage-account-key>";
+        // The storage account comes from the appSettings entry CloudStorageConnectionString.
+        l_storageConnectionString = System.Configuration.ConfigurationManager.AppSettings["CloudStorageConnectionString"];
         // CloudStorageAccount.Parse throws FormatException on a malformed connection string.
         l_cloudStorageAccount = CloudStorageAccount.Parse(l_storageConnectionString);
         m_hTableClient = l_cloudStorageAccount.CreateCloudTableClient();
@@ -219,7 +220,8 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         CloudStorageAccount l_cloudStorageAccount = null;
         string l_storageConnectionString = null;
         l_cloudStorageAccount = null;
-        l_storageConnectionString = "DefaultEndpointsProtocol=https;AccountName=<storage-account-name>;AccountKey=<storage-account-key>";
+        // The storage account comes from the appSettings entry CloudStorageConnectionString.
+        l_storageConnectionString = System.Configuration.ConfigurationManager.AppSettings["CloudStorageConnectionString"];
         l_cloudStorageAccount = CloudStorageAccount.Parse(l_storageConnectionString);
         m_hTableClientForExceptionReport = l_cloudStorageAccount.CreateCloudTableClient();
     }

@@ -412,45 +412,7 @@ namespace STMLControlStub
         /// <summary>Runs the lines appended to the control file, from the given position on.</summary>
         private static void readControlFile(object f_hStartPosition)
         {
-            long lPosition = (long)f_hStartPosition;
-            string hStrPending = string.Empty;
-            while (true)
-            {
-                Thread.Sleep(100);
-                try
-                {
-                    if (!File.Exists(ms_hStrControlFile))
-                    {
-                        continue;
-                    }
-                    string hStrNew;
-                    using (FileStream hStream = new FileStream(ms_hStrControlFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete))
-                    {
-                        if (hStream.Length < lPosition)
-                        {
-                            lPosition = 0;
-                            hStrPending = string.Empty;
-                        }
-                        hStream.Seek(lPosition, SeekOrigin.Begin);
-                        byte[] abNew = new byte[hStream.Length - lPosition];
-                        int nRead = hStream.Read(abNew, 0, abNew.Length);
-                        lPosition += nRead;
-                        hStrNew = hStrPending + Encoding.UTF8.GetString(abNew, 0, nRead);
-                    }
-                    int nEnd = hStrNew.LastIndexOf('\n');
-                    hStrPending = hStrNew.Substring(nEnd + 1);
-                    if (nEnd >= 0)
-                    {
-                        foreach (string hStrLine in hStrNew.Substring(0, nEnd).Split('\n'))
-                        {
-                            runCommand(hStrLine);
-                        }
-                    }
-                }
-                catch (IOException)
-                {
-                }
-            }
+            ControlFile.follow(ms_hStrControlFile, (long)f_hStartPosition, runCommand);
         }
 
         private static void runCommand(string f_hStrLine)
