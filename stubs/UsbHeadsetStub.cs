@@ -121,7 +121,7 @@ internal static unsafe class UsbHeadsetStub
             }
             // Finalizers may call the stand-in while the domain unloads or the process exits, when C can no
             // longer call back into managed code: the handlers are taken back then, and the C side answers 0.
-            EventHandler hRelease = (s, e) => { for (int nWhich = 0; nWhich < ahHandlers.Length; ++nWhich) devicestub_set(nWhich, null); };
+            EventHandler hRelease = (s, e) => { devicestub_unplugged(); for (int nWhich = 0; nWhich < ahHandlers.Length; ++nWhich) devicestub_set(nWhich, null); };
             AppDomain.CurrentDomain.DomainUnload += hRelease;
             AppDomain.CurrentDomain.ProcessExit += hRelease;
             ms_pBroadcast = devicestub_low_alloc((UIntPtr)4096);

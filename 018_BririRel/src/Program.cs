@@ -29,7 +29,11 @@ namespace BririRel
             frmCallControlAppUI hMainWindow = new frmCallControlAppUI(hUIManager, false, boShowSplash);
             hUIManager.m_hfrmApplicationUI = hMainWindow;
             Application.Run(hMainWindow);
+            hMainWindow.Dispose();
             hAppManager.Dispose();
+            // Components left to their finalizers (a tray balloon's window) end while the window system is still there.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
     }
 }
