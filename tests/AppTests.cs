@@ -60,6 +60,9 @@ public class AppTests
     public void TheProgramStartsAndEndsOnTheExitMessageAnotherProgramBroadcasts()
     {
         string hStrHome = Path.Combine(Path.GetTempPath(), "hsu-app-" + Guid.NewGuid().ToString("N"));
+        // With the headset plugged: its reader and the tray balloon must not hold the end.
+        Directory.CreateDirectory(hStrHome);
+        File.WriteAllText(Path.Combine(hStrHome, "control"), "plug\n");
         using (Process hProgram = startProgram(hStrHome))
         {
             Assert.False(hProgram.HasExited);
