@@ -2,21 +2,28 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Configuration;
 using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
+using Microsoft.WindowsAzure.Storage;
+using Microsoft.WindowsAzure.Storage.Table;
 using BririRel;
 using SkypeStub;
 using TCallStatus = SKYPE4COMLib.TCallStatus;
 using DorlaVel;
+using SeldeTo;
 using ZaldaLin;
 using Xunit;
 
 /// <summary>
-/// J4, J5 and J7: the simulated USB headset comes and goes; a Skype call (the Skype stand-in) rings
+/// J4, J5, J7 and J19: the simulated USB headset comes and goes; a Skype call (the Skype stand-in) rings
 /// the headset and the headset's buttons answer, mute, hold, swap, end and redial it; Skype is
-/// found by its registry key, logged in and listed. The program's core and main window run on their
+/// found by its registry key, logged in and listed; the cloud reports reach the table emulator
+/// (azurite on 127.0.0.1, which .ci/run starts). The program's core and main window run on their
 /// own thread, as at a start.
 /// </summary>
 public class CallControlTests : IClassFixture<CallControlTests.Program>
@@ -28,6 +35,7 @@ public class CallControlTests : IClassFixture<CallControlTests.Program>
     {
         internal CAppManager m_hApp;
         internal frmCallControlAppUI m_hForm;
+        internal readonly DateTimeOffset m_hStarted = DateTimeOffset.UtcNow.AddSeconds(-1);
         private readonly Thread m_hUIThread;
         private readonly ManualResetEvent m_hShown = new ManualResetEvent(false);
 
@@ -274,5 +282,34 @@ public class CallControlTests : IClassFixture<CallControlTests.Program>
         Assert.True(waitFor(() => !isSkypeListed()));
         SkypeClientStub.login();
         Assert.True(waitFor(() => isSkypeListed()));
+    }
+
+    /// <summary>A call whose every member throws, as a broken adapter's call would.</summary>
+    private class FailingCall : RealProxy
+    {
+        public FailingCall() : base(typeof(ICall)) { }
+
+        public override IMessage Invoke(IMessage f_hMessage)
+        {
+            return new ReturnMessage(new InvalidOperationException("call gone"), (IMethodCallMessage)f_hMessage);
+        }
+    }
+
+    private List<DynamicTableEntity> cloudRows(string f_hStrTable)
+    {
+        CloudTable hTable = CloudStorageAccount.Parse(ConfigurationManager.AppSettings["CloudStorageConnectionString"]).CreateCloudTableClient().GetTableReference(f_hStrTable);
+        string hStrMachine = m_hProgram.m_hApp.m_hStrMacID;
+        return !hTable.Exists() ? new List<DynamicTableEntity>() : hTable.ExecuteQuery(new TableQuery<DynamicTableEntity>())
+            .Where(r => hStrMachine == r.PartitionKey && r.Timestamp >= m_hProgram.m_hStarted).ToList();
+    }
+
+    [Fact]
+    public void J19_TheStartsReportAndAHandlersExceptionAreWrittenToTheCloudTables()
+    {
+        Assert.True(waitFor(() => cloudRows("SPReport").Any(r => r.Properties["HeadsetsConnected"].StringValue.Contains(UsbHeadsetStub.PRODUCT))));
+
+        ICall hCall = (ICall)new FailingCall().GetTransparentProxy();
+        m_hProgram.m_hForm.Invoke(new Action(() => m_hProgram.m_hApp.handleCallEvents(SFCallEvents.SFCALLEVENT_CALL_INCOMING, hCall)));
+        Assert.True(waitFor(() => cloudRows("ExceptionReport").Any(r => "CAppManager::handleCallEvents" == r.Properties["MethodName"].StringValue)));
     }
 }

@@ -1,11 +1,14 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Serialization;
+using Microsoft.WindowsAzure.Storage;
 using ZaldaLin;
 using Xunit;
 
 /// <summary>
-/// J2: the settings the main window applies are kept in the PDS file and read at the next start.
+/// J2: the settings the main window applies are kept in the PDS file and read at the next start;
+/// J19: with the cloud reports off, no report is queued.
 /// </summary>
 public class SettingsTests : IDisposable
 {
@@ -63,5 +66,18 @@ public class SettingsTests : IDisposable
         CAppPDSData hRead = newDataManager().m_hPDSData;
         Assert.Equal(CAppPDSDataStrings.DEFAULTSTRING_LANGUAGE, hRead.m_hStrLanguage);
         Assert.Contains(CAppPDSDataStrings.XMLTAG_LOGSPREPORT_INCLOUD, File.ReadAllText(hStrFile));
+    }
+
+    [Fact]
+    public void WithCloudReportsOffNothingIsQueued()
+    {
+        CAppManager hApp = (CAppManager)FormatterServices.GetUninitializedObject(typeof(CAppManager));
+        typeof(CAppManager).GetField("m_hPDSData", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(hApp, FormatterServices.GetUninitializedObject(typeof(CAppPDSData)));
+        hApp.m_hCloudLoggingQueue = new PelteZaProjectAppSharedDataExportLib.CCloudDataQueue();
+        hApp.m_hTableClient = hApp.m_hTableClientForExceptionReport = CloudStorageAccount.DevelopmentStorageAccount.CreateCloudTableClient();
+
+        hApp.insertAzureTableData(true);
+        hApp.insertAzureTableData(true, "CAppManager::handleCallEvents", "call gone");
+        Assert.Equal(0, hApp.m_hCloudLoggingQueue.m_iCount);
     }
 }
