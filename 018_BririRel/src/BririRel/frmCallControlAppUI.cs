@@ -2904,6 +2904,8 @@ namespace BririRel
             {
                 this.m_hStrDefaultSF = null;
             }
+            // Mono's NotifyIcon does not join the container: the tray icon goes here, while the window system is there.
+            m_hnotifyIconSysTray.Dispose();
             if (components != null)
             {
                 components.Dispose();
