@@ -63,11 +63,23 @@ public class AppTests
         // With the headset plugged: its reader and the tray balloon must not hold the end.
         Directory.CreateDirectory(hStrHome);
         File.WriteAllText(Path.Combine(hStrHome, "control"), "plug\n");
-        using (Process hProgram = startProgram(hStrHome))
+        // With one-X installed and not running: the adapter's polling must not hold the end either.
+        using (RegistryKey hKey = Registry.LocalMachine.CreateSubKey(OneXTests.ONEX_KEY + @"\Settings"))
         {
-            Assert.False(hProgram.HasExited);
-            Assert.True(File.Exists(Path.Combine(hStrHome, "Fenlanix", "HeadSetup", "Pelteza.dat")));
-            endProgram(hProgram);
+            hKey.SetValue("InstallPath", "/opt/onex");
+        }
+        try
+        {
+            using (Process hProgram = startProgram(hStrHome))
+            {
+                Assert.False(hProgram.HasExited);
+                Assert.True(File.Exists(Path.Combine(hStrHome, "Fenlanix", "HeadSetup", "Pelteza.dat")));
+                endProgram(hProgram);
+            }
+        }
+        finally
+        {
+            Registry.LocalMachine.DeleteSubKeyTree(OneXTests.ONEX_KEY, false);
         }
     }
 
@@ -116,10 +128,6 @@ public class AppTests
                 hForm.Shown += (s, e) => hSteps.Start();
                 Application.Run(hForm);
                 boEnded = true;
-                // The window leaves its tray icon to the end of the process; here it goes now.
-                NotifyIcon hTrayIcon = (NotifyIcon)typeof(frmCallControlAppUI).GetField("m_hnotifyIconSysTray", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(hForm);
-                hTrayIcon.Dispose();
-                GC.SuppressFinalize(hTrayIcon);
                 hForm.Dispose();
                 hUIManager.m_hfrmApplicationUI = null;
                 hApp.Dispose();

@@ -243,9 +243,6 @@ public class BluetoothTests
                 }
                 finally
                 {
-                    NotifyIcon hTrayIcon = (NotifyIcon)typeof(BririRel.frmCallControlAppUI).GetField("m_hnotifyIconSysTray", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(hForm);
-                    hTrayIcon.Dispose();
-                    GC.SuppressFinalize(hTrayIcon);
                     hForm.Dispose();
                     // The default softphone's labels are shared by the program's windows; the next
                     // window of this process makes its own.

@@ -66,9 +66,6 @@ public class CallControlTests : IClassFixture<CallControlTests.Program>
                 m_hApp.getUIManager().m_hfrmApplicationUI = m_hForm;
                 m_hForm.Shown += (s, e) => m_hShown.Set();
                 Application.Run(m_hForm);
-                NotifyIcon hTrayIcon = (NotifyIcon)field(m_hForm, "m_hnotifyIconSysTray");
-                hTrayIcon.Dispose();
-                GC.SuppressFinalize(hTrayIcon);
                 m_hApp.getUIManager().m_hfrmApplicationUI = null;
                 m_hApp.Dispose();
             });

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -19,8 +20,9 @@ using ZaldaLin;
 /// J17 firmware update of the connected USB headset, and the product configuration file read and written back: the version-info dialog's Update (CUIManager.updateFirmwareOfThisHeadset)
 /// opens the status window, which fetches the model's firmware from the update server stand-in and has CFWUManager and
 /// CCyneRixImpl apply it through the FWU server stand-in: download, upgrade, reboot, new version; a failure the server
-/// reports or a server that is down ends in the window's error states. Rules: the server's steps and states as the
-/// window's events; the config file's changed values written back.
+/// reports or a server that is down ends in the window's error states. The update check with the headset connected gives
+/// the version dialog the model's row, with the new version its FWInfo.xml offers and its Update button. Rules: the
+/// server's steps and states as the window's events; the config file's changed values written back.
 /// </summary>
 public class FirmwareTests : IDisposable
 {
@@ -159,6 +161,40 @@ public class FirmwareTests : IDisposable
         Assert.Equal("4711", ((FWUModule.CFWUElementWithValue)hData.m_hValidConfig.getElement("GAPCode")).m_hStrValue);
     }
 
+    [Fact]
+    public void UpdateCheckWithTheHeadsetConnectedGivesTheVersionDialogItsModelRowWithTheNewVersionOfItsFWInfo()
+    {
+        // The version file names the server's own address: here the port of this test's server.
+        string hStrSite = Directory.CreateDirectory(Path.Combine(m_hStrStore, "site", "update")).Parent.FullName;
+        File.WriteAllText(Path.Combine(hStrSite, "update", CAppUpdateStrings.HSU_UPDATE_INFO_XML),
+            File.ReadAllText(Path.Combine(ms_hStrSite, "update", CAppUpdateStrings.HSU_UPDATE_INFO_XML)).Replace(":8931/", ":" + m_nPort + "/"));
+        m_hServer = new CUpdateServer(m_nPort, 0, hStrSite, ms_hStrSite);
+        typeof(GalsaZo.CHSUUpdate).GetField("m_hStrHSUUpdateURL", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        List<RenneNex.CHeadsetInfo> hlstHeadsets = new List<RenneNex.CHeadsetInfo>();
+        JalvaVio.CUsbHidImpl hUsb = JalvaVio.CUsbHidImpl.getInstance();
+        hUsb.enableCheckForUSBUsagePages();
+        hUsb.getPairedHeadsetList(hlstHeadsets);
+        using (GalsaZo.CHSUUpdate hUpdate = (GalsaZo.CHSUUpdate)Activator.CreateInstance(typeof(GalsaZo.CHSUUpdate), BindingFlags.Instance | BindingFlags.NonPublic,
+                                                                                         null, new object[] { new AUListener(), 7, 10 }, null))
+        {
+            hUpdate.checkForUpdates(false);
+            for (DateTime hUntil = DateTime.Now.AddSeconds(30); (null == hUpdate.m_hUpdateVersionInfo?.getThisHSModelInfo(UsbHeadsetStub.PRODUCT)) && (DateTime.Now < hUntil); Thread.Sleep(20))
+                Application.DoEvents();
+            CUIManager hUIManager = (CUIManager)Activator.CreateInstance(typeof(CUIManager), BindingFlags.Instance | BindingFlags.NonPublic, null,
+                                                                         new object[] { null, CAppLanguages.ENGLISH_LANGUAGE }, null);
+            hUIManager.showSoftwareUpdates(hUpdate.m_hUpdateVersionInfo, hlstHeadsets, true);
+            Form hDialog = Application.OpenForms.Cast<Form>().Last(f_hForm => f_hForm is FrmHSUVersionInfo);
+            Control hRow = hDialog.Controls.Find("m_hscrollCtrlHSUComponents", true)[0].Controls.Cast<Control>().Single(f_hRow => ((frmUpdateHSUComponents)f_hRow).isComponentOfHeadset());
+            string hStrTexts = texts(hRow);
+            bool boUpdate = hRow.Controls.Find("m_hbtnUpdate", true)[0].Enabled;
+            hDialog.Close();
+            hUsb.Dispose();
+            Assert.Contains("|" + UsbHeadsetStub.PRODUCT + "|", hStrTexts);
+            Assert.Contains("|2.1.0.0|", hStrTexts);
+            Assert.True(boUpdate);
+        }
+    }
+
     private static int freePort()
     {
         TcpListener hListener = new TcpListener(IPAddress.Loopback, 0);
@@ -181,5 +217,20 @@ public class FirmwareTests : IDisposable
             ((System.Collections.Hashtable)hKeyHandler.GetField("dir_to_handler", eStatic).GetValue(null)).Clear();
         }
         return hStrOld;
+    }
+
+    /// <summary>The texts of the control and all it holds, each between bars.</summary>
+    private static string texts(Control f_hControl)
+    {
+        return "|" + f_hControl.Text + "|" + string.Concat(f_hControl.Controls.Cast<Control>().Select(texts));
+    }
+
+    /// <summary>In place of the program's CAppManager, which hears the update client.</summary>
+    private class AUListener : IAUEventListener
+    {
+        public bool handleAUEvents(AUEvents f_eAUEvent) { return true; }
+        public bool getErrorMsgStatus() { return false; }
+        public void setErrorMsgStatus(bool f_boMsgStatus) { }
+        public void insertAzureTableData(bool f_boExpEnabled, string f_hStrMethodName, string f_hStrMessage) { }
     }
 }

@@ -23,7 +23,7 @@ using Xunit;
 /// </summary>
 public class OneXTests
 {
-    private const string ONEX_KEY = @"SOFTWARE\Galdevia\Galdevia one-X Communicator";
+    internal const string ONEX_KEY = @"SOFTWARE\Galdevia\Galdevia one-X Communicator";
 
     private class Listener : ISFEventListener
     {

@@ -3455,10 +3455,12 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         {
             m_boDisplayMsg = false;
 
-            // The prompt appears after a manual check, or when update notifications are enabled.
+            // A manual check shows the versions of the program and of the connected headsets, each
+            // with its Update button; the prompt appears when update notifications are enabled.
             if ((true == m_boManuallyCheckForUpdate))
             {
-                m_boDisplayMsg = true;
+                l_hNewVersionInfo = m_hApplicationUpdater.m_hUpdateVersionInfo;
+                l_hUIManager.showSoftwareUpdates(l_hNewVersionInfo, m_hlstHSList, (false == IfAnyCallPresent()));
             }
              else if ((m_hPDSData.m_boNotifyUserOfUpdate == true))
             {

@@ -180,7 +180,8 @@ public static partial class CCommonUtilities
             string hStrPath = getImagesDownloadDir() + f_hStrModel + hStrFormat;
             if (File.Exists(hStrPath))
             {
-                f_hStrImagePath = hStrPath;
+                // Image.FromFile hands the path to GDI+ as it is: in this system's form.
+                f_hStrImagePath = hStrPath.Replace('\\', Path.DirectorySeparatorChar);
                 return true;
             }
         }

@@ -423,6 +423,8 @@ namespace CalraLor
             }
 
             m_hListeningThread = new Thread(CGaldeviaOneXImpl.listenThreadStart);
+            // Nothing disposes the built-in adapters at exit: the thread must not keep the program alive.
+            m_hListeningThread.IsBackground = true;
 
             m_hListeningThread.Start();
             writeToLog("startListening()", "End");
@@ -472,6 +474,7 @@ namespace CalraLor
             }
 
             m_hPollingForOneXThread = new Thread(pollForOneXThreadFuncn);
+            m_hPollingForOneXThread.IsBackground = true;
             
             m_hPollingForOneXThread.Start();
             writeToLog("startPollForOneX()", "End");

@@ -8,8 +8,8 @@ namespace GalsaZo
     partial class CCSRVersionInfo
     {
         /// <summary>
-        /// Reads the model's firmware information file: the offered dongle version, its firmware
-        /// file and the release note.
+        /// Reads the model's firmware information file: the offered dongle (or headset) version, its
+        /// firmware file and the release note.
         /// </summary>
         public virtual void readNewVersionInfo(XmlTextReader f_hReader)
         {
@@ -29,11 +29,13 @@ namespace GalsaZo
                     continue;
                 }
 
-                if (0 == f_hReader.Name.CompareTo(NorreTro.CFWUpdateStrings.FWU_DONGLEVERSION))
+                if (0 == f_hReader.Name.CompareTo(NorreTro.CFWUpdateStrings.FWU_DONGLEVERSION) ||
+                    0 == f_hReader.Name.CompareTo(CAppUpdateStrings.FWU_VERSION_INFO_HEADSET_VERSION))
                 {
                     hNewVersionInfo[NorreTro.CFWUpdateStrings.FWU_DONGLEVERSION] = f_hReader.ReadString().Trim();
                 }
-                else if (0 == f_hReader.Name.CompareTo(NorreTro.CFWUpdateStrings.FWU_VERSION_INFO_FW_FILE))
+                else if (0 == f_hReader.Name.CompareTo(NorreTro.CFWUpdateStrings.FWU_VERSION_INFO_FW_FILE) ||
+                         0 == f_hReader.Name.CompareTo(CAppUpdateStrings.FWU_VERSION_INFO_HS_FW_FILE))
                 {
                     hStrFWFile = f_hReader.ReadString().Trim();
                 }

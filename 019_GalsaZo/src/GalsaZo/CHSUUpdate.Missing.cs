@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Xml;
 using ZaldaLin;
 using NorreTro;
 using NordeTra;
@@ -89,6 +90,88 @@ namespace GalsaZo
             }
 
             writeToLog("GalsaZo::CHSUUpdate::downloadReleaseNote", "End");
+        }
+
+        /* Reads one headset model of the version file: its model name and the address of its
+           firmware folder. The model gets its entry in the version info, with the firmware its
+           FWInfo.xml there offers. */
+        private void readHSFWUInformation(XmlReader f_hXmlReader)
+        {
+            string strHSModel = string.Empty;
+            string strHSUrl = string.Empty;
+
+            writeToLog("GalsaZo::CHSUUpdate::readHSFWUInformation", "Start");
+
+            if (null == f_hXmlReader)
+            {
+                return;
+            }
+
+            try
+            {
+                while (f_hXmlReader.Read())
+                {
+                    if (XmlNodeType.Element != f_hXmlReader.NodeType)
+                    {
+                        continue;
+                    }
+
+                    if (0 == f_hXmlReader.Name.CompareTo(CAppUpdateStrings.XMLTAG_FW_UPDATE_HEADSET_MODEL))
+                    {
+                        strHSModel = f_hXmlReader.ReadString().Trim();
+                    }
+                    else if (0 == f_hXmlReader.Name.CompareTo(CAppUpdateStrings.XMLTAG_FW_UPDATE_HEADSET_FWURL))
+                    {
+                        strHSUrl = f_hXmlReader.ReadString().Trim();
+                    }
+                }
+
+                // A model without a firmware address gets no entry.
+                if (!string.IsNullOrEmpty(strHSModel) && !string.IsNullOrEmpty(strHSUrl))
+                {
+                    readFWUVersionInfo(m_hUpdateVersionInfo.setThisHSModelInfo(strHSModel, strHSUrl));
+                }
+            }
+            catch (XmlException exXml)
+            {
+                writeToLog("GalsaZo::CHSUUpdate::readHSFWUInformation", "Exception : " + exXml.Message);
+            }
+            finally
+            {
+                f_hXmlReader.Close();
+            }
+
+            writeToLog("GalsaZo::CHSUUpdate::readHSFWUInformation", "End");
+        }
+
+        /* Reads the firmware the model's FWInfo.xml on the update server offers. A file the server
+           does not have leaves the model with no new version. */
+        private void readFWUVersionInfo(IFWUVersionInfo f_hFWUVersion)
+        {
+            XmlTextReader hReader = null;
+
+            if (null == f_hFWUVersion)
+            {
+                return;
+            }
+
+            try
+            {
+                hReader = new XmlTextReader(f_hFWUVersion.getFWUInfoFileName());
+                hReader.XmlResolver = null;
+                f_hFWUVersion.readNewVersionInfo(hReader);
+            }
+            catch (Exception exc)
+            {
+                writeToLog("GalsaZo::CHSUUpdate::readFWUVersionInfo", "Exception : " + exc.Message);
+            }
+            finally
+            {
+                if (null != hReader)
+                {
+                    hReader.Close();
+                }
+            }
         }
 
         /* Notes whether the machine runs a 64-bit Windows */

@@ -764,6 +764,10 @@ namespace GalsaZo
                             strTagValue = reader.ReadString();
                             m_hUpdateVersionInfo.setReleaseNoteURL(strTagValue);
                         }
+                        else if (0 == reader.Name.CompareTo(CAppUpdateStrings.XMLTAG_FW_UPDATE_HEADSET_DATA))
+                        {
+                            readHSFWUInformation(reader.ReadSubtree());
+                        }
                     }
                 }
             }
