@@ -8,7 +8,7 @@ using System.Threading;
 internal static class ControlFile
 {
     /// <summary>Runs the lines appended to the file from the given position on, for ever; a file
-    /// rewritten from the start is read anew.</summary>
+    /// rewritten from the start is read anew. A line "wait <ms>" pauses before the next.</summary>
     internal static void follow(string f_hStrFile, long f_lPosition, Action<string> f_hRunCommand)
     {
         long lPosition = f_lPosition;
@@ -43,6 +43,14 @@ internal static class ControlFile
                 {
                     foreach (string hStrLine in hStrNew.Substring(0, nEnd).Split('\n'))
                     {
+                        // "wait <ms>" pauses before the next line, for every stand-in.
+                        string[] ahStrWords = hStrLine.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                        int nMilliseconds;
+                        if ((2 == ahStrWords.Length) && ("wait" == ahStrWords[0].ToLowerInvariant()) && int.TryParse(ahStrWords[1], out nMilliseconds))
+                        {
+                            Thread.Sleep(nMilliseconds);
+                            continue;
+                        }
                         f_hRunCommand(hStrLine);
                     }
                 }

@@ -278,7 +278,6 @@ internal static unsafe class UsbHeadsetStub
     private static void runCommand(string f_hStrLine)
     {
         string[] ahStrWords = f_hStrLine.Trim().ToLowerInvariant().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-        int nMilliseconds;
         bool boDone;
         if (0 == ahStrWords.Length || ahStrWords[0].StartsWith("#"))
         {
@@ -292,13 +291,6 @@ internal static unsafe class UsbHeadsetStub
             case "press": boDone = press(hStrArgument); break;
             case "release": boDone = release(hStrArgument); break;
             case "click": boDone = click(hStrArgument); break;
-            case "wait":
-                boDone = int.TryParse(hStrArgument, out nMilliseconds);
-                if (boDone)
-                {
-                    Thread.Sleep(nMilliseconds);
-                }
-                break;
             default: boDone = false; break;
         }
         if (!boDone)

@@ -52,7 +52,13 @@ public class AppTests
     internal static void endProgram(Process f_hProgram)
     {
         Module1.PostMessageW((IntPtr)0xFFFF, (uint)messageId("exitHeadSetup"), 0, 0);
-        Assert.True(f_hProgram.WaitForExit(30000));
+        bool boEnded = f_hProgram.WaitForExit(30000);
+        if (!boEnded)
+        {
+            // A program left running would hold the test run's output.
+            f_hProgram.Kill();
+        }
+        Assert.True(boEnded);
         Assert.Equal(0, f_hProgram.ExitCode);
     }
 

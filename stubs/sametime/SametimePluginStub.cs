@@ -246,13 +246,6 @@ internal static class SametimePluginStub
             case "resume": boDone = boHasArgument && resume(nArgument); break;
             case "mute": boDone = mute(true); break;
             case "unmute": boDone = mute(false); break;
-            case "wait":
-                boDone = boHasArgument;
-                if (boDone)
-                {
-                    Thread.Sleep(nArgument);
-                }
-                break;
             default: boDone = false; break;
         }
         if (!boDone)

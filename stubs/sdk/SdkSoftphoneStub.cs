@@ -331,13 +331,6 @@ internal static class SdkSoftphoneStub
             case "answer": boDone = boHasArgument && answer(nArgument); break;
             case "end": boDone = boHasArgument && end(nArgument); break;
             case "logout": boDone = logout(); break;
-            case "wait":
-                boDone = boHasArgument;
-                if (boDone)
-                {
-                    Thread.Sleep(nArgument);
-                }
-                break;
             default: boDone = false; break;
         }
         if (!boDone)

@@ -418,7 +418,6 @@ namespace STMLControlStub
         private static void runCommand(string f_hStrLine)
         {
             string[] ahStrWords = f_hStrLine.Trim().Split(new[] { ' ', '\t' }, 3, StringSplitOptions.RemoveEmptyEntries);
-            int nMilliseconds;
             bool boDone = true;
             if (0 == ahStrWords.Length || ahStrWords[0].StartsWith("#"))
             {
@@ -439,13 +438,6 @@ namespace STMLControlStub
                 case "unhold": boDone = 0 < unhold(0); break;
                 case "hangup":
                 case "drop": boDone = 0 < drop(0); break;
-                case "wait":
-                    boDone = int.TryParse(hStrArgument, out nMilliseconds);
-                    if (boDone)
-                    {
-                        Thread.Sleep(nMilliseconds);
-                    }
-                    break;
                 default: boDone = false; break;
             }
             if (!boDone)

@@ -393,48 +393,17 @@ namespace SkypeStub
 
         private static void readControlFile(object f_hStartPosition)
         {
-            long lPosition = (long)f_hStartPosition;
-            string hStrPending = string.Empty;
-            while (true)
+            ControlFile.follow(ms_hStrControlFile, (long)f_hStartPosition, hStrLine =>
             {
-                Thread.Sleep(100);
                 try
                 {
-                    string hStrNew;
-                    using (FileStream hStream = new FileStream(ms_hStrControlFile, FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete))
-                    {
-                        if (hStream.Length < lPosition)
-                        {
-                            lPosition = 0;
-                            hStrPending = string.Empty;
-                        }
-                        hStream.Seek(lPosition, SeekOrigin.Begin);
-                        byte[] abNew = new byte[hStream.Length - lPosition];
-                        int nRead = hStream.Read(abNew, 0, abNew.Length);
-                        lPosition += nRead;
-                        hStrNew = hStrPending + Encoding.UTF8.GetString(abNew, 0, nRead);
-                    }
-                    int nEnd = hStrNew.LastIndexOf('\n');
-                    hStrPending = hStrNew.Substring(nEnd + 1);
-                    if (nEnd >= 0)
-                    {
-                        foreach (string hStrLine in hStrNew.Substring(0, nEnd).Split('\n'))
-                        {
-                            try
-                            {
-                                runCommand(hStrLine);
-                            }
-                            catch (COMException hException)
-                            {
-                                Console.Error.WriteLine("SkypeStub: " + hStrLine.Trim() + ": " + hException.Message);
-                            }
-                        }
-                    }
+                    runCommand(hStrLine);
                 }
-                catch (IOException)
+                catch (COMException hException)
                 {
+                    Console.Error.WriteLine("SkypeStub: " + hStrLine.Trim() + ": " + hException.Message);
                 }
-            }
+            });
         }
 
         private static void runCommand(string f_hStrLine)
@@ -445,7 +414,6 @@ namespace SkypeStub
                 return;
             }
             string hStrArgument = (ahStrWords.Length > 1) ? ahStrWords[1] : null;
-            int nNumber;
             bool boDone = true;
             switch (ahStrWords[0].ToLowerInvariant())
             {
@@ -455,13 +423,6 @@ namespace SkypeStub
                 case "dial": boDone = (null != hStrArgument) && isLoggedIn && (null != dial(hStrArgument)); break;
                 case "answer": boDone = answer(findCall(hStrArgument)); break;
                 case "hangup": boDone = hangup(findCall(hStrArgument)); break;
-                case "wait":
-                    boDone = int.TryParse(hStrArgument, out nNumber);
-                    if (boDone)
-                    {
-                        Thread.Sleep(nNumber);
-                    }
-                    break;
                 default: boDone = false; break;
             }
             if (!boDone)

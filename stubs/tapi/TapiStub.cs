@@ -296,7 +296,6 @@ internal static unsafe class TapiStub
     private static void runCommand(string f_hStrLine)
     {
         string[] ahStrWords = f_hStrLine.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-        int nMilliseconds;
         bool boDone;
         if (0 == ahStrWords.Length || ahStrWords[0].StartsWith("#"))
         {
@@ -311,13 +310,6 @@ internal static unsafe class TapiStub
             case "dial": boDone = dial(hStrArgument); break;
             case "pickup": boDone = pickup(hStrArgument); break;
             case "hangup": boDone = hangup(hStrArgument); break;
-            case "wait":
-                boDone = int.TryParse(hStrArgument, out nMilliseconds);
-                if (boDone)
-                {
-                    Thread.Sleep(nMilliseconds);
-                }
-                break;
             default: boDone = false; break;
         }
         if (!boDone)
