@@ -263,30 +263,36 @@ namespace ToshibaAdapterImpl
         }
 
         /// <summary>
-        /// Opens the audio (SCO) link to the linked headset. 1 on success.
+        /// A hands-free function of the stack that takes a headset's address and gives a status.
         /// </summary>
-        private unsafe int connectSCO()
+        private unsafe delegate int HfHeadsetCall(byte* f_pbBDAddress, int* f_plStatus);
+
+        /// <summary>
+        /// Calls the stack's hands-free function with the linked headset's address; a failure's
+        /// status is logged. The function's result: 0 on failure.
+        /// </summary>
+        private unsafe int callLinkedHeadset(HfHeadsetCall f_hCall)
         {
             int f_lStatus = 0;
             int f_nRet;
 
-            if (null == this.m_hpHeadsetToConnect)
-            {
-                this.log("ToshibaAdapterImpl::CToshibaImpl::connectSCO", " : No headset linked.");
-                return 0;
-            }
             fixed (byte* pbBDAddress = this.m_hpHeadsetToConnect)
             {
-                f_nRet = Module1.HfConnectSCO(pbBDAddress, &f_lStatus);
+                f_nRet = f_hCall(pbBDAddress, &f_lStatus);
             }
             if (0 == f_nRet)
             {
-                this.log("ToshibaAdapterImpl::CToshibaImpl::connectSCO", " : connectSCO() failure.");
                 this.dispBtHFPError(f_lStatus);
-                return 0;
             }
-            this.log("ToshibaAdapterImpl::CToshibaImpl::connectSCO", " : connectSCO() success.");
-            return 1;
+            return f_nRet;
+        }
+
+        /// <summary>
+        /// Opens the audio (SCO) link to the linked headset. 1 on success.
+        /// </summary>
+        private unsafe int connectSCO()
+        {
+            return this.switchSCO(Module1.HfConnectSCO, "connectSCO");
         }
 
         /// <summary>
@@ -294,25 +300,24 @@ namespace ToshibaAdapterImpl
         /// </summary>
         private unsafe int disconnectSCO()
         {
-            int f_lStatus = 0;
-            int f_nRet;
+            return this.switchSCO(Module1.HfDisConnectSCO, "disconnectSCO");
+        }
+
+        private int switchSCO(HfHeadsetCall f_hCall, string f_hStrName)
+        {
+            string hStrFunction = "ToshibaAdapterImpl::CToshibaImpl::" + f_hStrName;
 
             if (null == this.m_hpHeadsetToConnect)
             {
-                this.log("ToshibaAdapterImpl::CToshibaImpl::disconnectSCO", " : No headset linked.");
+                this.log(hStrFunction, " : No headset linked.");
                 return 0;
             }
-            fixed (byte* pbBDAddress = this.m_hpHeadsetToConnect)
+            if (0 == this.callLinkedHeadset(f_hCall))
             {
-                f_nRet = Module1.HfDisConnectSCO(pbBDAddress, &f_lStatus);
-            }
-            if (0 == f_nRet)
-            {
-                this.log("ToshibaAdapterImpl::CToshibaImpl::disconnectSCO", " : disconnectSCO() failure.");
-                this.dispBtHFPError(f_lStatus);
+                this.log(hStrFunction, " : " + f_hStrName + "() failure.");
                 return 0;
             }
-            this.log("ToshibaAdapterImpl::CToshibaImpl::disconnectSCO", " : disconnectSCO() success.");
+            this.log(hStrFunction, " : " + f_hStrName + "() success.");
             return 1;
         }
 
@@ -321,21 +326,13 @@ namespace ToshibaAdapterImpl
         /// </summary>
         private unsafe void soundSet()
         {
-            int f_lStatus = 0;
-            int f_nRet;
-
             if (null == this.m_hpHeadsetToConnect)
             {
                 return;
             }
-            fixed (byte* pbBDAddress = this.m_hpHeadsetToConnect)
-            {
-                f_nRet = Module1.HfPluginVoice(pbBDAddress, &f_lStatus);
-            }
-            if (0 == f_nRet)
+            if (0 == this.callLinkedHeadset(Module1.HfPluginVoice))
             {
                 this.log("ToshibaAdapterImpl::CToshibaImpl::soundSet", " : soundSet() failure.");
-                this.dispBtHFPError(f_lStatus);
             }
             else
             {
@@ -843,28 +840,32 @@ namespace ToshibaAdapterImpl
         /// </summary>
         public virtual unsafe int endCall()
         {
-            int f_lStatus = 0;
+            return this.endOnHeadset("endCall", AdapterState.STATE_END_CALL, Module1.HfTerminalCall);
+        }
+
+        /// <summary>
+        /// Ends the headset's call with the given function and returns to idle; queued while an
+        /// earlier call command waits for the headset.
+        /// </summary>
+        private int endOnHeadset(string f_hStrName, int f_nCommand, HfHeadsetCall f_hCall)
+        {
             int f_nRet;
 
-            this.log("ToshibaAdapterImpl::CToshibaImpl::endCall", " : endCall().");
+            this.log("ToshibaAdapterImpl::CToshibaImpl::" + f_hStrName, " : " + f_hStrName + "().");
             if (null == this.m_hpHeadsetToConnect)
             {
                 return 0;
             }
             if (0 == this.m_boCanProcess)
             {
-                this.m_hCommandList.Add(AdapterState.STATE_END_CALL);
+                this.m_hCommandList.Add(f_nCommand);
                 return 1;
             }
             this.m_boCanProcess = 0;
-            fixed (byte* pbBDAddress = this.m_hpHeadsetToConnect)
-            {
-                f_nRet = Module1.HfTerminalCall(pbBDAddress, &f_lStatus);
-            }
+            f_nRet = this.callLinkedHeadset(f_hCall);
             this.setState(2);
             if (0 == f_nRet)
             {
-                this.dispBtHFPError(f_lStatus);
                 this.m_boCanProcess = 1;
                 return 0;
             }
@@ -928,32 +929,7 @@ namespace ToshibaAdapterImpl
         /// </summary>
         public virtual unsafe int rejectCall()
         {
-            int f_lStatus = 0;
-            int f_nRet;
-
-            this.log("ToshibaAdapterImpl::CToshibaImpl::rejectCall", " : rejectCall().");
-            if (null == this.m_hpHeadsetToConnect)
-            {
-                return 0;
-            }
-            if (0 == this.m_boCanProcess)
-            {
-                this.m_hCommandList.Add(AdapterState.STATE_REJECT_CALL);
-                return 1;
-            }
-            this.m_boCanProcess = 0;
-            fixed (byte* pbBDAddress = this.m_hpHeadsetToConnect)
-            {
-                f_nRet = Module1.HfRejectCall(pbBDAddress, &f_lStatus);
-            }
-            this.setState(2);
-            if (0 == f_nRet)
-            {
-                this.dispBtHFPError(f_lStatus);
-                this.m_boCanProcess = 1;
-                return 0;
-            }
-            return 1;
+            return this.endOnHeadset("rejectCall", AdapterState.STATE_REJECT_CALL, Module1.HfRejectCall);
         }
 
         /// <summary>
@@ -962,30 +938,27 @@ namespace ToshibaAdapterImpl
         /// </summary>
         public virtual unsafe int acceptIncomingCall()
         {
-            int f_lStatus = 0;
-            int f_nRet;
+            return this.answerOnHeadset("acceptIncomingCall", AdapterState.STATE_ACCEPT_INCOMING_CALL);
+        }
 
-            this.log("ToshibaAdapterImpl::CToshibaImpl::acceptIncomingCall", " : acceptIncomingCall().");
+        /// <summary>
+        /// Makes the headset's call active; queued while an earlier call command waits for the
+        /// headset.
+        /// </summary>
+        private unsafe int answerOnHeadset(string f_hStrName, int f_nCommand)
+        {
+            this.log("ToshibaAdapterImpl::CToshibaImpl::" + f_hStrName, " : " + f_hStrName + "().");
             if (null == this.m_hpHeadsetToConnect)
             {
                 return 0;
             }
             if (0 == this.m_boCanProcess)
             {
-                this.m_hCommandList.Add(AdapterState.STATE_ACCEPT_INCOMING_CALL);
+                this.m_hCommandList.Add(f_nCommand);
                 return 1;
             }
             this.setState(6);
-            fixed (byte* pbBDAddress = this.m_hpHeadsetToConnect)
-            {
-                f_nRet = Module1.HfAnswerIncomingCall(pbBDAddress, &f_lStatus);
-            }
-            if (0 == f_nRet)
-            {
-                this.dispBtHFPError(f_lStatus);
-                return 0;
-            }
-            return 1;
+            return (0 == this.callLinkedHeadset(Module1.HfAnswerIncomingCall)) ? 0 : 1;
         }
 
         /// <summary>
@@ -993,30 +966,7 @@ namespace ToshibaAdapterImpl
         /// </summary>
         public virtual unsafe int acceptOutgoingCall()
         {
-            int f_lStatus = 0;
-            int f_nRet;
-
-            this.log("ToshibaAdapterImpl::CToshibaImpl::acceptOutgoingCall", " : acceptOutgoingCall().");
-            if (null == this.m_hpHeadsetToConnect)
-            {
-                return 0;
-            }
-            if (0 == this.m_boCanProcess)
-            {
-                this.m_hCommandList.Add(AdapterState.STATE_ACCEPT_OUTGOING_CALL);
-                return 1;
-            }
-            this.setState(6);
-            fixed (byte* pbBDAddress = this.m_hpHeadsetToConnect)
-            {
-                f_nRet = Module1.HfAnswerIncomingCall(pbBDAddress, &f_lStatus);
-            }
-            if (0 == f_nRet)
-            {
-                this.dispBtHFPError(f_lStatus);
-                return 0;
-            }
-            return 1;
+            return this.answerOnHeadset("acceptOutgoingCall", AdapterState.STATE_ACCEPT_OUTGOING_CALL);
         }
 
         public virtual void changeUSBHSstateForConf(int f_nConfState)
