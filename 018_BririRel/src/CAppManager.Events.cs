@@ -676,15 +676,7 @@ internal partial class CAppManager
             return;
         }
         markCallAsHeld(f_hCall);
-        if (null == getConnectedCall())
-        {
-            if (informHeadsetOfEvent())
-            {
-                m_hHSManager.holdCall();
-            }
-            m_boAppMuteState = false;
-            setApplicationState((null != getRingingIncomingCall()) ? AppState.APPSTATE_RINGING : AppState.APPSTATE_IDLE);
-        }
+        followHeldCall();
         writeToLog("CAppManager::holdConnectedCallFromHS", "End");
     }
 
@@ -1336,15 +1328,7 @@ internal partial class CAppManager
             return;
         }
         markCallAsHeld(f_hCall);
-        if (null == getConnectedCall())
-        {
-            if (informHeadsetOfEvent())
-            {
-                m_hHSManager.holdCall();
-            }
-            m_boAppMuteState = false;
-            setApplicationState((null != getRingingIncomingCall()) ? AppState.APPSTATE_RINGING : AppState.APPSTATE_IDLE);
-        }
+        followHeldCall();
         writeToLog("CAppManager::onSFCallHeld", "End");
     }
 
@@ -1552,6 +1536,23 @@ internal partial class CAppManager
         }
         m_unHoldCallCount = (uint)m_hlstHeldCalls.Count;
         Monitor.Exit(m_hlstHeldCalls);
+    }
+
+    /// <summary>
+    /// After a call was held: with no call connected any more, the headset holds and the state
+    /// follows the ringing call, if there is one.
+    /// </summary>
+    private void followHeldCall()
+    {
+        if (null == getConnectedCall())
+        {
+            if (informHeadsetOfEvent())
+            {
+                m_hHSManager.holdCall();
+            }
+            m_boAppMuteState = false;
+            setApplicationState((null != getRingingIncomingCall()) ? AppState.APPSTATE_RINGING : AppState.APPSTATE_IDLE);
+        }
     }
 
     private void markCallAsConnected(ICall f_hCall)
