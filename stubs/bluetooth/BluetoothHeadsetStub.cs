@@ -107,6 +107,47 @@ internal static class BluetoothHeadsetStub
     }
 
     /// <summary>
+    /// A function of a stack stand-in's C side, handed to C#: eight machine words in, one out.
+    /// </summary>
+    internal delegate IntPtr StackHandler(IntPtr a0, IntPtr a1, IntPtr a2, IntPtr a3, IntPtr a4, IntPtr a5, IntPtr a6, IntPtr a7);
+
+    /// <summary>
+    /// The handler under the stack stand-in's lock; an exception, which C cannot take, is recorded
+    /// and answered with 0.
+    /// </summary>
+    internal static StackHandler guard(string f_hStrStack, object f_hLock, StackHandler f_hHandler)
+    {
+        return (a, b, c, d, e, f, g, h) =>
+        {
+            try
+            {
+                lock (f_hLock)
+                {
+                    return f_hHandler(a, b, c, d, e, f, g, h);
+                }
+            }
+            catch (Exception hException)
+            {
+                record(f_hStrStack, "error: " + hException.Message);
+                return IntPtr.Zero;
+            }
+        };
+    }
+
+    /// <summary>
+    /// The six bytes of a device address the C side points to (zeros for none).
+    /// </summary>
+    internal static byte[] address(IntPtr f_pbAddress)
+    {
+        byte[] hbAddress = new byte[6];
+        if (IntPtr.Zero != f_pbAddress)
+        {
+            System.Runtime.InteropServices.Marshal.Copy(f_pbAddress, hbAddress, 0, 6);
+        }
+        return hbAddress;
+    }
+
+    /// <summary>
     /// Sets or clears the stack link that the buttons go to.
     /// </summary>
     internal static void setLink(ILink f_hLink)

@@ -10,10 +10,10 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Text;
+using Handler = BluetoothHeadsetStub.StackHandler;
 
 internal static unsafe class ToshibaStackStub
 {
-    private delegate IntPtr Handler(IntPtr a0, IntPtr a1, IntPtr a2, IntPtr a3, IntPtr a4, IntPtr a5, IntPtr a6, IntPtr a7);
 
     private const string STACK = "toshiba";
 
@@ -192,12 +192,12 @@ internal static unsafe class ToshibaStackStub
             set(2, (a, b, c, d, e, f, g, h) => (IntPtr)notifyEvent((int*)b, c, (uint)d, e));
             set(3, (a, b, c, d, e, f, g, h) => (IntPtr)discover((int*)a, (int*)c, d, (uint)e, f));
             set(4, (a, b, c, d, e, f, g, h) => (IntPtr)setPin(Marshal.PtrToStringAnsi(b, (int)c), (int*)d));
-            set(5, (a, b, c, d, e, f, g, h) => (IntPtr)connectSDP(address(a), (uint*)b, (int*)c, d, (uint)e, f));
+            set(5, (a, b, c, d, e, f, g, h) => (IntPtr)connectSDP(BluetoothHeadsetStub.address(a), (uint*)b, (int*)c, d, (uint)e, f));
             set(6, (a, b, c, d, e, f, g, h) => (IntPtr)disconnectSDP((uint)a, (int*)b));
             set(7, (a, b, c, d, e, f, g, h) => (IntPtr)serviceSearch((uint)a, (uint)b, (int*)c, (int*)d, e, (uint)f, g));
             set(8, (a, b, c, d, e, f, g, h) => (IntPtr)attributeSearch((uint)a, (uint)b, (uint)c, (int*)d, (int*)e, f, (uint)g, h));
             set(9, (a, b, c, d, e, f, g, h) => (IntPtr)analyzeAttribute((byte*)a, (int*)b, (int*)c));
-            set(10, (a, b, c, d, e, f, g, h) => (IntPtr)hfConnect(address(a), (int*)c, d, (uint)e, f));
+            set(10, (a, b, c, d, e, f, g, h) => (IntPtr)hfConnect(BluetoothHeadsetStub.address(a), (int*)c, d, (uint)e, f));
             set(11, (a, b, c, d, e, f, g, h) => (IntPtr)hfDisconnect((int*)b));
             set(12, (a, b, c, d, e, f, g, h) => (IntPtr)hfNotify((HFNOTIFYINFO*)a, (int*)b, c, (uint)d, e));
             set(13, (a, b, c, d, e, f, g, h) => (IntPtr)hfCancelNotify());
@@ -226,33 +226,9 @@ internal static unsafe class ToshibaStackStub
 
     private static void set(int f_nWhich, Handler f_hHandler)
     {
-        Handler hGuarded = (a, b, c, d, e, f, g, h) =>
-        {
-            try
-            {
-                lock (ms_hLock)
-                {
-                    return f_hHandler(a, b, c, d, e, f, g, h);
-                }
-            }
-            catch (Exception hException)
-            {
-                BluetoothHeadsetStub.record(STACK, "error: " + hException.Message);
-                return IntPtr.Zero;
-            }
-        };
+        Handler hGuarded = BluetoothHeadsetStub.guard(STACK, ms_hLock, f_hHandler);
         ms_hKeep.Add(hGuarded);
         tosbtstub_set(f_nWhich, hGuarded);
-    }
-
-    private static byte[] address(IntPtr f_pbAddress)
-    {
-        byte[] hbAddress = new byte[6];
-        if (IntPtr.Zero != f_pbAddress)
-        {
-            Marshal.Copy(f_pbAddress, hbAddress, 0, 6);
-        }
-        return hbAddress;
     }
 
     private static void status(int* f_plStatus, int f_lValue)

@@ -13,10 +13,10 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Text;
+using Handler = BluetoothHeadsetStub.StackHandler;
 
 internal static unsafe class WidcommStackStub
 {
-    private delegate IntPtr Handler(IntPtr a0, IntPtr a1, IntPtr a2, IntPtr a3, IntPtr a4, IntPtr a5, IntPtr a6, IntPtr a7);
 
     private const string STACK = "widcomm";
 
@@ -150,17 +150,17 @@ internal static unsafe class WidcommStackStub
             set(24, (a, b, c, d, e, f, g, h) => (IntPtr)audioState(a, (ushort*)c));
             set(25, (a, b, c, d, e, f, g, h) => (IntPtr)AUDIO_SUCCESS);                         // PortSetAudioGain
             set(26, (a, b, c, d, e, f, g, h) => (IntPtr)AUDIO_SUCCESS);                         // PortSetEscoParams
-            set(27, (a, b, c, d, e, f, g, h) => (IntPtr)openClient(a, (byte)b, address(c), d));
+            set(27, (a, b, c, d, e, f, g, h) => (IntPtr)openClient(a, (byte)b, BluetoothHeadsetStub.address(c), d));
             set(28, (a, b, c, d, e, f, g, h) => (IntPtr)closePort(a));
             set(29, (a, b, c, d, e, f, g, h) => (IntPtr)createAudio(a, (ushort*)c));
             set(30, (a, b, c, d, e, f, g, h) => (IntPtr)removeAudio(a));
             set(31, (a, b, c, d, e, f, g, h) => (IntPtr)startInquiry(b, (uint)c));
             set(32, (a, b, c, d, e, f, g, h) => (IntPtr)1);                                     // BtStopInquiry
             set(33, (a, b, c, d, e, f, g, h) => (IntPtr)inquiryResult((int)b, (CBdInfo*)c));
-            set(34, (a, b, c, d, e, f, g, h) => (IntPtr)bond(address(b), Marshal.PtrToStringAnsi(c)));
-            set(35, (a, b, c, d, e, f, g, h) => (IntPtr)unbond(address(b)));
-            set(36, (a, b, c, d, e, f, g, h) => (IntPtr)startDiscovery(address(b), d, (uint)e));
-            set(37, (a, b, c, d, e, f, g, h) => (IntPtr)readDiscoveryRecord(address(b), (uint*)c, (byte*)d));
+            set(34, (a, b, c, d, e, f, g, h) => (IntPtr)bond(BluetoothHeadsetStub.address(b), Marshal.PtrToStringAnsi(c)));
+            set(35, (a, b, c, d, e, f, g, h) => (IntPtr)unbond(BluetoothHeadsetStub.address(b)));
+            set(36, (a, b, c, d, e, f, g, h) => (IntPtr)startDiscovery(BluetoothHeadsetStub.address(b), d, (uint)e));
+            set(37, (a, b, c, d, e, f, g, h) => (IntPtr)readDiscoveryRecord(BluetoothHeadsetStub.address(b), (uint*)c, (byte*)d));
             // Finalizers may call the stand-in while the domain unloads or the process exits, when C can no
             // longer call back into managed code: the handlers are taken back then, and the C side answers 0.
             EventHandler hRelease = (s, e) => { for (int nWhich = 0; nWhich < 38; ++nWhich) btwdsdkstub_set(nWhich, null); };
@@ -178,33 +178,9 @@ internal static unsafe class WidcommStackStub
 
     private static void set(int f_nWhich, Handler f_hHandler)
     {
-        Handler hGuarded = (a, b, c, d, e, f, g, h) =>
-        {
-            try
-            {
-                lock (ms_hLock)
-                {
-                    return f_hHandler(a, b, c, d, e, f, g, h);
-                }
-            }
-            catch (Exception hException)
-            {
-                BluetoothHeadsetStub.record(STACK, "error: " + hException.Message);
-                return IntPtr.Zero;
-            }
-        };
+        Handler hGuarded = BluetoothHeadsetStub.guard(STACK, ms_hLock, f_hHandler);
         ms_hKeep.Add(hGuarded);
         btwdsdkstub_set(f_nWhich, hGuarded);
-    }
-
-    private static byte[] address(IntPtr f_pbAddress)
-    {
-        byte[] hbAddress = new byte[6];
-        if (IntPtr.Zero != f_pbAddress)
-        {
-            Marshal.Copy(f_pbAddress, hbAddress, 0, 6);
-        }
-        return hbAddress;
     }
 
     private static void post(IntPtr f_hWnd, int f_nMsg, int f_nWParam, int f_nLParam)
