@@ -167,7 +167,7 @@ namespace JalvaVio
         /// <summary>
         /// Reads the device path of one enumerated interface.
         /// </summary>
-        string getInterfaceDevicePath(IntPtr f_hDevInfoSet, ref _SP_DEVICE_INTERFACE_DATA f_stInterfaceData)
+        internal static string getInterfaceDevicePath(IntPtr f_hDevInfoSet, ref _SP_DEVICE_INTERFACE_DATA f_stInterfaceData)
         {
             uint nRequiredSize;
             IntPtr pDetailData;
@@ -426,18 +426,7 @@ namespace JalvaVio
         [return: MarshalAs(UnmanagedType.U1)]
         bool isSupportedModel(string f_hStrProduct)
         {
-            if (null == m_hlstModels || string.IsNullOrEmpty(f_hStrProduct))
-            {
-                return false;
-            }
-            foreach (string hStrModel in m_hlstModels)
-            {
-                if (null != hStrModel && 0 == String.Compare(hStrModel.Trim(), f_hStrProduct, true))
-                {
-                    return true;
-                }
-            }
-            return false;
+            return isModelInList(m_hlstModels, f_hStrProduct);
         }
 
         /// <summary>
@@ -446,11 +435,19 @@ namespace JalvaVio
         [return: MarshalAs(UnmanagedType.U1)]
         bool isAudioModeSupported(string f_hStrModel)
         {
-            if (null == m_hlstStrAMSupportedHS || string.IsNullOrEmpty(f_hStrModel))
+            return isModelInList(m_hlstStrAMSupportedHS, f_hStrModel);
+        }
+
+        /// <summary>
+        /// Whether the model is in the list, compared without case and surrounding blanks.
+        /// </summary>
+        static bool isModelInList(List<string> f_hlstModels, string f_hStrModel)
+        {
+            if (null == f_hlstModels || string.IsNullOrEmpty(f_hStrModel))
             {
                 return false;
             }
-            foreach (string hStrModel in m_hlstStrAMSupportedHS)
+            foreach (string hStrModel in f_hlstModels)
             {
                 if (null != hStrModel && 0 == String.Compare(hStrModel.Trim(), f_hStrModel, true))
                 {
