@@ -67,30 +67,10 @@ namespace FeatureUpdate
         /// </summary>
         private unsafe uint readVIDPID(IntPtr f_hDevInfoSet, ref _SP_DEVICE_INTERFACE_DATA f_stInterfaceData)
         {
-            uint nRequiredSize;
-            IntPtr pDetailData;
-            string hStrDevicePath = null;
+            string hStrDevicePath = JalvaVio.CUsbHidImpl.getInterfaceDevicePath(f_hDevInfoSet, ref f_stInterfaceData);
             IntPtr hDevice;
             _HIDD_ATTRIBUTES stAttributes;
 
-            NativeMethods.SetupDiGetDeviceInterfaceDetail(f_hDevInfoSet, ref f_stInterfaceData, IntPtr.Zero, 0, out nRequiredSize, IntPtr.Zero);
-            if (nRequiredSize <= 4)
-            {
-                return 0;
-            }
-            pDetailData = Marshal.AllocHGlobal((int)nRequiredSize);
-            try
-            {
-                Marshal.WriteInt32(pDetailData, (8 == IntPtr.Size) ? 8 : 6);
-                if (NativeMethods.SetupDiGetDeviceInterfaceDetail(f_hDevInfoSet, ref f_stInterfaceData, pDetailData, nRequiredSize, out nRequiredSize, IntPtr.Zero))
-                {
-                    hStrDevicePath = Marshal.PtrToStringUni(IntPtr.Add(pDetailData, 4));
-                }
-            }
-            finally
-            {
-                Marshal.FreeHGlobal(pDetailData);
-            }
             if (string.IsNullOrEmpty(hStrDevicePath))
             {
                 return 0;
