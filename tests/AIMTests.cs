@@ -55,22 +55,9 @@ public class AIMTests : IDisposable
         public void callActionFailed(int f_lCallID) { m_hlstFailed.Add(f_lCallID); }
     }
 
-    /// <summary>
-    /// Runs the message loop until the condition holds or 5 s have passed.
-    /// </summary>
     private static bool pump(Func<bool> f_hCondition)
     {
-        DateTime hEnd = DateTime.Now.AddSeconds(5);
-        while (DateTime.Now < hEnd)
-        {
-            Application.DoEvents();
-            if (f_hCondition())
-            {
-                return true;
-            }
-            Thread.Sleep(10);
-        }
-        return f_hCondition();
+        return AppTests.pump(f_hCondition, 5);
     }
 
     [Fact]

@@ -14,6 +14,24 @@ using Xunit;
 /// </summary>
 public class AppTests
 {
+    /// <summary>
+    /// Runs the message loop until the condition holds or the seconds given have passed.
+    /// </summary>
+    internal static bool pump(Func<bool> f_hCondition, int f_nSeconds)
+    {
+        DateTime hEnd = DateTime.Now.AddSeconds(f_nSeconds);
+        while (DateTime.Now < hEnd)
+        {
+            Application.DoEvents();
+            if (f_hCondition())
+            {
+                return true;
+            }
+            Thread.Sleep(10);
+        }
+        return f_hCondition();
+    }
+
     internal static int messageId(string f_hStrName)
     {
         int nId = 0;

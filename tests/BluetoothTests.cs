@@ -66,16 +66,9 @@ public class BluetoothTests
         Assert.Null(hError);
     }
 
-    /// <summary>Handles the window messages until the condition holds (or 10 s have passed).</summary>
     private static bool waitFor(Func<bool> f_hCondition)
     {
-        DateTime hDeadline = DateTime.Now.AddSeconds(10);
-        while (!f_hCondition() && (DateTime.Now < hDeadline))
-        {
-            Application.DoEvents();
-            Thread.Sleep(20);
-        }
-        return f_hCondition();
+        return AppTests.pump(f_hCondition, 10);
     }
 
     private static long recordLength()

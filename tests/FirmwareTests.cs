@@ -30,7 +30,7 @@ public class FirmwareTests : IDisposable
     private static readonly string ms_hStrDevice = Path.Combine(Path.GetTempPath(), "hsu-device");
     private readonly string m_hStrStore = Path.Combine(Path.GetTempPath(), "hsu-registry-" + Guid.NewGuid().ToString("N"));
     private readonly string m_hStrOldStore;
-    private readonly int m_nPort = freePort();
+    private readonly int m_nPort = UpdateTests.freePort();
     private CUpdateServer m_hServer;
     private static readonly FieldInfo ms_hUIManager = typeof(CUIManager).GetField("m_hActiveInstance", BindingFlags.Static | BindingFlags.NonPublic);
     private readonly bool m_boOwnUIManager = (null == ms_hUIManager.GetValue(null));
@@ -38,7 +38,7 @@ public class FirmwareTests : IDisposable
     /// <summary>An installation whose update URL is the server stand-in's; the simulated headset runs firmware 1.0.</summary>
     public FirmwareTests()
     {
-        m_hStrOldStore = useRegistryStore(m_hStrStore);
+        m_hStrOldStore = UpdateTests.useRegistryStore(m_hStrStore);
         using (RegistryKey hKey = Registry.LocalMachine.CreateSubKey(CAppUpdateStrings.HSU_CONFIGS_REGISTRY_KEY_PATH))
         {
             hKey.SetValue(CAppUpdateStrings.HSU_REGNAME_HSU_UPDATE_URL, string.Format("http://localhost:{0}/update/$File/", m_nPort));
@@ -61,7 +61,7 @@ public class FirmwareTests : IDisposable
             ms_hUIManager.SetValue(null, null);
         }
         File.Delete(Path.Combine(ms_hStrDevice, "fwu-fail"));
-        useRegistryStore(m_hStrOldStore);
+        UpdateTests.useRegistryStore(m_hStrOldStore);
         Directory.Delete(m_hStrStore, true);
     }
 
@@ -178,14 +178,13 @@ public class FirmwareTests : IDisposable
                                                                                          null, new object[] { new AUListener(), 7, 10 }, null))
         {
             hUpdate.checkForUpdates(false);
-            for (DateTime hUntil = DateTime.Now.AddSeconds(30); (null == hUpdate.m_hUpdateVersionInfo?.getThisHSModelInfo(UsbHeadsetStub.PRODUCT)) && (DateTime.Now < hUntil); Thread.Sleep(20))
-                Application.DoEvents();
+            AppTests.pump(() => null != hUpdate.m_hUpdateVersionInfo?.getThisHSModelInfo(UsbHeadsetStub.PRODUCT), 30);
             CUIManager hUIManager = (CUIManager)Activator.CreateInstance(typeof(CUIManager), BindingFlags.Instance | BindingFlags.NonPublic, null,
                                                                          new object[] { null, CAppLanguages.ENGLISH_LANGUAGE }, null);
             hUIManager.showSoftwareUpdates(hUpdate.m_hUpdateVersionInfo, hlstHeadsets, true);
             Form hDialog = Application.OpenForms.Cast<Form>().Last(f_hForm => f_hForm is FrmHSUVersionInfo);
             Control hRow = hDialog.Controls.Find("m_hscrollCtrlHSUComponents", true)[0].Controls.Cast<Control>().Single(f_hRow => ((frmUpdateHSUComponents)f_hRow).isComponentOfHeadset());
-            string hStrTexts = texts(hRow);
+            string hStrTexts = UpdateTests.texts(hRow);
             bool boUpdate = hRow.Controls.Find("m_hbtnUpdate", true)[0].Enabled;
             hDialog.Close();
             hUsb.Dispose();
@@ -193,36 +192,6 @@ public class FirmwareTests : IDisposable
             Assert.Contains("|2.1.0.0|", hStrTexts);
             Assert.True(boUpdate);
         }
-    }
-
-    private static int freePort()
-    {
-        TcpListener hListener = new TcpListener(IPAddress.Loopback, 0);
-        hListener.Start();
-        int nPort = ((IPEndPoint)hListener.LocalEndpoint).Port;
-        hListener.Stop();
-        return nPort;
-    }
-
-    /// <summary>Points the HKLM store of this process elsewhere (Mono's registry); returns the old one.</summary>
-    private static string useRegistryStore(string f_hStrStore)
-    {
-        Type hKeyHandler = typeof(Registry).Assembly.GetType("Microsoft.Win32.KeyHandler");
-        BindingFlags eStatic = BindingFlags.Static | BindingFlags.NonPublic;
-        string hStrOld = (string)hKeyHandler.GetProperty("MachineStore", eStatic).GetValue(null);
-        lock (hKeyHandler)
-        {
-            hKeyHandler.GetField("machine_store", eStatic).SetValue(null, f_hStrStore);
-            ((System.Collections.Hashtable)hKeyHandler.GetField("key_to_handler", eStatic).GetValue(null)).Clear();
-            ((System.Collections.Hashtable)hKeyHandler.GetField("dir_to_handler", eStatic).GetValue(null)).Clear();
-        }
-        return hStrOld;
-    }
-
-    /// <summary>The texts of the control and all it holds, each between bars.</summary>
-    private static string texts(Control f_hControl)
-    {
-        return "|" + f_hControl.Text + "|" + string.Concat(f_hControl.Controls.Cast<Control>().Select(texts));
     }
 
     /// <summary>In place of the program's CAppManager, which hears the update client.</summary>

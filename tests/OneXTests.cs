@@ -42,22 +42,9 @@ public class OneXTests
         public bool last(SFCallEvents f_eCallEvent) { return (0 < m_hlstCallEvents.Count) && (f_eCallEvent == m_hlstCallEvents[m_hlstCallEvents.Count - 1].Item1); }
     }
 
-    /// <summary>
-    /// Runs the message loop until the condition holds or 10 s have passed.
-    /// </summary>
     private static bool pump(Func<bool> f_hCondition)
     {
-        DateTime hEnd = DateTime.Now.AddSeconds(10);
-        while (DateTime.Now < hEnd)
-        {
-            Application.DoEvents();
-            if (f_hCondition())
-            {
-                return true;
-            }
-            Thread.Sleep(10);
-        }
-        return f_hCondition();
+        return AppTests.pump(f_hCondition, 10);
     }
 
     [Fact]

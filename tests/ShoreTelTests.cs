@@ -40,22 +40,9 @@ public class ShoreTelTests
         public Tuple<SFCallEvents, ICall, CallState> last() { return m_hlstCallEvents[m_hlstCallEvents.Count - 1]; }
     }
 
-    /// <summary>
-    /// Runs the message loop until the condition holds or the time has passed.
-    /// </summary>
     private static bool pump(Func<bool> f_hCondition, int f_nSeconds = 5)
     {
-        DateTime hEnd = DateTime.Now.AddSeconds(f_nSeconds);
-        while (DateTime.Now < hEnd)
-        {
-            Application.DoEvents();
-            if (f_hCondition())
-            {
-                return true;
-            }
-            Thread.Sleep(20);
-        }
-        return f_hCondition();
+        return AppTests.pump(f_hCondition, f_nSeconds);
     }
 
     private static string read(string f_hStrFile)

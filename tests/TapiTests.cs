@@ -34,20 +34,9 @@ public class TapiTests
         public Tuple<SFCallEvents, ICall, CallState> last() { return (0 == m_hlstCallEvents.Count) ? Tuple.Create((SFCallEvents)0, (ICall)null, CallState.CALL_STATE_NONE) : m_hlstCallEvents[m_hlstCallEvents.Count - 1]; }
     }
 
-    /// <summary>Runs the message loop until the condition holds or 10 s have passed.</summary>
     private static bool pump(Func<bool> f_hCondition)
     {
-        DateTime hEnd = DateTime.Now.AddSeconds(10);
-        while (DateTime.Now < hEnd)
-        {
-            Application.DoEvents();
-            if (f_hCondition())
-            {
-                return true;
-            }
-            Thread.Sleep(10);
-        }
-        return f_hCondition();
+        return AppTests.pump(f_hCondition, 10);
     }
 
     /// <summary>

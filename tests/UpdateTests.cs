@@ -230,7 +230,7 @@ public class UpdateTests : IDisposable
     private static void forgetUpdateURL() => typeof(CHSUUpdate).GetField("m_hStrHSUUpdateURL", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 
     /// <summary>Points the HKLM store of this process and the programs it starts elsewhere; returns the old one.</summary>
-    private static string useRegistryStore(string f_hStrStore)
+    internal static string useRegistryStore(string f_hStrStore)
     {
         Type hKeyHandler = typeof(Registry).Assembly.GetType("Microsoft.Win32.KeyHandler");
         BindingFlags eStatic = BindingFlags.Static | BindingFlags.NonPublic;
@@ -276,20 +276,17 @@ public class UpdateTests : IDisposable
     }
 
     /// <summary>The texts of the control and all it holds, each between bars.</summary>
-    private static string texts(Control f_hControl)
+    internal static string texts(Control f_hControl)
     {
         return "|" + f_hControl.Text + "|" + string.Concat(f_hControl.Controls.Cast<Control>().Select(texts));
     }
 
-    /// <summary>Runs the window messages (the client's WndProc) until the condition holds, at most the seconds given.</summary>
     private static bool waitFor(Func<bool> f_hCondition, int f_nSeconds = 30)
     {
-        for (DateTime hUntil = DateTime.Now.AddSeconds(f_nSeconds); !f_hCondition() && DateTime.Now < hUntil; Thread.Sleep(20))
-            Application.DoEvents();
-        return f_hCondition();
+        return AppTests.pump(f_hCondition, f_nSeconds);
     }
 
-    private static int freePort()
+    internal static int freePort()
     {
         System.Net.Sockets.TcpListener hListener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
         hListener.Start();
