@@ -3,12 +3,14 @@
 // hid.dll, setupapi.dll and kernel32.dll; it keeps the kernel objects and hands the device questions to
 // the handlers here. The headset ("Fenlanix USB-DHSG", VID 1395, PID 0027) has one telephony
 // collection: input report 1 holds the hook switch, flash, redial, drop and mute buttons, output
-// report 2 the off-hook, ring, hold, mute and on-line LEDs.
+// report 2 the off-hook, ring, hold, mute and on-line LEDs. Plugged with "plug vendor", it also has feature report 3
+// with the vendor-defined usage page 0xFF95 (usage 3, the global collection terminator) that marks a headset whose
+// call control the program leaves to Microsoft's softphones.
 // Driven by a control file (HSU_DEVICE_CONTROL, default $TMPDIR/hsu-device/control), one command a line
-// appended: plug, unplug, press <button>, release <button>, click <button>, wait <ms>; buttons are
+// appended: plug [vendor], unplug, press <button>, release <button>, click <button>, wait <ms>; buttons are
 // hook, flash, redial, drop, mute. Starts plugged when HSU_DEVICE_PLUGGED=1 or the file's first line is
-// plug. Every output report rewrites the LED file (HSU_DEVICE_LEDS, default $TMPDIR/hsu-device/leds)
-// with the LEDs on ("offhook ring" or an empty line) and is appended to writes.log beside it.
+// plug (or plug vendor). Every output report rewrites the LED file (HSU_DEVICE_LEDS, default $TMPDIR/hsu-device/leds)
+// with the LEDs on ("offhook ring" or an empty line) and is appended to writes.log beside it, as is each feature report.
 // A test in the same assembly can call plug(), unplug(), press(), release(), click() and read ledsOn.
 using System;
 using System.Collections.Generic;
@@ -47,13 +49,13 @@ internal static unsafe class UsbHeadsetStub
     private const int DBT_DEVICEARRIVAL = 0x8000;
     private const int DBT_DEVICEREMOVECOMPLETE = 0x8004;
 
-    /// <summary>Input (0) and output (1) fields: one bit each in byte 1 of their report.</summary>
+    /// <summary>Input (0), output (1) and, with vendor usage, feature (2) fields: one bit each in byte 1 of their report.</summary>
     private const int REPORT_LENGTH = 2;
-    private static readonly byte[] ms_abReportID = { 1, 2 };
-    private static readonly ushort[] ms_awUsagePage = { 0x0B, 0x08 };
-    private static readonly string[][] ms_ahStrNames = { new[] { "hook", "flash", "redial", "drop", "mute" }, new[] { "offhook", "ring", "hold", "mute", "online" } };
-    private static readonly ushort[][] ms_ahwUsages = { new ushort[] { 0x20, 0x21, 0x24, 0x26, 0x2F }, new ushort[] { 0x17, 0x18, 0x20, 0x21, 0x2A } };
-    /// <summary>The hook switch reports its level; the other buttons are relative (momentary).</summary>
+    private static readonly byte[] ms_abReportID = { 1, 2, 3 };
+    private static readonly ushort[] ms_awUsagePage = { 0x0B, 0x08, 0xFF95 };
+    private static readonly string[][] ms_ahStrNames = { new[] { "hook", "flash", "redial", "drop", "mute" }, new[] { "offhook", "ring", "hold", "mute", "online" }, new[] { "terminator" } };
+    private static readonly ushort[][] ms_ahwUsages = { new ushort[] { 0x20, 0x21, 0x24, 0x26, 0x2F }, new ushort[] { 0x17, 0x18, 0x20, 0x21, 0x2A }, new ushort[] { 0x03 } };
+    /// <summary>The hook switch reports its level; the other input buttons are relative (momentary).</summary>
     private static readonly bool[] ms_aboButtonAbsolute = { true, false, false, false, false };
 
     private static readonly object ms_hLock = new object();
@@ -61,6 +63,7 @@ internal static unsafe class UsbHeadsetStub
     private static readonly Dictionary<long, string[]> ms_hDeviceSets = new Dictionary<long, string[]>();
     private static long ms_lNextDeviceSet = 0x5000;
     private static bool ms_boPlugged;
+    private static bool ms_boVendorUsage;
     private static int ms_nButtons;
     private static int ms_nLeds;
     private static int ms_nWrites;
@@ -93,8 +96,8 @@ internal static unsafe class UsbHeadsetStub
         {
             Handler[] ahHandlers = {
                 (a, b, c, d, e, f, g, h) => (IntPtr)open(Marshal.PtrToStringUni(a)),
-                (a, b, c, d, e, f, g, h) => (IntPtr)write((byte*)a, (int)b),
-                (a, b, c, d, e, f, g, h) => IntPtr.Zero,
+                (a, b, c, d, e, f, g, h) => (IntPtr)write(1, (byte*)a, (int)b),
+                (a, b, c, d, e, f, g, h) => (IntPtr)(0 == write(2, (byte*)a, (int)b) ? 1 : 0),
                 (a, b, c, d, e, f, g, h) => { *(Guid*)a = HID_GUID; return IntPtr.Zero; },
                 (a, b, c, d, e, f, g, h) => (IntPtr)getAttributes((byte*)a),
                 null,
@@ -104,7 +107,7 @@ internal static unsafe class UsbHeadsetStub
                 (a, b, c, d, e, f, g, h) => (IntPtr)getCaps(a, (ushort*)b),
                 (a, b, c, d, e, f, g, h) => (IntPtr)getButtonCaps((int)a, (byte*)b, (ushort*)c, d),
                 (a, b, c, d, e, f, g, h) => (IntPtr)(isPreparsedData(d) ? setLength((ushort*)c, 0) : HIDP_STATUS_INVALID_PREPARSED_DATA),
-                (a, b, c, d, e, f, g, h) => (IntPtr)(isPreparsedData(c) && isField((int)a) && (0 == (int)b || ms_awUsagePage[(int)a] == (int)b) ? 5 : 0),
+                (a, b, c, d, e, f, g, h) => (IntPtr)(isPreparsedData(c) && isField((int)a) && (0 == (int)b || ms_awUsagePage[(int)a] == (int)b) ? ms_ahwUsages[(int)a].Length : 0),
                 (a, b, c, d, e, f, g, h) => (IntPtr)getUsages((int)a, (int)b, (int)c, (ushort*)d, (uint*)e, f, (byte*)g, (int)h),
                 (a, b, c, d, e, f, g, h) => (IntPtr)setUsages((int)a, (int)b, (int)c, (ushort*)d, (uint*)e, f, (byte*)g, (int)h),
                 (a, b, c, d, e, f, g, h) => (IntPtr)(isPreparsedData(f) ? HIDP_STATUS_USAGE_NOT_FOUND : HIDP_STATUS_INVALID_PREPARSED_DATA),
@@ -135,7 +138,9 @@ internal static unsafe class UsbHeadsetStub
             using (FileStream hStream = new FileStream(ms_hStrControlFile, FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite))
             {
                 string hStrFirst = new StreamReader(hStream).ReadLine();
-                ms_boPlugged = ("1" == Environment.GetEnvironmentVariable("HSU_DEVICE_PLUGGED")) || ("plug" == (hStrFirst ?? string.Empty).Trim());
+                hStrFirst = (hStrFirst ?? string.Empty).Trim();
+                ms_boPlugged = ("1" == Environment.GetEnvironmentVariable("HSU_DEVICE_PLUGGED")) || ("plug" == hStrFirst) || ("plug vendor" == hStrFirst);
+                ms_boVendorUsage = ("plug vendor" == hStrFirst);
                 new Thread(readControlFile) { IsBackground = true, Name = "usb headset stub" }.Start(hStream.Length);
             }
             writeLedsFile();
@@ -168,7 +173,8 @@ internal static unsafe class UsbHeadsetStub
         get { lock (ms_hLock) { return ms_nWrites; } }
     }
 
-    internal static void plug()
+    /// <summary>Plugs the headset; with vendor usage it has the vendor-defined feature report too.</summary>
+    internal static void plug(bool f_boVendorUsage = false)
     {
         lock (ms_hLock)
         {
@@ -177,6 +183,7 @@ internal static unsafe class UsbHeadsetStub
                 return;
             }
             ms_boPlugged = true;
+            ms_boVendorUsage = f_boVendorUsage;
             ms_nButtons = 0;
         }
         postDeviceChange(DBT_DEVICEARRIVAL);
@@ -286,7 +293,7 @@ internal static unsafe class UsbHeadsetStub
         string hStrArgument = (ahStrWords.Length > 1) ? ahStrWords[1] : null;
         switch (ahStrWords[0])
         {
-            case "plug": plug(); boDone = true; break;
+            case "plug": plug("vendor" == hStrArgument); boDone = true; break;
             case "unplug": unplug(); boDone = true; break;
             case "press": boDone = press(hStrArgument); break;
             case "release": boDone = release(hStrArgument); break;
@@ -311,21 +318,24 @@ internal static unsafe class UsbHeadsetStub
         }
     }
 
-    /// <summary>An output report: records the LEDs it switches on.</summary>
-    private static int write(byte* f_pbReport, int f_nLength)
+    /// <summary>An output report (1) records the LEDs it switches on; a feature report (2) is only logged.</summary>
+    private static int write(int f_nType, byte* f_pbReport, int f_nLength)
     {
-        if (REPORT_LENGTH != f_nLength || ms_abReportID[1] != f_pbReport[0])
+        if (REPORT_LENGTH != f_nLength || !isField(f_nType) || ms_abReportID[f_nType] != f_pbReport[0])
         {
             return ERROR_INVALID_PARAMETER;
         }
         lock (ms_hLock)
         {
-            ms_nLeds = f_pbReport[1] & 0x1F;
-            ms_nWrites++;
-            writeLedsFile();
+            if (1 == f_nType)
+            {
+                ms_nLeds = f_pbReport[1] & 0x1F;
+                ms_nWrites++;
+                writeLedsFile();
+            }
             try
             {
-                File.AppendAllText(ms_hStrWritesFile, string.Format("{0:HH:mm:ss.fff} {1:X2} {2:X2} : {3}\n", DateTime.Now, f_pbReport[0], f_pbReport[1], string.Join(" ", namesOf(1, ms_nLeds))));
+                File.AppendAllText(ms_hStrWritesFile, string.Format("{0:HH:mm:ss.fff} {1:X2} {2:X2} : {3}\n", DateTime.Now, f_pbReport[0], f_pbReport[1], string.Join(" ", namesOf(f_nType, f_pbReport[1]))));
             }
             catch (IOException)
             {
@@ -384,7 +394,7 @@ internal static unsafe class UsbHeadsetStub
 
     private static bool isField(int f_nType)
     {
-        return (0 == f_nType) || (1 == f_nType);
+        return (0 == f_nType) || (1 == f_nType) || ((2 == f_nType) && ms_boVendorUsage);
     }
 
     private static int setLength(ushort* f_pwLength, ushort f_wLength)
@@ -428,6 +438,11 @@ internal static unsafe class UsbHeadsetStub
         awCaps[22] = 1;
         awCaps[23] = awCaps[25] = 5;
         awCaps[26] = awCaps[28] = 5;
+        if (ms_boVendorUsage)
+        {
+            awCaps[4] = REPORT_LENGTH;
+            awCaps[29] = awCaps[31] = 1;
+        }
         for (int nIndex = 0; nIndex < awCaps.Length; ++nIndex)
         {
             f_pwCaps[nIndex] = awCaps[nIndex];
@@ -442,19 +457,15 @@ internal static unsafe class UsbHeadsetStub
         {
             return HIDP_STATUS_INVALID_PREPARSED_DATA;
         }
-        if (2 == f_nType)
-        {
-            return setLength(f_pwLength, 0);
-        }
         if (!isField(f_nType))
         {
-            return HIDP_STATUS_INVALID_REPORT_TYPE;
+            return (2 == f_nType) ? setLength(f_pwLength, 0) : HIDP_STATUS_INVALID_REPORT_TYPE;
         }
         int nCount = Math.Min(*f_pwLength, ms_ahwUsages[f_nType].Length);
         for (int nIndex = 0; nIndex < nCount; ++nIndex)
         {
             byte* pbCap = f_pbCaps + 72 * nIndex;
-            bool boAbsolute = (1 == f_nType) || ms_aboButtonAbsolute[nIndex];
+            bool boAbsolute = (0 != f_nType) || ms_aboButtonAbsolute[nIndex];
             for (int nByte = 0; nByte < 72; ++nByte)
             {
                 pbCap[nByte] = 0;
@@ -480,13 +491,9 @@ internal static unsafe class UsbHeadsetStub
         {
             return HIDP_STATUS_INVALID_PREPARSED_DATA;
         }
-        if (2 == f_nType)
-        {
-            return HIDP_STATUS_REPORT_DOES_NOT_EXIST;
-        }
         if (!isField(f_nType))
         {
-            return HIDP_STATUS_INVALID_REPORT_TYPE;
+            return (2 == f_nType) ? HIDP_STATUS_REPORT_DOES_NOT_EXIST : HIDP_STATUS_INVALID_REPORT_TYPE;
         }
         return (REPORT_LENGTH != f_nLength) ? HIDP_STATUS_INVALID_REPORT_LENGTH : HIDP_STATUS_SUCCESS;
     }

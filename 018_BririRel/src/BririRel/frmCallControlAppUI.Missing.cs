@@ -135,6 +135,23 @@ namespace BririRel
             }
         }
 
+        /// <summary>
+        /// Mono makes a window that has its handle anew, with all its controls, when ShowInTaskbar changes (as
+        /// the tray opens and hides this one): it runs Load again and leaves the old controls' windows on the
+        /// screen, stacked over the new ones. Under Mono the value set before the handle is made stays.
+        /// </summary>
+        public new bool ShowInTaskbar
+        {
+            get { return base.ShowInTaskbar; }
+            set
+            {
+                if (!IsHandleCreated || (null == Type.GetType("Mono.Runtime")))
+                {
+                    base.ShowInTaskbar = value;
+                }
+            }
+        }
+
         partial class CSoftphoneDisplay
         {
             /// <summary>
