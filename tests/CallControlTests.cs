@@ -198,6 +198,18 @@ public class CallControlTests : IClassFixture<CallControlTests.Program>
     }
 
     [Fact]
+    public void J5_AnIncomingCallAnsweredInSkypeTakesTheHeadsetOffHook()
+    {
+        SkypeCallStub hCall = SkypeClientStub.ring("erin");
+        Assert.True(ledsAre("ring"));
+        Assert.True(SkypeClientStub.answer(hCall));
+        Assert.True(ledsAre("offhook", "online"));
+        Assert.True(waitFor(() => AppState.APPSTATE_ACTIVE == m_hProgram.state));
+        SkypeClientStub.hangup(hCall);
+        Assert.True(ledsAre());
+    }
+
+    [Fact]
     public void J5_ASecondCallIsHeldAndSwappedAndTheHeldCallStaysAfterTheActiveOneEnds()
     {
         SkypeCallStub hFirst = SkypeClientStub.ring("alice");

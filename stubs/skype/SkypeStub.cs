@@ -6,7 +6,8 @@
 // thread that created the object (its message loop), after the call that caused them has returned.
 // Driven by a test (login, logout, ring, answer, hangup below) or by a control file (HSU_SKYPE_CONTROL,
 // default $TMPDIR/hsu-skype/control), one command a line appended: login, logout, ring <handle>,
-// answer [id], hangup [id], dial <handle> (the user calls from Skype), wait <ms>. As Skype does, a
+// answer [id] (the user answers a ringing incoming call in Skype, or the other party takes an outgoing
+// one), hangup [id], dial <handle> (the user calls from Skype), wait <ms>. As Skype does, a
 // call the user answers starts unmuted, and the mute goes off with the last call. Starts logged in when HSU_SKYPE_LOGGEDIN=1 or the file's first
 // line is login. Each change rewrites the state file beside it (state): "mute on|off", then one line a
 // call: "<id> <handle> <incoming|outgoing> <status>".
@@ -127,10 +128,11 @@ namespace SkypeStub
             return (null == hClient) ? null : (SkypeCallStub)hClient.PlaceCall(f_hStrHandle);
         }
 
-        /// <summary>The other party takes the user's ringing outgoing call.</summary>
+        /// <summary>The user answers a ringing incoming call in Skype's own window, or the other party
+        /// takes the user's ringing outgoing call.</summary>
         internal static bool answer(SkypeCallStub f_hCall)
         {
-            if (null == f_hCall || TCallStatus.clsRinging != f_hCall.Status || f_hCall.isIncoming)
+            if (null == f_hCall || TCallStatus.clsRinging != f_hCall.Status)
             {
                 return false;
             }
