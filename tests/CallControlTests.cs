@@ -279,6 +279,41 @@ public class CallControlTests : IClassFixture<CallControlTests.Program>
         Assert.True(waitFor(() => AppState.APPSTATE_IDLE == m_hProgram.state));
     }
 
+    /// <summary>
+    /// The Status tab's softphone rows as the list's placement code puts them: each label inside its parent's
+    /// client area and over no other label; with vendor-defined usage the list lies below the default row.
+    /// </summary>
+    private bool rowsLaidOut(bool f_boVendorUsage)
+    {
+        return (bool)m_hProgram.m_hForm.Invoke(new Func<bool>(() =>
+        {
+            Control hList = (Control)field(m_hProgram.m_hForm, "m_hScrlCtrlSFLabels");
+            Label[] ahRows = hList.Controls.OfType<Label>().ToArray();
+            Label[] ahBoxLabels = hList.Parent.Controls.OfType<Label>().ToArray();
+            Func<Label[], Control, bool> laidOut = (f_ahLabels, f_hParent) => f_ahLabels.All(l =>
+                f_hParent.ClientRectangle.Contains(l.Bounds) && f_ahLabels.All(o => o == l || !o.Bounds.IntersectsWith(l.Bounds)));
+            return (f_boVendorUsage == ahBoxLabels.All(l => !l.Bounds.IntersectsWith(hList.Bounds))) && (4 <= ahBoxLabels.Length)
+                && (f_boVendorUsage || 0 < ahRows.Length) && laidOut(ahRows, hList) && laidOut(ahBoxLabels, hList.Parent);
+        }));
+    }
+
+    [Fact]
+    public void J6_TheSoftphoneRowsAndTheDefaultRowLieInTheirBoxesWithAndWithoutVendorDefinedUsage()
+    {
+        Assert.True(waitFor(() => rowsLaidOut(false)));
+        UsbHeadsetStub.unplug();
+        UsbHeadsetStub.plug(true);
+        try
+        {
+            Assert.True(waitFor(() => rowsLaidOut(true)));
+        }
+        finally
+        {
+            UsbHeadsetStub.unplug();
+            UsbHeadsetStub.plug();
+        }
+    }
+
     [Fact]
     public void J7_SkypeIsFoundByItsRegistryKeyAndListedWhileLoggedIn()
     {

@@ -113,9 +113,10 @@ internal partial class CAppManager
         {
             string l_hStrSFID = m_hlstInstalledSoftphoneIdsList[nIndex];
             string l_hStrName = CCommonUtilities.getSupportedSFName(l_hStrSFID, l_hStrLanguage);
-            if (string.IsNullOrEmpty(l_hStrName) && (nIndex < f_hlstInstalledSFNames.Count))
+            // The names are sorted apart from the ids (LyncSFBGetRunningStatus), so an id's name is not at its index.
+            if (string.IsNullOrEmpty(l_hStrName))
             {
-                l_hStrName = f_hlstInstalledSFNames[nIndex];
+                l_hStrName = CCommonUtilities.getInstalledSFDisplayName(l_hStrSFID);
             }
             CSoftphoneInfo l_hSFInfo = new CSoftphoneInfo(l_hStrSFID);
             l_hSFInfo.setSoftphoneDetails(l_hStrName, CCommonUtilities.getSupportedSoftphoneImagePath(l_hStrSFID, l_hStrLanguage));

@@ -72,6 +72,22 @@ public static partial class CCommonUtilities
     }
 
     /// <summary>
+    /// The display name of a softphone id: the supported softphones' one, else the id itself (the ids of Lync
+    /// and Skype for Business are their names).
+    /// </summary>
+    public static string getInstalledSFDisplayName(string f_hStrSFID)
+    {
+        for (int nIndex = 0; nIndex < ms_hSupportedSoftphones.GetLength(0); nIndex++)
+        {
+            if (f_hStrSFID == ms_hSupportedSoftphones[nIndex, 0])
+            {
+                return ms_hSupportedSoftphones[nIndex, 1];
+            }
+        }
+        return f_hStrSFID;
+    }
+
+    /// <summary>
     /// 1 when Lync is installed, 2 when Skype for Business is, 0 when neither.
     /// </summary>
     public static int isMSOCInstalled()
