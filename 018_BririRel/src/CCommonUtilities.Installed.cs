@@ -69,6 +69,13 @@ public static partial class CCommonUtilities
                 f_hlstInstalledSFIds.Add(ms_hSupportedSoftphones[nIndex, 0]);
             }
         }
+        // Lync or Skype for Business, as isMSOCInstalled finds them (the status refresh lists them too).
+        int l_nMSOCInstalled = isMSOCInstalled();
+        if (0 != l_nMSOCInstalled)
+        {
+            f_hlstInstalledSFNames.Add((CHeadSetupStrings.NUM_SF_MS_LYNC_ID == l_nMSOCInstalled) ? CSoftPhoneStrings.SF_MS_LYNC_DISPLAY_STR : CSoftPhoneStrings.SF_MS_SFB_DISPLAY_STR);
+            f_hlstInstalledSFIds.Add((CHeadSetupStrings.NUM_SF_MS_LYNC_ID == l_nMSOCInstalled) ? CHeadSetupStrings.SF_MS_LYNC_ID : CHeadSetupStrings.SF_MS_SFB_ID);
+        }
     }
 
     /// <summary>
