@@ -13,70 +13,115 @@ using Xunit;
 /// </summary>
 public class SametimeTests
 {
-    private static bool waitFor(Func<bool> f_hCondition, Process f_hProgram)
+    // The test's own folder: HOME (Sametime's key in the user's registry store), settings, control files.
+    private readonly string m_hStrHome = Path.Combine(Path.GetTempPath(), "hsu-st-" + Guid.NewGuid().ToString("N"));
+    private Process m_hProgram;
+
+    private bool waitFor(Func<bool> f_hCondition)
     {
         DateTime hEnd = DateTime.Now.AddSeconds(60);
-        while (!f_hCondition() && (DateTime.Now < hEnd) && !f_hProgram.HasExited)
+        while (!f_hCondition() && (DateTime.Now < hEnd) && !m_hProgram.HasExited)
         {
             Thread.Sleep(250);
         }
         return f_hCondition();
     }
 
-    private static string read(string f_hStrFile)
+    private string read(string f_hStrName)
     {
-        return File.Exists(f_hStrFile) ? File.ReadAllText(f_hStrFile) : string.Empty;
+        string hStrFile = Path.Combine(m_hStrHome, f_hStrName);
+        return File.Exists(hStrFile) ? File.ReadAllText(hStrFile) : string.Empty;
     }
 
-    [Fact]
-    public void ASametimeCallRingsTheHeadsetAndTheHookSwitchAnswersAndEndsIt()
+    private void send(string f_hStrControl, string f_hStrLines)
     {
-        string hStrHome = Path.Combine(Path.GetTempPath(), "hsu-st-" + Guid.NewGuid().ToString("N"));
-        // Sametime is installed: its key in the user's registry store, which Mono keeps under HOME.
-        Directory.CreateDirectory(Path.Combine(hStrHome, ".mono", "registry", "CurrentUser", "software", "ibm", "sametime connect"));
-        string hStrPlugin = Path.Combine(hStrHome, "control.sametime");
-        string hStrHeadset = Path.Combine(hStrHome, "control.headset");
-        string hStrLeds = Path.Combine(hStrHome, "leds");
-        string hStrMessages = Path.Combine(hStrHome, "messages");
-        File.WriteAllText(hStrHeadset, "plug\n");
-        File.WriteAllText(hStrPlugin, string.Empty);
+        File.AppendAllText(Path.Combine(m_hStrHome, f_hStrControl), f_hStrLines + "\n");
+    }
+
+    /// <summary>
+    /// Starts the program with the headset plugged ("control.headset", LEDs in "leds"), logs the
+    /// plug-in in ("control.sametime", the adapter's "messages"), runs the steps and ends the program.
+    /// </summary>
+    private void withSametimeLoggedIn(Action f_hSteps)
+    {
+        Directory.CreateDirectory(Path.Combine(m_hStrHome, ".mono", "registry", "CurrentUser", "software", "ibm", "sametime connect"));
+        send("control.headset", "plug");
+        File.WriteAllText(Path.Combine(m_hStrHome, "control.sametime"), string.Empty);
         ProcessStartInfo hStart = new ProcessStartInfo("mono", "\"" + typeof(CAppManager).Assembly.Location + "\" -nofade") { UseShellExecute = false };
-        hStart.EnvironmentVariables["HOME"] = hStrHome;
-        hStart.EnvironmentVariables["XDG_DATA_HOME"] = hStrHome;
-        hStart.EnvironmentVariables["HSU_DEVICE_CONTROL"] = hStrHeadset;
-        hStart.EnvironmentVariables["HSU_DEVICE_LEDS"] = hStrLeds;
-        hStart.EnvironmentVariables["SAMETIME_PLUGIN_CONTROL"] = hStrPlugin;
-        using (Process hProgram = Process.Start(hStart))
+        hStart.EnvironmentVariables["HOME"] = m_hStrHome;
+        hStart.EnvironmentVariables["XDG_DATA_HOME"] = m_hStrHome;
+        hStart.EnvironmentVariables["HSU_DEVICE_CONTROL"] = Path.Combine(m_hStrHome, "control.headset");
+        hStart.EnvironmentVariables["HSU_DEVICE_LEDS"] = Path.Combine(m_hStrHome, "leds");
+        hStart.EnvironmentVariables["SAMETIME_PLUGIN_CONTROL"] = Path.Combine(m_hStrHome, "control.sametime");
+        using (m_hProgram = Process.Start(hStart))
         {
             try
             {
                 // The stand-in reads the control file once the program has made the messages file.
-                Assert.True(waitFor(() => File.Exists(hStrMessages), hProgram), "step 0");
+                Assert.True(waitFor(() => File.Exists(Path.Combine(m_hStrHome, "messages"))), "step 0");
                 // The plug-in logs in as soon as the adapter window is there.
-                File.AppendAllText(hStrPlugin, "login\n");
-                Assert.True(waitFor(() => read(hStrMessages).Contains("PELTEZA_CONNECT"), hProgram), "step 1");
-
-                File.AppendAllText(hStrPlugin, "incoming 7\n");
-                Assert.True(waitFor(() => read(hStrLeds).Contains("ring"), hProgram), "step 2");
-
-                File.AppendAllText(hStrHeadset, "press hook\n");
-                Assert.True(waitFor(() => read(hStrMessages).Contains("PELTEZA_ACCEPT_CALL 7"), hProgram), "step 3");
-                Assert.True(waitFor(() => read(hStrLeds).Contains("offhook"), hProgram), "step 4");
-
-                File.AppendAllText(hStrHeadset, "release hook\n");
-                Assert.True(waitFor(() => read(hStrMessages).Contains("PELTEZA_END_CALL 7"), hProgram), "step 5");
-                Assert.True(waitFor(() => "" == read(hStrLeds).Trim(), hProgram), "step 6");
+                send("control.sametime", "login");
+                Assert.True(waitFor(() => read("messages").Contains("PELTEZA_CONNECT")), "step 1");
+                f_hSteps();
             }
             finally
             {
                 int nExit = 0;
                 CCommonUtilities.registerWindowsMessage("exitHeadSetup", ref nExit);
                 Module1.PostMessageW((IntPtr)0xFFFF, (uint)nExit, 0, 0);
-                if (!hProgram.WaitForExit(30000))
+                if (!m_hProgram.WaitForExit(30000))
                 {
-                    hProgram.Kill();
+                    m_hProgram.Kill();
                 }
             }
         }
+    }
+
+    [Fact]
+    public void ASametimeCallRingsTheHeadsetAndTheHookSwitchAnswersAndEndsIt()
+    {
+        withSametimeLoggedIn(() =>
+        {
+            send("control.sametime", "incoming 7");
+            Assert.True(waitFor(() => read("leds").Contains("ring")), "step 2");
+
+            send("control.headset", "press hook");
+            Assert.True(waitFor(() => read("messages").Contains("PELTEZA_ACCEPT_CALL 7")), "step 3");
+            Assert.True(waitFor(() => read("leds").Contains("offhook")), "step 4");
+
+            send("control.headset", "release hook");
+            Assert.True(waitFor(() => read("messages").Contains("PELTEZA_END_CALL 7")), "step 5");
+            Assert.True(waitFor(() => "" == read("leds").Trim()), "step 6");
+        });
+    }
+
+    /// <summary>
+    /// Sametime cannot hold: a waiting call answered from the headset goes on beside the first one.
+    /// When both have ended the headset is idle, and the next call rings and is answered.
+    /// </summary>
+    [Fact]
+    public void AWaitingCallAnsweredWithoutHoldLeavesTheHeadsetIdleOnceBothCallsEnd()
+    {
+        withSametimeLoggedIn(() =>
+        {
+            send("control.sametime", "incoming 9");
+            Assert.True(waitFor(() => read("leds").Contains("ring")), "step 2");
+            send("control.headset", "press hook");
+            Assert.True(waitFor(() => !read("leds").Contains("ring")), "step 3");
+
+            send("control.sametime", "incoming 10");
+            Assert.True(waitFor(() => read("leds").Contains("ring")), "step 4");
+            send("control.headset", "click flash");
+            Assert.True(waitFor(() => read("messages").Contains("PELTEZA_ACCEPT_CALL 10")), "step 5");
+
+            send("control.sametime", "wait 1000\nend 9\nwait 1000\nend 10");
+            Assert.True(waitFor(() => "" == read("leds").Trim()), "step 6");
+
+            send("control.headset", "release hook");
+            send("control.sametime", "incoming 11");
+            Assert.True(waitFor(() => read("leds").Contains("ring")), "step 7");
+            send("control.headset", "press hook");
+            Assert.True(waitFor(() => read("messages").Contains("PELTEZA_ACCEPT_CALL 11")), "step 8");
+        });
     }
 }

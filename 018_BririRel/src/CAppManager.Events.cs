@@ -310,9 +310,18 @@ internal partial class CAppManager
             }
         }
 
-        if (acceptRingingCallFromHS(l_hRingingCall) && l_boActiveHeld && informHeadsetOfEvent())
+        if (acceptRingingCallFromHS(l_hRingingCall) && (null != l_hActiveCall) && informHeadsetOfEvent())
         {
-            m_hHSManager.acceptIncomingAndHoldActive();
+            // A call that could not be held (Sametime) goes on beside the accepted one: the headset
+            // still takes the accept, or it keeps the waiting call ringing after both calls end.
+            if (l_boActiveHeld)
+            {
+                m_hHSManager.acceptIncomingAndHoldActive();
+            }
+            else
+            {
+                m_hHSManager.acceptIncomingCall();
+            }
         }
         writeToLog("CAppManager::onHSAnswerCall", "End");
     }
