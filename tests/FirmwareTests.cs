@@ -80,6 +80,7 @@ public class FirmwareTests : IDisposable
             File.WriteAllText(Path.Combine(ms_hStrDevice, "fwu-fail"), f_hStrFailure);
         }
         List<FWUProcessState> hlstStates = new List<FWUProcessState>();
+        string hStrTexts = null;
         CUIManager hUIManager = null;
         Exception hError = null;
         Thread hUIThread = new Thread(() =>
@@ -101,6 +102,7 @@ public class FirmwareTests : IDisposable
                     }
                     if (f_eEnd == eState || DateTime.Now > hDeadline)
                     {
+                        hStrTexts = UpdateTests.texts(hWindow);
                         hWatch.Stop();
                         hWindow.Close();
                     }
@@ -118,6 +120,11 @@ public class FirmwareTests : IDisposable
         Assert.True(hUIThread.Join(90000));
         Assert.Null(hError);
         Assert.Equal(f_eEnd, hlstStates[hlstStates.Count - 1]);
+        if (FWUProcessState.EN_FWSERVERDOWNFAILED == f_eEnd)
+        {
+            // The failure comes after the window's Load handler, which writes its "downloading" text.
+            Assert.Contains("|Downloading from server failed|", hStrTexts);
+        }
         if (FWUProcessState.EN_FWUPGRADE_UPDATEDONE == f_eEnd)
         {
             Assert.Equal(FWUProcessState.EN_FWUPGRADE_DOWNLOADFROMSERVER, hlstStates[0]);

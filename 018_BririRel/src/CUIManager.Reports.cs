@@ -204,26 +204,37 @@ partial class CUIManager : IFWUStatusEventListener, FWUInterface.IFWUEventListen
     }
 
     /// <summary>
-    /// Finds the size of the model's firmware files on the server and gives it to the status
-    /// window, which then asks for the download; a server that cannot give them ends the update.
+    /// Asks for the size of the model's firmware files. The status window asks from its Load
+    /// handler, which writes its own status text after this call: the size (or the failure) comes
+    /// back through the window's message queue, after the handler.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public bool getFirmwareFileSize()
     {
-        long LTotalSize = 0;
-        System.Collections.Generic.List<string> hlstDestinations = new System.Collections.Generic.List<string>();
-
         writeToLog("CUIManager::getFirmwareFileSize", "Start");
         if ((null == m_hfrmFWUpdateStatus) || (null == m_hFWUVersionInfo))
         {
             return false;
         }
+        m_hfrmFWUpdateStatus.BeginInvoke(new System.Windows.Forms.MethodInvoker(giveFirmwareFileSize));
+        return true;
+    }
+
+    /// <summary>
+    /// Finds the size of the model's firmware files on the server and gives it to the status
+    /// window, which then asks for the download; a server that cannot give them ends the update.
+    /// </summary>
+    private void giveFirmwareFileSize()
+    {
+        long LTotalSize = 0;
+        System.Collections.Generic.List<string> hlstDestinations = new System.Collections.Generic.List<string>();
+
         try
         {
             if (false == readFirmwareInfo(m_hFWUVersionInfo))
             {
                 m_hfrmFWUpdateStatus.downloadFailed_FW();
-                return false;
+                return;
             }
             foreach (string[] hFile in getFirmwareFiles())
             {
@@ -241,13 +252,12 @@ partial class CUIManager : IFWUStatusEventListener, FWUInterface.IFWUEventListen
         }
         catch (Exception hException)
         {
-            writeToLog("CUIManager::getFirmwareFileSize", "Exception: " + hException.Message);
+            writeToLog("CUIManager::giveFirmwareFileSize", "Exception: " + hException.Message);
             m_hfrmFWUpdateStatus.downloadFailed_FW();
-            return false;
+            return;
         }
-        writeToLog("CUIManager::getFirmwareFileSize", string.Format("{0} file(s), {1} bytes", hlstDestinations.Count, LTotalSize));
+        writeToLog("CUIManager::giveFirmwareFileSize", string.Format("{0} file(s), {1} bytes", hlstDestinations.Count, LTotalSize));
         m_hfrmFWUpdateStatus.setFWBinaryFileSize(hlstDestinations, LTotalSize);
-        return (0 < LTotalSize);
     }
 
     /// <summary>
