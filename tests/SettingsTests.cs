@@ -68,6 +68,18 @@ public class SettingsTests : IDisposable
         Assert.Contains(CAppPDSDataStrings.XMLTAG_LOGSPREPORT_INCLOUD, File.ReadAllText(hStrFile));
     }
 
+    /// <summary>
+    /// The PDS file holds the Bluetooth reconnect and stack start-up times in seconds; the headset
+    /// manager takes milliseconds, at the first start (defaults) and when read from the file.
+    /// </summary>
+    [Fact]
+    public void TheBluetoothTimesInSecondsReachTheHeadsetManagerInMilliseconds()
+    {
+        CAppPDSData hFirst = newDataManager().m_hPDSData;
+        CAppPDSData hRead = newDataManager().m_hPDSData;
+        Assert.Equal(new[] { 30000, 10000, 30000, 10000 }, new[] { hFirst.m_lHSReconnectDurn, hFirst.m_lBTStackInitTime, hRead.m_lHSReconnectDurn, hRead.m_lBTStackInitTime });
+    }
+
     [Fact]
     public void WithCloudReportsOffNothingIsQueued()
     {

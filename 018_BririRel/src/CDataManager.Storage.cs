@@ -158,13 +158,14 @@ internal partial class CDataManager
         {
             hPDSData.m_boBluetoothEnabled = (hStrText == CAppPDSDataStrings.VALUESTRING_BLUETOOTH_SUPPORT_ENABLED);
         }
+        // The file holds the two Bluetooth times in seconds; the headset manager takes milliseconds.
         else if (hStrTag == CAppPDSDataStrings.XMLTAG_HS_RECONNECT_TIME && int.TryParse(hStrText, out nValue))
         {
-            hPDSData.m_lHSReconnectDurn = nValue;
+            hPDSData.m_lHSReconnectDurn = nValue * 1000;
         }
         else if (hStrTag == CAppPDSDataStrings.XMLTAG_BT_STACK_INIT_TIME && int.TryParse(hStrText, out nValue))
         {
-            hPDSData.m_lBTStackInitTime = nValue;
+            hPDSData.m_lBTStackInitTime = nValue * 1000;
         }
         else if (hStrTag == CAppPDSDataStrings.XMLTAG_BLUETOOTH_PASSKEY)
         {

@@ -18,8 +18,9 @@ public partial class CAppPDSData
         m_boAudioModeStatus = (CAppPDSDataStrings.DEFAULTSTRING_AUDIOMODE_SETTING == CAppPDSDataStrings.VALUESTRING_AUDIOMODE_ON_STRING);
         m_hStrDefaultHSType = CAppPDSDataStrings.DEFAULTSTRING_HEADSET_TYPE_STRING;
         m_hStrBTPassKey = CAppPDSDataStrings.VALUESTRING_BLUETOOTH_PASSKEY_STRING;
-        m_lHSReconnectDurn = Convert.ToInt32(CAppPDSDataStrings.DEFAULTSTRING_HS_RECONNECT_TIME_STRING);
-        m_lBTStackInitTime = Convert.ToInt32(CAppPDSDataStrings.DEFAULTSTRING_BT_STACK_INIT_TIME_STRING);
+        // The default strings are seconds, as in the file; the headset manager takes milliseconds.
+        m_lHSReconnectDurn = Convert.ToInt32(CAppPDSDataStrings.DEFAULTSTRING_HS_RECONNECT_TIME_STRING) * 1000;
+        m_lBTStackInitTime = Convert.ToInt32(CAppPDSDataStrings.DEFAULTSTRING_BT_STACK_INIT_TIME_STRING) * 1000;
         m_boRunAppInBackground = (CAppPDSDataStrings.DEFAULTSTRING_HSU_RUNMODE_STRING == CAppPDSDataStrings.VALUESTRING_RUN_HSU_IN_BACKGROUND);
         m_boNotifyUserOfUpdate = (CAppPDSDataStrings.DEFAULTSTRING_NOTIFY_UPDATE_AVAILABLE_STRING == CAppPDSDataStrings.VALUESTRING_NOTIFY_UPDATE_AVAILABLE_STRING);
         m_nUpdateDownloadTimeout = Convert.ToInt32(CAppPDSDataStrings.DEFAULTSTRING_UPDATE_DOWNLOAD_TIMEOUT);
