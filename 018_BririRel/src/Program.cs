@@ -28,7 +28,12 @@ namespace BririRel
             CUIManager hUIManager = hAppManager.getUIManager();
             frmCallControlAppUI hMainWindow = new frmCallControlAppUI(hUIManager, false, boShowSplash);
             hUIManager.m_hfrmApplicationUI = hMainWindow;
-            Application.Run(hMainWindow);
+            // Under Mono, Application.Exit called in a modal dialog's loop (the exit message reaching the main window
+            // while the About box, the download window or a message box is open) quits only that loop, and the main
+            // window's loop drops a quit sent to the window that has gone: it is quit without the window then.
+            ApplicationContext hMainLoop = new ApplicationContext(hMainWindow);
+            Application.Idle += (s, e) => { if (hMainWindow.IsDisposed) { hMainLoop.MainForm = null; Application.ExitThread(); } };
+            Application.Run(hMainLoop);
             hMainWindow.Dispose();
             hAppManager.Dispose();
             // Components left to their finalizers (a tray balloon's window) end while the window system is still there.
