@@ -10,7 +10,8 @@ using Xunit;
 
 /// <summary>
 /// J1, J3 and J21: the program starts with its main window and ends on the registered exit message;
-/// the tray menu's language is kept; power and session events reach their handlers.
+/// the kept language is used at start and the tray menu's is kept; power and session events reach
+/// their handlers, and the program ends with the About box open.
 /// </summary>
 public class AppTests
 {
@@ -41,12 +42,10 @@ public class AppTests
 
     /// <summary>
     /// Starts the program with its settings under the given folder (and the given NAME=value
-    /// environment variables) and waits until it has
-    /// announced its start twice: when the SDK window is created and when the main window has loaded.
+    /// environment variables) and waits until it has started.
     /// </summary>
     internal static Process startProgram(string f_hStrHome, params string[] f_hStrVariables)
     {
-        string hStrBroadcasts = Path.Combine(Path.GetTempPath(), "user32stub-broadcast.log");
         ProcessStartInfo hStart = new ProcessStartInfo("mono", "\"" + typeof(CAppManager).Assembly.Location + "\" -nofade") { UseShellExecute = false };
         hStart.EnvironmentVariables["XDG_DATA_HOME"] = f_hStrHome;
         hStart.EnvironmentVariables["HSU_DEVICE_CONTROL"] = Path.Combine(f_hStrHome, "control");
@@ -55,13 +54,23 @@ public class AppTests
             hStart.EnvironmentVariables[hStrVariable.Substring(0, hStrVariable.IndexOf('='))] = hStrVariable.Substring(hStrVariable.IndexOf('=') + 1);
         }
         Process hProgram = Process.Start(hStart);
-        string hStrStarted = hProgram.Id + " " + messageId("PeltezaSFSDK_HSU_StartedMesg") + " ";
+        waitForStart(hProgram.Id, () => hProgram.HasExited);
+        return hProgram;
+    }
+
+    /// <summary>
+    /// Waits until the program of the given process has announced its start twice: when the SDK
+    /// window is created and when the main window has loaded.
+    /// </summary>
+    private static void waitForStart(int f_nProcessId, Func<bool> f_hEnded)
+    {
+        string hStrBroadcasts = Path.Combine(Path.GetTempPath(), "user32stub-broadcast.log");
+        string hStrStarted = f_nProcessId + " " + messageId("PeltezaSFSDK_HSU_StartedMesg") + " ";
         DateTime hDeadline = DateTime.Now.AddSeconds(90);
-        while ((!File.Exists(hStrBroadcasts) || (2 > File.ReadAllLines(hStrBroadcasts).Count(hLine => hLine.StartsWith(hStrStarted)))) && (DateTime.Now < hDeadline) && !hProgram.HasExited)
+        while ((!File.Exists(hStrBroadcasts) || (2 > File.ReadAllLines(hStrBroadcasts).Count(hLine => hLine.StartsWith(hStrStarted)))) && (DateTime.Now < hDeadline) && !f_hEnded())
         {
             Thread.Sleep(500);
         }
-        return hProgram;
     }
 
     /// <summary>
@@ -107,8 +116,13 @@ public class AppTests
         }
     }
 
+    private static ToolStripMenuItem menuItem(frmCallControlAppUI f_hForm, string f_hStrName)
+    {
+        return (ToolStripMenuItem)typeof(frmCallControlAppUI).GetField(f_hStrName, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f_hForm);
+    }
+
     [Fact]
-    public void LanguageFromTheTrayMenuAndPowerEventsAreKeptAndSessionEndEndsTheProgram()
+    public void TheKeptLanguageIsUsedAtStartTheTrayMenuLanguageIsKeptAndSessionEndEndsTheProgramWithTheAboutBoxOpen()
     {
         string hStrHome = Path.Combine(Path.GetTempPath(), "hsu-app-" + Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("XDG_DATA_HOME", hStrHome);
@@ -120,58 +134,59 @@ public class AppTests
         {
             File.Copy(hStrFile, Path.Combine(hStrData, Path.GetFileName(hStrFile)), true);
         }
+        // An earlier run kept German.
+        string hStrPDSFile = Path.Combine(hStrHome, "Fenlanix", "HeadSetup", "Pelteza.dat");
+        Directory.CreateDirectory(Path.GetDirectoryName(hStrPDSFile));
+        File.WriteAllText(hStrPDSFile, "<PelteZaApp><Language>de</Language></PelteZaApp>");
         UsbHeadsetStub.plug();
         Exception hError = null;
-        string[] hStrTabs = null;
-        bool boEnded = false;
+        // The program's own Main, its loop on a thread of its own.
         Thread hUIThread = new Thread(() =>
         {
             try
             {
-                CAppManager hApp = CAppManager.getInstance(true);
-                CUIManager hUIManager = hApp.getUIManager();
-                frmCallControlAppUI hForm = new frmCallControlAppUI(hUIManager, false, false);
-                hUIManager.m_hfrmApplicationUI = hForm;
-                System.Windows.Forms.Timer hSteps = new System.Windows.Forms.Timer { Interval = 3000 };
-                int nStep = 0;
-                hSteps.Tick += (s, e) =>
-                {
-                    if (0 == nStep++)
-                    {
-                        hStrTabs = hForm.Controls.OfType<TabControl>().SelectMany(t => t.TabPages.Cast<TabPage>()).Select(p => p.Text).ToArray();
-                        ((ToolStripMenuItem)typeof(frmCallControlAppUI).GetField("m_htlStrpMnuItmGerman", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(hForm)).PerformClick();
-                        Module1.PostMessageW(hForm.Handle, 0x218, 4, 0);
-                        Module1.PostMessageW(hForm.Handle, 0x218, 7, 0);
-                    }
-                    else
-                    {
-                        hSteps.Stop();
-                        hApp.OnSessionEnding(null, new SessionEndingEventArgs(SessionEndReasons.Logoff));
-                    }
-                };
-                hForm.Shown += (s, e) => hSteps.Start();
-                Application.Run(hForm);
-                boEnded = true;
-                hForm.Dispose();
-                hUIManager.m_hfrmApplicationUI = null;
-                hApp.Dispose();
-                GC.Collect();
-                GC.WaitForPendingFinalizers();
+                typeof(CAppManager).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "-nofade" } });
             }
             catch (Exception hException)
             {
                 hError = hException;
             }
-        });
+        }) { IsBackground = true };
         hUIThread.SetApartmentState(ApartmentState.STA);
         hUIThread.Start();
-        Assert.True(hUIThread.Join(120000));
+        waitForStart(Process.GetCurrentProcess().Id, () => !hUIThread.IsAlive);
+        CAppManager hApp = CAppManager.getInstance(true);
+        frmCallControlAppUI hForm = hApp.getUIManager().m_hfrmApplicationUI;
+        string hStrLanguage = null;
+        bool boGermanChecked = false;
+        bool boAboutOpen = false;
+        string[] hStrTabs = null;
+        hForm.Invoke((Action)(() =>
+        {
+            hApp.getUIManager().getCurrentLanguage(ref hStrLanguage);
+            boGermanChecked = menuItem(hForm, "m_htlStrpMnuItmGerman").Checked;
+            hStrTabs = hForm.Controls.OfType<TabControl>().SelectMany(t => t.TabPages.Cast<TabPage>()).Select(p => p.Text).ToArray();
+            menuItem(hForm, "m_htlStrpMnuItmFrench").PerformClick();
+            Module1.PostMessageW(hForm.Handle, 0x218, 4, 0);
+            Module1.PostMessageW(hForm.Handle, 0x218, 7, 0);
+        }));
+        // The About box from the tray menu is open (its loop runs) when the session ends.
+        hForm.BeginInvoke((Action)(() => menuItem(hForm, "m_htlStrpMenuItmAbout").PerformClick()));
+        hForm.BeginInvoke((Action)(() =>
+        {
+            boAboutOpen = Application.OpenForms.OfType<frmAldeZaCallAbout>().Any(f => f.Visible);
+            hApp.OnSessionEnding(null, new SessionEndingEventArgs(SessionEndReasons.Logoff));
+        }));
+        bool boEnded = hUIThread.Join(60000);
         UsbHeadsetStub.unplug();
         Assert.Null(hError);
         Assert.True(boEnded);
+        Assert.Equal(ZaldaLin.CAppLanguages.GERMAN_LANGUAGE, hStrLanguage);
+        Assert.True(boGermanChecked);
+        Assert.True(boAboutOpen);
         Assert.Equal(new[] { "Status", "Settings", "Updates" }, hStrTabs.Take(3));
-        string hStrPDS = File.ReadAllText(Path.Combine(hStrHome, "Fenlanix", "HeadSetup", "Pelteza.dat"));
+        string hStrPDS = File.ReadAllText(hStrPDSFile);
         Assert.Contains("<Name>Fenlanix USB-DHSG</Name>", hStrPDS);
-        Assert.Contains("<Language>de</Language>", hStrPDS);
+        Assert.Contains("<Language>fr</Language>", hStrPDS);
     }
 }

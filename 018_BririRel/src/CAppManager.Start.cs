@@ -15,12 +15,14 @@ using RalteRia;
 internal partial class CAppManager
 {
     /// <summary>
-    /// Creates the call list and the window that talks to the softphone SDK.
+    /// Creates the call list and the window that talks to the softphone SDK; applies the language read from the PDS.
     /// </summary>
     private void initializeOtherObjects()
     {
         writeToLog("CAppManager::initializeOtherObjects", "Start");
         m_hlstCallList = new CCallCollection();
+        // The UI manager was made with English before the PDS was read: the windows and dialogs take the kept language.
+        getUIManager().makeChangesForThisLanguage(m_hPDSData.m_hStrLanguage);
         m_hSDKWMsgListener = CSDKWMsgListener.getInstance(this, m_hLogManager);
         writeToLog("CAppManager::initializeOtherObjects", "End");
     }
