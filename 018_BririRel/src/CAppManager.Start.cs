@@ -105,7 +105,8 @@ internal partial class CAppManager
 
     /// <summary>
     /// Brings the installed softphones into the lists the window shows: one entry per installed
-    /// softphone, and the installed flag and name of each softphone of the priority list.
+    /// softphone, and the installed flag and name of each softphone of the priority list. The names
+    /// come from the ids: the caller's name list is sorted apart from its id list.
     /// </summary>
     private void updateInstalledSFList(List<string> f_hlstInstalledSFNames)
     {

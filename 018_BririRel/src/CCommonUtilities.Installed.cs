@@ -73,8 +73,9 @@ public static partial class CCommonUtilities
         int l_nMSOCInstalled = isMSOCInstalled();
         if (0 != l_nMSOCInstalled)
         {
-            f_hlstInstalledSFNames.Add((CHeadSetupStrings.NUM_SF_MS_LYNC_ID == l_nMSOCInstalled) ? CSoftPhoneStrings.SF_MS_LYNC_DISPLAY_STR : CSoftPhoneStrings.SF_MS_SFB_DISPLAY_STR);
-            f_hlstInstalledSFIds.Add((CHeadSetupStrings.NUM_SF_MS_LYNC_ID == l_nMSOCInstalled) ? CHeadSetupStrings.SF_MS_LYNC_ID : CHeadSetupStrings.SF_MS_SFB_ID);
+            bool l_boLync = (CHeadSetupStrings.NUM_SF_MS_LYNC_ID == l_nMSOCInstalled);
+            f_hlstInstalledSFNames.Add(l_boLync ? CSoftPhoneStrings.SF_MS_LYNC_DISPLAY_STR : CSoftPhoneStrings.SF_MS_SFB_DISPLAY_STR);
+            f_hlstInstalledSFIds.Add(l_boLync ? CHeadSetupStrings.SF_MS_LYNC_ID : CHeadSetupStrings.SF_MS_SFB_ID);
         }
     }
 
