@@ -69,9 +69,9 @@ namespace AlbeLor
             // Write the log to indicate the entry in this function
             writeToLog("AlbeLor::CGaldeviaImpl::getInstance", "Start");
             
-            // Only the first call creates the instance; later calls get the same object and their
+            // Only a call with no usable instance creates one; later calls get the same object and their
             // listener and softphone ID arguments are ignored.
-            if (null == ms_hActiveInstance)
+            if (null == ms_hActiveInstance || ms_hActiveInstance.IsDisposed)
             {
                 // Create an instance 
                 ms_hActiveInstance = new CGaldeviaImpl(f_hSFEventListener, f_hStrSoftPhoneID);
