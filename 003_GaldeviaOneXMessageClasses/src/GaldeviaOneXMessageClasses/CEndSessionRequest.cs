@@ -48,19 +48,21 @@ namespace GaldeviaOneXMessageClasses
 
         public void setClientID(string f_hStrClientID)
         {
-            // The value is stored unchecked, so null is accepted and the element is then left out
-            // of the XML.
+            // The value is stored as given; a null or empty value marks the object as in error.
             m_hStrClientId = f_hStrClientID;
+            if (String.IsNullOrEmpty(f_hStrClientID)) m_boErrorInObject = true;
         }
 
         public void setConnectionID(string f_hStrConnectionID)
         {
             m_hStrConnectionID = f_hStrConnectionID;
+            if (String.IsNullOrEmpty(f_hStrConnectionID)) m_boErrorInObject = true;
         }
 
         public void setRequestID(string f_hStrRequestID)
         {
             m_hStrRequestId = f_hStrRequestID;
+            if (String.IsNullOrEmpty(f_hStrRequestID)) m_boErrorInObject = true;
         }
 
         #endregion
