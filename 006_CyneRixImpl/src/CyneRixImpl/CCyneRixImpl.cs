@@ -242,7 +242,7 @@ namespace CyneRixImpl
         {
             unsafe
             {
-                byte cb;
+                ushort cb;
                 byte *pSrc = (byte *) buffer;
 
                 // Incoming data may span several reports; each pass copies at most the bytes still
@@ -253,13 +253,12 @@ namespace CyneRixImpl
                 {
                     if ( size < Module1.mg )
                     {
-                        // The narrowing to a byte holds only while mg and the remaining size fit
-                        // in 0..255; larger values wrap.
-                        cb = (byte) size;
+                        // The remaining size is below mg here, so it fits in the range of mg.
+                        cb = (ushort) size;
                     }
                     else
                     {
-                        cb = (byte) Module1.mg;
+                        cb = Module1.mg;
                     }
 
                     Module1.memcpy( Module1.lm, pSrc, cb );
@@ -414,13 +413,11 @@ namespace CyneRixImpl
         {
             int iMsg;
             int nSize;
-            uint unToken;
             IntPtr hHandle = f_mMsg.WParam;
-            // For device messages WParam carries the device token and LParam the size, so both are
-            // narrowed to 32 bits before dispatch.
-            unToken = (uint) hHandle.ToInt32();
+            // For device messages WParam carries the device token and LParam the size; the
+            // token is dispatched at full width and the size is narrowed to 32 bits.
             IntPtr hLparam = f_mMsg.LParam;
-            nSize = hLparam.ToInt32();
+            nSize = (int) hLparam.ToInt64();
             iMsg = f_mMsg.Msg;
 
             // The adapter's own messages start at 0x8010, so subtracting it turns the raw message
@@ -431,15 +428,15 @@ namespace CyneRixImpl
             switch ( iMsg )
             {
                 case (int) DWMessages.DeviceRemoval: // Device removal
-                    deviceAbsent( (IntPtr) unToken );
+                    deviceAbsent( hHandle );
                     break;
 
                 case (int) DWMessages.DeviceArrival: // Device arrival
-                    devicePresent( (IntPtr) unToken, (uint) nSize );
+                    devicePresent( hHandle, (uint) nSize );
                     break;
 
                 case (int) DWMessages.IoReturn: // RX Event
-                    RxReport( (IntPtr) unToken, (uint) nSize );
+                    RxReport( hHandle, (uint) nSize );
                     break;
 
                 case (int)DWMessages.UpdateFeature:
