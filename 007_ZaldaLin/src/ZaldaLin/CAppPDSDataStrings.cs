@@ -347,7 +347,7 @@ namespace ZaldaLin
         /// Bits per sample as decimal text.
         /// </summary>
         public static string VALUESTRING_AUDIO_8_BITS_PER_SAMPLE = "8";
-        public static string VALUESTRING_AUDIO_16_BITS_PER_SAMPLE = "8";
+        public static string VALUESTRING_AUDIO_16_BITS_PER_SAMPLE = "16";
         /// <summary>
         /// Vendor IDs are stored as hex text with a "0x" prefix. Convert.ToInt32(value, 16) accepts
         /// the prefix, but int.Parse with NumberStyles.HexNumber does not. Here 0x1395 is 5013 and
