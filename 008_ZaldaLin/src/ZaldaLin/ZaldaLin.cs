@@ -222,7 +222,7 @@ namespace ZaldaLin {
 
         public static string VALUESTRING_AUDIO_8_BITS_PER_SAMPLE = "8";
 
-        public static string VALUESTRING_AUDIO_16_BITS_PER_SAMPLE = "8";
+        public static string VALUESTRING_AUDIO_16_BITS_PER_SAMPLE = "16";
 
         public static string VALUESTRING_PELTEZA_HS_VID = "0x1395";
 
