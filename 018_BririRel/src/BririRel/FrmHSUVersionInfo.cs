@@ -698,8 +698,12 @@ namespace BririRel
             ISoftwareUpdateEventListener eventListener = null;
 
             eventListener = m_hEventListener as ISoftwareUpdateEventListener;
-            // The owner is cast without a null check here, unlike the update and release note
-            // handlers.
+            // When the owner does not implement the listener interface, the close notice is
+            // not sent.
+            if (null == eventListener)
+            {
+                return;
+            }
             eventListener.SWUpdateWndClosed();
         }
         #endregion
