@@ -595,7 +595,10 @@ public static partial class CCommonUtilities
     {
         string hStrValue = null;
         hStrValue = "1.0";
-        CCommonUtilities.getValueFromRegistry(CAppUpdateStrings.HSU_CONFIGS_REGISTRY_KEY_PATH, CAppUpdateStrings.HSU_REGNAME_CURRENT_VERSION, ref hStrValue);
+        string hStrRegValue = null;
+        if (CCommonUtilities.getValueFromRegistry(CAppUpdateStrings.HSU_CONFIGS_REGISTRY_KEY_PATH, CAppUpdateStrings.HSU_REGNAME_CURRENT_VERSION, ref hStrRegValue) &&
+            (false == string.IsNullOrEmpty(hStrRegValue)))
+            hStrValue = hStrRegValue;
         return hStrValue;
     }
 
@@ -1081,6 +1084,10 @@ public static partial class CCommonUtilities
             // False is returned only when the file does not exist.
             hEx = exception.Message;
         }
+        finally
+        {
+            hXmlTextReader.Close();
+        }
         return true;
     }
 
@@ -1202,10 +1209,10 @@ public static partial class CCommonUtilities
 
         hStrDevicePaths = new List<string>();
 
-        // Counting starts at index 1, so the first headset in the list is never included. A list
-        // of zero or one headsets gives an empty result. BT entries are not filtered out, so their
+        // Counting starts at index 0, so every headset in the list is included. An empty list
+        // gives an empty result. BT entries are not filtered out, so their
         // USB path field is added as it stands.
-        nCarrier = 1;
+        nCarrier = 0;
         if (null != f_hlstConnectedHeadsets)
         {
             while (nCarrier < f_hlstConnectedHeadsets.Count)
