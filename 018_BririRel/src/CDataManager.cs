@@ -98,7 +98,7 @@ internal partial class CDataManager:IDisposable
             List<string> hHSUConfigurations = getHSUConfiguration();
             if (null != hHSUConfigurations)
             {
-                if (3 == hHSUConfigurations.Count)
+                if (2 == hHSUConfigurations.Count)
                 {
                     hPDSData.assignValuesAccordingToConfig(hHSUConfigurations);
                 }
