@@ -132,10 +132,10 @@ public static class CUIDisplayUtilities
         // Non-NT platforms return the enum default.
         if (PlatformID.Win32NT == osInfo.Platform)
         {
-            // Major 5 maps to WinXP32 only for minor 0; any other minor maps to WinXP64.
+            // Major 5 maps to WinXP32 on a 32-bit system and to WinXP64 on a 64-bit system.
             if (5 == osInfo.Version.Major) // XP or Xp 64
             {
-                if (0 == osInfo.Version.Minor)
+                if (!Environment.Is64BitOperatingSystem)
                 {
                     enOSVersion = OSVersion.WinXP32;
                 }
