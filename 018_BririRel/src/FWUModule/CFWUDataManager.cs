@@ -291,9 +291,10 @@ namespace FWUModule
                 else if (0 == string.Compare(f_hStrElementName, NorreTro.CFWUpdateStrings.FWU_MESSAGE_ELEMENT_COLOR, true))
                 {
                     // check if the element is a string type
-                    if (NorreTro.ConfigFileElementType.FWU_CONFIG_FILE_ELEMENT_IS_STRING != eElementType)
+                    if (NorreTro.ConfigFileElementType.FWU_CONFIG_FILE_ELEMENT_IS_STRING != eElementType &&
+                        NorreTro.ConfigFileElementType.FWU_CONFIG_FILE_ELEMENT_IS_MESSAGE != eElementType)
                     {
-                        // Style details are applied only to string-type elements, so message
+                        // Style details are applied only to string and message elements, so
                         // details with another type keep their defaults.
                         return;
                     }
@@ -306,7 +307,8 @@ namespace FWUModule
                 else if (0 == string.Compare(f_hStrElementName, NorreTro.CFWUpdateStrings.FWU_MESSAGE_ELEMENT_BOLDSTYLE, true))
                 {
                     // check if the element is a string type
-                    if (NorreTro.ConfigFileElementType.FWU_CONFIG_FILE_ELEMENT_IS_STRING != eElementType)
+                    if (NorreTro.ConfigFileElementType.FWU_CONFIG_FILE_ELEMENT_IS_STRING != eElementType &&
+                        NorreTro.ConfigFileElementType.FWU_CONFIG_FILE_ELEMENT_IS_MESSAGE != eElementType)
                     {
                         return;
                     }
@@ -323,7 +325,8 @@ namespace FWUModule
                 else if (0 == string.Compare(f_hStrElementName, NorreTro.CFWUpdateStrings.FWU_MESSAGE_CENTERALIGN, true))
                 {
                     // check if the element is a string type
-                    if (NorreTro.ConfigFileElementType.FWU_CONFIG_FILE_ELEMENT_IS_STRING != eElementType)
+                    if (NorreTro.ConfigFileElementType.FWU_CONFIG_FILE_ELEMENT_IS_STRING != eElementType &&
+                        NorreTro.ConfigFileElementType.FWU_CONFIG_FILE_ELEMENT_IS_MESSAGE != eElementType)
                     {
                         return;
                     }
@@ -340,7 +343,8 @@ namespace FWUModule
                 else if (0 == string.Compare(f_hStrElementName, NorreTro.CFWUpdateStrings.FWU_MESSAGE_ELEMENT_FONTSIZE, true))
                 {
                     // check if the element is a string type
-                    if (NorreTro.ConfigFileElementType.FWU_CONFIG_FILE_ELEMENT_IS_STRING != eElementType)
+                    if (NorreTro.ConfigFileElementType.FWU_CONFIG_FILE_ELEMENT_IS_STRING != eElementType &&
+                        NorreTro.ConfigFileElementType.FWU_CONFIG_FILE_ELEMENT_IS_MESSAGE != eElementType)
                     {
                         return;
                     }
@@ -353,7 +357,8 @@ namespace FWUModule
                 else if (0 == string.Compare(f_hStrElementName, NorreTro.CFWUpdateStrings.FWU_MESSAGETEXT, true))
                 {
                     // check if the element is a string type
-                    if (NorreTro.ConfigFileElementType.FWU_CONFIG_FILE_ELEMENT_IS_STRING != eElementType)
+                    if (NorreTro.ConfigFileElementType.FWU_CONFIG_FILE_ELEMENT_IS_STRING != eElementType &&
+                        NorreTro.ConfigFileElementType.FWU_CONFIG_FILE_ELEMENT_IS_MESSAGE != eElementType)
                     {
                         return;
                     }
@@ -578,9 +583,8 @@ namespace FWUModule
                 hConfig = null;
 
                 hXmlDoc = new XmlDocument();
-                // Opened with the default read-write access, so a read-only or locked file fails
-                // here and ends in the catch.
-                hFsFw = System.IO.File.Open(f_hStrFilePath, System.IO.FileMode.Open);
+                // Opened for reading only, sharing read access with other processes.
+                hFsFw = System.IO.File.Open(f_hStrFilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
                 hXmlDoc.Load(hFsFw);
 
                 // get the root node
@@ -927,12 +931,13 @@ namespace FWUModule
             {
                 ex = exCatch;
                 writeToLog("CFWUDataManager::writeToConfig()", ("Error: " + ex.Message));
+                return false;
             }
             finally
             {
             }
 
-            // Returns true also when loading or saving threw; the error appears only in the log.
+            // Returns true only when loading, updating and saving completed without throwing.
             return true;
         }
 
