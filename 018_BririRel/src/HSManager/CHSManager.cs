@@ -652,6 +652,8 @@ Param Out	:	None
             if (null != m_hUSBStack)
             {
                 CHeadsetInfo hHSCntlr = null;
+                m_hlstUSBHS.Clear();
+                m_nConnectedHSCount = 0;
                 // The USB stack appends to the caller's list. The loop below then walks the whole
                 // list, so entries the caller put in before the call are also counted and copied
                 // into m_hlstUSBHS.
