@@ -188,9 +188,9 @@ public class CFWUVersionInfo : System.IDisposable
     {
         string l_hStrHSVersion =null;
         l_hStrHSVersion =m_hStrCurrentHSVersion ;
-        // Compares the versions as culture-sensitive text, not as numbers, and returns the lower
-        // one. For example, "1.10" sorts before "1.9".
-        if( string.Compare( m_hStrCurrentHSVersion, m_hStrCurrentBaseSVersion) > 0)
+        // Compares the versions part by part as numbers when both parse as versions, otherwise as
+        // text, and returns the lower one.
+        if( compareVersions( m_hStrCurrentHSVersion, m_hStrCurrentBaseSVersion) > 0)
         {  // m_hStrCurrentHSVersion is greater than m_hStrCurrentBaseSVersion
             l_hStrHSVersion = m_hStrCurrentBaseSVersion;
         }
@@ -231,9 +231,9 @@ public class CFWUVersionInfo : System.IDisposable
     {
         string l_hStrNewFW =null;
         l_hStrNewFW = m_hStrNewHSVersion;
-        // Text comparison, as in getCurrentVersion, but this one returns the higher of the two new
+        // Same comparison as in getCurrentVersion, but this one returns the higher of the two new
         // versions.
-        if( string.Compare( m_hStrNewHSVersion, m_hStrNewBaseSVersion) < 0)
+        if( compareVersions( m_hStrNewHSVersion, m_hStrNewBaseSVersion) < 0)
         {
             l_hStrNewFW = m_hStrNewBaseSVersion;
         }
@@ -551,6 +551,19 @@ public class CFWUVersionInfo : System.IDisposable
 
         m_hStrHSFWUInfoFileName = string.Format( "{0}{1}{2}", m_hStrHSFWU_URL, l_hStrProdName, CAppUpdateStrings.XMLTAG_FWU_INFO_FILENAME_SUFFIX);
         return;
+    }
+
+    // compare two version strings numerically, falling back to text when either does not parse
+    private static int compareVersions( string f_hStrFirst, string f_hStrSecond)
+    {
+        try
+        {
+            return new Version( f_hStrFirst).CompareTo( new Version( f_hStrSecond));
+        }
+        catch( Exception)
+        {
+            return string.Compare( f_hStrFirst, f_hStrSecond);
+        }
     }
 
     // set the url for accessing the firmware (generally the product web site)
