@@ -113,7 +113,10 @@ public partial class CHSUVersionInfo: IDisposable
         if((null == l_hModelInfo) && (false == string.IsNullOrEmpty(f_hStrModelName)))
         {
             l_hModelInfo = createFWVersionObject(f_hStrModelName, f_hStrFWU_URL);
-             m_hlstFWUVersions.Add(l_hModelInfo);
+            if (null != l_hModelInfo)
+            {
+                m_hlstFWUVersions.Add(l_hModelInfo);
+            }
         }
         return l_hModelInfo;
     }
