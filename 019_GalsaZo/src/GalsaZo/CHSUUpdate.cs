@@ -249,6 +249,12 @@ namespace GalsaZo
                         try
                         {
 
+                            if (null == m_hUpdateVersionInfo)
+                            {
+                                m_hUpdateVersionInfo = new CHSUVersionInfo(ms_hLogManager);
+                                readHSUVersionFile();
+                            }
+
                             String m_hStrNewVersionOnServerToGo = m_hUpdateVersionInfo.getNewHSUVersion();
 
                             checkServiceStatus();
