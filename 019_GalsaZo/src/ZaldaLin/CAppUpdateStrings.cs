@@ -332,7 +332,7 @@ namespace ZaldaLin
         public static String VALUESTRING_AUDIO_SAMPLE_RATE_22050Hz = "22050";
         public static String VALUESTRING_AUDIO_SAMPLE_RATE_44100Hz = "44100";
         public static String VALUESTRING_AUDIO_8_BITS_PER_SAMPLE = "8";
-        public static String VALUESTRING_AUDIO_16_BITS_PER_SAMPLE = "8";
+        public static String VALUESTRING_AUDIO_16_BITS_PER_SAMPLE = "16";
 
         // Default String to compare VID & PID
         public static String VALUESTRING_PELTEZA_HS_VID = "0x1395";
