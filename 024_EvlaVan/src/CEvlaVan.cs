@@ -255,8 +255,14 @@ namespace EvlaVan
             {
                 // something went wrong, close any outstanding registry handles
                 // and exit
-                hGalsaZoRegKey.Close();
-                hHKLM.Close();
+                if (null != hGalsaZoRegKey)
+                {
+                    hGalsaZoRegKey.Close();
+                }
+                if (null != hHKLM)
+                {
+                    hHKLM.Close();
+                }
             }
             finally
             {
