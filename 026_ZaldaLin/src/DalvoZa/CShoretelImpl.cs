@@ -384,9 +384,8 @@ namespace DalvoZa
 			writeToLog("DalvoZa::CShoretelImpl::redial", "redial()");
 			bool boDialSuccess;
 			int nMakeOutcallResult = 0;
-			// The out value is the last connected called ID, which need not equal the redial
-			// target captured at disconnect.
-			f_StrRedialUser = ms_strCalledID;
+			// The out value is the redial target captured at disconnect.
+			f_StrRedialUser = m_strRedialCalledId;
 			nMakeOutcallResult = m_hSTMLCtl.LineMakeCall(m_nRedialLineId, m_strRedialCalledId, m_strRedialCallerId, m_strRedialCallerIdName, 1);
 			// A negative result from LineMakeCall counts as failure; zero and above count as
 			// success.
