@@ -271,6 +271,7 @@ namespace ZendeLio
                     CShoretelCall.m_bConferenceOnHold = false;
                 }
                 m_eCallState = ZaldaLin.CallState.CALL_ACTIVE;
+                m_bIscallOnHold = false;
                 writeToLog("ZendeLio::CShoretelCall::resumeCall", "Resuming Hold Call By HS - SUCCEED" );
                 // Re-applies the stored mute state after the resume. A failure here is only
                 // logged, and the method still returns true because the resume itself worked.
