@@ -370,6 +370,7 @@ namespace ToshibaAdapterImpl
                 }
                 f_hListener = f_hEventListener as IHSEventListener;
                 m_hActiveInstance = new CToshibaImpl();
+                m_hActiveInstance.m_hEventListener = f_hListener;
             }
             f_hRet = m_hActiveInstance;
             return f_hRet;
