@@ -262,7 +262,7 @@ namespace ZaldaLin
         public static string VALUESTRING_AUDIO_SAMPLE_RATE_22050Hz = "22050";
         public static string VALUESTRING_AUDIO_SAMPLE_RATE_44100Hz = "44100";
         public static string VALUESTRING_AUDIO_8_BITS_PER_SAMPLE = "8";
-        public static string VALUESTRING_AUDIO_16_BITS_PER_SAMPLE = "8";
+        public static string VALUESTRING_AUDIO_16_BITS_PER_SAMPLE = "16";
 
         /// <summary>
         /// Vendor IDs written as hex text with a "0x" prefix. Any parsing must allow for the
