@@ -392,7 +392,7 @@ namespace DorraNia
          bool boConferenceCall = false;
          // Every other notification reads LParam as the conference flag. An LParam of 1 marks the
          // call as part of a conference.
-         if (1 == f_mMsg.LParam.ToInt32())
+         if (1 == f_mMsg.LParam.ToInt64())
             boConferenceCall = true;
 
          switch (f_mMsg.Msg)
