@@ -391,9 +391,13 @@ internal partial class Module1
 		// value enables logging.
 		if (*((byte*)impl + EnableLogOffset) != 0)
 		{
-			// The text is read up to the first zero byte, not limited to f_unLen, so the data must
-			// be null-terminated for the log entry to be correct.
-			string text = new string((sbyte*)f_data);
+			// The text is read up to the first zero byte, limited to f_unLen bytes.
+			int textLen = 0;
+			while (textLen < f_unLen && ((sbyte*)f_data)[textLen] != 0)
+			{
+				textLen++;
+			}
+			string text = new string((sbyte*)f_data, 0, textLen);
 			HfpLogManager.CHfpLogManager.getInstance("HFP").writeLog(text);
 		}
 		// The window gets the byte count in wParam and the data pointer in lParam. The pointer is
