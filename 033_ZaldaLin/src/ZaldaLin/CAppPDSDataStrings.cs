@@ -11,10 +11,10 @@ namespace ZaldaLin
         public static string VALUESTRING_ALLOW_FWUPGRADE_SUPPORT = "Yes";
         public static string VALUESTRING_AUDIO_8_BITS_PER_SAMPLE = "8";
         /// <summary>
-        /// This holds "8", the same text as the 8-bit value, so it cannot be told apart from 8 bits
+        /// This holds "16", distinct from the text of the 8-bit value, so the two can be told apart
         /// when read back.
         /// </summary>
-        public static string VALUESTRING_AUDIO_16_BITS_PER_SAMPLE = "8";
+        public static string VALUESTRING_AUDIO_16_BITS_PER_SAMPLE = "16";
         public static string VALUESTRING_AUDIO_CHANNEL_COUNT_MONOAURAL = "1";
         public static string VALUESTRING_AUDIO_CHANNEL_COUNT_STEREO = "2";
         public static string VALUESTRING_AUDIO_SAMPLE_RATE_11025Hz = "11025";
