@@ -469,12 +469,12 @@ namespace ToshibaAdapterImpl
             f_nParam = f_mMsg.WParam;
             // wParam carries the notification code; for HFP notify messages it packs a class in
             // the high 16 bits and a command in the low 16 bits.
-            f_nWParam = (uint)f_nParam.ToInt32();
+            f_nWParam = (uint)f_nParam.ToInt64();
 
             f_nParam = f_mMsg.LParam;
             // lParam carries a pointer to a native block that belongs to the notification, most
             // often an int error code.
-            f_nLParam = f_nParam.ToInt32();
+            f_nLParam = (int)f_nParam.ToInt64();
 
             f_nMsg = f_mMsg.Msg;
             // The result is an offset from WM_APP_NOTIFYEVENT. For example, WM_APP_DISCOVERDEVICE2

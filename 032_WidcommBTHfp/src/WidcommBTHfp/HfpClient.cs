@@ -148,8 +148,8 @@ namespace WidcommBTHfp {
 
       // For both RFCOMM messages, WParam carries the port and LParam carries the number of data
       // bytes.
-      nPort         = (uint)f_mMsg.WParam.ToInt32();
-      nNbrDataBytes = f_mMsg.LParam.ToInt32();
+      nPort         = (uint)f_mMsg.WParam.ToInt64();
+      nNbrDataBytes = (int)f_mMsg.LParam.ToInt64();
       nMsg          = f_mMsg.Msg;
 
       // Only the two RFCOMM messages are handled here. Every other message must reach

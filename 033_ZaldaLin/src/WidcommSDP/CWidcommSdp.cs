@@ -23,9 +23,9 @@ namespace WidcommSDP
         protected override void WndProc(ref Message f_mMsg)
         {
             IntPtr hWParam = f_mMsg.WParam;
-            int nWParam = hWParam.ToInt32();
+            int nWParam = (int)hWParam.ToInt64();
             IntPtr hLParam = f_mMsg.LParam;
-            int nLParam = hLParam.ToInt32();
+            int nLParam = (int)hLParam.ToInt64();
             // 0x8001 carries stack events: WParam is the event code. stopInquiry also posts it
             // with WParam 0.
             if (f_mMsg.Msg != 0x8001)
