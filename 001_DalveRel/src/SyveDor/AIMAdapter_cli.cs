@@ -49,7 +49,7 @@ namespace SyveDor
         /// </summary>
         public static CAIMImpl getInstance(object f_hSFEventListener, string f_hStrSFID)
         {
-            if (null == m_shActiveInstance)
+            if (null == m_shActiveInstance || m_shActiveInstance.IsDisposed)
             {
                 m_shActiveInstance = new CAIMImpl(f_hSFEventListener, f_hStrSFID);
             }

@@ -68,7 +68,7 @@ namespace CalraLor
         /// </summary>
         public static CGaldeviaOneXImpl getInstance(object f_hSFEventListener, String f_hStrSFID)
         {
-            if(null == m_shActiveInstance)
+            if(null == m_shActiveInstance || m_shActiveInstance.IsDisposed)
             {
                 m_shActiveInstance = new CGaldeviaOneXImpl(f_hSFEventListener, f_hStrSFID);
             }

@@ -22,7 +22,7 @@ namespace ElbeVio
         {
             // Lazy singleton with no locking: only the first call's listener and softphone ID are
             // used, and later calls return the same instance whatever arguments they pass.
-            if (null == ms_hActiveInstance)
+            if (null == ms_hActiveInstance || ms_hActiveInstance.IsDisposed)
             {
                 ms_hActiveInstance = new CCiscoImpl(f_hSFEventListener, f_hStrSoftPhoneID);
             }

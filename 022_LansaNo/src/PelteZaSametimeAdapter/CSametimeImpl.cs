@@ -81,7 +81,7 @@ namespace PelteZaSametimeAdapter
         /// </summary>
         public static CSametimeImpl getInstance(object f_hSFEventListener, string f_hStrSoftPhoneID)
         {
-            if (null == ms_hActiveInstance)
+            if (null == ms_hActiveInstance || ms_hActiveInstance.IsDisposed)
             {
                 ms_hActiveInstance = new CSametimeImpl(f_hSFEventListener, f_hStrSoftPhoneID);
             }

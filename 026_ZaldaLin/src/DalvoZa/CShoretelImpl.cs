@@ -53,7 +53,7 @@ namespace DalvoZa
 
 			// Lazily created single instance; arguments passed on later calls are ignored once it
 			// exists.
-			if (m_hActiveInstance == null)
+			if (m_hActiveInstance == null || m_hActiveInstance.IsDisposed)
 			{
 				m_hActiveInstance = new CShoretelImpl(f_hSFEventListener, f_hStrSoftPhoneID);
 			}
