@@ -150,6 +150,16 @@ public class FirmwareTests : IDisposable
     }
 
     [Fact]
+    public void TheLowerCurrentAndTheHigherNewVersionOfHeadsetAndBaseAreChosenAsNumbers()
+    {
+        CFWUVersionInfo hInfo = new CFWUVersionInfo("Fenlanix USB-DHSG", "");
+        hInfo.setCurrentVersion("2.10", "2.9");
+        hInfo.setNewVersion("2.9", "2.10");
+        Assert.Equal("2.9", hInfo.getCurrentVersion());
+        Assert.Equal("2.10", hInfo.getNewVersion());
+    }
+
+    [Fact]
     public void ProductConfigFileIsReadAndTheChangedValuesAreWrittenBack()
     {
         string hStrFile = Path.Combine(m_hStrStore, "ProductConfig.dat");

@@ -69,6 +69,30 @@ public class SettingsTests : IDisposable
     }
 
     /// <summary>
+    /// The installer's run mode and Bluetooth choice in the registry go into the file written at the first start.
+    /// </summary>
+    [Fact]
+    public void TheFirstStartTakesTheRunModeAndBluetoothChoiceOfTheInstaller()
+    {
+        string hStrStore = Path.Combine(m_hStrHome, "registry");
+        string hStrOldStore = UpdateTests.useRegistryStore(hStrStore);
+        try
+        {
+            using (Microsoft.Win32.RegistryKey hKey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(CAppUpdateStrings.HSU_CONFIGS_REGISTRY_KEY_PATH))
+                hKey.SetValue(CAppUpdateStrings.HSU_RUN_MODE_REGISTRY_KEY, CAppPDSDataStrings.VALUESTRING_RUN_HSU_IN_BACKGROUND +
+                              CAppPDSDataStrings.VALUESTRING_BLUETOOTH_SUPPORT_ENABLED + "00");
+            newDataManager();
+            CAppPDSData hRead = newDataManager().m_hPDSData;
+            Assert.True(hRead.m_boRunAppInBackground);
+            Assert.True(hRead.m_boBluetoothEnabled);
+        }
+        finally
+        {
+            UpdateTests.useRegistryStore(hStrOldStore);
+        }
+    }
+
+    /// <summary>
     /// The PDS file holds the Bluetooth reconnect and stack start-up times in seconds; the headset
     /// manager takes milliseconds, at the first start (defaults) and when read from the file.
     /// </summary>

@@ -86,6 +86,20 @@ public class UpdateTests : IDisposable
     }
 
     [Fact]
+    public void ADownloadLeftUnfinishedIsStartedAgainByTheNextAutomaticCheck()
+    {
+        // the version file of the check that started the download is still in the update folder
+        string hStrFolder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "/Fenlanix/HSU/";
+        Directory.CreateDirectory(hStrFolder);
+        File.Copy(Path.Combine(ms_hStrSite, "update", CAppUpdateStrings.HSU_UPDATE_INFO_XML), hStrFolder + CAppUpdateStrings.HSU_UPDATE_INFO_XML, true);
+        setConfig(CAppUpdateStrings.HSU_REGNAME_UPDATE_DOWNLOAD_STATUS, CAppUpdateStrings.HSU_REGVALUE_UPDATE_DOWNLOAD_STARTED);
+        startClient();
+        m_hUpdate.checkForUpdates(true);
+        Assert.True(waitFor(() => m_hListener.has(AUEvents.AU_EVENT_SETUP_DOWNLOADED)), m_hListener.ToString());
+        Assert.Equal("2.3.0.0", m_hUpdate.m_hUpdateVersionInfo.getNewHSUVersion());
+    }
+
+    [Fact]
     public void TheManualCheckSaysNoUpdateWhenNotNewerAndNetworkErrorWhenTheServerIsDown()
     {
         setConfig(CAppUpdateStrings.HSU_REGNAME_CURRENT_VERSION, "2.3.0.0");
