@@ -13,7 +13,7 @@ using ZaldaLin;
 using Xunit;
 
 /// <summary>
-/// J11: the AIM adapter and the AIM plug-in, run by the stand-in AIM client in this process; they
+/// The AIM adapter and the AIM plug-in, run by the stand-in AIM client in this process; they
 /// talk by window messages and find each other through the handle information file.
 /// </summary>
 public class AIMTests : IDisposable

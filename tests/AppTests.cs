@@ -9,7 +9,7 @@ using BririRel;
 using Xunit;
 
 /// <summary>
-/// J1, J3 and J21: the program starts with its main window and ends on the registered exit message;
+/// The program starts with its main window and ends on the registered exit message;
 /// the kept language is used at start and the tray menu's is kept; power and session events reach
 /// their handlers, and the program ends with the About box open.
 /// </summary>

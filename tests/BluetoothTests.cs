@@ -15,7 +15,7 @@ using ZaldaLin;
 using Xunit;
 
 /// <summary>
-/// J15: Bluetooth headsets through the Toshiba and Widcomm stack adapters with the stand-ins of
+/// Bluetooth headsets through the Toshiba and Widcomm stack adapters with the stand-ins of
 /// both stacks and of one headset (stubs/bluetooth): the paired headset connects over HFP, an
 /// incoming call rings it with the caller id, its answer and end buttons come back as headset
 /// events, out of range it is reported disconnected, Delete unpairs it, and the stack conflict is

@@ -20,7 +20,7 @@ using ZaldaLin;
 using Xunit;
 
 /// <summary>
-/// J4, J5, J7 and J19: the simulated USB headset comes and goes; a Skype call (the Skype stand-in) rings
+/// The simulated USB headset comes and goes; a Skype call (the Skype stand-in) rings
 /// the headset and the headset's buttons answer, mute, hold, swap, end and redial it; Skype is
 /// found by its registry key, logged in and listed; the cloud reports reach the table emulator
 /// (azurite on 127.0.0.1, which .ci/run starts). The program's core and main window run on their
@@ -159,7 +159,7 @@ public class CallControlTests : IClassFixture<CallControlTests.Program>
     }
 
     [Fact]
-    public void J4_TheHeadsetIsShownWhilePluggedAndGoneWhenUnplugged()
+    public void TheHeadsetIsShownWhilePluggedAndGoneWhenUnplugged()
     {
         Assert.True(waitFor(() => shownTexts().Contains(UsbHeadsetStub.PRODUCT)));
         Assert.True((bool)m_hProgram.get("m_boHSConnected"));
@@ -174,7 +174,7 @@ public class CallControlTests : IClassFixture<CallControlTests.Program>
     }
 
     [Fact]
-    public void J5_ASkypeCallRingsTheHeadsetWhoseButtonsAnswerMuteAndEndIt()
+    public void ASkypeCallRingsTheHeadsetWhoseButtonsAnswerMuteAndEndIt()
     {
         SkypeCallStub hCall = SkypeClientStub.ring("+4930123456");
         Assert.True(ledsAre("ring"));
@@ -198,7 +198,7 @@ public class CallControlTests : IClassFixture<CallControlTests.Program>
     }
 
     [Fact]
-    public void J5_AnIncomingCallAnsweredInSkypeTakesTheHeadsetOffHook()
+    public void AnIncomingCallAnsweredInSkypeTakesTheHeadsetOffHook()
     {
         SkypeCallStub hCall = SkypeClientStub.ring("erin");
         Assert.True(ledsAre("ring"));
@@ -210,7 +210,7 @@ public class CallControlTests : IClassFixture<CallControlTests.Program>
     }
 
     [Fact]
-    public void J5_ASecondCallIsHeldAndSwappedAndTheHeldCallStaysAfterTheActiveOneEnds()
+    public void ASecondCallIsHeldAndSwappedAndTheHeldCallStaysAfterTheActiveOneEnds()
     {
         SkypeCallStub hFirst = SkypeClientStub.ring("alice");
         Assert.True(ledsAre("ring"));
@@ -242,7 +242,7 @@ public class CallControlTests : IClassFixture<CallControlTests.Program>
     }
 
     [Fact]
-    public void J5_RedialCallsTheLastNumberDialledAndDropRejectsARingingCall()
+    public void RedialCallsTheLastNumberDialledAndDropRejectsARingingCall()
     {
         SkypeClientStub.dial("carol");
         Assert.True(ledsAre("offhook", "online"));
@@ -267,7 +267,7 @@ public class CallControlTests : IClassFixture<CallControlTests.Program>
     }
 
     [Fact]
-    public void J5_AButtonWithNoSoftphoneLoggedInChangesNothing()
+    public void AButtonWithNoSoftphoneLoggedInChangesNothing()
     {
         SkypeClientStub.logout();
         Assert.True(waitFor(() => !isSkypeListed()));
@@ -298,7 +298,7 @@ public class CallControlTests : IClassFixture<CallControlTests.Program>
     }
 
     [Fact]
-    public void J6_TheSoftphoneRowsAndTheDefaultRowLieInTheirBoxesWithAndWithoutVendorDefinedUsage()
+    public void TheSoftphoneRowsAndTheDefaultRowLieInTheirBoxesWithAndWithoutVendorDefinedUsage()
     {
         Assert.True(waitFor(() => rowsLaidOut(false)));
         UsbHeadsetStub.unplug();
@@ -315,7 +315,7 @@ public class CallControlTests : IClassFixture<CallControlTests.Program>
     }
 
     [Fact]
-    public void J7_SkypeIsFoundByItsRegistryKeyAndListedWhileLoggedIn()
+    public void SkypeIsFoundByItsRegistryKeyAndListedWhileLoggedIn()
     {
         List<string> hlstNames = null, hlstIds = null, hlstSupported = null;
         CCommonUtilities.getListOfInstalledSoftphones(ref hlstNames, ref hlstIds, ref hlstSupported);
@@ -348,7 +348,7 @@ public class CallControlTests : IClassFixture<CallControlTests.Program>
     }
 
     [Fact]
-    public void J19_TheStartsReportAndAHandlersExceptionAreWrittenToTheCloudTables()
+    public void TheStartsReportAndAHandlersExceptionAreWrittenToTheCloudTables()
     {
         Assert.True(waitFor(() => cloudRows("SPReport").Any(r => r.Properties["HeadsetsConnected"].StringValue.Contains(UsbHeadsetStub.PRODUCT))));
 

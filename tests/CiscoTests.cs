@@ -12,7 +12,7 @@ using ZaldaLin;
 using Xunit;
 
 /// <summary>
-/// J8: the Cisco IP Communicator adapter with the stand-in Communicator (stubs/cisco): the program
+/// The Cisco IP Communicator adapter with the stand-in Communicator (stubs/cisco): the program
 /// detects it, its calls ring the USB headset and the headset answers, mutes, ends and redials; then
 /// the adapter's rules for ringing, answered, missed and cancelled calls.
 /// </summary>

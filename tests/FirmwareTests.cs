@@ -17,7 +17,7 @@ using Xunit;
 using ZaldaLin;
 
 /// <summary>
-/// J17 firmware update of the connected USB headset, and the product configuration file read and written back: the version-info dialog's Update (CUIManager.updateFirmwareOfThisHeadset)
+/// Firmware update of the connected USB headset, and the product configuration file read and written back: the version-info dialog's Update (CUIManager.updateFirmwareOfThisHeadset)
 /// opens the status window, which fetches the model's firmware from the update server stand-in and has CFWUManager and
 /// CCyneRixImpl apply it through the FWU server stand-in: download, upgrade, reboot, new version; a failure the server
 /// reports or a server that is down ends in the window's error states. The update check with the headset connected gives

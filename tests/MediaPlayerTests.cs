@@ -12,7 +12,7 @@ using ZalveLin;
 using Xunit;
 
 /// <summary>
-/// J18: media players paused during a call and resumed after, through CAppManager's state changes
+/// Media players paused during a call and resumed after, through CAppManager's state changes
 /// with the stand-in iTunes (stubs/iTunes) and WMP helper (stubs/wmp) and processes named iTunes and
 /// wmplayer; then the rules: "pause media" off pauses nothing, a player not running is left alone,
 /// nothing is resumed that the app did not pause.

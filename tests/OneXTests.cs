@@ -17,7 +17,7 @@ using ZaldaLin;
 using Xunit;
 
 /// <summary>
-/// J10: the one-X adapter against the one-X stand-in on 127.0.0.1:6225 (registers, calls ring,
+/// The one-X adapter against the one-X stand-in on 127.0.0.1:6225 (registers, calls ring,
 /// are answered, held, ended and redialled, logs out when one-X goes); the message rules it rests
 /// on (XML names, request ids, the zero byte after each message).
 /// </summary>

@@ -7,7 +7,7 @@ using BririRel;
 using Xunit;
 
 /// <summary>
-/// J12: Sametime call control, the program started with Sametime installed and the stand-in of the
+/// Sametime call control, the program started with Sametime installed and the stand-in of the
 /// Sametime plug-in window driven by its control file; the hook switch of the simulated headset
 /// answers and ends the call.
 /// </summary>

@@ -13,7 +13,7 @@ using ZaldaLin;
 using Xunit;
 
 /// <summary>
-/// J14: a vendor softphone through the SDK, the program started with the stand-in of the SDK and the
+/// A vendor softphone through the SDK, the program started with the stand-in of the SDK and the
 /// softphone's plug-in driven by its control file: it connects, its call rings the headset and the hook
 /// switch answers and ends it, and an SDK relaunch rebuilds its adapter. Then the factory's rules for
 /// vendor adapters.

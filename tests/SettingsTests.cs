@@ -7,8 +7,8 @@ using ZaldaLin;
 using Xunit;
 
 /// <summary>
-/// J2: the settings the main window applies are kept in the PDS file and read at the next start;
-/// J19: with the cloud reports off, no report is queued.
+/// The settings the main window applies are kept in the PDS file and read at the next start;
+/// With the cloud reports off, no report is queued.
 /// </summary>
 public class SettingsTests : IDisposable
 {

@@ -14,7 +14,7 @@ using ZaldaLin;
 using Xunit;
 
 /// <summary>
-/// J13: the ShoreTel adapter over the STML control, with the control and Communicator stand-ins:
+/// The ShoreTel adapter over the STML control, with the control and Communicator stand-ins:
 /// from the program's start a ShoreTel call rings the simulated USB headset and the headset's
 /// buttons reach the control; the adapter's line and call event rules.
 /// </summary>

@@ -4,7 +4,7 @@ using ZaldaLin;
 using Xunit;
 
 /// <summary>
-/// J6: the softphones the registry shows installed, and Lync or Skype for Business.
+/// The softphones the registry shows installed, and Lync or Skype for Business.
 /// </summary>
 public class SoftphoneDetectionTests
 {

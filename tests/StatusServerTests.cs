@@ -7,7 +7,7 @@ using ZaldaLin;
 using Xunit;
 
 /// <summary>
-/// J20: with the PDS setting EnableSENTAF on, the program answers XML-RPC status calls on port 7003.
+/// With the PDS setting EnableSENTAF on, the program answers XML-RPC status calls on port 7003.
 /// </summary>
 public class StatusServerTests
 {

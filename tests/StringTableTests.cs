@@ -2,7 +2,7 @@ using ZaldaLin;
 using Xunit;
 
 /// <summary>
-/// J3: the texts of the window come from the string table the program carries.
+/// The texts of the window come from the string table the program carries.
 /// </summary>
 public class StringTableTests
 {

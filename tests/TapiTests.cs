@@ -12,7 +12,7 @@ using ZaldaLin;
 using Xunit;
 
 /// <summary>
-/// J9: the "Galdevia" IP softphone adapter over TAPI, with the tapi32 stand-in (stubs/tapi) and the
+/// The "Galdevia" IP softphone adapter over TAPI, with the tapi32 stand-in (stubs/tapi) and the
 /// USB headset stand-in.
 /// </summary>
 public class TapiTests

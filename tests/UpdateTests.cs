@@ -16,7 +16,7 @@ using Xunit;
 using ZaldaLin;
 
 /// <summary>
-/// J16 software update through GalsaZo.CHSUUpdate, the update service and the watchdog against the stand-ins: the
+/// Software update through GalsaZo.CHSUUpdate, the update service and the watchdog against the stand-ins: the
 /// automatic check offers a newer version and its download runs the setup with the built arguments; the manual check says
 /// no update, or a network error when the server is down; the version-info dialog lists the program; the service runs a
 /// pending setup and the watchdog relaunches the program. Rules: version comparison, where the setup and release note

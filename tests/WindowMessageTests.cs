@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// J1: a registered message has the same id in every program that registers its name.
+/// A registered message has the same id in every program that registers its name.
 /// </summary>
 public class WindowMessageTests
 {
