@@ -163,13 +163,11 @@ namespace BririRel
                     Thread.Sleep(500);
                 }
 
-                // 11997
                 m_hlstInstalledSoftphoneInfoList = new List<CSoftphoneInfo>();
                 m_hlstInstalledSoftphoneInfoList.Clear();
                 m_hlstInstalledSoftphoneInfoList = m_hCallControlEventListener.getInstalledSoftphoneInfoList();
                 m_hlstOtherSoftphoneList = new List<CSoftphoneInfo>();
 
-                // 16850
                 CCommonUtilities.registerWindowsMessage(frmCallControlAppUI.EXIT_HSU_MESSAGE, ref m_nHSUExitMsg);
 
                 m_hDelayedWarningMsgTimerDelegate = new TimerCallback(showDelayedWarningMessage);
@@ -207,7 +205,6 @@ namespace BririRel
                 // index below.
                 if (null == f_hlstPairedHeadsetsList) { return; }
 
-                // modified for ACC016465
                 m_hcmbUseHeadset.Items.Clear();
                 m_hlstDisplayedHS.Clear();
                 // Entry 0 goes into slot 0. The other slots code treats index 0 as "no headset
@@ -229,7 +226,6 @@ namespace BririRel
                     m_hlstDisplayedHS.Insert(1, l_hHSInfo);
                     --LoopCount;
                 }
-                // ACC016465 modification ends.
                 organizeDefaultHSDisplay();
             }
         }
@@ -447,7 +443,7 @@ namespace BririRel
             // placeholder.
             if (1 < m_hlstDisplayedHS.Count)
             {
-                /* ACC017066 - If call is in progress, do not allow to change the default softphone */
+                /* If call is in progress, do not allow to change the default softphone */
                 if (false == m_hCallControlEventListener.IfAnyCallPresent())
                 {
                     m_hcmbDefaultSF.Enabled = l_boVendorDefinedUsageSupported;
@@ -456,7 +452,7 @@ namespace BririRel
                 // the UI thread.
                 m_hDelayedWarningMsgTimer.Change(2000, -1);
             }
-            // 16720 HSU-MSOC
+            // HSU-MSOC
             int curMSOCInstalled = CCommonUtilities.isMSOCInstalled();
             // isMSOCInstalled returns 1 or 2 when installed. Every other value is treated as not
             // installed.
@@ -465,10 +461,10 @@ namespace BririRel
                 if (1 < m_hlstDisplayedHS.Count)
                 {
                     m_hCallControlEventListener.ResetDisableCallControlCheckBoxVal();
-                    byte isSuported = ((l_boVendorDefinedUsageSupported == false) ? (byte)1 : (byte)0);//063068
+                    byte isSuported = ((l_boVendorDefinedUsageSupported == false) ? (byte)1 : (byte)0);
                     this.m_hchkBoxCallControlForMSOC.Enabled = (isSuported != 0);
 
-                    /* ACC017066 - If call is in progress, do not allow to change the default softphone */
+                    /* If call is in progress, do not allow to change the default softphone */
                     if (false == m_hCallControlEventListener.IfAnyCallPresent())
                     {
                         m_hcmbDefaultSF.Enabled = l_boVendorDefinedUsageSupported;
@@ -477,7 +473,7 @@ namespace BririRel
             }
 
             // IndexOf returns -1 when the name is not in the combo, and -1 clears the selection.
-            m_hcmbUseHeadset.SelectedIndex = m_hcmbUseHeadset.Items.IndexOf(f_hConnectedHS.m_hStrHSName);       /// CR 16674 : Selected index
+            m_hcmbUseHeadset.SelectedIndex = m_hcmbUseHeadset.Items.IndexOf(f_hConnectedHS.m_hStrHSName);
 
             // With vendor-defined usage the call-control checkbox is forced unchecked and
             // disabled. The default-softphone combo is enabled only while no call is in progress.
@@ -489,7 +485,7 @@ namespace BririRel
                 byte isSuported = ((l_boVendorDefinedUsageSupported == false) ? (byte)1 : (byte)0);
                 this.m_hchkBoxCallControlForMSOC.Enabled = (isSuported != 0);
 
-                /* ACC017066 - If call is in progress, do not allow to change the default softphone */
+                /* If call is in progress, do not allow to change the default softphone */
                 if (false == m_hCallControlEventListener.IfAnyCallPresent())
                 {
                     m_hcmbDefaultSF.Enabled = l_boVendorDefinedUsageSupported;
@@ -533,9 +529,8 @@ namespace BririRel
         {
             if (true == f_boSupported)
             {
-                // CR 030618 modified for balloon popup update issue                          
-                byte balloonPopupUpdateIssue = ((f_boSupported == true) ? (byte)0 : (byte)1);
-                this.m_hchkBoxLaunchApp.Enabled = (balloonPopupUpdateIssue != 0);
+                byte isEnabled = ((f_boSupported == true) ? (byte)0 : (byte)1);
+                this.m_hchkBoxLaunchApp.Enabled = (isEnabled != 0);
             }
         }
 
@@ -543,9 +538,8 @@ namespace BririRel
         {
             if (true == f_boSupported)
             {
-                // CR 030618 modified for balloon popup update issue
-                byte balloonPopupUpdateIssue = ((f_boSupported == true) ? (byte)0 : (byte)1);
-                this.m_hchkBoxCallControlForMSOC.Enabled = (balloonPopupUpdateIssue != 0);
+                byte isEnabled = ((f_boSupported == true) ? (byte)0 : (byte)1);
+                this.m_hchkBoxCallControlForMSOC.Enabled = (isEnabled != 0);
             }
         }
 
@@ -553,9 +547,8 @@ namespace BririRel
         {
             if (true == f_boSupported)
             {
-                // CR 030618 modified for balloon popup update issue
-                byte balloonPopupUpdateIssue = ((f_boSupported == true) ? (byte)0 : (byte)1);
-                this.m_htlStrpMnuItmLanguage.Enabled = (balloonPopupUpdateIssue != 0);
+                byte isEnabled = ((f_boSupported == true) ? (byte)0 : (byte)1);
+                this.m_htlStrpMnuItmLanguage.Enabled = (isEnabled != 0);
             }
         }
 
@@ -1111,7 +1104,7 @@ namespace BririRel
                 byte isSuported = ((l_boVendorDefinedUsageSupported == false) ? (byte)1 : (byte)0);
                 this.m_hchkBoxCallControlForMSOC.Enabled = (isSuported != 0);
 
-                /* ACC017066 - If call is in progress, do not allow to change the default softphone */
+                /* If call is in progress, do not allow to change the default softphone */
                 if (false == m_hCallControlEventListener.IfAnyCallPresent())
                 {
                     m_hcmbDefaultSF.Enabled = l_boVendorDefinedUsageSupported;
@@ -1126,7 +1119,6 @@ namespace BririRel
 
             l_boAppLaunchOption = m_hCallControlEventListener.getAppLaunchOption();
 
-            // ACC016465
             if (this.m_hchkBoxLaunchApp.Checked != l_boAppLaunchOption)
             {
                 writeToLogFile("BririRel::frmCallControlAppUI::checkUIChanges", "checkUIChanges - Auto launch");
@@ -1459,7 +1451,7 @@ namespace BririRel
                 this.m_hchkBoxCallControlForMSOC.Checked = !l_boVendorDefinedUsageSupported;
                 this.m_hchkBoxCallControlForMSOC.Enabled = !l_boVendorDefinedUsageSupported;
 
-                /* ACC017066 - If call is in progress, do not allow to change the default softphone */
+                /* If call is in progress, do not allow to change the default softphone */
                 if (false == m_hCallControlEventListener.IfAnyCallPresent())
                 {
                     m_hcmbDefaultSF.Enabled = l_boVendorDefinedUsageSupported;
@@ -2152,7 +2144,7 @@ namespace BririRel
                 m_hchkBoxCallControlForMSOC.Checked = !l_boVendorDefinedUsageSupported;
                 m_hchkBoxCallControlForMSOC.Enabled = !l_boVendorDefinedUsageSupported;
 
-                /* ACC017066 - If call is in progress, do not allow to change the default softphone */
+                /* If call is in progress, do not allow to change the default softphone */
                 if (false == m_hCallControlEventListener.IfAnyCallPresent())
                 {
                     m_hcmbDefaultSF.Enabled = l_boVendorDefinedUsageSupported;
@@ -2348,7 +2340,7 @@ namespace BririRel
                 }
                 else
                 {
-                    //080386:SkypeOne don't show skype for business when skype is default
+                    //SkypeOne: don't show skype for business when skype is default
                     if (l_hSF.m_hStrSoftphoneID == CHeadSetupStrings.SF_MS_LYNC_ID ||
                         l_hSF.m_hStrSoftphoneID == CHeadSetupStrings.SF_MS_SFB_ID)
                     {
@@ -2393,7 +2385,6 @@ namespace BririRel
             if (true == m_hCallControlEventListener.getLoggedInStatusOfOtherSF() && m_hStrDefaultSF != CSoftPhoneStrings.OTHER_SF_DISPLAY_STR)
             {
                 l_hSFDisplay = new CSoftphoneDisplay(this, false);
-                // 12334
                 m_hlstSFDisplayList.Add(l_hSFDisplay);
 
                 int rowCount;
@@ -2648,7 +2639,6 @@ namespace BririRel
 
             l_hMenuItem = (ToolStripMenuItem)f_hObjMenuItem;
 
-            // ACC016469
             this.m_htlStrpMnuItmLastSelection.Checked = false;
             this.m_htlStrpMnuItmLastSelection.CheckState = CheckState.Unchecked;
 
@@ -2663,7 +2653,6 @@ namespace BririRel
             l_hMenuItem.Checked = true;
             l_hMenuItem.CheckState = CheckState.Checked;
 
-            // CR ACC016469
             m_htlStrpMnuItmLastSelection = l_hMenuItem;
         }
 
@@ -2685,7 +2674,7 @@ namespace BririRel
             }
             if (f_boAllowAccess)
             {
-                manageDeleteBtnState(m_hSelectedHS);   // required after headset correction/change in port ACC016451
+                manageDeleteBtnState(m_hSelectedHS);   // required after headset correction/change in port
             }
             else
             {
@@ -2693,7 +2682,6 @@ namespace BririRel
             }
         }
 
-        /// ACC016473 (1.7)
         public void downloadingApplicnUpdate()
         {
             this.m_hbtnCheckForUpdate.Enabled = false;
@@ -2709,7 +2697,7 @@ namespace BririRel
 
         public void setAppUIdisplay(bool f_boEnableAppUIdisplay)
         {
-            m_boDontShowUI = !f_boEnableAppUIdisplay;   // CR 19258
+            m_boDontShowUI = !f_boEnableAppUIdisplay;
         }
 
         public void showMSOCCallControlValue(bool f_boCallCtrlForMSOCOnly)
@@ -2750,7 +2738,6 @@ namespace BririRel
             this.m_htlStrpMnuItmAlwaysAudio.Checked = f_boAudioModeStatus;
             this.m_htlStrpMnuItmAlwaysAudio.Enabled = true;
 
-            // ACC017004
             if (false == l_boApplyState)
             {
                 this.m_hbtnApply.Enabled = false;
@@ -2887,7 +2874,7 @@ namespace BririRel
                 ((IDisposable)m_himgLstHeadSet).Dispose();
                 m_himgLstHeadSet = null;
             }
-            if (null != this.m_hlstInstalledSoftphonesList)//Installed,CR 25069
+            if (null != this.m_hlstInstalledSoftphonesList)
             {
                 l_hDisposable = m_hlstInstalledSoftphonesList as IDisposable;
                 if (null != l_hDisposable) { l_hDisposable.Dispose(); }
@@ -3959,7 +3946,6 @@ namespace BririRel
                 // Each row is two icon heights below the previous, plus 1. With an icon 20 px
                 // high, row 2 sits at 2*40+1 = 81.
                 int spacingOthRows = ((f_nSFDisplayIndex * (int)(2 * l_hFormInstance.m_hlblSoftphoneIcon1.Height)) + 1);
-                // ACC017003
                 if (l_hFormInstance.m_hCallControlEventListener.isDeviceVendorDefinedUsageSupported())
                 {
                     m_hLblSFIcon.Top = spacingOthRows;
