@@ -127,9 +127,9 @@ namespace NordeTra
 
             // Only the first queued file is downloaded; later entries stay in the list untouched
             // by this method.
-            CDownloadFileInfo iLstDownloadFileInfo = (null != m_hLstDownloadFileInfo && m_hLstDownloadFileInfo.Count > 0) ? m_hLstDownloadFileInfo[0] : null;
+            CDownloadFileInfo iDownloadFileInfo = (null != m_hLstDownloadFileInfo && m_hLstDownloadFileInfo.Count > 0) ? m_hLstDownloadFileInfo[0] : null;
 
-            if (null == iLstDownloadFileInfo)
+            if (null == iDownloadFileInfo)
             {
                 m_hStrException = "No files to download";
                 writeToLog("startDownload()", "Exception: No files to download");
@@ -145,21 +145,21 @@ namespace NordeTra
                 {
                     m_boDownloading = true;
 
-                    writeToLog("startDownload()", string.Format("Downloading file: {0}", iLstDownloadFileInfo.m_hStrSourceURL));
+                    writeToLog("startDownload()", string.Format("Downloading file: {0}", iDownloadFileInfo.m_hStrSourceURL));
 
-                    if (!iLstDownloadFileInfo.m_hStrSourceURL.StartsWith("http://") || !iLstDownloadFileInfo.m_hStrSourceURL.StartsWith("https://"))
+                    if (!iDownloadFileInfo.m_hStrSourceURL.StartsWith("http://") || !iDownloadFileInfo.m_hStrSourceURL.StartsWith("https://"))
                     {
-                        if (iLstDownloadFileInfo.m_hStrSourceURL.StartsWith("%"))
+                        if (iDownloadFileInfo.m_hStrSourceURL.StartsWith("%"))
                         {
                             // Index is taken in the text after the leading "%", so it is one less
                             // than the position in the full string; -1 when there is no closing
                             // "%".
-                            int iStartIndex = iLstDownloadFileInfo.m_hStrSourceURL.Substring(1).IndexOf("%");
+                            int iStartIndex = iDownloadFileInfo.m_hStrSourceURL.Substring(1).IndexOf("%");
 
                             // Adding 2 covers the leading "%" and the closing one. Example:
                             // "%appdata%\x.bin" gives index 7 and key "%appdata%" (length 9). With
                             // no closing "%" the length is 1 and the key is just "%".
-                            string iStrFolderKey = iLstDownloadFileInfo.m_hStrSourceURL.Substring(0, iStartIndex + 2);
+                            string iStrFolderKey = iDownloadFileInfo.m_hStrSourceURL.Substring(0, iStartIndex + 2);
 
                             if (!string.IsNullOrEmpty(iStrFolderKey))
                             {
@@ -194,7 +194,7 @@ namespace NordeTra
                                 // An unrecognised key leaves the path empty, so the key is removed
                                 // from the source rather than kept. Replace substitutes every
                                 // occurrence of the key, not only the leading one.
-                                iLstDownloadFileInfo.m_hStrSourceURL = iLstDownloadFileInfo.m_hStrSourceURL.Replace(iStrFolderKey, iStrActualFolderPath);
+                                iDownloadFileInfo.m_hStrSourceURL = iDownloadFileInfo.m_hStrSourceURL.Replace(iStrFolderKey, iStrActualFolderPath);
                             }
                         }
                     }
@@ -209,7 +209,7 @@ namespace NordeTra
                     // The file type is passed as the user state of the async call; Uri throws for
                     // a malformed or relative source, which reaches the catch and is reported as a
                     // failure.
-                    m_hDownloadClient.DownloadFileAsync(new Uri(iLstDownloadFileInfo.m_hStrSourceURL), iLstDownloadFileInfo.m_hStrDownloadLocation, m_nDownloadFileType);
+                    m_hDownloadClient.DownloadFileAsync(new Uri(iDownloadFileInfo.m_hStrSourceURL), iDownloadFileInfo.m_hStrDownloadLocation, m_nDownloadFileType);
 
                 }
                 else
@@ -225,7 +225,7 @@ namespace NordeTra
                 m_boDownloading = false;
                 stopDownloadTimer();
 
-                m_hStrException = string.Format("Download exception {0} \nFile name: {1}", iException.Message, iLstDownloadFileInfo.m_hStrSourceURL);
+                m_hStrException = string.Format("Download exception {0} \nFile name: {1}", iException.Message, iDownloadFileInfo.m_hStrSourceURL);
                 informDownloadManager((int)FileDownloadCompleteCodes.DOWNLOAD_FAILED);
 
                 return false;

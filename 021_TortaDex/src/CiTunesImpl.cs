@@ -9,7 +9,7 @@ using Microsoft.Win32;
 public partial class CiTunesImpl : IMediaPlayerFunctions, IDisposable
 {
     private iTunesLib.IiTunes m_hIiTunesobj;
-    private static CiTunesImpl m_shActiveInstance;
+    private static CiTunesImpl ms_hActiveInstance;
     private static bool ms_boiTunesInstalled = false;
     private static CLogManager ms_hLogManager = null;
     private bool m_boPlayingMediaWhenPaused = false;
@@ -144,9 +144,9 @@ public partial class CiTunesImpl : IMediaPlayerFunctions, IDisposable
     public static CiTunesImpl getInstance(CLogManager f_hLogManager)
     {
         // Both overloads share one instance, created on the first call.
-        if (null == m_shActiveInstance)
+        if (null == ms_hActiveInstance)
         {
-            m_shActiveInstance = new CiTunesImpl();
+            ms_hActiveInstance = new CiTunesImpl();
         }
         // The first non-null log manager is kept and later ones passed here are ignored. A null
         // argument leaves logging as it was.
@@ -155,7 +155,7 @@ public partial class CiTunesImpl : IMediaPlayerFunctions, IDisposable
             ms_hLogManager = f_hLogManager;
         }
 
-        return m_shActiveInstance;
+        return ms_hActiveInstance;
     }  // End of getInstance
 
 
@@ -169,12 +169,12 @@ public partial class CiTunesImpl : IMediaPlayerFunctions, IDisposable
     /*************************************************************************/
     public static CiTunesImpl getInstance()
     {
-        if (null == m_shActiveInstance)
+        if (null == ms_hActiveInstance)
         {
-            m_shActiveInstance = new CiTunesImpl();
+            ms_hActiveInstance = new CiTunesImpl();
         }
 
-        return m_shActiveInstance;
+        return ms_hActiveInstance;
     }  // End of getInstance
 
 

@@ -23,7 +23,7 @@ namespace EvlaVan
     public class CEvlaVan : ServiceBase
     {
         private static System.Threading.Thread ms_hUpdateThread;
-        private static string m_hStrCommonProgramFiles;
+        private static string ms_hStrCommonProgramFiles;
 
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace EvlaVan
         /// <summary> 
         /// Clean up any resources being used.
         /// </summary>
-        private void Clean_up_any_resources_being_used()
+        private void disposeComponents()
         {
             if (components != null) 
             {
@@ -63,7 +63,7 @@ namespace EvlaVan
         {
             // Start thread to perform update
 
-            m_hStrCommonProgramFiles = Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles);
+            ms_hStrCommonProgramFiles = Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles);
             if (null == ms_hUpdateThread)
             {
                 ms_hUpdateThread = new Thread(new ThreadStart(performUpdateThread));
@@ -170,22 +170,22 @@ namespace EvlaVan
                 String hStrPreviousVersion = (string) hRv;
 
                 String hStrUpdateInfoFolder = String.Format("{0}{1}",
-                    m_hStrCommonProgramFiles,
+                    ms_hStrCommonProgramFiles,
                     CAppUpdateStrings.HSU_UPDATE_INFO_COMMON_FOLDER);
                 String hStrPathToSetup = null;
-                Object[] CCLObjectArray;
+                Object[] hCCLObjectArray;
                 String hStrCCL = null;
                 if (CAppUpdateStrings.HSU_REGVALUE_RUN_UPDATE_SETUP == hStrRebootRequired)
                 {
                     hStrPathToSetup = String.Format("{0}{1}",
                         hStrUpdateInfoFolder,
                         CAppUpdateStrings.HSU_SETUP_FILENAME);
-                    CCLObjectArray = new Object[4] { 
+                    hCCLObjectArray = new Object[4] { 
                         CAppUpdateStrings.HSU_SILENT_SETUP_ARGUMENTS, 
                         hStrUpdateInfoFolder,
                         CAppUpdateStrings.HSU_SILENT_UPDATE_RESPONSE_FILENAME,
                         CAppUpdateStrings.HSU_INSTALLER_UPDATE_ARGUMENT};
-                    hStrCCL = String.Format("{0}\"{1}{2}\" {3}", CCLObjectArray);
+                    hStrCCL = String.Format("{0}\"{1}{2}\" {3}", hCCLObjectArray);
                 }
                 else if (CAppUpdateStrings.HSU_REGVALUE_RUN_REVERT_SETUP == hStrRebootRequired)
                 {
@@ -193,12 +193,12 @@ namespace EvlaVan
                         hStrUpdateInfoFolder,
                         CAppUpdateStrings.HSU_UPDATE_INFO_PREVIOUS_VERSION_FOLDER,
                         CAppUpdateStrings.HSU_SETUP_FILENAME);
-                    CCLObjectArray = new Object[4] { 
+                    hCCLObjectArray = new Object[4] { 
                         CAppUpdateStrings.HSU_SILENT_SETUP_ARGUMENTS, 
                         hStrUpdateInfoFolder,
                         CAppUpdateStrings.HSU_SILENT_INSTALL_RESPONSE_FILENAME,
                         CAppUpdateStrings.HSU_INSTALLER_UPDATE_ARGUMENT};
-                    hStrCCL = String.Format("{0}\"{1}{2}\" {3}", CCLObjectArray);
+                    hStrCCL = String.Format("{0}\"{1}{2}\" {3}", hCCLObjectArray);
                 }
                 Process hProcess = new Process();
                 // Mono starts no program whose path begins with '\' (its CommonProgramFiles is empty)
@@ -349,7 +349,7 @@ namespace EvlaVan
             try
             {
                 hStrWatcherCommand = String.Format("{0}{1}{2}",
-                    m_hStrCommonProgramFiles,
+                    ms_hStrCommonProgramFiles,
                     CAppUpdateStrings.HSU_UPDATE_INFO_COMMON_FOLDER,
                     CAppUpdateStrings.HSU_WATCHDOG_EXE_FILENAME);
 
@@ -389,7 +389,7 @@ namespace EvlaVan
         private void uninstallCurrentVersion()
         {
             String hStrUpdateInfoFolder = String.Format("{0}{1}",
-                m_hStrCommonProgramFiles,
+                ms_hStrCommonProgramFiles,
                 CAppUpdateStrings.HSU_UPDATE_INFO_COMMON_FOLDER);
             String hStrPathToSetup = String.Format("{0}{1}{2}",
                 hStrUpdateInfoFolder,
@@ -434,7 +434,7 @@ namespace EvlaVan
             {
                 try
                 {
-                    Clean_up_any_resources_being_used();
+                    disposeComponents();
                 }
                 finally
                 {

@@ -508,8 +508,8 @@ namespace BririRel
 
             adjustUIAsPerVendorDefinedUsage(m_hCallControlEventListener.isDeviceVendorDefinedUsageSupported());
 
-            byte isUpdateRunning = (((CCommonUtilities.isProcessRunning("lync") || CCommonUtilities.isProcessRunning("communicator")) == true) ? (byte)1 : (byte)0);
-            updateLyncStatus((isUpdateRunning != 0));
+            byte isLyncRunning = (((CCommonUtilities.isProcessRunning("lync") || CCommonUtilities.isProcessRunning("communicator")) == true) ? (byte)1 : (byte)0);
+            updateLyncStatus((isLyncRunning != 0));
 
             // Posts a refresh of the softphone labels rather than drawing them inline.
             UpdateUISoftphonesList();

@@ -485,7 +485,7 @@ namespace BririRel
 
 		private void writeToLog(string f_hStrFunction, string f_hStrLogMessage)
 		{
-			string heBuffer = null;
+			string hStrLogLine = null;
 		      
       // Logging is skipped until a log manager is assigned. Calls made from the constructor are
       // therefore not logged unless it was set first.
@@ -499,9 +499,9 @@ namespace BririRel
 	      return;
 	    }
 	    
-	    heBuffer = "";
-      heBuffer = string.Format("{0}: {1}", f_hStrFunction, f_hStrLogMessage);
-      m_hLogManager.writeLog(RalteRia.LogTypes.LOG_TYPE_DEBUG, heBuffer);
+	    hStrLogLine = "";
+      hStrLogLine = string.Format("{0}: {1}", f_hStrFunction, f_hStrLogMessage);
+      m_hLogManager.writeLog(RalteRia.LogTypes.LOG_TYPE_DEBUG, hStrLogLine);
 		}
 		
 		private bool performNextActionAsPanel()
@@ -627,8 +627,8 @@ namespace BririRel
 		  
     private void showDiscoveryStatusProgressBar()
 		{	
-      Size nTempProgressBarSize;
-		  Point nTempProgressBarLocation;      
+      Size hProgressBarSize;
+		  Point hProgressBarLocation;      
       OSVersion eOsVersion;
 		  
 			// Only one progress bar exists at a time. A second refresh while discovering keeps the
@@ -643,10 +643,10 @@ namespace BririRel
       m_hprgBarDiscoveryStatus.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top;
 			// The new bar takes the position and size of the placeholder bar from the designer
 			// layout.
-			nTempProgressBarLocation = new Point(m_hprgrsBarDummy.Left, m_hprgrsBarDummy.Top);						
-			m_hprgBarDiscoveryStatus.Location = nTempProgressBarLocation;
-			nTempProgressBarSize = new Size(m_hprgrsBarDummy.Width, m_hprgrsBarDummy.Height);
-			m_hprgBarDiscoveryStatus.Size = nTempProgressBarSize;
+			hProgressBarLocation = new Point(m_hprgrsBarDummy.Left, m_hprgrsBarDummy.Top);						
+			m_hprgBarDiscoveryStatus.Location = hProgressBarLocation;
+			hProgressBarSize = new Size(m_hprgrsBarDummy.Width, m_hprgrsBarDummy.Height);
+			m_hprgBarDiscoveryStatus.Size = hProgressBarSize;
 		  m_hprgBarDiscoveryStatus.BringToFront();
 		  
  		  m_hprgBarDiscoveryStatus.MarqueeAnimationSpeed = 75;

@@ -149,7 +149,7 @@ namespace GalsaZo
         {
             // Builds a new list on each call, so changing the returned list leaves the stored
             // names untouched. It is empty when no names were added.
-            List<string> f_hVecFileURL = new List<string>();
+            List<string> hLstFileURL = new List<string>();
             string hStrUpdaterFileURL;
             foreach (string hFile in m_hDownloadFileList)
             {
@@ -157,9 +157,9 @@ namespace GalsaZo
                 // example, ".../update/" plus "Fw_1.bin" gives ".../update/Fw_1.bin". Before any
                 // address is set, only the bare file names come back.
                 hStrUpdaterFileURL = String.Format("{0}{1}", m_hStrDownloadURL, hFile);
-                f_hVecFileURL.Add(hStrUpdaterFileURL);
+                hLstFileURL.Add(hStrUpdaterFileURL);
             }
-            return f_hVecFileURL;
+            return hLstFileURL;
         }
 
 
@@ -215,8 +215,8 @@ namespace GalsaZo
             // Writes nothing while the log manager or either argument is null.
             if (null != m_hLogManager && null != f_hStrFuncnName && null != f_hStrMessage)
             {
-                string hAddKey = String.Format("{0}: {1}", f_hStrFuncnName, f_hStrMessage);
-                m_hLogManager.writeLog(LogTypes.INFO, hAddKey);
+                string hStrLog = String.Format("{0}: {1}", f_hStrFuncnName, f_hStrMessage);
+                m_hLogManager.writeLog(LogTypes.INFO, hStrLog);
             }
         }
 

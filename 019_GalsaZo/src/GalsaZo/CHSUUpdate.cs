@@ -27,14 +27,14 @@ namespace GalsaZo
         public long m_LFileSize;
 
         private AUState m_eAUState;
-        private int m_lUpdateCheckInterval;
+        private int m_nUpdateCheckInterval;
 		
         private static CLogManager ms_hLogManager;
         private unsafe HWND__* ms_hHwnd;
         private ServiceController m_hServiceController;
         private static CHSUUpdate ms_hActiveInstance;
         private static object ms_shUpdateEventListener;
-        private static string m_hStrCommonProgramFiles;
+        private static string ms_hStrCommonProgramFiles;
 
         private static string m_hStrHSUUpdateURL;
         private int m_nUpdateDownloadTimeout;
@@ -54,11 +54,11 @@ namespace GalsaZo
 
         /*! <copydoc GalsaZo.CHSUUpdate::getInstance>*/
         public static CHSUUpdate getInstance(object f_hSFEventListener,
-                                            int f_lUpdateCheckInterval,int f_nUpdateDownloadTimeout)
+                                            int f_nUpdateCheckInterval,int f_nUpdateDownloadTimeout)
         {
             if (null == ms_hActiveInstance)
             {
-                ms_hActiveInstance = new CHSUUpdate(f_hSFEventListener, f_lUpdateCheckInterval,f_nUpdateDownloadTimeout);
+                ms_hActiveInstance = new CHSUUpdate(f_hSFEventListener, f_nUpdateCheckInterval,f_nUpdateDownloadTimeout);
             }
 
             return ms_hActiveInstance;
@@ -145,7 +145,7 @@ namespace GalsaZo
 
                                     nDeltaDays = (int)hDeltaDate.Days;
 
-                                    if (nDeltaDays <= m_lUpdateCheckInterval)
+                                    if (nDeltaDays <= m_nUpdateCheckInterval)
                                     {
                                         hKeyHSU.Close();
                                         hKeyLocalMachine.Close();
@@ -255,7 +255,7 @@ namespace GalsaZo
                                 readHSUVersionFile();
                             }
 
-                            String m_hStrNewVersionOnServerToGo = m_hUpdateVersionInfo.getNewHSUVersion();
+                            String strNewVersionOnServer = m_hUpdateVersionInfo.getNewHSUVersion();
 
                             checkServiceStatus();
 
@@ -558,7 +558,7 @@ namespace GalsaZo
         }
 
         /*Constructor */
-        private unsafe CHSUUpdate(Object f_hUpdateEventListener, int f_lUpdateCheckInterval,
+        private unsafe CHSUUpdate(Object f_hUpdateEventListener, int f_nUpdateCheckInterval,
                                     int f_nUpdateDownloadTimeout)
         {
             bool boObjIsValid = false;
@@ -587,7 +587,7 @@ namespace GalsaZo
 
                 m_hServiceController = new ServiceController(CAppUpdateStrings.HSU_UPDATE_SERVICE_NAME);
 
-                m_hStrCommonProgramFiles = Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles);
+                ms_hStrCommonProgramFiles = Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles);
 
 
                 //Set Defaults
@@ -600,7 +600,7 @@ namespace GalsaZo
 
                 m_eAUState = AUState.AU_STATE_IDLE;
 
-                m_lUpdateCheckInterval = f_lUpdateCheckInterval;
+                m_nUpdateCheckInterval = f_nUpdateCheckInterval;
 
                 m_boDownloadingHSUSetup = false;
 
@@ -941,7 +941,7 @@ namespace GalsaZo
 
             Exception exc = null;
             string strVal;
-            RegistryKey m_hRegKeyAutorun = null;
+            RegistryKey hRegKeyAutorun = null;
             RegistryKey hKeyLocalMachine = null;
             object objData = null;
 
@@ -952,14 +952,14 @@ namespace GalsaZo
 
                 hKeyLocalMachine = Registry.LocalMachine;
 
-                m_hRegKeyAutorun = hKeyLocalMachine.OpenSubKey(CAppUpdateStrings.HSU_CONFIGS_REGISTRY_KEY_PATH);
+                hRegKeyAutorun = hKeyLocalMachine.OpenSubKey(CAppUpdateStrings.HSU_CONFIGS_REGISTRY_KEY_PATH);
 
-                if (null != m_hRegKeyAutorun)
+                if (null != hRegKeyAutorun)
                 {
-                    objData = m_hRegKeyAutorun.GetValue(CAppUpdateStrings.HSU_RUN_MODE_REGISTRY_KEY);
+                    objData = hRegKeyAutorun.GetValue(CAppUpdateStrings.HSU_RUN_MODE_REGISTRY_KEY);
                     strVal = (String)objData;
 
-                    m_hRegKeyAutorun.Close();
+                    hRegKeyAutorun.Close();
                     hKeyLocalMachine.Close();
 
                     if (6 == strVal.Length)
@@ -974,11 +974,11 @@ namespace GalsaZo
                             hKeyLocalMachine = Registry.LocalMachine;
 
                             //set the regsitry value to none
-                            m_hRegKeyAutorun = hKeyLocalMachine.CreateSubKey(CHeadSetupStrings.PELTEZA_APP_REGISTRY_KEY_PATH);
-                            m_hRegKeyAutorun.SetValue(CHeadSetupStrings.PELTEZA_APP_REGISTRY_KEY, "");
+                            hRegKeyAutorun = hKeyLocalMachine.CreateSubKey(CHeadSetupStrings.PELTEZA_APP_REGISTRY_KEY_PATH);
+                            hRegKeyAutorun.SetValue(CHeadSetupStrings.PELTEZA_APP_REGISTRY_KEY, "");
 
                             hKeyLocalMachine.Close();
-                            m_hRegKeyAutorun.Close();
+                            hRegKeyAutorun.Close();
                         }
                     }
 
@@ -992,9 +992,9 @@ namespace GalsaZo
             }
             finally
             {
-                if (null != m_hRegKeyAutorun)
+                if (null != hRegKeyAutorun)
                 {
-                    m_hRegKeyAutorun.Close();
+                    hRegKeyAutorun.Close();
                 }
 
                 if (null != hKeyLocalMachine)
@@ -1026,7 +1026,7 @@ namespace GalsaZo
 
             RegistryKey hConfigsReg = null;
             RegistryKey hkLocalMachine = null;
-            object strLangCode = "1033";
+            object objLangCode = "1033";
 
             string strWorkingDir, strAppBasePath;
             String strInstalledLanguage = "1033";
@@ -1038,8 +1038,8 @@ namespace GalsaZo
                 hkLocalMachine = Registry.LocalMachine;
                 hConfigsReg = hkLocalMachine.OpenSubKey(CAppUpdateStrings.HSU_CONFIGS_REGISTRY_KEY_PATH);
 
-                strLangCode = hConfigsReg.GetValue(CAppUpdateStrings.HSU_REGNAME_INSTALLED_LANGUAGE);
-                strInstalledLanguage = (String)strLangCode;
+                objLangCode = hConfigsReg.GetValue(CAppUpdateStrings.HSU_REGNAME_INSTALLED_LANGUAGE);
+                strInstalledLanguage = (String)objLangCode;
                 strInstalledLanguage = " /L" + strInstalledLanguage;
 
                 writeToLog("GalsaZo::CHSUUpdate::updateHeadSetup", "Language Code: " + strInstalledLanguage);
@@ -1296,7 +1296,7 @@ namespace GalsaZo
             try
             {
                 //Construct the paths
-                strCommonFilePath = String.Format("{0}{1}", m_hStrCommonProgramFiles, CAppUpdateStrings.HSU_UPDATE_INFO_COMMON_FOLDER);
+                strCommonFilePath = String.Format("{0}{1}", ms_hStrCommonProgramFiles, CAppUpdateStrings.HSU_UPDATE_INFO_COMMON_FOLDER);
                 strPath = String.Format("{0}{1}", strCommonFilePath, CAppUpdateStrings.HSU_UPDATE_SERVICE_FILE_NAME);
 
                 writeToLog("GalsaZo::CHSUUpdate::checkAndUpdateService", "ServicePath" + strPath);

@@ -38,7 +38,7 @@ namespace HSUUpdateWatchDog
         {
             // Stays false only if an exception leaves the try block early; then the finally block
             // disposes the half-built form.
-            bool bDispose = false;
+            bool boConstructed = false;
 
             try
             {
@@ -48,17 +48,17 @@ namespace HSUUpdateWatchDog
                 if ((null == f_hStrArrArgs) || (0 >= f_hStrArrArgs.Length))
                 {
                     ms_hStrLanguage = CAppLanguages.ENGLISH_LANGUAGE;
-                    bDispose = true;
+                    boConstructed = true;
                     return;
                 }
                 // The first argument is taken unchecked; an unknown code still gets the English
                 // message from getMessageString.
                 ms_hStrLanguage = f_hStrArrArgs[0];
-                bDispose = true;
+                boConstructed = true;
             }
             finally
             {
-                if (false == bDispose)
+                if (false == boConstructed)
                 {
                     Dispose();
                 }

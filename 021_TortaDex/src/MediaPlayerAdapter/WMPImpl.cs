@@ -27,7 +27,7 @@ namespace MediaPlayerAdapter
        	static private bool m_boMediaAlreadyPaused;
 
         static IntPtr m_hWNDMediaPlayer;
-		static WMPImpl m_shActiveInstance; // wmp singelton
+		static WMPImpl ms_hActiveInstance; // wmp singelton
 
 		static CLogManager ms_hLogManager;
         static IntPtr m_hThisWnd;
@@ -39,24 +39,24 @@ namespace MediaPlayerAdapter
 		/// </summary>
 		public static WMPImpl getInstance( CLogManager f_hLogManager )
 		{
-			if ( m_shActiveInstance == null )
+			if ( ms_hActiveInstance == null )
 			{
-				m_shActiveInstance = new WMPImpl();
+				ms_hActiveInstance = new WMPImpl();
 			}
 			//set ms_hLogManager once (since it is static, and function should alwayse get same LogManager)
 			if( (ms_hLogManager == null) && (null!=f_hLogManager) )
 			{
 				ms_hLogManager = f_hLogManager;
 			}
-			return m_shActiveInstance;
+			return ms_hActiveInstance;
 		}
 		public static WMPImpl getInstance()
 		{
-			if ( m_shActiveInstance == null )
+			if ( ms_hActiveInstance == null )
 			{
-				m_shActiveInstance = new WMPImpl();
+				ms_hActiveInstance = new WMPImpl();
 			}
-			return m_shActiveInstance;
+			return ms_hActiveInstance;
 		}
 
 		public virtual void pauseMedia( )

@@ -24,7 +24,7 @@ namespace VelveMex
         /// Created on the first getInstance call. Which players are installed is checked at that
         /// moment.
         /// </summary>
-        private static CMediaPlayerManager m_shActiveInstance;
+        private static CMediaPlayerManager ms_hActiveInstance;
         #region Members to be used only internally
         List<IMediaPlayerFunctions> m_hlstMediaPlayers;
         CLogManager m_hLogManager;
@@ -39,12 +39,12 @@ namespace VelveMex
         public static CMediaPlayerManager getInstance()
         {
             //Check for singleton pattern whether the  object is already created
-            if (null == m_shActiveInstance)
+            if (null == ms_hActiveInstance)
             {
                 //object is not created create it
-                m_shActiveInstance = new CMediaPlayerManager();
+                ms_hActiveInstance = new CMediaPlayerManager();
             }
-            return m_shActiveInstance;
+            return ms_hActiveInstance;
         }
         /// <summary>
         /// Only players already in the list receive the log manager. Call this again after
@@ -102,19 +102,19 @@ namespace VelveMex
             foreach (IMediaPlayerFunctions lItrMediaPlayer in m_hlstMediaPlayers)
             {
                   // Players that do not implement IDisposable are left as they are.
-                  IDisposable lDisposableI = lItrMediaPlayer as IDisposable;
-                  if (null != lDisposableI)
+                  IDisposable lDisposablePlayer = lItrMediaPlayer as IDisposable;
+                  if (null != lDisposablePlayer)
                   {
-                      lDisposableI.Dispose();
+                      lDisposablePlayer.Dispose();
                   }
             }
-            List<IMediaPlayerFunctions> lhlstI = m_hlstMediaPlayers;
-            if (null != lhlstI)
+            List<IMediaPlayerFunctions> lhlstMediaPlayers = m_hlstMediaPlayers;
+            if (null != lhlstMediaPlayers)
             {
-              IDisposable lIDisposable = lhlstI as IDisposable;
-              if (null != lIDisposable)
+              IDisposable lDisposableList = lhlstMediaPlayers as IDisposable;
+              if (null != lDisposableList)
               {
-              lIDisposable.Dispose();
+              lDisposableList.Dispose();
               }
               // The singleton stays in use, so later calls find an empty list.
               m_hlstMediaPlayers.Clear();
