@@ -149,8 +149,7 @@ public class CFWUVersionInfo : System.IDisposable
 #region PROPERTIES
     public string getHSModel()
     {
-        string l_hStrHSModel = m_hStrHSModel;
-        return l_hStrHSModel;
+        return m_hStrHSModel;
     }
 
     public string getFWUInfoFileName()
@@ -159,14 +158,12 @@ public class CFWUVersionInfo : System.IDisposable
         {
             generateFWUInfoFileName();
         }
-        string l_hStrHSFWUInfoFileName = m_hStrHSFWUInfoFileName;
-        return l_hStrHSFWUInfoFileName;
+        return m_hStrHSFWUInfoFileName;
     }
 
     public string getFWU_URL()
     {
-        string l_hStrHSFWU_URL = m_hStrHSFWU_URL;
-        return l_hStrHSFWU_URL;
+        return m_hStrHSFWU_URL;
     }
 
     /// <summary>
@@ -195,8 +192,7 @@ public class CFWUVersionInfo : System.IDisposable
             l_hStrHSVersion = m_hStrCurrentBaseSVersion;
         }
 
-        string l_hStrVersion = l_hStrHSVersion;
-        return l_hStrVersion;
+        return l_hStrHSVersion;
     }
     /// <summary>
     /// Restores the defaults the constructor chose from the model. It throws once Dispose has
@@ -238,14 +234,12 @@ public class CFWUVersionInfo : System.IDisposable
             l_hStrNewFW = m_hStrNewBaseSVersion;
         }
 
-        string l_hStrVersion = l_hStrNewFW;
-        return l_hStrVersion;
+        return l_hStrNewFW;
     }
 
     public Int32 getNewFWVersion()
     {
-        Int32 l_iFWVersion = 0;
-        return l_iFWVersion;
+        return 0;
     }
 
     public void setFWUFileLocation( string f_hStrFWUFileLocation)
@@ -304,8 +298,7 @@ public class CFWUVersionInfo : System.IDisposable
     }
     public string getReleaseNoteURL()
     {
-        string l_hStrReleaseNoteURL = m_hStrReleaseNoteURL;
-        return l_hStrReleaseNoteURL;
+        return m_hStrReleaseNoteURL;
     }
 
     /// <summary>
@@ -322,8 +315,7 @@ public class CFWUVersionInfo : System.IDisposable
             m_hStrReleaseNoteDestn = l_hStrResult;
         }
 
-        string l_hStrReleaseNoteDestn = m_hStrReleaseNoteDestn;
-        return l_hStrReleaseNoteDestn; 
+        return m_hStrReleaseNoteDestn; 
     }
 
     public void setHS_FWWebAddress( string f_hStrHSWebAddress)
@@ -346,8 +338,7 @@ public class CFWUVersionInfo : System.IDisposable
             l_hStrResult = string.Format( "{0}{1}", getFWU_URL(), getHS_FWFileName());
             m_hStrHS_FWWebAddress = l_hStrResult;
         }
-        string l_hStrHS_FWWebAddress = m_hStrHS_FWWebAddress;
-        return l_hStrHS_FWWebAddress; 
+        return m_hStrHS_FWWebAddress; 
     }
 
     public void setBaseS_FWWebAddress( string f_hStrBaseS_FWWebAddress)
@@ -367,8 +358,7 @@ public class CFWUVersionInfo : System.IDisposable
             m_hStrBaseS_FWWebAddress = l_hStrResult;
         }
 
-        string l_hStrBaseS_FWWebAddress = m_hStrBaseS_FWWebAddress;
-        return l_hStrBaseS_FWWebAddress; 
+        return m_hStrBaseS_FWWebAddress; 
     }
 
     /// <summary>
@@ -389,8 +379,7 @@ public class CFWUVersionInfo : System.IDisposable
     }
     public string getHS_FWFileName()
     {
-        string l_hStrHS_FWFileName = m_hStrHeadset_FWFileName;
-        return l_hStrHS_FWFileName;
+        return m_hStrHeadset_FWFileName;
     }
 
     public void setBaseS_FWFileName( string f_hStrBaseSFileName)
@@ -407,8 +396,7 @@ public class CFWUVersionInfo : System.IDisposable
     }
     public string getBaseS_FWFileName()
     {
-        string l_hStrBaseS_FWFileName = m_hStrBaseS_FWFileName;
-        return l_hStrBaseS_FWFileName;
+        return m_hStrBaseS_FWFileName;
     }
 
     /// <summary>
@@ -422,8 +410,7 @@ public class CFWUVersionInfo : System.IDisposable
             l_hStrResult = string.Format( "{0}{1}", getFWFileDestnPath(), m_hStrHeadset_FWFileName);
             m_hStrHeadset_FWDestn = l_hStrResult;
         }
-        string l_hStrHS_FWFileDestn = m_hStrHeadset_FWDestn;
-        return l_hStrHS_FWFileDestn; 
+        return m_hStrHeadset_FWDestn; 
     }
 
     public string getBaseS_FWFileDestn()
@@ -434,8 +421,7 @@ public class CFWUVersionInfo : System.IDisposable
             l_hStrResult = string.Format( "{0}{1}", getFWFileDestnPath(), m_hStrBaseS_FWFileName);
             m_hStrBaseS_FWDestn = l_hStrResult;
         }
-        string l_hStrBaseS_FWFileDestn = m_hStrBaseS_FWDestn;
-        return l_hStrBaseS_FWFileDestn; 
+        return m_hStrBaseS_FWDestn; 
     }
 
     /// <summary>
@@ -481,8 +467,7 @@ public class CFWUVersionInfo : System.IDisposable
             Directory.CreateDirectory( l_hStrFileDestn);
         }
 
-        string l_hStrResult = l_hStrFileDestn;
-        return l_hStrResult;
+        return l_hStrFileDestn;
     }
 
     // Delete all of Headset and Base Station FW files; both newly downloaded as well as possibly old files

@@ -4002,8 +4002,7 @@ namespace BririRel
 
             public Boolean isSFDefault()
             {
-                Boolean retVal = m_boIsDefaultSF;
-                return retVal;
+                return m_boIsDefaultSF;
             }
             public void clearDisplayForDefaultSF()
             {

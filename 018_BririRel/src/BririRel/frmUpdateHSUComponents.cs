@@ -202,9 +202,8 @@ namespace BririRel
         /// </summary>
         public string getComponentName() 
         {
-            string hStrReturn = m_hStrComponentName;
 
-            return hStrReturn;
+            return m_hStrComponentName;
         }
 
         /// <summary>
@@ -230,9 +229,8 @@ namespace BririRel
         [return: MarshalAs(UnmanagedType.U1)]
         public bool isComponentOfHeadset()
         {
-            bool boCompIsHeadset = m_boComponentIsHeadset;
 
-            return boCompIsHeadset;
+            return m_boComponentIsHeadset;
         }
 
         /// <summary>
