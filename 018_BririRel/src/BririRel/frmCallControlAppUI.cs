@@ -1115,7 +1115,7 @@ namespace BririRel
                 this.m_hchkBoxCallControlForMSOC.Enabled = true;
                 m_hcmbDefaultSF.Enabled = false;
             }
-            manageDeleteBtnState((CHeadsetInfo)l_hHSInfo);
+            manageDeleteBtnState(l_hHSInfo);
 
             l_boAppLaunchOption = m_hCallControlEventListener.getAppLaunchOption();
 
@@ -3945,7 +3945,7 @@ namespace BririRel
                 m_hLblSFName.AutoSize = true;
                 // Each row is two icon heights below the previous, plus 1. With an icon 20 px
                 // high, row 2 sits at 2*40+1 = 81.
-                int spacingOthRows = ((f_nSFDisplayIndex * (int)(2 * l_hFormInstance.m_hlblSoftphoneIcon1.Height)) + 1);
+                int spacingOthRows = ((f_nSFDisplayIndex * (2 * l_hFormInstance.m_hlblSoftphoneIcon1.Height)) + 1);
                 if (l_hFormInstance.m_hCallControlEventListener.isDeviceVendorDefinedUsageSupported())
                 {
                     m_hLblSFIcon.Top = spacingOthRows;

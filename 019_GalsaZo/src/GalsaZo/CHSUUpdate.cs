@@ -143,7 +143,7 @@ namespace GalsaZo
 
                                     TimeSpan hDeltaDate = hCurrentDate.Subtract(hPreviousCheckDate);
 
-                                    nDeltaDays = (int)hDeltaDate.Days;
+                                    nDeltaDays = hDeltaDate.Days;
 
                                     if (nDeltaDays <= m_nUpdateCheckInterval)
                                     {
@@ -308,7 +308,7 @@ namespace GalsaZo
             {
                 if (ServiceControllerStatus.Running == m_hServiceController.Status)
                 {
-                    m_hServiceController.ExecuteCommand((Int32)CAppUpdateStrings.HSU_SERVICE_CONST_CMD_DELETE_FOLDERS);
+                    m_hServiceController.ExecuteCommand(CAppUpdateStrings.HSU_SERVICE_CONST_CMD_DELETE_FOLDERS);
                 }
             }
         }
@@ -650,7 +650,7 @@ namespace GalsaZo
             {
 
                 checkServiceStatus();
-                m_hServiceController.ExecuteCommand((Int32)CAppUpdateStrings.HSU_SERVICE_CONST_CMD_DWNLD_CMPLT);
+                m_hServiceController.ExecuteCommand(CAppUpdateStrings.HSU_SERVICE_CONST_CMD_DWNLD_CMPLT);
 
                 m_eAUState = AUState.AU_STATE_IDLE;
 
@@ -1335,7 +1335,7 @@ namespace GalsaZo
                     {
                         if (m_hServiceController.Status != ServiceControllerStatus.Stopped)
                         {
-                            m_hServiceController.ExecuteCommand((Int32)CAppUpdateStrings.HSU_SERVICE_CONST_CMD_FORCE_STOP);
+                            m_hServiceController.ExecuteCommand(CAppUpdateStrings.HSU_SERVICE_CONST_CMD_FORCE_STOP);
                             writeToLog("GalsaZo::CHSUUpdate::checkAndUpdateService", "Service stop initiated. Waiting for status to change");
                         }
                     }

@@ -132,7 +132,7 @@ namespace MediaPlayerAdapter
 				writeToLog("MediaPlayerAdapter::WMPImpl::WMPImpl","");
 				
 				// Reading Handle creates the window, so it exists before the form is shown.
-				m_hThisWnd = (IntPtr)this.Handle;
+				m_hThisWnd = this.Handle;
 				m_boMediaAlreadyPaused = false;
 				writeToLog("MediaPlayerAdapter::WMPImpl::WMPImpl",getRemotingProcessPath());   
 				boRetVal = true;
