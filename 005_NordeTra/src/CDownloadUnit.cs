@@ -442,7 +442,7 @@ namespace NordeTra
             if ((null != m_hLogManager) && (null != f_hStrFuncnName) && (null != f_hStrMessage))
             {
                 string iMessage = String.Format("{0}: {1}", f_hStrFuncnName, f_hStrMessage);
-                m_hLogManager.writeLog(0, iMessage);
+                m_hLogManager.writeLog(LogTypes.DEVELOPER_LOG, iMessage);
             }
         }   // writeToLog()
 
