@@ -24,9 +24,9 @@ namespace BririRel
                                     string f_hStrAppLanguage)
         {
             string strTitle = null;            
-            // If construction throws before bLoading is set, the finally block disposes the partly
+            // If construction throws before boConstructed is set, the finally block disposes the partly
             // built form.
-            bool bLoading = false;
+            bool boConstructed = false;
             try
             {
                 
@@ -43,17 +43,17 @@ namespace BririRel
                 if (true == CCommonUtilities.checkIfLanguageIsValid(f_hStrAppLanguage))
                 {
                     m_hStrAppLanguage = f_hStrAppLanguage;
-                    bLoading = true;
+                    boConstructed = true;
                     return;
                 }
         	    
                 m_hStrAppLanguage = ZaldaLin.CAppLanguages.ENGLISH_LANGUAGE;
-                bLoading = true;
+                boConstructed = true;
                 
             }
             finally
             {
-                if (false == bLoading)
+                if (false == boConstructed)
                 {
                     base.Dispose(true);
                 }

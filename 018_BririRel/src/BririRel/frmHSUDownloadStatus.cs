@@ -37,9 +37,9 @@ namespace BririRel
                                     CLogManager f_hLogManager)
         {
             // The form disposes itself in the finally block only when construction throws before
-            // bLoading is set, so a half-built form does not keep its handles.
+            // boConstructed is set, so a half-built form does not keep its handles.
             string strTitle = null;            
-            bool bLoading = false;
+            bool boConstructed = false;
             try
             {
                 InitializeComponent();
@@ -67,17 +67,17 @@ namespace BririRel
                 m_hStrAppLanguage = ZaldaLin.CAppLanguages.ENGLISH_LANGUAGE;
                 if (false == CCommonUtilities.checkIfLanguageIsValid(f_hStrAppLanguage))
                 {
-                    bLoading = true;
+                    boConstructed = true;
                     return;
                 }
 
                 m_hStrAppLanguage = f_hStrAppLanguage;
-                bLoading = true;
+                boConstructed = true;
                 
             }
             finally
             {
-                if (false == bLoading)
+                if (false == boConstructed)
                 {
                     base.Dispose(true);
                 }

@@ -24,13 +24,13 @@ namespace MediaPlayerAdapter
        	/// Play is posted only after this adapter paused playback, so it never resumes playback the
        	/// user paused.
        	/// </summary>
-       	static private bool m_boMediaAlreadyPaused;
+       	static private bool ms_boMediaAlreadyPaused;
 
-        static IntPtr m_hWNDMediaPlayer;
+        static IntPtr ms_hWNDMediaPlayer;
 		static WMPImpl ms_hActiveInstance; // wmp singelton
 
 		static CLogManager ms_hLogManager;
-        static IntPtr m_hThisWnd;
+        static IntPtr ms_hThisWnd;
 
 		private IntPtr m_hRemotingWMPWnd;
 
@@ -67,10 +67,10 @@ namespace MediaPlayerAdapter
 			{
 				if( connectToWMPRemotingProcess() )
 				{
-                    if(false==m_boMediaAlreadyPaused)
+                    if(false==ms_boMediaAlreadyPaused)
                     {
                         Module1.PostMessageW(m_hRemotingWMPWnd, UWM_PAUSE_WMP, 0, 0);
-                        m_boMediaAlreadyPaused = true;
+                        ms_boMediaAlreadyPaused = true;
                     }
 				}
 				writeToLog("MediaPlayerAdapter::WMPImpl::pauseMedia","End");
@@ -82,10 +82,10 @@ namespace MediaPlayerAdapter
 			writeToLog("MediaPlayerAdapter::WMPImpl::playMedia","Start");
 			if( connectToWMPRemotingProcess())
 			{
-                if (true == m_boMediaAlreadyPaused) 
+                if (true == ms_boMediaAlreadyPaused) 
                 {
                     Module1.PostMessageW(m_hRemotingWMPWnd, UWM_PLAY_WMP, 0, 0);
-                    m_boMediaAlreadyPaused = false;
+                    ms_boMediaAlreadyPaused = false;
                     // Waits 700 ms after posting play before connecting again.
                     System.Threading.Thread.Sleep(700);
                     connectToWMPRemotingProcess();  
@@ -132,8 +132,8 @@ namespace MediaPlayerAdapter
 				writeToLog("MediaPlayerAdapter::WMPImpl::WMPImpl","");
 				
 				// Reading Handle creates the window, so it exists before the form is shown.
-				m_hThisWnd = this.Handle;
-				m_boMediaAlreadyPaused = false;
+				ms_hThisWnd = this.Handle;
+				ms_boMediaAlreadyPaused = false;
 				writeToLog("MediaPlayerAdapter::WMPImpl::WMPImpl",getRemotingProcessPath());   
 				boRetVal = true;
 			}
