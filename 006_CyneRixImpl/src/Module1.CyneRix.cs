@@ -11,22 +11,22 @@ internal unsafe partial class Module1
     /// <summary>
     /// HID IO context of the open device channel; 0 while none is open.
     /// </summary>
-    internal static int nc;
+    internal static int HidIoContext;
 
     /// <summary>
     /// Number of devices the notify layer reported and that are still there.
     /// </summary>
-    internal static int ml;
+    internal static int DeviceCount;
 
     /// <summary>
     /// Bytes still missing of the report being received.
     /// </summary>
-    internal static ushort mg;
+    internal static ushort RxBytesMissing;
 
     /// <summary>
     /// Where the next received bytes of the report go.
     /// </summary>
-    internal static byte* lm;
+    internal static byte* RxWritePos;
 
     /// <summary>
     /// Length of one received report, set with the channel; 0 while no channel is open.
@@ -49,8 +49,8 @@ internal unsafe partial class Module1
             return;
         }
 
-        lm = null;
-        mg = 0;
+        RxWritePos = null;
+        RxBytesMissing = 0;
         RxReportSize = 0;
     }
 
@@ -60,7 +60,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void HidNotifyTerminate()
     {
-        ml = 0;
+        DeviceCount = 0;
         DeviceHandle = (IntPtr)(-1);
     }
 

@@ -186,12 +186,12 @@ namespace CyneRixImpl
         {
             writeToLog( string.Format( "CyneRixImpl::CCyneRixImpl::devicePresent VID=0x{0:X4} PID=0x{1:X4}", f_unId >> 16, f_unId & 0xFFFF ) );
 
-            Module1.ml = Module1.ml + 1;
+            Module1.DeviceCount = Module1.DeviceCount + 1;
             Module1.DeviceHandle = f_hHandle;
         }
 
         /// <summary>
-        /// A whole report has arrived (it ends at Module1.lm): it goes to the firmware update
+        /// A whole report has arrived (it ends at Module1.RxWritePos): it goes to the firmware update
         /// server, and the next report is received into the same place.
         /// </summary>
         private void RxProcess()
@@ -199,18 +199,18 @@ namespace CyneRixImpl
             unsafe
             {
                 int nReportSize = Module1.RxReportSize;
-                if ( 0 == nReportSize || null == Module1.lm )
+                if ( 0 == nReportSize || null == Module1.RxWritePos )
                 {
                     writeToLog( "RxProcess: no receive channel" );
                     return;
                 }
 
-                byte* pReport = Module1.lm - nReportSize;
+                byte* pReport = Module1.RxWritePos - nReportSize;
                 byte[] hReport = new byte[ nReportSize ];
                 Marshal.Copy( (IntPtr) pReport, hReport, 0, nReportSize );
 
-                Module1.lm = pReport;
-                Module1.mg = (ushort) nReportSize;
+                Module1.RxWritePos = pReport;
+                Module1.RxBytesMissing = (ushort) nReportSize;
 
                 if ( null != m_hFWUClass )
                 {

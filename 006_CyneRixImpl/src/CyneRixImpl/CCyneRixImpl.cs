@@ -138,8 +138,8 @@ namespace CyneRixImpl
             writeToLog( "Terminate HID IO and Notify" );
             // The IO handle is closed and then reset to zero so that later code sees no open
             // channel.
-            Module1.HidIoTerminate( Module1.nc );
-            Module1.nc = 0;
+            Module1.HidIoTerminate( Module1.HidIoContext );
+            Module1.HidIoContext = 0;
             Module1.HidNotifyTerminate();
 
             // Every process with the helper's name is killed, not just the one this adapter
@@ -214,13 +214,13 @@ namespace CyneRixImpl
             writeToLog( "CyneRixImpl::CCyneRixImpl::deviceAbsent" );
 
             // Remove the device
-            if ( Module1.ml != 0 )
+            if ( Module1.DeviceCount != 0 )
             {
                 writeToLog( "Device disconnected" );
-                Module1.ml = Module1.ml - 1;
+                Module1.DeviceCount = Module1.DeviceCount - 1;
                 // Terminate HID IO
-                Module1.HidIoTerminate( Module1.nc );
-                Module1.nc = 0;
+                Module1.HidIoTerminate( Module1.HidIoContext );
+                Module1.HidIoContext = 0;
 
                 // No device
                 Module1.DeviceHandle = (IntPtr) (-1);
@@ -246,28 +246,28 @@ namespace CyneRixImpl
                 byte *pSrc = (byte *) buffer;
 
                 // Incoming data may span several reports; each pass copies at most the bytes still
-                // expected (Module1.mg), so a chunk never overruns the pending report. For
-                // example, with mg at 10 and size 25, the first pass copies 10 and completes a
-                // report, and the rest is handled on later passes against the new mg.
+                // expected (Module1.RxBytesMissing), so a chunk never overruns the pending report. For
+                // example, with RxBytesMissing at 10 and size 25, the first pass copies 10 and completes a
+                // report, and the rest is handled on later passes against the new RxBytesMissing.
                 while ( size > 0 )
                 {
-                    if ( size < Module1.mg )
+                    if ( size < Module1.RxBytesMissing )
                     {
-                        // The remaining size is below mg here, so it fits in the range of mg.
+                        // The remaining size is below RxBytesMissing here, so it fits in the range of RxBytesMissing.
                         cb = (ushort) size;
                     }
                     else
                     {
-                        cb = Module1.mg;
+                        cb = Module1.RxBytesMissing;
                     }
 
-                    Module1.memcpy( Module1.lm, pSrc, cb );
-                    Module1.lm += cb;
-                    Module1.mg = (ushort) ( Module1.mg - cb );
+                    Module1.memcpy( Module1.RxWritePos, pSrc, cb );
+                    Module1.RxWritePos += cb;
+                    Module1.RxBytesMissing = (ushort) ( Module1.RxBytesMissing - cb );
 
                     // The report is handed to RxProcess only once every expected byte has arrived,
-                    // which happens when mg reaches zero.
-                    if ( Module1.mg == 0 )
+                    // which happens when RxBytesMissing reaches zero.
+                    if ( Module1.RxBytesMissing == 0 )
                     {
                         RxProcess();
                     }
