@@ -10,13 +10,13 @@ internal partial class Module1
 	/// <summary>
 	/// The one HFP handler of the process, built on first use.
 	/// </summary>
-	internal static unsafe CWidcommHfpImpl* id;
+	internal static unsafe CWidcommHfpImpl* SharedHfpImpl;
 
 	/// <summary>
 	/// Constructs the handler in the block given: no link, no call, no audio, the window the
 	/// port's messages go to and the log flag.
 	/// </summary>
-	internal static unsafe CWidcommHfpImpl* kt(CWidcommHfpImpl* f_pMemory, HWND__* f_hWnd, [MarshalAs(UnmanagedType.U1)] bool f_boEnableLog)
+	internal static unsafe CWidcommHfpImpl* ConstructHfpImpl(CWidcommHfpImpl* f_pMemory, HWND__* f_hWnd, [MarshalAs(UnmanagedType.U1)] bool f_boEnableLog)
 	{
 		*f_pMemory = new CWidcommHfpImpl();
 		f_pMemory->m_hWnd = f_hWnd;
@@ -30,7 +30,7 @@ internal partial class Module1
 	/// <summary>
 	/// Hands an HFP event to the HfpClient that owns the handler, on the calling thread.
 	/// </summary>
-	internal static unsafe void lt(CWidcommHfpImpl* f_pImpl, uint f_unEvent)
+	internal static unsafe void ForwardHfpEvent(CWidcommHfpImpl* f_pImpl, uint f_unEvent)
 	{
 		if (IntPtr.Zero == f_pImpl->m_hClient)
 		{

@@ -352,7 +352,7 @@ internal partial class Module1
 		// Creates the shared handler only once; later calls return the cached pointer and ignore
 		// their window and log arguments. The check and the assignment are not locked, so two
 		// threads arriving together could each build a handler.
-		if (id == null)
+		if (SharedHfpImpl == null)
 		{
 			// The 244-byte block must cover every field read at a fixed offset from the handler,
 			// including the flag at 240 and the window handle at 212.
@@ -365,13 +365,13 @@ internal partial class Module1
 				// receives as the result.
 				if (memory != null)
 				{
-					instance = kt(memory, f_hWnd, f_boEnableLog);
+					instance = ConstructHfpImpl(memory, f_hWnd, f_boEnableLog);
 				}
 				constructed = true;
 			}
 			finally
 			{
-				// Only a throw from kt reaches here with constructed still false; the raw block is
+				// Only a throw from ConstructHfpImpl reaches here with constructed still false; the raw block is
 				// freed so a failing constructor does not leak it.
 				if (!constructed)
 				{
@@ -379,10 +379,10 @@ internal partial class Module1
 				}
 			}
 			// The cache is set even when allocation returned null, so a failed allocation leaves
-			// id null and the next call tries again.
-			id = instance;
+			// SharedHfpImpl null and the next call tries again.
+			SharedHfpImpl = instance;
 		}
-		return id;
+		return SharedHfpImpl;
 	}
 
 	internal static unsafe void PostLogMessage(CWidcommHfpImpl* impl, void* f_data, ushort f_unLen)
@@ -410,7 +410,7 @@ internal partial class Module1
 	internal static unsafe void HandleHfpEvent(CWidcommHfpImpl* impl, uint f_unEvent)
 	{
 		// Forwards the raw event code unchanged; HandleHfpEvent adds no filtering or checks.
-		lt(impl, f_unEvent);
+		ForwardHfpEvent(impl, f_unEvent);
 	}
 
 	internal static unsafe void WriteHfpLogString(CWidcommHfpImpl* impl, sbyte* f_cLog)

@@ -36,7 +36,7 @@ internal partial class Module1
 	/// <summary>
 	/// Creates the handler for the window given, with its Bluetooth interface.
 	/// </summary>
-	internal static unsafe CWidcommSdpImpl* gd(HWND__* f_hWnd, [MarshalAs(UnmanagedType.U1)] bool f_boEnableLog)
+	internal static unsafe CWidcommSdpImpl* CreateSdpImpl(HWND__* f_hWnd, [MarshalAs(UnmanagedType.U1)] bool f_boEnableLog)
 	{
 		CWidcommSdpImpl* pImpl = (CWidcommSdpImpl*)AllocateBlock((uint)sizeof(CWidcommSdpImpl));
 		if (null == pImpl)
@@ -59,7 +59,7 @@ internal partial class Module1
 	/// Starts the Bluetooth interface; false when no Bluetooth device is ready.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool gp(CWidcommSdpImpl* f_pImpl)
+	internal static unsafe bool InitSdp(CWidcommSdpImpl* f_pImpl)
 	{
 		if (0 == f_pImpl->m_boInitialised)
 		{
@@ -72,14 +72,14 @@ internal partial class Module1
 	/// Starts an inquiry; the devices found so far are forgotten.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool gi(CWidcommSdpImpl* f_pImpl)
+	internal static unsafe bool StartInquiry(CWidcommSdpImpl* f_pImpl)
 	{
 		f_pImpl->m_hList.m_nCount = 0;
 		return (0 != BtStartInquiry(f_pImpl->m_pBtIf, f_pImpl->m_hWnd, WM_SDP_EVENT));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool gj(CWidcommSdpImpl* f_pImpl)
+	internal static unsafe bool StopInquiry(CWidcommSdpImpl* f_pImpl)
 	{
 		return (0 != BtStopInquiry(f_pImpl->m_pBtIf));
 	}
@@ -87,11 +87,11 @@ internal partial class Module1
 	/// <summary>
 	/// The devices the inquiry found, read from the SDK.
 	/// </summary>
-	internal static unsafe CHSList* go(CWidcommSdpImpl* f_pImpl)
+	internal static unsafe CHSList* ReadInquiryResults(CWidcommSdpImpl* f_pImpl)
 	{
 		CHSList* pList = &f_pImpl->m_hList;
 		int nCount = 0;
-		while ((nCount < CHSList.MAX_DEVICES) && (0 != BtGetInquiryResult(f_pImpl->m_pBtIf, nCount, ga(pList, nCount))))
+		while ((nCount < CHSList.MAX_DEVICES) && (0 != BtGetInquiryResult(f_pImpl->m_pBtIf, nCount, GetDeviceAt(pList, nCount))))
 		{
 			++nCount;
 		}
@@ -99,12 +99,12 @@ internal partial class Module1
 		return pList;
 	}
 
-	internal static unsafe int fy(CHSList* f_pList)
+	internal static unsafe int GetDeviceCount(CHSList* f_pList)
 	{
 		return f_pList->m_nCount;
 	}
 
-	internal static unsafe CBdInfo* ga(CHSList* f_pList, int f_nIndex)
+	internal static unsafe CBdInfo* GetDeviceAt(CHSList* f_pList, int f_nIndex)
 	{
 		return &f_pList->m_hFirst + f_nIndex;
 	}

@@ -141,8 +141,8 @@ namespace WidcommBTHfp {
           DestroyHfBridge(m_pHfpImpl);
         }
         ReleaseHfService(m_pHfpImpl);
-        if (Module1.id == m_pHfpImpl) {
-          Module1.id = null;
+        if (Module1.SharedHfpImpl == m_pHfpImpl) {
+          Module1.SharedHfpImpl = null;
         }
         Module1.delete((void*)m_pHfpImpl);
         m_pHfpImpl = null;

@@ -28,7 +28,7 @@ namespace WidcommSDP
         /// <summary>
         /// Stops the inquiry timer and frees the native handler.
         /// </summary>
-        private unsafe void hu()
+        private unsafe void releaseResources()
         {
             if (null != this.m_hInquiryTimer)
             {

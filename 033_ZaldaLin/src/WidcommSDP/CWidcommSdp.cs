@@ -58,7 +58,7 @@ namespace WidcommSDP
                 IntPtr handle = base.Handle;
                 this.m_hWnd = (HWND__*) handle.ToPointer();
                 managerInstance = CLogManagerOptions.getInstance();
-                this.m_pSdpImpl = Module1.gd(this.m_hWnd, managerInstance.getLogEnableStatus());
+                this.m_pSdpImpl = Module1.CreateSdpImpl(this.m_hWnd, managerInstance.getLogEnableStatus());
                 if (null == this.m_pSdpImpl)
                 {
                     throw new Exception("Sdp not initialised");
@@ -85,7 +85,7 @@ namespace WidcommSDP
             this.log("CWidcommSdp: hfInitSdp start");
             if (null != this.m_pSdpImpl)
             {
-                return Module1.gp(this.m_pSdpImpl);
+                return Module1.InitSdp(this.m_pSdpImpl);
             }
             this.log("CWidcommSdp: hfInitSdp failure");
             return false;
@@ -96,7 +96,7 @@ namespace WidcommSDP
         {
             bool bExpectedResult = true;
             this.log("CWidcommSdp: hfStartInquiry start");
-            if ((null != this.m_pSdpImpl) && (bExpectedResult == Module1.gi(this.m_pSdpImpl)))
+            if ((null != this.m_pSdpImpl) && (bExpectedResult == Module1.StartInquiry(this.m_pSdpImpl)))
             {
                 // Fires after 40000 ms (0x9c40); from then on it repeats every 9000000 ms
                 // (0x895440) until it is stopped.
@@ -114,7 +114,7 @@ namespace WidcommSDP
             this.log("CWidcommSdp: hfStopInquiry");
             if (null != this.m_pSdpImpl)
             {
-                return Module1.gj(this.m_pSdpImpl);
+                return Module1.StopInquiry(this.m_pSdpImpl);
             }
             return false;
         }
@@ -126,15 +126,15 @@ namespace WidcommSDP
             {
                 return false;
             }
-            CHSList* pList = Module1.go(this.m_pSdpImpl);
+            CHSList* pList = Module1.ReadInquiryResults(this.m_pSdpImpl);
             if (pList == null)
             {
                 return false;
             }
             // Entries are appended to the caller's list, which is not cleared first.
-            for (int i = 0; i < Module1.fy(pList); i++)
+            for (int i = 0; i < Module1.GetDeviceCount(pList); i++)
             {
-                CBdInfo* pBdInfo = Module1.ga(pList, i);
+                CBdInfo* pBdInfo = Module1.GetDeviceAt(pList, i);
                 CHSInfo hsInfo = new CHSInfo();
                 // The name is read as a null-terminated string that starts just after the 6-byte
                 // address at the front of the record.
@@ -165,7 +165,7 @@ namespace WidcommSDP
             {
                 try
                 {
-                    this.hu();
+                    this.releaseResources();
                 }
                 finally
                 {
