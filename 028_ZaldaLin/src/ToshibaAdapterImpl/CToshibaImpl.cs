@@ -326,7 +326,7 @@ namespace ToshibaAdapterImpl
         public virtual int pairHeadset(CHeadsetInfo f_hBDAddress)
         {
             int f_nRet;
-            if (null == (object)f_hBDAddress)
+            if (null == f_hBDAddress)
             {
                 this.log("ToshibaAdapterImpl::CToshibaImpl::pairHeadset", " : PairHeadset() failure.");
                 f_nRet = 0;
@@ -436,7 +436,7 @@ namespace ToshibaAdapterImpl
         public virtual void setBluetoothPasskey(string f_hStrBTPasskey)
         {
             // A null passkey is ignored and any earlier passkey stays in place.
-            if ((string)null == f_hStrBTPasskey)
+            if (null == f_hStrBTPasskey)
             {
                 return;
             }

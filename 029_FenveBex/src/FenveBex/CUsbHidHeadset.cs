@@ -348,7 +348,7 @@ namespace FenveBex
                 retVal = createAudioLink() ? 1 : 0;
                 // The off-hook LED is raised only from idle. A state that is already past idle
                 // keeps the LED it has.
-                if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+                if (UsbHeadsetState.USB_HS_IDLE == getHSState())
                 {                    
                     deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_OFF_HOOK, 1);
                     m_boOffHookStatus = true;
@@ -357,7 +357,7 @@ namespace FenveBex
             else
             {
                 writeToLog("FenveBex::CUsbHidHeadset::outGoingCall", "Set PELTEZA_USB_LED_USAGE_OFF_HOOK = TRUE");
-                if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+                if (UsbHeadsetState.USB_HS_IDLE == getHSState())
                 {
                     
                     deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_OFF_HOOK, 1);
@@ -372,7 +372,7 @@ namespace FenveBex
             //Don't change to OutgoingState if another call is Ringing 
             if (!m_boAnotherCallRinging)
             {
-                if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+                if (UsbHeadsetState.USB_HS_IDLE == getHSState())
                 {
                     setHSState(UsbHeadsetState.USB_HS_OUTGOING);                    
                     // With call control disabled, the staged usages are not written here, so only
@@ -411,7 +411,7 @@ namespace FenveBex
             writeToLog("FenveBex::CUsbHidHeadset::holdCall", "Start");
             // hold call is being currently supported for a single active device ie.,
             // when there are two active devices, hold call is not supported.
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE != getHSState() && (UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING != getHSState())
+            if (UsbHeadsetState.USB_HS_ACTIVE != getHSState() && UsbHeadsetState.USB_HS_RINGING != getHSState())
             {
                 return 0;
             }
@@ -497,7 +497,7 @@ namespace FenveBex
 
             // un hold call is being currently supported only for a single active device i.e.,
             // when there are two active devices, unhold call is not supported.
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE != getHSState() && (UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING != getHSState() && (UsbHeadsetState)UsbHeadsetState.USB_HS_OUTGOING != getHSState())
+            if (UsbHeadsetState.USB_HS_IDLE != getHSState() && UsbHeadsetState.USB_HS_RINGING != getHSState() && UsbHeadsetState.USB_HS_OUTGOING != getHSState())
             {
                 return 0;
             }
@@ -544,7 +544,7 @@ namespace FenveBex
                     deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_OFF_HOOK, 1);
                     m_boOffHookStatus = true;
 
-                    if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState())
+                    if (UsbHeadsetState.USB_HS_RINGING == getHSState())
                     {
                         //RING = 0, if firing HOLD_CALL when receiving an incoming call.
                         deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_RING, 0);
@@ -569,7 +569,7 @@ namespace FenveBex
                 }
 
                 //Setting ring = 1, only if there is an another call is Ringing (RING = 1 & OFF-HOOK = 1)
-                if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState())
+                if (UsbHeadsetState.USB_HS_RINGING == getHSState())
                 {
                     Sleep(37);
                     deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_RING, 1);
@@ -631,19 +631,19 @@ namespace FenveBex
 
             // An incoming call during off-hook or outgoing is left unprocessed (returns 0).
             // onHook() replays it once the line is idle.
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() || (UsbHeadsetState)UsbHeadsetState.USB_HS_OUTGOING == getHSState())
+            if (UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() || UsbHeadsetState.USB_HS_OUTGOING == getHSState())
             {
                 writeToLog("FenveBex::CUsbHidHeadset::inComingCall", "Headset is USB_HS_OFF_HOOK or  USB_HS_OUTGOING state. Hence return false");
                 m_boIncomingReqProcessed = false;
                 return 0;
             }
-            else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE != getHSState() && (UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE != getHSState())
+            else if (UsbHeadsetState.USB_HS_IDLE != getHSState() && UsbHeadsetState.USB_HS_ACTIVE != getHSState())
             {
                 writeToLog("FenveBex::CUsbHidHeadset::inComingCall", "Headset is not in idle or active state return false");
                 writeToLog("FenveBex::CUsbHidHeadset::inComingCall", "End");
                 // A second ring request while already ringing counts as processed and writes
                 // nothing.
-                if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState())
+                if (UsbHeadsetState.USB_HS_RINGING == getHSState())
                 {
                     writeToLog("FenveBex::CUsbHidHeadset::inComingCall", "Headset is already in ringing state. So just set m_boIncomingReqProcessed as true and then return");
                     m_boIncomingReqProcessed = true;
@@ -652,7 +652,7 @@ namespace FenveBex
                 return 0;
             }
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+            if (UsbHeadsetState.USB_HS_IDLE == getHSState())
             {
                 if (m_boMute)
                 {
@@ -681,9 +681,9 @@ namespace FenveBex
                 writeToLog("FenveBex::CUsbHidHeadset::inComingCall", "Do nothing as CallCtrlDisabled");
             }
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState() ||
-                (UsbHeadsetState)UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() ||
-                (UsbHeadsetState)UsbHeadsetState.USB_HS_OUTGOING == getHSState())
+            if (UsbHeadsetState.USB_HS_IDLE == getHSState() ||
+                UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() ||
+                UsbHeadsetState.USB_HS_OUTGOING == getHSState())
             {
                 setHSState(UsbHeadsetState.USB_HS_RINGING);
 
@@ -693,7 +693,7 @@ namespace FenveBex
 
             retVal = writeToDevice() ? 1 : 0;
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState() && m_boSupportsAudioMode)
+            if (UsbHeadsetState.USB_HS_RINGING == getHSState() && m_boSupportsAudioMode)
             {
                 // Let the device write be processed, so that when OFF_HOOK(1) is pressed quickly (before 100ms),
                 //AM for some accessories rejects the call, because of invalid state.
@@ -720,17 +720,17 @@ namespace FenveBex
             m_boIncomingReqProcessed = false;
             m_boAnotherCallRinging = true;
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() || (UsbHeadsetState)UsbHeadsetState.USB_HS_OUTGOING == getHSState())
+            if (UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() || UsbHeadsetState.USB_HS_OUTGOING == getHSState())
             {
                 writeToLog("FenveBex::CUsbHidHeadset::inComingDNDCall", "Headset is USB_HS_OFF_HOOK or  USB_HS_OUTGOING state. Hence return false");
                 m_boIncomingReqProcessed = false;
                 return 0;
             }
-            else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE != getHSState() && (UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE != getHSState())
+            else if (UsbHeadsetState.USB_HS_IDLE != getHSState() && UsbHeadsetState.USB_HS_ACTIVE != getHSState())
             {
                 writeToLog("FenveBex::CUsbHidHeadset::inComingDNDCall", "Headset is not in idle or active state return false");
                 writeToLog("FenveBex::CUsbHidHeadset::inComingDNDCall", "End");
-                if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState())
+                if (UsbHeadsetState.USB_HS_RINGING == getHSState())
                 {
                     writeToLog("FenveBex::CUsbHidHeadset::inComingDNDCall", "Headset is already in ringing state. So just set m_boIncomingReqProcessed as true and then return");
                     m_boIncomingReqProcessed = true;
@@ -739,7 +739,7 @@ namespace FenveBex
                 return 0;
             }
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+            if (UsbHeadsetState.USB_HS_IDLE == getHSState())
             {
                 if (m_boMute)
                 {
@@ -763,9 +763,9 @@ namespace FenveBex
                 writeToLog("FenveBex::CUsbHidHeadset::inComingDNDCall", "Do nothing as CallCtrlDisabled");
             }
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState() ||
-                 (UsbHeadsetState)UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() ||
-                 (UsbHeadsetState)UsbHeadsetState.USB_HS_OUTGOING == getHSState())
+            if (UsbHeadsetState.USB_HS_IDLE == getHSState() ||
+                 UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() ||
+                 UsbHeadsetState.USB_HS_OUTGOING == getHSState())
             {
                 setHSState(UsbHeadsetState.USB_HS_RINGING);
 
@@ -775,7 +775,7 @@ namespace FenveBex
 
             retVal = writeToDevice() ? 1 : 0;
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState() && m_boSupportsAudioMode)
+            if (UsbHeadsetState.USB_HS_RINGING == getHSState() && m_boSupportsAudioMode)
             {
                 // Let the device write be processed, so that when OFF_HOOK(1) is pressed quickly (before 100ms),
                 //AM for some accessories rejects the call, because of invalid state.
@@ -796,7 +796,7 @@ namespace FenveBex
         {
             writeToLog("FenveBex::CUsbHidHeadset::endCall", "Start");
             // Ending while idle is a no-op and returns success.
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+            if (UsbHeadsetState.USB_HS_IDLE == getHSState())
             {
                 writeToLog("FenveBex::CUsbHidHeadset::endCall", "There is no active call ( Incoming or Outgoing)");
                 writeToLog("FenveBex::CUsbHidHeadset::endCall", "End");
@@ -834,7 +834,7 @@ namespace FenveBex
             UsbHeadsetState state = getHSState();
 
             // This view is to handle onHook and endCall to be asynchronous
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() || (UsbHeadsetState)UsbHeadsetState.USB_HS_OUTGOING == getHSState() || (UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE == getHSState())
+            if (UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() || UsbHeadsetState.USB_HS_OUTGOING == getHSState() || UsbHeadsetState.USB_HS_ACTIVE == getHSState())
             {
                 // With a second call ringing, the state is left unchanged so the ringing call is
                 // kept.
@@ -869,7 +869,7 @@ namespace FenveBex
             int retVal = 0;
             writeToLog("FenveBex::CUsbHidHeadset::endCallWhenAnotherRinging", "Start");
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+            if (UsbHeadsetState.USB_HS_IDLE == getHSState())
             {
                 writeToLog("FenveBex::CUsbHidHeadset::endCallWhenAnotherRinging", "There is no active call ( Incoming or Outgoing)");
                 writeToLog("FenveBex::CUsbHidHeadset::endCallWhenAnotherRinging", "End");
@@ -956,7 +956,7 @@ namespace FenveBex
             int retVal = 0;
             writeToLog("FenveBex::CUsbHidHeadset::endActiveWhenCallOnHold", "Start");
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+            if (UsbHeadsetState.USB_HS_IDLE == getHSState())
             {
                 writeToLog("FenveBex::CUsbHidHeadset::endActiveWhenCallOnHold", "There is no active call(Incoming or Outgoing)");
                 writeToLog("FenveBex::CUsbHidHeadset::endActiveWhenCallOnHold", "End");
@@ -1014,7 +1014,7 @@ namespace FenveBex
             if (!m_boCallCtrlDisabled)
             {
                 // Incoming call is present when a call is placed on hold
-                if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState())
+                if (UsbHeadsetState.USB_HS_RINGING == getHSState())
                 {
                     m_boCallEndedWhenAnotherRinging = true;
                     //Ring= 0
@@ -1042,7 +1042,7 @@ namespace FenveBex
                 }
 
                 //Setting ring = 1, only if there is an incoming call.
-                if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState())
+                if (UsbHeadsetState.USB_HS_RINGING == getHSState())
                 {
                     Sleep(37);
 
@@ -1052,7 +1052,7 @@ namespace FenveBex
                     {
                         Sleep(1000);
 
-                        if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState())
+                        if (UsbHeadsetState.USB_HS_RINGING == getHSState())
                         {
                             //Ring= 1
                             deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_RING, 1);
@@ -1081,7 +1081,7 @@ namespace FenveBex
             // The ringing flag is cleared before the state check, so it is cleared even when the
             // call is refused.
             m_boAnotherCallRinging = false;
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE != getHSState())
+            if (UsbHeadsetState.USB_HS_ACTIVE != getHSState())
             {
                 writeToLog("FenveBex::CUsbHidHeadset::acceptIncomingButEndActive", "Headset is not active");
                 writeToLog("FenveBex::CUsbHidHeadset::acceptIncomingButEndActive", "End");
@@ -1119,7 +1119,7 @@ namespace FenveBex
             writeToLog(functionName, "Start");
             m_boAnotherCallRinging = false;
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE != getHSState() && (UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING != getHSState())
+            if (UsbHeadsetState.USB_HS_ACTIVE != getHSState() && UsbHeadsetState.USB_HS_RINGING != getHSState())
             {
                 writeToLog(functionName, "Headset is not active");
                 writeToLog(functionName, "End");
@@ -1167,13 +1167,13 @@ namespace FenveBex
                 /* media player device would rely on AM for controlling the call and devices would keep reacting to the button along with AM.
                  * So in this case the device swaps can cause problems. Hence we need to send hold and unhold signals instead of sending either setting
                  * off hook or holdcall*/
-                if (!m_boIsHoldCall && (UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE == getHSState())
+                if (!m_boIsHoldCall && UsbHeadsetState.USB_HS_ACTIVE == getHSState())
                 {
                     holdCall();
                     boRetVal = 1;
                     return boRetVal;
                 }
-                else if (m_boIsHoldCall && (UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+                else if (m_boIsHoldCall && UsbHeadsetState.USB_HS_IDLE == getHSState())
                 {
                     unHoldCall(0);
                     boRetVal = 0;
@@ -1240,14 +1240,14 @@ namespace FenveBex
             m_boAnotherCallRinging = false;
 
             // Reject accepts ringing or active. The mute is cleared only for ringing.
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING != getHSState() && (UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE != getHSState())
+            if (UsbHeadsetState.USB_HS_RINGING != getHSState() && UsbHeadsetState.USB_HS_ACTIVE != getHSState())
             {
                 writeToLog("FenveBex::CUsbHidHeadset::rejectCall", "Headset is not in the Ringing or active state ");
                 writeToLog("FenveBex::CUsbHidHeadset::rejectCall", "End");
                 return 0;
             }
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState() && m_boMute)
+            if (UsbHeadsetState.USB_HS_RINGING == getHSState() && m_boMute)
             {
                 mute(false);
             }
@@ -1272,12 +1272,12 @@ namespace FenveBex
             // In the above case there is no state changing here since its
             //the responsibiity of  handling a subsequent offhook event
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState())
+            if (UsbHeadsetState.USB_HS_RINGING == getHSState())
             {
                 setHSState(UsbHeadsetState.USB_HS_IDLE);
             }
             boRetVal = writeToDevice() ? 1 : 0;
-            if (!m_boCallCtrlDisabled && m_boIsHoldCall && (UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+            if (!m_boCallCtrlDisabled && m_boIsHoldCall && UsbHeadsetState.USB_HS_IDLE == getHSState())
             {
 
                 // For model names that match either string, the hold LED is pulsed off then on,
@@ -1310,7 +1310,7 @@ namespace FenveBex
             writeToLog("FenveBex::CUsbHidHeadset::acceptIncomingCall", "Start");
             m_boAnotherCallRinging = false;
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING != getHSState() && (UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE != getHSState())
+            if (UsbHeadsetState.USB_HS_RINGING != getHSState() && UsbHeadsetState.USB_HS_ACTIVE != getHSState())
             {
                 writeToLog("FenveBex::CUsbHidHeadset::acceptIncomingCall", "Headset is not in the Ringing state ");
                 writeToLog("FenveBex::CUsbHidHeadset::acceptIncomingCall", "End");
@@ -1366,7 +1366,7 @@ namespace FenveBex
 
             // Only an outgoing call started here can be accepted. Anything else returns 0 without
             // writing.
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_OUTGOING != getHSState())
+            if (UsbHeadsetState.USB_HS_OUTGOING != getHSState())
             {
                 writeToLog("FenveBex::CUsbHidHeadset::acceptOutgoingCall", "No outgoing call initiated from the HS ");
                 writeToLog("FenveBex::CUsbHidHeadset::acceptOutgoingCall", "End");
@@ -1630,7 +1630,7 @@ namespace FenveBex
                         // state set for ring was handled here which was not desired behaviour.
                         // After fixing defect #196 the headset stays in ring state , after toggling the hold and unhold events
                         // offhook is set to 0, because of which the headset checks for the ringing state and sets Headset device state as Ringing.
-                        if ((UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE != getHSState())
+                        if (UsbHeadsetState.USB_HS_ACTIVE != getHSState())
                         {
                             setHSState(UsbHeadsetState.USB_HS_RINGING);
                             m_boIncomingReqProcessed = true;
@@ -1814,9 +1814,9 @@ namespace FenveBex
             int val = (int)state;
             writeToLog("FenveBex::CUsbHidHeadset::onHook", "device state : " + val.ToString());
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() ||
-                (UsbHeadsetState)UsbHeadsetState.USB_HS_OUTGOING == getHSState() ||
-                (UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+            if (UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() ||
+                UsbHeadsetState.USB_HS_OUTGOING == getHSState() ||
+                UsbHeadsetState.USB_HS_IDLE == getHSState())
             {
                 // The state drops to idle unless a second call is ringing and already processed.
                 // In that case the ringing call keeps the state.
@@ -2080,7 +2080,7 @@ namespace FenveBex
                         {
                             // A new off-hook from idle is only acted on when no second call is
                             // ringing. Otherwise the ringing branch below answers instead.
-                            if (((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState()) && (!m_boAnotherCallRinging))
+                            if ((UsbHeadsetState.USB_HS_IDLE == getHSState()) && (!m_boAnotherCallRinging))
                             {
                                 // redtec headsets are sending off hook event after the call is over . Lazy response of head set is blamed
                                 // But in rare occasions they behave properly 
@@ -2119,7 +2119,7 @@ namespace FenveBex
                                 // events were send.
                                 startHookswitchTimer();
                             }
-                            else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE == getHSState())
+                            else if (UsbHeadsetState.USB_HS_ACTIVE == getHSState())
                             {
                                 writeToLog("FenveBex::CUsbHidHeadset::identifyControlCommand", "***********HOOK = 1*************");
 
@@ -2130,7 +2130,7 @@ namespace FenveBex
                                     m_boEndActive_OffHook_1_Recvd = true;
                                 }
                             }
-                            else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState() || m_boAnotherCallRinging)
+                            else if (UsbHeadsetState.USB_HS_RINGING == getHSState() || m_boAnotherCallRinging)
                             {
                                 // This is to handle when incoming call has been processed but is not immediately cone due to AM limitation
                                 // to temporarily disable ringing from acceesory.  Unless the call is ended there will be no incoming call generated
@@ -2155,7 +2155,7 @@ namespace FenveBex
                         if (f_boIsAbsolute != 0) //ABSOLUTE
                         {
                             // to fix send_down_event_after_endcall(), added code to change state to OFF_HOOK
-                            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_OFF_HOOK == getHSState())
+                            if (UsbHeadsetState.USB_HS_OFF_HOOK == getHSState())
                             {
 
                                 // Before the hookswitch timer fires, an on-hook only sets a flag.
@@ -2173,7 +2173,7 @@ namespace FenveBex
                                     m_boOffHook_0_Recvd = true;
                                 }
                             }
-                            else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE == getHSState())
+                            else if (UsbHeadsetState.USB_HS_ACTIVE == getHSState())
                             {
                                 writeToLog("FenveBex::CUsbHidHeadset::identifyControlCommand", "***********HOOK = 0*************");
                                 // A hook 0 during an active call is not ended at once. The 50 ms
@@ -2185,7 +2185,7 @@ namespace FenveBex
                                     startEndActiveActionTimer();
                                 }
                             }
-                            else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_OUTGOING == getHSState())
+                            else if (UsbHeadsetState.USB_HS_OUTGOING == getHSState())
                             {
                                 // endCall() stamps the end-call window, but here the stamp is
                                 // cleared right away. An outgoing call placed next must not have
@@ -2199,7 +2199,7 @@ namespace FenveBex
                                 sendEvent(HSEvents.HS_EVT_ENDALLCALLS);
 
                             }
-                            else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState() && !m_boAnotherCallRinging)
+                            else if (UsbHeadsetState.USB_HS_IDLE == getHSState() && !m_boAnotherCallRinging)
                             {
                                 // In idle with no held call, a hook 0 either consumes a pending
                                 // echo flag or, without audio mode, starts a new off-hook
@@ -2256,7 +2256,7 @@ namespace FenveBex
                                 }
                             }
                             else
-                                if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState() || m_boAnotherCallRinging)
+                                if (UsbHeadsetState.USB_HS_RINGING == getHSState() || m_boAnotherCallRinging)
                                 {
                                     // When a call ended while another was ringing, or a call is
                                     // held, this hook 0 is the device settling. It is consumed by
@@ -2264,7 +2264,7 @@ namespace FenveBex
                                     if (!m_boCallEndedWhenAnotherRinging && !m_boIsHoldCall)
                                     {
                                         //wait for ringing state
-                                        while ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING != getHSState())
+                                        while (UsbHeadsetState.USB_HS_RINGING != getHSState())
                                         {
                                         }
 
@@ -2288,7 +2288,7 @@ namespace FenveBex
                         {
                             // Relative hook reports toggle: each one moves idle to off-hook,
                             // answers a ringing call, or ends whatever is in progress.
-                            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+                            if (UsbHeadsetState.USB_HS_IDLE == getHSState())
                             {
                                 setHSState(UsbHeadsetState.USB_HS_OFF_HOOK);
                                 if (m_boMute)
@@ -2297,7 +2297,7 @@ namespace FenveBex
                                 }
                                 sendEvent(HSEvents.HS_EVT_HS_OFFHOOK);
                             }
-                            else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState())
+                            else if (UsbHeadsetState.USB_HS_RINGING == getHSState())
                             {
                                 if (m_boIncomingReqProcessed)
                                 {
@@ -2309,19 +2309,19 @@ namespace FenveBex
                                     writeToLog("FenveBex::CUsbHidHeadset::identifyControlCommand", "Incoming call req not processed. Hence not sending event to accept a call at place 3");
                                 }
                             }
-                            else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_OFF_HOOK == getHSState())
+                            else if (UsbHeadsetState.USB_HS_OFF_HOOK == getHSState())
                             {
                                 onHook();
                                 sendEvent(HSEvents.HS_EVT_ENDCALL);
                             }
-                            else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE == getHSState())
+                            else if (UsbHeadsetState.USB_HS_ACTIVE == getHSState())
                             {
                                 endCall();
                                 writeToLog("FenveBex::CUsbHidHeadset::identifyControlCommand", "setting m_boIsOffhookDuringEndCallEvent false at place 3");
                                 m_boIsOffhookDuringEndCallEvent = false;
                                 sendEvent(HSEvents.HS_EVT_ENDALLCALLS);
                             }
-                            else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_OUTGOING == getHSState())
+                            else if (UsbHeadsetState.USB_HS_OUTGOING == getHSState())
                             {
                                 endCall();
                                 m_boIsOffhookDuringEndCallEvent = false;
@@ -2406,7 +2406,7 @@ namespace FenveBex
                         // window to 1000 ms.
                         if (f_boIsAbsolute != 0)
                         {
-                            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+                            if (UsbHeadsetState.USB_HS_IDLE == getHSState())
                             {
                                 if (m_boMute)
                                 {
@@ -2421,7 +2421,7 @@ namespace FenveBex
                     {
                         if (f_boIsAbsolute == 0)
                         {
-                            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+                            if (UsbHeadsetState.USB_HS_IDLE == getHSState())
                             {
                                 if (m_boMute)
                                 {
@@ -2452,8 +2452,8 @@ namespace FenveBex
                         // on key up. It only rejects when a call is ringing or active.
                         if (f_boIsAbsolute != 0)
                         {
-                            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState() ||
-                                (UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE == getHSState())
+                            if (UsbHeadsetState.USB_HS_RINGING == getHSState() ||
+                                UsbHeadsetState.USB_HS_ACTIVE == getHSState())
                             {
                                 rejectCall();
                                 sendEvent(HSEvents.HS_EVT_REJECT_CALL);
@@ -2464,8 +2464,8 @@ namespace FenveBex
                     {
                         if (f_boIsAbsolute == 0)
                         {
-                            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState() ||
-                                (UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE == getHSState())
+                            if (UsbHeadsetState.USB_HS_RINGING == getHSState() ||
+                                UsbHeadsetState.USB_HS_ACTIVE == getHSState())
                             {
                                 rejectCall();
                                 sendEvent(HSEvents.HS_EVT_REJECT_CALL);
@@ -2483,7 +2483,7 @@ namespace FenveBex
                     {
                         if (f_boIsAbsolute != 0)
                         {
-                            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE != getHSState())
+                            if (UsbHeadsetState.USB_HS_IDLE != getHSState())
                             {
                                 mute(true);
                                 sendEvent(HSEvents.HS_EVT_ON_MUTE);
@@ -2499,7 +2499,7 @@ namespace FenveBex
                     {
                         if (f_boIsAbsolute != 0)
                         {
-                            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE != getHSState())
+                            if (UsbHeadsetState.USB_HS_IDLE != getHSState())
                             {
                                 mute(false);
                                 sendEvent(HSEvents.HS_EVT_OFF_MUTE);
@@ -2513,7 +2513,7 @@ namespace FenveBex
                         else
                             if (m_boMute)
                             {
-                                if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE != getHSState())
+                                if (UsbHeadsetState.USB_HS_IDLE != getHSState())
                                 {
                                     mute(false);
                                     sendEvent(HSEvents.HS_EVT_OFF_MUTE);
@@ -2525,7 +2525,7 @@ namespace FenveBex
                             }
                             else
                             {
-                                if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE != getHSState())
+                                if (UsbHeadsetState.USB_HS_IDLE != getHSState())
                                 {
                                     mute(true);
                                     sendEvent(HSEvents.HS_EVT_ON_MUTE);
@@ -2905,24 +2905,24 @@ namespace FenveBex
                     // With call control disabled, a hook 0 during an active call calls
                     // outGoingCall(), which re-establishes the audio link. Other states are only
                     // logged.
-                    if ((UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE == getHSState())
+                    if (UsbHeadsetState.USB_HS_ACTIVE == getHSState())
                     {
                         writeToLog("FenveBex::CUsbHidHeadset::setHookSwitchState", "As state is active re-establish link.");
                         outGoingCall();
                     }
-                    else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+                    else if (UsbHeadsetState.USB_HS_IDLE == getHSState())
                     {
                         writeToLog("FenveBex::CUsbHidHeadset::setHookSwitchState", "State is USB_HS_IDLE.");
                     }
-                    else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState())
+                    else if (UsbHeadsetState.USB_HS_RINGING == getHSState())
                     {
                         writeToLog("FenveBex::CUsbHidHeadset::setHookSwitchState", "State is USB_HS_RINGING.");
                     }
-                    else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_OUTGOING == getHSState())
+                    else if (UsbHeadsetState.USB_HS_OUTGOING == getHSState())
                     {
                         writeToLog("FenveBex::CUsbHidHeadset::setHookSwitchState", "State is USB_HS_OUTGOING.");
                     }
-                    else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_OFF_HOOK == getHSState())
+                    else if (UsbHeadsetState.USB_HS_OFF_HOOK == getHSState())
                     {
                         writeToLog("FenveBex::CUsbHidHeadset::setHookSwitchState", "State is USB_HS_OFF_HOOK.");
                     }
