@@ -168,8 +168,7 @@ namespace WidcommAdapter
         public virtual int mute(Boolean f_bMuteStatus)
         {
             this.log("CWidcommImpl: Mute");
-            int result = 0;
-            return result;
+            return 0;
         }
 
         /// <summary>
@@ -394,8 +393,7 @@ namespace WidcommAdapter
         /// <returns></returns>
         public virtual int getName(Byte[] f_hbBDAddress)
         {
-            int result = 1;
-            return result;
+            return 1;
         }
 
         /// <summary>
@@ -436,8 +434,7 @@ namespace WidcommAdapter
         /// <returns></returns>
         public virtual int getPairedHeadsetList(List<CHeadsetInfo> f_hlstHSList)
         {
-            int result = 1;
-            return result;
+            return 1;
         }
 
         /// <summary>
@@ -463,8 +460,7 @@ namespace WidcommAdapter
         /// <returns></returns>
         public virtual int getVolume(ValueType f_hbLevel)
         {
-            int result = 1;
-            return result;
+            return 1;
         }
 
         /// <summary>
@@ -565,8 +561,7 @@ namespace WidcommAdapter
         /// <returns></returns>
         public virtual Boolean onHook()
         {
-            Boolean result = false;
-            return result;
+            return false;
         }
 
         /// <summary>

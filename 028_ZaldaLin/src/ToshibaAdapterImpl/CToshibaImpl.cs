@@ -264,8 +264,7 @@ namespace ToshibaAdapterImpl
 
         public virtual int mute([MarshalAs(UnmanagedType.U1)]bool f_bMuteStatus)
         {
-            int f_nRet = 0;
-            return f_nRet;
+            return 0;
         }
 
         /// <summary>
@@ -313,8 +312,7 @@ namespace ToshibaAdapterImpl
 
         public virtual int getName(byte[] f_hbBDAddress)
         {
-            int f_nRet = 1;
-            return f_nRet;
+            return 1;
         }
 
         /// <summary>
@@ -346,10 +344,7 @@ namespace ToshibaAdapterImpl
 
         public virtual int unpairHeadset(CHeadsetInfo f_hHeadset)
         {
-            int f_nRet;
-
-            f_nRet = 1;
-            return f_nRet;
+            return 1;
         }
 
         /// <summary>
@@ -429,8 +424,7 @@ namespace ToshibaAdapterImpl
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool onHook()
         {
-            bool f_bRet = false;
-            return f_bRet;
+            return false;
         }
 
         public virtual void setBluetoothPasskey(string f_hStrBTPasskey)

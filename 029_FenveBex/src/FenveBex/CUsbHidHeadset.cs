@@ -1660,8 +1660,7 @@ namespace FenveBex
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool getThisDeviceState()
         {
-            bool boRetVal = m_hstHeadsetInfo.m_boIsActiveDevice;
-            return boRetVal;
+            return m_hstHeadsetInfo.m_boIsActiveDevice;
         }
 
         /// <summary>This function returns capricorn flag.</summary>
@@ -1669,25 +1668,21 @@ namespace FenveBex
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isThisCapricornDevice()
         {
-            bool boRetVal = m_boIsCapricornDevice;
-            return boRetVal;
+            return m_boIsCapricornDevice;
         }
         /// <summary>This function sets the Volume.</summary>
         ///<param name = "f_bLevel">Volume Level.</param>
         ///<returns>Returns 1 on Success.</returns>
         public virtual int setVolume(Byte f_bLevel)
         {
-            int retVal = 0;
-
-            return retVal;
+            return 0;
         }
         /// <summary>This function returns the Volume.</summary>
         ///<param name = "f_hbLevel">Volume destination .</param>
         ///<returns>Returns 1 on Success.</returns>
         public virtual int getVolume(System.ValueType f_hbLevel)
         {
-            int retVal = 0;
-            return retVal;
+            return 0;
         }
 
         /// <summary>This function returns the state of whether Dongle is in Idle state or not.</summary>
@@ -1807,12 +1802,9 @@ namespace FenveBex
                 writeToLog("onHook()", "Audio link already removed.");
             }
 
-            bool ExtRetVal;
-
             int state = (int)getHSState();
 
-            int val = (int)state;
-            writeToLog("FenveBex::CUsbHidHeadset::onHook", "device state : " + val.ToString());
+            writeToLog("FenveBex::CUsbHidHeadset::onHook", "device state : " + state.ToString());
 
             if (UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() ||
                 UsbHeadsetState.USB_HS_OUTGOING == getHSState() ||
@@ -1844,9 +1836,7 @@ namespace FenveBex
 
             writeToLog("FenveBex::CUsbHidHeadset::onHook", "End");
 
-            ExtRetVal = boRetVal;
-
-            return ExtRetVal;
+            return boRetVal;
         }
 
 
@@ -1880,8 +1870,7 @@ namespace FenveBex
             boRetVal = writeToDevice();
             writeToLog("FenveBex::CUsbHidHeadset::onHookWhenCallOnHold", "End");
 
-            bool ExtRetVal = boRetVal;
-            return ExtRetVal;
+            return boRetVal;
         }
 
         /// <summary>This function sets whether call control is disabled.</summary>
@@ -1916,15 +1905,13 @@ namespace FenveBex
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isDeviceVendorDefinedUsageSupported()
         {
-            bool boRetVal = m_boIsVendorDefinedUsagesSupported;
-            return boRetVal;
+            return m_boIsVendorDefinedUsagesSupported;
         }
 
         /// <summary>This function gets the IsDefaultHSCurState.</summary>
         public virtual int getDefaultHSCurState()
         {
-            int temp = (int)getHSState();
-            return temp;
+            return (int)getHSState();
         }
         #endregion Public Functions
 
@@ -2937,9 +2924,7 @@ namespace FenveBex
         [return: MarshalAs(UnmanagedType.U1)]
         private bool isHookswitchHigh()
         {
-            bool boRetval;
-            boRetval = m_boHookSwitchState;
-            return boRetval;
+            return m_boHookSwitchState;
         }
 
         private void InitializeComponent()

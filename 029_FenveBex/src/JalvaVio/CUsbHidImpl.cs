@@ -150,8 +150,7 @@ namespace JalvaVio
         -------------------- */
         public virtual int connectHeadset(CHeadsetInfo f_hBDAddress)
         {
-            int retVal = 0;
-            return retVal;
+            return 0;
         }
 
         /* --------------------
@@ -160,8 +159,7 @@ namespace JalvaVio
         -------------------- */
         public virtual int disconnectHeadset()
         {
-            int retVal = 0;
-            return retVal;
+            return 0;
         }
 
 
@@ -172,8 +170,7 @@ namespace JalvaVio
         -------------------- */
         public virtual int discoverHeadset()
         {
-            int retVal = 0;
-            return retVal;
+            return 0;
         }
 
 
@@ -182,9 +179,7 @@ namespace JalvaVio
         -------------------- */
         public virtual int getName(byte[] f_hbBDAddress)
         {
-            int retVal = 0;
-            
-            return retVal;
+            return 0;
         }
 
 
@@ -195,8 +190,7 @@ namespace JalvaVio
         -------------------- */
         public virtual int pairHeadset(CHeadsetInfo f_hBDAddress)
         {
-            int retVal = 0;
-            return retVal;
+            return 0;
         }
 
 
@@ -206,8 +200,7 @@ namespace JalvaVio
         -------------------- */
         public virtual int unpairHeadset(CHeadsetInfo f_hHeadset)
         {
-            int retVal = 0;
-            return retVal;
+            return 0;
         }
 
 
@@ -278,9 +271,7 @@ namespace JalvaVio
         -------------------- */
         public virtual int isHostDevicePresent()
         {
-            int retVal = 0;
-
-            return retVal;
+            return 0;
         }
 
 

@@ -24,9 +24,7 @@ namespace SdpLogManager
 			if(null == m_hCurrentInstance)
 			{	m_hCurrentInstance = new CSdpLogManager(f_hStrLogFileName); 	}
 
-			CSdpLogManager hReturn = m_hCurrentInstance;
-	
-			return hReturn;
+			return m_hCurrentInstance;
 		}
 
 		public void writeLog(string f_hStrLogMessage)
