@@ -224,10 +224,9 @@ namespace WidcommBTHfp {
       byte nEffort;
       CWidcommHfpImpl* pImpl = m_pHfpImpl;
 
-      // Reads an int at byte offset 96 inside the native object. When it holds 2, the call fails
-      // with the generic HFP_ERROR before any parameter is checked. The offset is tied to the
-      // native object's layout, so it must move if that layout changes.
-      if (2 == *(int*)((byte*)pImpl + 96)) {
+      // In headset mode (2, no eSCO) the call fails with the generic HFP_ERROR before any
+      // parameter is checked.
+      if (2 == pImpl->m_nMode) {
         return HfpErrors.HFP_ERROR;
       }
 
