@@ -274,17 +274,17 @@ namespace ToshibaAdapterImpl
         private unsafe int callLinkedHeadset(HfHeadsetCall f_hCall)
         {
             int f_lStatus = 0;
-            int f_nRet;
+            int nRet;
 
             fixed (byte* pbBDAddress = this.m_hpHeadsetToConnect)
             {
-                f_nRet = f_hCall(pbBDAddress, &f_lStatus);
+                nRet = f_hCall(pbBDAddress, &f_lStatus);
             }
-            if (0 == f_nRet)
+            if (0 == nRet)
             {
                 this.dispBtHFPError(f_lStatus);
             }
-            return f_nRet;
+            return nRet;
         }
 
         /// <summary>
@@ -383,7 +383,7 @@ namespace ToshibaAdapterImpl
         private unsafe int startCall(int f_nCommand, int f_nState, int f_nCallType)
         {
             int* pErrorCode;
-            int f_nRet;
+            int nRet;
 
             if (null == this.m_hpHeadsetToConnect)
             {
@@ -407,9 +407,9 @@ namespace ToshibaAdapterImpl
             this.setState(f_nState);
             fixed (byte* pbBDAddress = this.m_hpHeadsetToConnect)
             {
-                f_nRet = Module1.HfIncomingCall(pbBDAddress, null, f_nCallType, pErrorCode, m_hWnd, WM_APP_INCOMING, pErrorCode);
+                nRet = Module1.HfIncomingCall(pbBDAddress, null, f_nCallType, pErrorCode, m_hWnd, WM_APP_INCOMING, pErrorCode);
             }
-            if (0 == f_nRet)
+            if (0 == nRet)
             {
                 this.log("ToshibaAdapterImpl::CToshibaImpl::startCall", " : HfIncomingCall() failure.");
                 this.dispBtHFPError(*pErrorCode);
@@ -592,7 +592,7 @@ namespace ToshibaAdapterImpl
         private unsafe void attributeSearchAnswer(uint f_nWParam, int f_nLParam)
         {
             int* pBlock = (int*)f_nLParam;
-            int f_nRet = 0;
+            int nRet = 0;
 
             switch (f_nWParam)
             {
@@ -618,7 +618,7 @@ namespace ToshibaAdapterImpl
                                 BTANALYZEDATTRLIST2* pAnalyzed = null;
                                 if (0 != Module1.BtAnalyzeAttribute2(pAttrList, &pAnalyzed, Module1.g_plStatus))
                                 {
-                                    f_nRet = this.analyzeAttribute(pAnalyzed);
+                                    nRet = this.analyzeAttribute(pAnalyzed);
                                     Module1.BtMemFree((void*)pAnalyzed);
                                 }
                                 else
@@ -633,7 +633,7 @@ namespace ToshibaAdapterImpl
                             Module1.BtMemFree((void*)pBlock);
                         }
                         this.disconnectSDP();
-                        if ((1 == f_nRet) && (null != this.m_hstPairingHS))
+                        if ((1 == nRet) && (null != this.m_hstPairingHS))
                         {
                             this.m_hstPairingHS.m_boHSPaired = true;
                             this.sendEvent(HSEvents.ADAPTER_PAIRING_DONE);
@@ -662,7 +662,7 @@ namespace ToshibaAdapterImpl
         public virtual unsafe int connectHeadset(CHeadsetInfo f_hHeadset)
         {
             int* pErrorCode;
-            int f_nRet;
+            int nRet;
 
             this.log("ToshibaAdapterImpl::CToshibaImpl::connectHeadset", " : connectHeadset() start.");
             if ((null == f_hHeadset) || (null == f_hHeadset.m_hpBDAddress))
@@ -695,9 +695,9 @@ namespace ToshibaAdapterImpl
             {
                 // The error word is the lParam of the WM_APP_CONNECT answers; CONNECT_END releases
                 // it.
-                f_nRet = Module1.HfConnect(pbBDAddress, f_hHeadset.m_bSCN, pErrorCode, m_hWnd, WM_APP_CONNECT, pErrorCode);
+                nRet = Module1.HfConnect(pbBDAddress, f_hHeadset.m_bSCN, pErrorCode, m_hWnd, WM_APP_CONNECT, pErrorCode);
             }
-            if (0 == f_nRet)
+            if (0 == nRet)
             {
                 this.log("ToshibaAdapterImpl::CToshibaImpl::connectHeadset", " : HfConnect() failure.");
                 this.dispBtHFPError(*pErrorCode);
@@ -715,7 +715,7 @@ namespace ToshibaAdapterImpl
         public virtual unsafe int disconnectHeadset()
         {
             int f_lStatus = 0;
-            int f_nRet;
+            int nRet;
 
             this.log("ToshibaAdapterImpl::CToshibaImpl::disconnectHeadset", " : disconnectHeadset() start.");
             if (null == this.m_hpHeadsetToConnect)
@@ -725,9 +725,9 @@ namespace ToshibaAdapterImpl
             fixed (byte* pbBDAddress = this.m_hpHeadsetToConnect)
             {
                 Module1.HfUnPluginVoice(pbBDAddress, &f_lStatus);
-                f_nRet = Module1.HfDisConnect(pbBDAddress, &f_lStatus);
+                nRet = Module1.HfDisConnect(pbBDAddress, &f_lStatus);
             }
-            if (0 == f_nRet)
+            if (0 == nRet)
             {
                 this.dispBtHFPError(f_lStatus);
                 return 0;
@@ -760,9 +760,9 @@ namespace ToshibaAdapterImpl
             if (!this.m_boAPIOpened)
             {
                 IntPtr hName = Marshal.StringToHGlobalAnsi("ToshibaAdapter");
-                int f_nRet = Module1.BtOpenAPI(m_hWnd, (sbyte*)hName.ToPointer(), Module1.g_plStatus);
+                int nRet = Module1.BtOpenAPI(m_hWnd, (sbyte*)hName.ToPointer(), Module1.g_plStatus);
                 Marshal.FreeHGlobal(hName);
-                if (0 == f_nRet)
+                if (0 == nRet)
                 {
                     this.log("ToshibaAdapterImpl::CToshibaImpl::isHostDevicePresent", " : Stack not available.");
                     this.dispBtError(Module1.g_lStatus);
@@ -849,7 +849,7 @@ namespace ToshibaAdapterImpl
         /// </summary>
         private int endOnHeadset(string f_hStrName, int f_nCommand, HfHeadsetCall f_hCall)
         {
-            int f_nRet;
+            int nRet;
 
             this.log("ToshibaAdapterImpl::CToshibaImpl::" + f_hStrName, " : " + f_hStrName + "().");
             if (null == this.m_hpHeadsetToConnect)
@@ -862,9 +862,9 @@ namespace ToshibaAdapterImpl
                 return 1;
             }
             this.m_boCanProcess = 0;
-            f_nRet = this.callLinkedHeadset(f_hCall);
+            nRet = this.callLinkedHeadset(f_hCall);
             this.setState(2);
-            if (0 == f_nRet)
+            if (0 == nRet)
             {
                 this.m_boCanProcess = 1;
                 return 0;

@@ -235,7 +235,7 @@ namespace ToshibaAdapterImpl
         /// </summary>
         public virtual int getDiscoveredHeadsetList(List<CHeadsetInfo> f_hlstHSList)
         {
-            int f_nRet;
+            int nRet;
             CHeadsetInfo f_hHS = null;
 
             this.log("ToshibaAdapterImpl::CToshibaImpl::getDiscoveredHeadsetList", " : getDiscoveredHeadsetList() Start.");
@@ -243,7 +243,7 @@ namespace ToshibaAdapterImpl
             // If f_hlstHSList is null ,return 0.
             if (null == f_hlstHSList)
             {
-                f_nRet = 0;
+                nRet = 0;
             }
             else
             {
@@ -257,9 +257,9 @@ namespace ToshibaAdapterImpl
                     f_hlstHSList.Add(f_hHS);
                 }
                 this.log("ToshibaAdapterImpl::CToshibaImpl::getDiscoveredHeadsetList", " : getDiscoveredHeadsetList() End.");
-                f_nRet = 1;
+                nRet = 1;
             }
-            return f_nRet;
+            return nRet;
         }
 
         public virtual int mute([MarshalAs(UnmanagedType.U1)]bool f_bMuteStatus)
@@ -277,25 +277,25 @@ namespace ToshibaAdapterImpl
             // Request block of 8 bytes: the int at offset 0 receives a count and the pointer at
             // offset 4 receives the device list. The same block is passed back as lParam of every
             // discovery message, so the answer handler reads and owns it.
-            DEVINFO* pLocal_t_devInfo = (DEVINFO*)Module1.BtMemAlloc(8, 1);
-            if (null != pLocal_t_devInfo)
+            DEVINFO* pDevInfo = (DEVINFO*)Module1.BtMemAlloc(8, 1);
+            if (null != pDevInfo)
             {
                 this.log("ToshibaAdapterImpl::CToshibaImpl::discoverHeadset", " : discoverHeadset() start.");
                 int f_lStatus = Module1.BtDiscoverRemoteDevice2(
-                                        (BTDEVINFOLIST**)(((int)pLocal_t_devInfo) + 4),
+                                        (BTDEVINFOLIST**)(((int)pDevInfo) + 4),
                                         0,
-                                        (int*)pLocal_t_devInfo,
+                                        (int*)pDevInfo,
                                         m_hWnd,
                                         WM_APP_DISCOVERDEVICE2,
-                                        pLocal_t_devInfo);
+                                        pDevInfo);
                 // A zero status means the request was not started, so no notifications will arrive
                 // from the stack.
                 if (0 == f_lStatus)
                 {
                     // If this method failed, POST the messages that end the discovery.
-                    Module1.PostMessageW(m_hWnd, WM_APP_DISCOVERDEVICE2, TOSBTAPI_NM_DISCOVERDEVICE2_START, pLocal_t_devInfo);
-                    Module1.PostMessageW(m_hWnd, WM_APP_DISCOVERDEVICE2, TOSBTAPI_NM_DISCOVERDEVICE2_ERROR, pLocal_t_devInfo);
-                    Module1.PostMessageW(m_hWnd, WM_APP_DISCOVERDEVICE2, TOSBTAPI_NM_DISCOVERDEVICE2_END, pLocal_t_devInfo);
+                    Module1.PostMessageW(m_hWnd, WM_APP_DISCOVERDEVICE2, TOSBTAPI_NM_DISCOVERDEVICE2_START, pDevInfo);
+                    Module1.PostMessageW(m_hWnd, WM_APP_DISCOVERDEVICE2, TOSBTAPI_NM_DISCOVERDEVICE2_ERROR, pDevInfo);
+                    Module1.PostMessageW(m_hWnd, WM_APP_DISCOVERDEVICE2, TOSBTAPI_NM_DISCOVERDEVICE2_END, pDevInfo);
                     this.log("ToshibaAdapterImpl::CToshibaImpl::discoverHeadset", " : discoverHeadset() failure.");
                 }
             }
@@ -323,11 +323,11 @@ namespace ToshibaAdapterImpl
         /// </summary>
         public virtual int pairHeadset(CHeadsetInfo f_hBDAddress)
         {
-            int f_nRet;
+            int nRet;
             if (null == f_hBDAddress)
             {
                 this.log("ToshibaAdapterImpl::CToshibaImpl::pairHeadset", " : PairHeadset() failure.");
-                f_nRet = 0;
+                nRet = 0;
             }
             else
             {
@@ -337,9 +337,9 @@ namespace ToshibaAdapterImpl
                 this.log("ToshibaAdapterImpl::CToshibaImpl::pairHeadset", " : pairHeadset() start.");
                 connectSDP();
                 this.log("ToshibaAdapterImpl::CToshibaImpl::pairHeadset", " : pairHeadset() end.");
-                f_nRet = 1;
+                nRet = 1;
             }
-            return f_nRet;
+            return nRet;
         }
 
         public virtual int unpairHeadset(CHeadsetInfo f_hHeadset)
@@ -353,22 +353,22 @@ namespace ToshibaAdapterImpl
         /// </summary>
         public static CToshibaImpl getInstance(object f_hEventListener)
         {
-            CToshibaImpl f_hRet;
+            CToshibaImpl hRet;
             IHSEventListener f_hListener = null;
 
             if (null == m_hActiveInstance)
             {
                 if (null == f_hEventListener)
                 {
-                    f_hRet = null;
-                    return f_hRet;
+                    hRet = null;
+                    return hRet;
                 }
                 f_hListener = f_hEventListener as IHSEventListener;
                 m_hActiveInstance = new CToshibaImpl();
                 m_hActiveInstance.m_hEventListener = f_hListener;
             }
-            f_hRet = m_hActiveInstance;
-            return f_hRet;
+            hRet = m_hActiveInstance;
+            return hRet;
         }
 
         public virtual void setEventListener(IHSEventListener f_hEventListener)
@@ -394,31 +394,31 @@ namespace ToshibaAdapterImpl
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool createAudioLink()
         {
-            bool f_bRet;
+            bool boRet;
             if(1 == connectSCO())
             {
-                f_bRet = true;
+                boRet = true;
             }
             else
             {
-                f_bRet = false;
+                boRet = false;
             }
-            return f_bRet;
+            return boRet;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool removeAudioLink()
         {
-            bool f_bRet;
+            bool boRet;
             if(1 == disconnectSCO())
             {
-                f_bRet = true;
+                boRet = true;
             }
             else
             {
-                f_bRet = false;
+                boRet = false;
             }
-            return f_bRet;
+            return boRet;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -458,17 +458,17 @@ namespace ToshibaAdapterImpl
             int f_nLParam;
             uint f_nWParam;
             int f_nMsg;
-            IntPtr f_nParam;
+            IntPtr hParam;
 
-            f_nParam = f_mMsg.WParam;
+            hParam = f_mMsg.WParam;
             // wParam carries the notification code; for HFP notify messages it packs a class in
             // the high 16 bits and a command in the low 16 bits.
-            f_nWParam = (uint)f_nParam.ToInt64();
+            f_nWParam = (uint)hParam.ToInt64();
 
-            f_nParam = f_mMsg.LParam;
+            hParam = f_mMsg.LParam;
             // lParam carries a pointer to a native block that belongs to the notification, most
             // often an int error code.
-            f_nLParam = (int)f_nParam.ToInt64();
+            f_nLParam = (int)hParam.ToInt64();
 
             f_nMsg = f_mMsg.Msg;
             // The result is an offset from WM_APP_NOTIFYEVENT. For example, WM_APP_DISCOVERDEVICE2
@@ -1064,15 +1064,15 @@ namespace ToshibaAdapterImpl
                         }
                         else if (HF_CMD.COMMANDCancel == f_nCommand)
                         {
-                            int f_n;
+                            int nState;
                             this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : AT+CHUP Received.");
-                            f_n = this.getState();
+                            nState = this.getState();
                             // Shifted by three, so cases 0 to 3 cover states 3 to 6. Every one
                             // returns to idle (2). An incoming call (3) reports
                             // HSEVENT_CALLCONNECTED and states 4 to 6 report HSINDICATION_STOP.
                             // States 1, 2 and 7 fall outside the switch and nothing changes.
-                            f_n -= 3;
-                            switch (f_n)
+                            nState -= 3;
+                            switch (nState)
                             {
                                 case 0:
                                     this.setState(2);
@@ -1180,12 +1180,12 @@ namespace ToshibaAdapterImpl
         /// </summary>
         private int isHandsFreeDevice(uint f_dwClassOfDevice)
         {
-            int f_nRet;
+            int nRet;
             uint f_nClassOfDevice;
 
             if (0x400 != (f_dwClassOfDevice & 0x1F00))
             {
-                f_nRet = 0;
+                nRet = 0;
             }
             else
             {
@@ -1195,18 +1195,18 @@ namespace ToshibaAdapterImpl
                 {
                     case 0x04:
                         this.log("ToshibaAdapterImpl::CToshibaImpl::isHandsFreeDevice", " : Headset profile.");
-                        f_nRet = 1;
+                        nRet = 1;
                         break;
                     case 0x08:
                         this.log("ToshibaAdapterImpl::CToshibaImpl::isHandsFreeDevice", " : Hands-free profile.");
-                        f_nRet = 1;
+                        nRet = 1;
                         break;
                     default:
-                        f_nRet = 0;
+                        nRet = 0;
                         break;
                 }
             }
-            return f_nRet;
+            return nRet;
         }
 
         /// <summary>
@@ -1216,8 +1216,8 @@ namespace ToshibaAdapterImpl
         private unsafe int analyzeAttribute(BTANALYZEDATTRLIST2* f_pAnalResult)
         {
             uint i;
-            BTPROTOCOLLISTALT2* pLocal_t_protList;
-            int f_nRet = 0;
+            BTPROTOCOLLISTALT2* pProtocolList;
+            int nRet = 0;
 
             this.log("ToshibaAdapterImpl::CToshibaImpl::analyzeAttribute", " : AnalyzeAttribute() start");
 
@@ -1233,21 +1233,21 @@ namespace ToshibaAdapterImpl
                 {
                     if (0 != (*(int*)(((int)f_pAnalResult) + 4 + (int)(i * 111) + 38)))
                     {
-                        pLocal_t_protList = (BTPROTOCOLLISTALT2*)((*(int*)(((int)f_pAnalResult) + 4 + (int)(i * 111) + 38)));
-                        if (1 == this.getSCN(pLocal_t_protList))
+                        pProtocolList = (BTPROTOCOLLISTALT2*)((*(int*)(((int)f_pAnalResult) + 4 + (int)(i * 111) + 38)));
+                        if (1 == this.getSCN(pProtocolList))
                         {
-                            f_nRet = 1;
+                            nRet = 1;
                             // Every protocol list that is looked at is freed, whether or not it
                             // matched. After the break, the records that follow are left alone.
-                            Module1.BtMemFree((void*)pLocal_t_protList);
+                            Module1.BtMemFree((void*)pProtocolList);
                             break;
                         }
-                        Module1.BtMemFree((void*)pLocal_t_protList);
+                        Module1.BtMemFree((void*)pProtocolList);
                     }
                 }
             }
             this.log("ToshibaAdapterImpl::CToshibaImpl::analyzeAttribute", " : AnalyzeAttribute() end");
-            return f_nRet;
+            return nRet;
         }
 
         /// <summary>
@@ -1257,25 +1257,25 @@ namespace ToshibaAdapterImpl
         /// </summary>
         private uint asc2UINT(sbyte f_cAsc)
         {
-            uint f_nRet;
+            uint nRet;
 
             if ((48 <= f_cAsc) && (f_cAsc <= 57))
             {
-                f_nRet = (uint)(f_cAsc - 48);
+                nRet = (uint)(f_cAsc - 48);
             }
             else if ((65 <= f_cAsc) && (f_cAsc <= 70))
             {
-                f_nRet = (uint)((f_cAsc - 65) + 10);
+                nRet = (uint)((f_cAsc - 65) + 10);
             }
             else if ((97 <= f_cAsc) && (f_cAsc <= 102))
             {
-                f_nRet = (uint)((f_cAsc - 97) + 10);
+                nRet = (uint)((f_cAsc - 97) + 10);
             }
             else
             {
-                f_nRet = 255;
+                nRet = 255;
             }
-            return f_nRet;
+            return nRet;
         }
 
         /// <summary>
@@ -1321,11 +1321,11 @@ namespace ToshibaAdapterImpl
         /// </summary>
         private void setState(int f_nState)
         {
-            int f_nState2;
+            int nState;
 
-            f_nState2 = f_nState;
-            f_nState2 -= 1;
-            switch (f_nState2)
+            nState = f_nState;
+            nState -= 1;
+            switch (nState)
             {
                 case 0:
                     {
@@ -1377,14 +1377,14 @@ namespace ToshibaAdapterImpl
         /// </summary>
         private int getState()
         {
-            int f_nRet;
+            int nRet;
             int nTmpState = this.m_nAdapterState;
 
             this.log("Current state is", nTmpState.ToString());
 
-            f_nRet = this.m_nAdapterState;
+            nRet = this.m_nAdapterState;
 
-            return f_nRet;
+            return nRet;
         }
 
         private void dispBtHFPError(int f_lStatus)
