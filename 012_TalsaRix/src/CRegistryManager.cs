@@ -33,8 +33,8 @@ namespace TalsaRix
 			{
 				// For example, the constructor's call yields "CRegistryManager(): ", ending in a
 				// space.
-				string message_p = string.Format("{0}: {1}", f_hStrFuncnName, f_hStrMessage);
-				m_hLogManager.writeLog(LogTypes.DEBUG, message_p);
+				string hStrLogMessage = string.Format("{0}: {1}", f_hStrFuncnName, f_hStrMessage);
+				m_hLogManager.writeLog(LogTypes.DEBUG, hStrLogMessage);
 			}
 		}
 

@@ -145,7 +145,7 @@ namespace RalteRia
         {
             // An empty params array still logs the name followed by a space.
             int i = 0;
-            String pnValueString = null;
+            String strValues = null;
             string strLogMessage = null;
 
             i = 0;
@@ -159,12 +159,12 @@ namespace RalteRia
                 while (i < iArraySize)
                 {
                     // Each value is followed by a space, so "Vol" with 3, 7 gives "Vol 3 7 ".
-                    pnValueString += String.Format("{0} ", f_hpnValue[i]);
+                    strValues += String.Format("{0} ", f_hpnValue[i]);
                     i++;
                 }
 
                 //compose the final log adding Name and the Array value together
-                strLogMessage = string.Format("{0} {1}", f_hStrName, pnValueString);
+                strLogMessage = string.Format("{0} {1}", f_hStrName, strValues);
                 // Goes to the string overload, which writes to the listener or listeners chosen by
                 // the log type.
                 writeLog(f_eLogType, strLogMessage);
@@ -181,7 +181,7 @@ namespace RalteRia
         {
             // Bytes are printed in decimal, not hex, so {0x0A, 0xFF} gives "10:255".
             int i = 0;
-            String pnValueString = null;
+            String strValues = null;
             string strLogMessage = null;
 
             i = 0;
@@ -194,18 +194,18 @@ namespace RalteRia
                 while (i < iArraySize - 1)
                 {
                     // Separators are written only between items, so there is no trailing colon.
-                    pnValueString += String.Format("{0}:", f_hpbHSAddress[i]);
+                    strValues += String.Format("{0}:", f_hpbHSAddress[i]);
                     i++;
                 }
                 // The guard stops an empty array from indexing element 0. At this point i equals
                 // iArraySize - 1.
                 if (iArraySize > 0)
                 {
-                    pnValueString += String.Format("{0}", f_hpbHSAddress[i]);
+                    strValues += String.Format("{0}", f_hpbHSAddress[i]);
                 }
 
                 //compose the final log adding Name and the Array value together
-                strLogMessage = string.Format("{0} {1}", f_hStrName, pnValueString);
+                strLogMessage = string.Format("{0} {1}", f_hStrName, strValues);
                 // An empty array logs the name followed by a single space.
                 writeLog(f_eLogType, strLogMessage);
             }

@@ -599,9 +599,9 @@ namespace FenveBex
             
             // Only audio mode states 0 (idle) and 4 (active) change the headset. Other values are
             // ignored.
-            int f_eCurrentAudioModeState = f_nAudioModeState;
+            int nCurrentAudioModeState = f_nAudioModeState;
             
-                switch (f_eCurrentAudioModeState)
+                switch (nCurrentAudioModeState)
                 {
                     case 0:
                         setHSState(UsbHeadsetState.USB_HS_IDLE);

@@ -42,13 +42,13 @@ namespace HfpLogManager
         /// </summary>
         public void writeLog(string f_hStrLogMessage)
         {
-            String t_StrLog;
-            DateTime t_hCurDateTime = DateTime.Now;
+            String hStrLogLine;
+            DateTime hCurDateTime = DateTime.Now;
 
             // Each line is the local time, a tab, then the message; the time format follows the
             // current culture.
-            t_StrLog = String.Format("{0}\t{1}", t_hCurDateTime, f_hStrLogMessage);
-            m_hDeveloperTraceListener.WriteLine(t_StrLog);
+            hStrLogLine = String.Format("{0}\t{1}", hCurDateTime, f_hStrLogMessage);
+            m_hDeveloperTraceListener.WriteLine(hStrLogLine);
             // Flushing after every line puts each message in the file at once, even if Dispose is
             // never called.
             m_hDeveloperTraceListener.Flush();
