@@ -633,9 +633,9 @@ namespace WidcommAdapter
         }
 
         // Destructor
-        protected virtual void Dispose(Boolean t)
+        protected virtual void Dispose(Boolean f_boDisposing)
         {
-            if (t)
+            if (f_boDisposing)
             {
                 destructor();
             }

@@ -856,10 +856,10 @@ namespace FenveBex
                 m_boIsOffhookDuringEndCallEvent = false;
             }
 
-            int boRetVal = writeToDevice() ? 1 : 0;
+            int nRetVal = writeToDevice() ? 1 : 0;
             writeToLog("FenveBex::CUsbHidHeadset::endCall", "End");
 
-            return boRetVal;
+            return nRetVal;
         }
 
         /// <summary>This function handles EndCall Event when another call is Ringing.</summary>
@@ -1114,7 +1114,7 @@ namespace FenveBex
         {
             string functionName = null;
             functionName = "acceptIncomingAndHoldActive";
-            int boRetVal = 0;
+            int nRetVal = 0;
 
             writeToLog(functionName, "Start");
             m_boAnotherCallRinging = false;
@@ -1140,14 +1140,14 @@ namespace FenveBex
                 deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_HOLD, 1);
                 m_boIsHoldCall = true;
 
-                boRetVal = writeToDevice() ? 1 : 0;
+                nRetVal = writeToDevice() ? 1 : 0;
             }
 
             setHSState(UsbHeadsetState.USB_HS_ACTIVE);
 
             writeToLog(functionName, "End");
 
-            return boRetVal;
+            return nRetVal;
         }
 
         /// <summary>This function handles Swap Calls Event from AM.</summary>
@@ -1210,7 +1210,7 @@ namespace FenveBex
         {
             string functionName = null;
             functionName = "activateHeldCallWhenSwapping";
-            int boRetVal = 0;
+            int nRetVal = 0;
 
             writeToLog(functionName, "Start");
 
@@ -1223,19 +1223,19 @@ namespace FenveBex
                 //holdcall = 1
                 deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_HOLD, 1);
                 m_boIsHoldCall = true;
-                boRetVal = writeToDevice() ? 1 : 0;
+                nRetVal = writeToDevice() ? 1 : 0;
             }
 
             setHSState(UsbHeadsetState.USB_HS_ACTIVE);
             writeToLog(functionName, "End");
-            return boRetVal;
+            return nRetVal;
         }
 
         /// <summary>This function handles Reject Call Event from AM.</summary>
         ///<returns>Returns 1 on Success.</returns>
         public virtual int rejectCall()
         {
-            int boRetVal = 0;
+            int nRetVal = 0;
             writeToLog("FenveBex::CUsbHidHeadset::rejectCall", "Start");
             m_boAnotherCallRinging = false;
 
@@ -1276,7 +1276,7 @@ namespace FenveBex
             {
                 setHSState(UsbHeadsetState.USB_HS_IDLE);
             }
-            boRetVal = writeToDevice() ? 1 : 0;
+            nRetVal = writeToDevice() ? 1 : 0;
             if (!m_boCallCtrlDisabled && m_boIsHoldCall && UsbHeadsetState.USB_HS_IDLE == getHSState())
             {
 
@@ -1291,15 +1291,15 @@ namespace FenveBex
                     //issued HoldCall Request on accepting an incoming call.
                     Sleep(37);
                     deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_HOLD, 0);
-                    boRetVal = writeToDevice() ? 1 : 0;
+                    nRetVal = writeToDevice() ? 1 : 0;
                     Sleep(1000);
                     deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_HOLD, 1);
-                    boRetVal = writeToDevice() ? 1 : 0;
+                    nRetVal = writeToDevice() ? 1 : 0;
                 }
             }
 
             writeToLog("FenveBex::CUsbHidHeadset::rejectCall", "End");
-            return boRetVal;
+            return nRetVal;
         }
 
         /// <summary>This function handles AcceptIncomingCall Event from AM.</summary>
@@ -1423,7 +1423,7 @@ namespace FenveBex
             [MarshalAs(UnmanagedType.U1)] bool f_boActiveState,
             [MarshalAs(UnmanagedType.U1)] bool f_boSetToIdleState)
         {
-            int boRetVal = 0;
+            int nRetVal = 0;
             writeToLog("FenveBex::CUsbHidHeadset::setDeviceState", "Start");
             // Every state push clears the reject flag first, so the wider 1000 ms window applies
             // only to an edge that comes before the next push.
@@ -1449,7 +1449,7 @@ namespace FenveBex
                         }
                         deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_RING, 0);
                         mute(false);
-                        boRetVal = writeToDevice() ? 1 : 0;
+                        nRetVal = writeToDevice() ? 1 : 0;
 
                         //Need to maintain a sleep time between ringing stop event and hold call event for
                         //some HP accessories
@@ -1474,7 +1474,7 @@ namespace FenveBex
                             m_boIsOffhookDuringEndCallEvent = true;
                             m_objTimeOfOffhookDuringEndCallEvent = DateTime.Now;
                             mute(false);
-                            boRetVal = writeToDevice() ? 1 : 0;
+                            nRetVal = writeToDevice() ? 1 : 0;
                             Sleep(500);
                         }
 
@@ -1483,7 +1483,7 @@ namespace FenveBex
                         m_objTimeOfOffhookDuringEndCallEvent = DateTime.Now;
                         deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_HOLD, 0);
                         mute(false);
-                        boRetVal = writeToDevice() ? 1 : 0;
+                        nRetVal = writeToDevice() ? 1 : 0;
                         // Without an active call in audio mode, off-hook is dropped after the hold
                         // is cleared, leaving the device idle.
                         if (m_boSupportsAudioMode && !f_boActiveState)
@@ -1494,7 +1494,7 @@ namespace FenveBex
                             m_boIsOffhookDuringEndCallEvent = true;
                             m_objTimeOfOffhookDuringEndCallEvent = DateTime.Now;
                             mute(false);
-                            boRetVal = writeToDevice() ? 1 : 0;
+                            nRetVal = writeToDevice() ? 1 : 0;
                         }
                     }
 
@@ -1519,7 +1519,7 @@ namespace FenveBex
                         m_boIsOffhookDuringEndCallEvent = true;
                         m_objTimeOfOffhookDuringEndCallEvent = DateTime.Now;
 
-                        boRetVal = writeToDevice() ? 1 : 0;
+                        nRetVal = writeToDevice() ? 1 : 0;
                     }
 
                     setHSState(UsbHeadsetState.USB_HS_IDLE);
@@ -1541,7 +1541,7 @@ namespace FenveBex
 
                             m_boOffHookStatus = false;
 
-                            boRetVal = writeToDevice() ? 1 : 0;
+                            nRetVal = writeToDevice() ? 1 : 0;
                             Sleep(500);
                         }
                         deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_OFF_HOOK, 1);
@@ -1551,7 +1551,7 @@ namespace FenveBex
                             createAudioLink();
                         }
 
-                        boRetVal = writeToDevice() ? 1 : 0;
+                        nRetVal = writeToDevice() ? 1 : 0;
                         // After a redial, the 1 s settle is skipped so the outgoing call connects
                         // faster.
                         if (m_boSupportsAudioMode && !m_boIsRedialCalled)
@@ -1692,13 +1692,13 @@ namespace FenveBex
         {
             //async offhook removal check
             bool retval;
-            int boRetVal = 0;
+            int nRetVal = 0;
 
             // Idle here means the last absolute hook report was on-hook. The call state is not
             // consulted.
-            bool idlestate = isHookswitchHigh();
-            boRetVal = (!idlestate) ? 1 : 0;
-            retval = (boRetVal != 0) ? true : false;
+            bool boHookswitchHigh = isHookswitchHigh();
+            nRetVal = (!boHookswitchHigh) ? 1 : 0;
+            retval = (nRetVal != 0) ? true : false;
             return retval;
         }
 
