@@ -348,7 +348,7 @@ namespace FenveBex
                 retVal = createAudioLink() ? 1 : 0;
                 // The off-hook LED is raised only from idle. A state that is already past idle
                 // keeps the LED it has.
-                if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+                if (UsbHeadsetState.USB_HS_IDLE == getHSState())
                 {                    
                     deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_OFF_HOOK, 1);
                     m_boOffHookStatus = true;
@@ -357,7 +357,7 @@ namespace FenveBex
             else
             {
                 writeToLog("FenveBex::CUsbHidHeadset::outGoingCall", "Set PELTEZA_USB_LED_USAGE_OFF_HOOK = TRUE");
-                if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+                if (UsbHeadsetState.USB_HS_IDLE == getHSState())
                 {
                     
                     deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_OFF_HOOK, 1);
@@ -372,7 +372,7 @@ namespace FenveBex
             //Don't change to OutgoingState if another call is Ringing 
             if (!m_boAnotherCallRinging)
             {
-                if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+                if (UsbHeadsetState.USB_HS_IDLE == getHSState())
                 {
                     setHSState(UsbHeadsetState.USB_HS_OUTGOING);                    
                     // With call control disabled, the staged usages are not written here, so only
@@ -411,7 +411,7 @@ namespace FenveBex
             writeToLog("FenveBex::CUsbHidHeadset::holdCall", "Start");
             // hold call is being currently supported for a single active device ie.,
             // when there are two active devices, hold call is not supported.
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE != getHSState() && (UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING != getHSState())
+            if (UsbHeadsetState.USB_HS_ACTIVE != getHSState() && UsbHeadsetState.USB_HS_RINGING != getHSState())
             {
                 return 0;
             }
@@ -497,7 +497,7 @@ namespace FenveBex
 
             // un hold call is being currently supported only for a single active device i.e.,
             // when there are two active devices, unhold call is not supported.
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE != getHSState() && (UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING != getHSState() && (UsbHeadsetState)UsbHeadsetState.USB_HS_OUTGOING != getHSState())
+            if (UsbHeadsetState.USB_HS_IDLE != getHSState() && UsbHeadsetState.USB_HS_RINGING != getHSState() && UsbHeadsetState.USB_HS_OUTGOING != getHSState())
             {
                 return 0;
             }
@@ -544,7 +544,7 @@ namespace FenveBex
                     deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_OFF_HOOK, 1);
                     m_boOffHookStatus = true;
 
-                    if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState())
+                    if (UsbHeadsetState.USB_HS_RINGING == getHSState())
                     {
                         //RING = 0, if firing HOLD_CALL when receiving an incoming call.
                         deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_RING, 0);
@@ -569,7 +569,7 @@ namespace FenveBex
                 }
 
                 //Setting ring = 1, only if there is an another call is Ringing (RING = 1 & OFF-HOOK = 1)
-                if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState())
+                if (UsbHeadsetState.USB_HS_RINGING == getHSState())
                 {
                     Sleep(37);
                     deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_RING, 1);
@@ -599,9 +599,9 @@ namespace FenveBex
             
             // Only audio mode states 0 (idle) and 4 (active) change the headset. Other values are
             // ignored.
-            int f_eCurrentAudioModeState = f_nAudioModeState;
+            int nCurrentAudioModeState = f_nAudioModeState;
             
-                switch (f_eCurrentAudioModeState)
+                switch (nCurrentAudioModeState)
                 {
                     case 0:
                         setHSState(UsbHeadsetState.USB_HS_IDLE);
@@ -631,19 +631,19 @@ namespace FenveBex
 
             // An incoming call during off-hook or outgoing is left unprocessed (returns 0).
             // onHook() replays it once the line is idle.
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() || (UsbHeadsetState)UsbHeadsetState.USB_HS_OUTGOING == getHSState())
+            if (UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() || UsbHeadsetState.USB_HS_OUTGOING == getHSState())
             {
                 writeToLog("FenveBex::CUsbHidHeadset::inComingCall", "Headset is USB_HS_OFF_HOOK or  USB_HS_OUTGOING state. Hence return false");
                 m_boIncomingReqProcessed = false;
                 return 0;
             }
-            else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE != getHSState() && (UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE != getHSState())
+            else if (UsbHeadsetState.USB_HS_IDLE != getHSState() && UsbHeadsetState.USB_HS_ACTIVE != getHSState())
             {
                 writeToLog("FenveBex::CUsbHidHeadset::inComingCall", "Headset is not in idle or active state return false");
                 writeToLog("FenveBex::CUsbHidHeadset::inComingCall", "End");
                 // A second ring request while already ringing counts as processed and writes
                 // nothing.
-                if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState())
+                if (UsbHeadsetState.USB_HS_RINGING == getHSState())
                 {
                     writeToLog("FenveBex::CUsbHidHeadset::inComingCall", "Headset is already in ringing state. So just set m_boIncomingReqProcessed as true and then return");
                     m_boIncomingReqProcessed = true;
@@ -652,7 +652,7 @@ namespace FenveBex
                 return 0;
             }
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+            if (UsbHeadsetState.USB_HS_IDLE == getHSState())
             {
                 if (m_boMute)
                 {
@@ -681,9 +681,9 @@ namespace FenveBex
                 writeToLog("FenveBex::CUsbHidHeadset::inComingCall", "Do nothing as CallCtrlDisabled");
             }
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState() ||
-                (UsbHeadsetState)UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() ||
-                (UsbHeadsetState)UsbHeadsetState.USB_HS_OUTGOING == getHSState())
+            if (UsbHeadsetState.USB_HS_IDLE == getHSState() ||
+                UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() ||
+                UsbHeadsetState.USB_HS_OUTGOING == getHSState())
             {
                 setHSState(UsbHeadsetState.USB_HS_RINGING);
 
@@ -693,7 +693,7 @@ namespace FenveBex
 
             retVal = writeToDevice() ? 1 : 0;
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState() && m_boSupportsAudioMode)
+            if (UsbHeadsetState.USB_HS_RINGING == getHSState() && m_boSupportsAudioMode)
             {
                 // Let the device write be processed, so that when OFF_HOOK(1) is pressed quickly (before 100ms),
                 //AM for some accessories rejects the call, because of invalid state.
@@ -720,17 +720,17 @@ namespace FenveBex
             m_boIncomingReqProcessed = false;
             m_boAnotherCallRinging = true;
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() || (UsbHeadsetState)UsbHeadsetState.USB_HS_OUTGOING == getHSState())
+            if (UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() || UsbHeadsetState.USB_HS_OUTGOING == getHSState())
             {
                 writeToLog("FenveBex::CUsbHidHeadset::inComingDNDCall", "Headset is USB_HS_OFF_HOOK or  USB_HS_OUTGOING state. Hence return false");
                 m_boIncomingReqProcessed = false;
                 return 0;
             }
-            else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE != getHSState() && (UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE != getHSState())
+            else if (UsbHeadsetState.USB_HS_IDLE != getHSState() && UsbHeadsetState.USB_HS_ACTIVE != getHSState())
             {
                 writeToLog("FenveBex::CUsbHidHeadset::inComingDNDCall", "Headset is not in idle or active state return false");
                 writeToLog("FenveBex::CUsbHidHeadset::inComingDNDCall", "End");
-                if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState())
+                if (UsbHeadsetState.USB_HS_RINGING == getHSState())
                 {
                     writeToLog("FenveBex::CUsbHidHeadset::inComingDNDCall", "Headset is already in ringing state. So just set m_boIncomingReqProcessed as true and then return");
                     m_boIncomingReqProcessed = true;
@@ -739,7 +739,7 @@ namespace FenveBex
                 return 0;
             }
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+            if (UsbHeadsetState.USB_HS_IDLE == getHSState())
             {
                 if (m_boMute)
                 {
@@ -763,9 +763,9 @@ namespace FenveBex
                 writeToLog("FenveBex::CUsbHidHeadset::inComingDNDCall", "Do nothing as CallCtrlDisabled");
             }
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState() ||
-                 (UsbHeadsetState)UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() ||
-                 (UsbHeadsetState)UsbHeadsetState.USB_HS_OUTGOING == getHSState())
+            if (UsbHeadsetState.USB_HS_IDLE == getHSState() ||
+                 UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() ||
+                 UsbHeadsetState.USB_HS_OUTGOING == getHSState())
             {
                 setHSState(UsbHeadsetState.USB_HS_RINGING);
 
@@ -775,7 +775,7 @@ namespace FenveBex
 
             retVal = writeToDevice() ? 1 : 0;
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState() && m_boSupportsAudioMode)
+            if (UsbHeadsetState.USB_HS_RINGING == getHSState() && m_boSupportsAudioMode)
             {
                 // Let the device write be processed, so that when OFF_HOOK(1) is pressed quickly (before 100ms),
                 //AM for some accessories rejects the call, because of invalid state.
@@ -796,7 +796,7 @@ namespace FenveBex
         {
             writeToLog("FenveBex::CUsbHidHeadset::endCall", "Start");
             // Ending while idle is a no-op and returns success.
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+            if (UsbHeadsetState.USB_HS_IDLE == getHSState())
             {
                 writeToLog("FenveBex::CUsbHidHeadset::endCall", "There is no active call ( Incoming or Outgoing)");
                 writeToLog("FenveBex::CUsbHidHeadset::endCall", "End");
@@ -834,7 +834,7 @@ namespace FenveBex
             UsbHeadsetState state = getHSState();
 
             // This view is to handle onHook and endCall to be asynchronous
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() || (UsbHeadsetState)UsbHeadsetState.USB_HS_OUTGOING == getHSState() || (UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE == getHSState())
+            if (UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() || UsbHeadsetState.USB_HS_OUTGOING == getHSState() || UsbHeadsetState.USB_HS_ACTIVE == getHSState())
             {
                 // With a second call ringing, the state is left unchanged so the ringing call is
                 // kept.
@@ -856,10 +856,10 @@ namespace FenveBex
                 m_boIsOffhookDuringEndCallEvent = false;
             }
 
-            int boRetVal = writeToDevice() ? 1 : 0;
+            int nRetVal = writeToDevice() ? 1 : 0;
             writeToLog("FenveBex::CUsbHidHeadset::endCall", "End");
 
-            return boRetVal;
+            return nRetVal;
         }
 
         /// <summary>This function handles EndCall Event when another call is Ringing.</summary>
@@ -869,7 +869,7 @@ namespace FenveBex
             int retVal = 0;
             writeToLog("FenveBex::CUsbHidHeadset::endCallWhenAnotherRinging", "Start");
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+            if (UsbHeadsetState.USB_HS_IDLE == getHSState())
             {
                 writeToLog("FenveBex::CUsbHidHeadset::endCallWhenAnotherRinging", "There is no active call ( Incoming or Outgoing)");
                 writeToLog("FenveBex::CUsbHidHeadset::endCallWhenAnotherRinging", "End");
@@ -956,7 +956,7 @@ namespace FenveBex
             int retVal = 0;
             writeToLog("FenveBex::CUsbHidHeadset::endActiveWhenCallOnHold", "Start");
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+            if (UsbHeadsetState.USB_HS_IDLE == getHSState())
             {
                 writeToLog("FenveBex::CUsbHidHeadset::endActiveWhenCallOnHold", "There is no active call(Incoming or Outgoing)");
                 writeToLog("FenveBex::CUsbHidHeadset::endActiveWhenCallOnHold", "End");
@@ -1014,7 +1014,7 @@ namespace FenveBex
             if (!m_boCallCtrlDisabled)
             {
                 // Incoming call is present when a call is placed on hold
-                if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState())
+                if (UsbHeadsetState.USB_HS_RINGING == getHSState())
                 {
                     m_boCallEndedWhenAnotherRinging = true;
                     //Ring= 0
@@ -1042,7 +1042,7 @@ namespace FenveBex
                 }
 
                 //Setting ring = 1, only if there is an incoming call.
-                if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState())
+                if (UsbHeadsetState.USB_HS_RINGING == getHSState())
                 {
                     Sleep(37);
 
@@ -1052,7 +1052,7 @@ namespace FenveBex
                     {
                         Sleep(1000);
 
-                        if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState())
+                        if (UsbHeadsetState.USB_HS_RINGING == getHSState())
                         {
                             //Ring= 1
                             deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_RING, 1);
@@ -1081,7 +1081,7 @@ namespace FenveBex
             // The ringing flag is cleared before the state check, so it is cleared even when the
             // call is refused.
             m_boAnotherCallRinging = false;
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE != getHSState())
+            if (UsbHeadsetState.USB_HS_ACTIVE != getHSState())
             {
                 writeToLog("FenveBex::CUsbHidHeadset::acceptIncomingButEndActive", "Headset is not active");
                 writeToLog("FenveBex::CUsbHidHeadset::acceptIncomingButEndActive", "End");
@@ -1114,12 +1114,12 @@ namespace FenveBex
         {
             string functionName = null;
             functionName = "acceptIncomingAndHoldActive";
-            int boRetVal = 0;
+            int nRetVal = 0;
 
             writeToLog(functionName, "Start");
             m_boAnotherCallRinging = false;
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE != getHSState() && (UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING != getHSState())
+            if (UsbHeadsetState.USB_HS_ACTIVE != getHSState() && UsbHeadsetState.USB_HS_RINGING != getHSState())
             {
                 writeToLog(functionName, "Headset is not active");
                 writeToLog(functionName, "End");
@@ -1140,14 +1140,14 @@ namespace FenveBex
                 deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_HOLD, 1);
                 m_boIsHoldCall = true;
 
-                boRetVal = writeToDevice() ? 1 : 0;
+                nRetVal = writeToDevice() ? 1 : 0;
             }
 
             setHSState(UsbHeadsetState.USB_HS_ACTIVE);
 
             writeToLog(functionName, "End");
 
-            return boRetVal;
+            return nRetVal;
         }
 
         /// <summary>This function handles Swap Calls Event from AM.</summary>
@@ -1167,13 +1167,13 @@ namespace FenveBex
                 /* media player device would rely on AM for controlling the call and devices would keep reacting to the button along with AM.
                  * So in this case the device swaps can cause problems. Hence we need to send hold and unhold signals instead of sending either setting
                  * off hook or holdcall*/
-                if (!m_boIsHoldCall && (UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE == getHSState())
+                if (!m_boIsHoldCall && UsbHeadsetState.USB_HS_ACTIVE == getHSState())
                 {
                     holdCall();
                     boRetVal = 1;
                     return boRetVal;
                 }
-                else if (m_boIsHoldCall && (UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+                else if (m_boIsHoldCall && UsbHeadsetState.USB_HS_IDLE == getHSState())
                 {
                     unHoldCall(0);
                     boRetVal = 0;
@@ -1210,7 +1210,7 @@ namespace FenveBex
         {
             string functionName = null;
             functionName = "activateHeldCallWhenSwapping";
-            int boRetVal = 0;
+            int nRetVal = 0;
 
             writeToLog(functionName, "Start");
 
@@ -1223,31 +1223,31 @@ namespace FenveBex
                 //holdcall = 1
                 deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_HOLD, 1);
                 m_boIsHoldCall = true;
-                boRetVal = writeToDevice() ? 1 : 0;
+                nRetVal = writeToDevice() ? 1 : 0;
             }
 
             setHSState(UsbHeadsetState.USB_HS_ACTIVE);
             writeToLog(functionName, "End");
-            return boRetVal;
+            return nRetVal;
         }
 
         /// <summary>This function handles Reject Call Event from AM.</summary>
         ///<returns>Returns 1 on Success.</returns>
         public virtual int rejectCall()
         {
-            int boRetVal = 0;
+            int nRetVal = 0;
             writeToLog("FenveBex::CUsbHidHeadset::rejectCall", "Start");
             m_boAnotherCallRinging = false;
 
             // Reject accepts ringing or active. The mute is cleared only for ringing.
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING != getHSState() && (UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE != getHSState())
+            if (UsbHeadsetState.USB_HS_RINGING != getHSState() && UsbHeadsetState.USB_HS_ACTIVE != getHSState())
             {
                 writeToLog("FenveBex::CUsbHidHeadset::rejectCall", "Headset is not in the Ringing or active state ");
                 writeToLog("FenveBex::CUsbHidHeadset::rejectCall", "End");
                 return 0;
             }
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState() && m_boMute)
+            if (UsbHeadsetState.USB_HS_RINGING == getHSState() && m_boMute)
             {
                 mute(false);
             }
@@ -1272,12 +1272,12 @@ namespace FenveBex
             // In the above case there is no state changing here since its
             //the responsibiity of  handling a subsequent offhook event
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState())
+            if (UsbHeadsetState.USB_HS_RINGING == getHSState())
             {
                 setHSState(UsbHeadsetState.USB_HS_IDLE);
             }
-            boRetVal = writeToDevice() ? 1 : 0;
-            if (!m_boCallCtrlDisabled && m_boIsHoldCall && (UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+            nRetVal = writeToDevice() ? 1 : 0;
+            if (!m_boCallCtrlDisabled && m_boIsHoldCall && UsbHeadsetState.USB_HS_IDLE == getHSState())
             {
 
                 // For model names that match either string, the hold LED is pulsed off then on,
@@ -1291,15 +1291,15 @@ namespace FenveBex
                     //issued HoldCall Request on accepting an incoming call.
                     Sleep(37);
                     deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_HOLD, 0);
-                    boRetVal = writeToDevice() ? 1 : 0;
+                    nRetVal = writeToDevice() ? 1 : 0;
                     Sleep(1000);
                     deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_HOLD, 1);
-                    boRetVal = writeToDevice() ? 1 : 0;
+                    nRetVal = writeToDevice() ? 1 : 0;
                 }
             }
 
             writeToLog("FenveBex::CUsbHidHeadset::rejectCall", "End");
-            return boRetVal;
+            return nRetVal;
         }
 
         /// <summary>This function handles AcceptIncomingCall Event from AM.</summary>
@@ -1310,7 +1310,7 @@ namespace FenveBex
             writeToLog("FenveBex::CUsbHidHeadset::acceptIncomingCall", "Start");
             m_boAnotherCallRinging = false;
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING != getHSState() && (UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE != getHSState())
+            if (UsbHeadsetState.USB_HS_RINGING != getHSState() && UsbHeadsetState.USB_HS_ACTIVE != getHSState())
             {
                 writeToLog("FenveBex::CUsbHidHeadset::acceptIncomingCall", "Headset is not in the Ringing state ");
                 writeToLog("FenveBex::CUsbHidHeadset::acceptIncomingCall", "End");
@@ -1366,7 +1366,7 @@ namespace FenveBex
 
             // Only an outgoing call started here can be accepted. Anything else returns 0 without
             // writing.
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_OUTGOING != getHSState())
+            if (UsbHeadsetState.USB_HS_OUTGOING != getHSState())
             {
                 writeToLog("FenveBex::CUsbHidHeadset::acceptOutgoingCall", "No outgoing call initiated from the HS ");
                 writeToLog("FenveBex::CUsbHidHeadset::acceptOutgoingCall", "End");
@@ -1423,7 +1423,7 @@ namespace FenveBex
             [MarshalAs(UnmanagedType.U1)] bool f_boActiveState,
             [MarshalAs(UnmanagedType.U1)] bool f_boSetToIdleState)
         {
-            int boRetVal = 0;
+            int nRetVal = 0;
             writeToLog("FenveBex::CUsbHidHeadset::setDeviceState", "Start");
             // Every state push clears the reject flag first, so the wider 1000 ms window applies
             // only to an edge that comes before the next push.
@@ -1449,7 +1449,7 @@ namespace FenveBex
                         }
                         deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_RING, 0);
                         mute(false);
-                        boRetVal = writeToDevice() ? 1 : 0;
+                        nRetVal = writeToDevice() ? 1 : 0;
 
                         //Need to maintain a sleep time between ringing stop event and hold call event for
                         //some HP accessories
@@ -1474,7 +1474,7 @@ namespace FenveBex
                             m_boIsOffhookDuringEndCallEvent = true;
                             m_objTimeOfOffhookDuringEndCallEvent = DateTime.Now;
                             mute(false);
-                            boRetVal = writeToDevice() ? 1 : 0;
+                            nRetVal = writeToDevice() ? 1 : 0;
                             Sleep(500);
                         }
 
@@ -1483,7 +1483,7 @@ namespace FenveBex
                         m_objTimeOfOffhookDuringEndCallEvent = DateTime.Now;
                         deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_HOLD, 0);
                         mute(false);
-                        boRetVal = writeToDevice() ? 1 : 0;
+                        nRetVal = writeToDevice() ? 1 : 0;
                         // Without an active call in audio mode, off-hook is dropped after the hold
                         // is cleared, leaving the device idle.
                         if (m_boSupportsAudioMode && !f_boActiveState)
@@ -1494,7 +1494,7 @@ namespace FenveBex
                             m_boIsOffhookDuringEndCallEvent = true;
                             m_objTimeOfOffhookDuringEndCallEvent = DateTime.Now;
                             mute(false);
-                            boRetVal = writeToDevice() ? 1 : 0;
+                            nRetVal = writeToDevice() ? 1 : 0;
                         }
                     }
 
@@ -1519,7 +1519,7 @@ namespace FenveBex
                         m_boIsOffhookDuringEndCallEvent = true;
                         m_objTimeOfOffhookDuringEndCallEvent = DateTime.Now;
 
-                        boRetVal = writeToDevice() ? 1 : 0;
+                        nRetVal = writeToDevice() ? 1 : 0;
                     }
 
                     setHSState(UsbHeadsetState.USB_HS_IDLE);
@@ -1541,7 +1541,7 @@ namespace FenveBex
 
                             m_boOffHookStatus = false;
 
-                            boRetVal = writeToDevice() ? 1 : 0;
+                            nRetVal = writeToDevice() ? 1 : 0;
                             Sleep(500);
                         }
                         deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_OFF_HOOK, 1);
@@ -1551,7 +1551,7 @@ namespace FenveBex
                             createAudioLink();
                         }
 
-                        boRetVal = writeToDevice() ? 1 : 0;
+                        nRetVal = writeToDevice() ? 1 : 0;
                         // After a redial, the 1 s settle is skipped so the outgoing call connects
                         // faster.
                         if (m_boSupportsAudioMode && !m_boIsRedialCalled)
@@ -1630,7 +1630,7 @@ namespace FenveBex
                         // state set for ring was handled here which was not desired behaviour.
                         // After fixing defect #196 the headset stays in ring state , after toggling the hold and unhold events
                         // offhook is set to 0, because of which the headset checks for the ringing state and sets Headset device state as Ringing.
-                        if ((UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE != getHSState())
+                        if (UsbHeadsetState.USB_HS_ACTIVE != getHSState())
                         {
                             setHSState(UsbHeadsetState.USB_HS_RINGING);
                             m_boIncomingReqProcessed = true;
@@ -1660,8 +1660,7 @@ namespace FenveBex
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool getThisDeviceState()
         {
-            bool boRetVal = m_hstHeadsetInfo.m_boIsActiveDevice;
-            return boRetVal;
+            return m_hstHeadsetInfo.m_boIsActiveDevice;
         }
 
         /// <summary>This function returns capricorn flag.</summary>
@@ -1669,25 +1668,21 @@ namespace FenveBex
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isThisCapricornDevice()
         {
-            bool boRetVal = m_boIsCapricornDevice;
-            return boRetVal;
+            return m_boIsCapricornDevice;
         }
         /// <summary>This function sets the Volume.</summary>
         ///<param name = "f_bLevel">Volume Level.</param>
         ///<returns>Returns 1 on Success.</returns>
         public virtual int setVolume(Byte f_bLevel)
         {
-            int retVal = 0;
-
-            return retVal;
+            return 0;
         }
         /// <summary>This function returns the Volume.</summary>
         ///<param name = "f_hbLevel">Volume destination .</param>
         ///<returns>Returns 1 on Success.</returns>
         public virtual int getVolume(System.ValueType f_hbLevel)
         {
-            int retVal = 0;
-            return retVal;
+            return 0;
         }
 
         /// <summary>This function returns the state of whether Dongle is in Idle state or not.</summary>
@@ -1697,13 +1692,13 @@ namespace FenveBex
         {
             //async offhook removal check
             bool retval;
-            int boRetVal = 0;
+            int nRetVal = 0;
 
             // Idle here means the last absolute hook report was on-hook. The call state is not
             // consulted.
-            bool idlestate = isHookswitchHigh();
-            boRetVal = (!idlestate) ? 1 : 0;
-            retval = (boRetVal != 0) ? true : false;
+            bool boHookswitchHigh = isHookswitchHigh();
+            nRetVal = (!boHookswitchHigh) ? 1 : 0;
+            retval = (nRetVal != 0) ? true : false;
             return retval;
         }
 
@@ -1807,16 +1802,13 @@ namespace FenveBex
                 writeToLog("onHook()", "Audio link already removed.");
             }
 
-            bool ExtRetVal;
-
             int state = (int)getHSState();
 
-            int val = (int)state;
-            writeToLog("FenveBex::CUsbHidHeadset::onHook", "device state : " + val.ToString());
+            writeToLog("FenveBex::CUsbHidHeadset::onHook", "device state : " + state.ToString());
 
-            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() ||
-                (UsbHeadsetState)UsbHeadsetState.USB_HS_OUTGOING == getHSState() ||
-                (UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+            if (UsbHeadsetState.USB_HS_OFF_HOOK == getHSState() ||
+                UsbHeadsetState.USB_HS_OUTGOING == getHSState() ||
+                UsbHeadsetState.USB_HS_IDLE == getHSState())
             {
                 // The state drops to idle unless a second call is ringing and already processed.
                 // In that case the ringing call keeps the state.
@@ -1844,9 +1836,7 @@ namespace FenveBex
 
             writeToLog("FenveBex::CUsbHidHeadset::onHook", "End");
 
-            ExtRetVal = boRetVal;
-
-            return ExtRetVal;
+            return boRetVal;
         }
 
 
@@ -1880,8 +1870,7 @@ namespace FenveBex
             boRetVal = writeToDevice();
             writeToLog("FenveBex::CUsbHidHeadset::onHookWhenCallOnHold", "End");
 
-            bool ExtRetVal = boRetVal;
-            return ExtRetVal;
+            return boRetVal;
         }
 
         /// <summary>This function sets whether call control is disabled.</summary>
@@ -1916,15 +1905,13 @@ namespace FenveBex
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isDeviceVendorDefinedUsageSupported()
         {
-            bool boRetVal = m_boIsVendorDefinedUsagesSupported;
-            return boRetVal;
+            return m_boIsVendorDefinedUsagesSupported;
         }
 
         /// <summary>This function gets the IsDefaultHSCurState.</summary>
         public virtual int getDefaultHSCurState()
         {
-            int temp = (int)getHSState();
-            return temp;
+            return (int)getHSState();
         }
         #endregion Public Functions
 
@@ -2080,7 +2067,7 @@ namespace FenveBex
                         {
                             // A new off-hook from idle is only acted on when no second call is
                             // ringing. Otherwise the ringing branch below answers instead.
-                            if (((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState()) && (!m_boAnotherCallRinging))
+                            if ((UsbHeadsetState.USB_HS_IDLE == getHSState()) && (!m_boAnotherCallRinging))
                             {
                                 // redtec headsets are sending off hook event after the call is over . Lazy response of head set is blamed
                                 // But in rare occasions they behave properly 
@@ -2119,7 +2106,7 @@ namespace FenveBex
                                 // events were send.
                                 startHookswitchTimer();
                             }
-                            else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE == getHSState())
+                            else if (UsbHeadsetState.USB_HS_ACTIVE == getHSState())
                             {
                                 writeToLog("FenveBex::CUsbHidHeadset::identifyControlCommand", "***********HOOK = 1*************");
 
@@ -2130,7 +2117,7 @@ namespace FenveBex
                                     m_boEndActive_OffHook_1_Recvd = true;
                                 }
                             }
-                            else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState() || m_boAnotherCallRinging)
+                            else if (UsbHeadsetState.USB_HS_RINGING == getHSState() || m_boAnotherCallRinging)
                             {
                                 // This is to handle when incoming call has been processed but is not immediately cone due to AM limitation
                                 // to temporarily disable ringing from acceesory.  Unless the call is ended there will be no incoming call generated
@@ -2155,7 +2142,7 @@ namespace FenveBex
                         if (f_boIsAbsolute != 0) //ABSOLUTE
                         {
                             // to fix send_down_event_after_endcall(), added code to change state to OFF_HOOK
-                            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_OFF_HOOK == getHSState())
+                            if (UsbHeadsetState.USB_HS_OFF_HOOK == getHSState())
                             {
 
                                 // Before the hookswitch timer fires, an on-hook only sets a flag.
@@ -2173,7 +2160,7 @@ namespace FenveBex
                                     m_boOffHook_0_Recvd = true;
                                 }
                             }
-                            else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE == getHSState())
+                            else if (UsbHeadsetState.USB_HS_ACTIVE == getHSState())
                             {
                                 writeToLog("FenveBex::CUsbHidHeadset::identifyControlCommand", "***********HOOK = 0*************");
                                 // A hook 0 during an active call is not ended at once. The 50 ms
@@ -2185,7 +2172,7 @@ namespace FenveBex
                                     startEndActiveActionTimer();
                                 }
                             }
-                            else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_OUTGOING == getHSState())
+                            else if (UsbHeadsetState.USB_HS_OUTGOING == getHSState())
                             {
                                 // endCall() stamps the end-call window, but here the stamp is
                                 // cleared right away. An outgoing call placed next must not have
@@ -2199,7 +2186,7 @@ namespace FenveBex
                                 sendEvent(HSEvents.HS_EVT_ENDALLCALLS);
 
                             }
-                            else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState() && !m_boAnotherCallRinging)
+                            else if (UsbHeadsetState.USB_HS_IDLE == getHSState() && !m_boAnotherCallRinging)
                             {
                                 // In idle with no held call, a hook 0 either consumes a pending
                                 // echo flag or, without audio mode, starts a new off-hook
@@ -2256,7 +2243,7 @@ namespace FenveBex
                                 }
                             }
                             else
-                                if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState() || m_boAnotherCallRinging)
+                                if (UsbHeadsetState.USB_HS_RINGING == getHSState() || m_boAnotherCallRinging)
                                 {
                                     // When a call ended while another was ringing, or a call is
                                     // held, this hook 0 is the device settling. It is consumed by
@@ -2264,7 +2251,7 @@ namespace FenveBex
                                     if (!m_boCallEndedWhenAnotherRinging && !m_boIsHoldCall)
                                     {
                                         //wait for ringing state
-                                        while ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING != getHSState())
+                                        while (UsbHeadsetState.USB_HS_RINGING != getHSState())
                                         {
                                         }
 
@@ -2288,7 +2275,7 @@ namespace FenveBex
                         {
                             // Relative hook reports toggle: each one moves idle to off-hook,
                             // answers a ringing call, or ends whatever is in progress.
-                            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+                            if (UsbHeadsetState.USB_HS_IDLE == getHSState())
                             {
                                 setHSState(UsbHeadsetState.USB_HS_OFF_HOOK);
                                 if (m_boMute)
@@ -2297,7 +2284,7 @@ namespace FenveBex
                                 }
                                 sendEvent(HSEvents.HS_EVT_HS_OFFHOOK);
                             }
-                            else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState())
+                            else if (UsbHeadsetState.USB_HS_RINGING == getHSState())
                             {
                                 if (m_boIncomingReqProcessed)
                                 {
@@ -2309,19 +2296,19 @@ namespace FenveBex
                                     writeToLog("FenveBex::CUsbHidHeadset::identifyControlCommand", "Incoming call req not processed. Hence not sending event to accept a call at place 3");
                                 }
                             }
-                            else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_OFF_HOOK == getHSState())
+                            else if (UsbHeadsetState.USB_HS_OFF_HOOK == getHSState())
                             {
                                 onHook();
                                 sendEvent(HSEvents.HS_EVT_ENDCALL);
                             }
-                            else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE == getHSState())
+                            else if (UsbHeadsetState.USB_HS_ACTIVE == getHSState())
                             {
                                 endCall();
                                 writeToLog("FenveBex::CUsbHidHeadset::identifyControlCommand", "setting m_boIsOffhookDuringEndCallEvent false at place 3");
                                 m_boIsOffhookDuringEndCallEvent = false;
                                 sendEvent(HSEvents.HS_EVT_ENDALLCALLS);
                             }
-                            else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_OUTGOING == getHSState())
+                            else if (UsbHeadsetState.USB_HS_OUTGOING == getHSState())
                             {
                                 endCall();
                                 m_boIsOffhookDuringEndCallEvent = false;
@@ -2406,7 +2393,7 @@ namespace FenveBex
                         // window to 1000 ms.
                         if (f_boIsAbsolute != 0)
                         {
-                            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+                            if (UsbHeadsetState.USB_HS_IDLE == getHSState())
                             {
                                 if (m_boMute)
                                 {
@@ -2421,7 +2408,7 @@ namespace FenveBex
                     {
                         if (f_boIsAbsolute == 0)
                         {
-                            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+                            if (UsbHeadsetState.USB_HS_IDLE == getHSState())
                             {
                                 if (m_boMute)
                                 {
@@ -2452,8 +2439,8 @@ namespace FenveBex
                         // on key up. It only rejects when a call is ringing or active.
                         if (f_boIsAbsolute != 0)
                         {
-                            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState() ||
-                                (UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE == getHSState())
+                            if (UsbHeadsetState.USB_HS_RINGING == getHSState() ||
+                                UsbHeadsetState.USB_HS_ACTIVE == getHSState())
                             {
                                 rejectCall();
                                 sendEvent(HSEvents.HS_EVT_REJECT_CALL);
@@ -2464,8 +2451,8 @@ namespace FenveBex
                     {
                         if (f_boIsAbsolute == 0)
                         {
-                            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState() ||
-                                (UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE == getHSState())
+                            if (UsbHeadsetState.USB_HS_RINGING == getHSState() ||
+                                UsbHeadsetState.USB_HS_ACTIVE == getHSState())
                             {
                                 rejectCall();
                                 sendEvent(HSEvents.HS_EVT_REJECT_CALL);
@@ -2483,7 +2470,7 @@ namespace FenveBex
                     {
                         if (f_boIsAbsolute != 0)
                         {
-                            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE != getHSState())
+                            if (UsbHeadsetState.USB_HS_IDLE != getHSState())
                             {
                                 mute(true);
                                 sendEvent(HSEvents.HS_EVT_ON_MUTE);
@@ -2499,7 +2486,7 @@ namespace FenveBex
                     {
                         if (f_boIsAbsolute != 0)
                         {
-                            if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE != getHSState())
+                            if (UsbHeadsetState.USB_HS_IDLE != getHSState())
                             {
                                 mute(false);
                                 sendEvent(HSEvents.HS_EVT_OFF_MUTE);
@@ -2513,7 +2500,7 @@ namespace FenveBex
                         else
                             if (m_boMute)
                             {
-                                if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE != getHSState())
+                                if (UsbHeadsetState.USB_HS_IDLE != getHSState())
                                 {
                                     mute(false);
                                     sendEvent(HSEvents.HS_EVT_OFF_MUTE);
@@ -2525,7 +2512,7 @@ namespace FenveBex
                             }
                             else
                             {
-                                if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE != getHSState())
+                                if (UsbHeadsetState.USB_HS_IDLE != getHSState())
                                 {
                                     mute(true);
                                     sendEvent(HSEvents.HS_EVT_ON_MUTE);
@@ -2905,24 +2892,24 @@ namespace FenveBex
                     // With call control disabled, a hook 0 during an active call calls
                     // outGoingCall(), which re-establishes the audio link. Other states are only
                     // logged.
-                    if ((UsbHeadsetState)UsbHeadsetState.USB_HS_ACTIVE == getHSState())
+                    if (UsbHeadsetState.USB_HS_ACTIVE == getHSState())
                     {
                         writeToLog("FenveBex::CUsbHidHeadset::setHookSwitchState", "As state is active re-establish link.");
                         outGoingCall();
                     }
-                    else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_IDLE == getHSState())
+                    else if (UsbHeadsetState.USB_HS_IDLE == getHSState())
                     {
                         writeToLog("FenveBex::CUsbHidHeadset::setHookSwitchState", "State is USB_HS_IDLE.");
                     }
-                    else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_RINGING == getHSState())
+                    else if (UsbHeadsetState.USB_HS_RINGING == getHSState())
                     {
                         writeToLog("FenveBex::CUsbHidHeadset::setHookSwitchState", "State is USB_HS_RINGING.");
                     }
-                    else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_OUTGOING == getHSState())
+                    else if (UsbHeadsetState.USB_HS_OUTGOING == getHSState())
                     {
                         writeToLog("FenveBex::CUsbHidHeadset::setHookSwitchState", "State is USB_HS_OUTGOING.");
                     }
-                    else if ((UsbHeadsetState)UsbHeadsetState.USB_HS_OFF_HOOK == getHSState())
+                    else if (UsbHeadsetState.USB_HS_OFF_HOOK == getHSState())
                     {
                         writeToLog("FenveBex::CUsbHidHeadset::setHookSwitchState", "State is USB_HS_OFF_HOOK.");
                     }
@@ -2937,9 +2924,7 @@ namespace FenveBex
         [return: MarshalAs(UnmanagedType.U1)]
         private bool isHookswitchHigh()
         {
-            bool boRetval;
-            boRetval = m_boHookSwitchState;
-            return boRetval;
+            return m_boHookSwitchState;
         }
 
         private void InitializeComponent()
