@@ -104,7 +104,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
     private int m_nToConnectBTHSIndex;
     private string m_eOffHookSF;
     private bool m_boManuallyCheckForUpdate;
-    private int m_nhHSStaus;
+    private int m_nHSStatus;
     private bool m_boIsCJConnectedToHSU;
     private CHSUUpdate m_hApplicationUpdater;
     private bool m_boMsgShown;
@@ -287,12 +287,12 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
     public string getHSConnectedAndLogToCloud()
     {
         List<CHeadsetInfo> l_hlsHSInfo = null;
-        string adapre;
-        JObject l_chidsHSName;
+        string l_hStrHSListJson;
+        JObject l_hHSObject;
         JArray l_hJArray = null;
         string l_hsHSName, l_hHSVersion;
         string l_hStrTimeStamp = null;
-        l_chidsHSName = null;
+        l_hHSObject = null;
         l_hStrTimeStamp = null;
         l_hHSVersion = null;
         l_hlsHSInfo = null;
@@ -301,7 +301,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
 
         if (m_hlstHSList == null)
         {
-            adapre = "[]";
+            l_hStrHSListJson = "[]";
         }
         else
         {
@@ -313,8 +313,8 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
             }
             else
             {
-                adapre = "[]";
-                return adapre;
+                l_hStrHSListJson = "[]";
+                return l_hStrHSListJson;
             }
 
             l_hJArray = new JArray();
@@ -322,21 +322,21 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
 
             for (int nCntr = 1; nCntr < l_hlsHSInfo.Count; nCntr++)
             {
-                l_chidsHSName = new JObject();
+                l_hHSObject = new JObject();
                 l_hsHSName = l_hlsHSInfo[nCntr].m_hStrHSName;
                 l_hHSVersion = string.Empty;
                 //add configuration item values
-                l_chidsHSName.Add(new JProperty("HeadSetName", l_hsHSName));
+                l_hHSObject.Add(new JProperty("HeadSetName", l_hsHSName));
                 // The version is always sent as an empty string.
-                l_chidsHSName.Add(new JProperty("HeadSetVersion", l_hHSVersion));
-                l_hJArray.Add(l_chidsHSName);
+                l_hHSObject.Add(new JProperty("HeadSetVersion", l_hHSVersion));
+                l_hJArray.Add(l_hHSObject);
 
             }
             // Collapses the indented JSON onto one line, then starts a new line after each object.
             // For two headsets, that gives one line per headset.
-            adapre = l_hJArray.ToString().Replace(Environment.NewLine, "").Replace("},", "}," + Environment.NewLine);
+            l_hStrHSListJson = l_hJArray.ToString().Replace(Environment.NewLine, "").Replace("},", "}," + Environment.NewLine);
         }
-        return adapre;
+        return l_hStrHSListJson;
 
     }
 
@@ -535,9 +535,9 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         return m_boConnectedToSDK;
     }
 
-    public virtual void setHSStatusOnActiveDeviceChanged(int f_hHSStaus)
+    public virtual void setHSStatusOnActiveDeviceChanged(int f_nHSStatus)
     {
-        m_nhHSStaus = f_hHSStaus;
+        m_nHSStatus = f_nHSStatus;
     }
 
     public void DeleteActiveDeviceTxt()
@@ -572,17 +572,17 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
 
     public virtual int getCallCount()
     {
-        int l_hintCount;
+        int l_nCallCount;
         // A null call list counts as 0 calls.
         if(m_hlstCallList != null)
         {
-            l_hintCount = m_hlstCallList.Count;
+            l_nCallCount = m_hlstCallList.Count;
         }
         else        
         {
-            l_hintCount = 0;
+            l_nCallCount = 0;
         }
-        return l_hintCount;        
+        return l_nCallCount;        
     }
 
     public virtual void discoverHeadsets()
@@ -1445,7 +1445,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         CSFFactory l_hSFFactory = null;
         SFAdapterInterface.ISFInterface l_hSFInterface = null;
         SFAdapterInterfaceNative.ISFInterfaceNative* l_hSFInterfaceNtv = null;
-        bool l_hIsNative = false;
+        bool l_boIsNative = false;
 
         l_hSFFactory = null;
         l_hSFFactory = CSFFactory.getInstance(this, (ISFEventListenerNative*)m_AppManagerWrapper);
@@ -1459,11 +1459,11 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
             
             if (l_hSFInterfaceNtv != null)
             {
-                l_hIsNative = true;
+                l_boIsNative = true;
             }
         }
 
-        return l_hIsNative;
+        return l_boIsNative;
     }
 
     public virtual void setPrimaryUsagePageforHeadset(int f_boVendoeDefinedSupport)
@@ -1598,7 +1598,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         //cloud call to logging service  
         cloudLogTimer();     
 
-        m_nhHSStaus = 0;
+        m_nHSStatus = 0;
         m_boIsCJConnectedToHSU = false;
         m_boMsgShown = false;
         // These static flags are reset after the status timer exists, but that timer's first
@@ -3343,7 +3343,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
     private HSStack resolveBTStackConflict()
     {
         var l_eBTHost = HSStack.DEFAULT;
-        frmConflictResolution l_hDictator = null;
+        frmConflictResolution l_hConflictDialog = null;
         bool l_boIsConflictResolved = false;
         l_eBTHost = ZaldaLin.HSStack.DEFAULT;
   
@@ -3368,11 +3368,11 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
             // dialog. This blocks start-up until the dialog is closed.
             if(( (int)HSStack.KANDY | (int)HSStack.WIDCOMM ) == ( m_hHSFactory.m_bHSStackConflict ))
             {
-                l_hDictator = new frmConflictResolution(m_hPDSData.m_hStrLanguage);
-                l_hDictator.ShowDialog();
-                l_eBTHost = l_hDictator.m_eBTHostToUse;
+                l_hConflictDialog = new frmConflictResolution(m_hPDSData.m_hStrLanguage);
+                l_hConflictDialog.ShowDialog();
+                l_eBTHost = l_hConflictDialog.m_eBTHostToUse;
 
-                l_hDictator.Dispose();
+                l_hConflictDialog.Dispose();
             }
             else
             {
@@ -3646,14 +3646,14 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
             if (false == l_boLoggedInSF)
             {
                 Monitor.Enter(m_hlstSoftphoneList);
-                bool l_hboIsCisco = false;
+                bool l_boIsCiscoJabberListed = false;
 
-                l_hboIsCisco = CCommonUtilities.checkIfSoftPhonePresentInList(m_hlstSoftphoneList, "Cisco Jabber");
+                l_boIsCiscoJabberListed = CCommonUtilities.checkIfSoftPhonePresentInList(m_hlstSoftphoneList, "Cisco Jabber");
 
                 Monitor.Exit(m_hlstSoftphoneList);
 
                 //Work-around for "Tel" calls from Cisco Jabber simulator for 2-Headsets
-                if (false == l_hboIsCisco)
+                if (false == l_boIsCiscoJabberListed)
                 {
                     return;
                 }
@@ -3785,19 +3785,19 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
     public virtual bool IsOtherSoftphone(string str)
     {
         int i;
-        bool flag;
-        string tmp = null;
+        bool boIsOtherSF;
+        string hStrSupportedSF = null;
 
-        flag = true;
+        boIsOtherSF = true;
         i = 0;
         // Returns true unless the name exactly matches a supported softphone. An empty supported
         // list makes every name "other".
         for (; (i < m_hlstSupportedSoftphoneList.Count); ++i)
         {
-            tmp = (m_hlstSupportedSoftphoneList[i]);
-            if (tmp == str)
+            hStrSupportedSF = (m_hlstSupportedSoftphoneList[i]);
+            if (hStrSupportedSF == str)
             {
-                flag = false;
+                boIsOtherSF = false;
             }
             else
             {
@@ -3806,7 +3806,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
 
             break; 
         }
-        return flag;
+        return boIsOtherSF;
     }
 
 

@@ -75,30 +75,30 @@ public static partial class CCommonUtilities
     public static void getBDAddressFromString(string f_hStrBDAddressString, byte[] f_hpbBDAddress)
     {
         int nCount;
-        IEnumerator hEnural = null;
+        IEnumerator hEnumOctets = null;
 
-        char[] brakeChars = null;
+        char[] arrSeparators = null;
         string hStrCurrentOctet;
 
         string[] arrStrings = null;
 
-        hEnural = null;
+        hEnumOctets = null;
         hStrCurrentOctet = null;
 
-        brakeChars = new char[1];
-        brakeChars[0] = ':';
+        arrSeparators = new char[1];
+        arrSeparators[0] = ':';
         // The string needs at least six colon-separated hex parts. With fewer, reading Current
         // past the end throws InvalidOperationException. Parts after the sixth are ignored, a part
         // above FF throws OverflowException, and the target array must hold at least six bytes.
         // Example: "00:1A:7D:DA:71:13" fills 0x00, 0x1A, 0x7D, 0xDA, 0x71, 0x13.
-        arrStrings = f_hStrBDAddressString.Split(brakeChars);
+        arrStrings = f_hStrBDAddressString.Split(arrSeparators);
 
-        hEnural = arrStrings.GetEnumerator();
+        hEnumOctets = arrStrings.GetEnumerator();
 
         for (nCount = 0; 6 > nCount; nCount++)
         {
-            hEnural.MoveNext();
-            hStrCurrentOctet = (string)hEnural.Current;
+            hEnumOctets.MoveNext();
+            hStrCurrentOctet = (string)hEnumOctets.Current;
             f_hpbBDAddress[nCount] = Convert.ToByte(hStrCurrentOctet, 16);
         }
     }
@@ -627,7 +627,7 @@ public static partial class CCommonUtilities
 
         hRstHeadset = null;
 
-        int nCarrier = 0;
+        int nStartIndex = 0;
 
         // The search resumes just after the previous headset, so passing the last result back in
         // walks every headset of the model in turn. A previous headset that is not in the list
@@ -638,12 +638,12 @@ public static partial class CCommonUtilities
 
             if (index >= 0)
             {
-                nCarrier = index + 1;
+                nStartIndex = index + 1;
             }
         }
 
 
-        for (nHSCount = nCarrier; (f_hlstHeadsets.Count > nHSCount); nHSCount++)
+        for (nHSCount = nStartIndex; (f_hlstHeadsets.Count > nHSCount); nHSCount++)
         {
             hstHeadset = f_hlstHeadsets[nHSCount];
             // Exact, case-sensitive model compare; the first match from the start index wins.
@@ -1202,7 +1202,7 @@ public static partial class CCommonUtilities
     /// <returns></returns>
     public static List<string> getDevicePaths(List<CHeadsetInfo> f_hlstConnectedHeadsets)
     {
-        int nCarrier;
+        int nHSIndex;
         List<string> hStrDevicePaths = null; //CONV
 
         CHeadsetInfo hHSInfo = null;
@@ -1212,14 +1212,14 @@ public static partial class CCommonUtilities
         // Counting starts at index 0, so every headset in the list is included. An empty list
         // gives an empty result. BT entries are not filtered out, so their
         // USB path field is added as it stands.
-        nCarrier = 0;
+        nHSIndex = 0;
         if (null != f_hlstConnectedHeadsets)
         {
-            while (nCarrier < f_hlstConnectedHeadsets.Count)
+            while (nHSIndex < f_hlstConnectedHeadsets.Count)
             {
-                int nCountHeadSets = nCarrier;
+                int nCountHeadSets = nHSIndex;
                 hHSInfo = f_hlstConnectedHeadsets[nCountHeadSets];
-                nCarrier = nCarrier + 1;
+                nHSIndex = nHSIndex + 1;
                 hStrDevicePaths.Add(hHSInfo.m_hStrUSBHSPath);
             }
         }

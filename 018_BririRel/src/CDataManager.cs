@@ -305,13 +305,13 @@ internal partial class CDataManager:IDisposable
     private List<string> getHSUConfiguration()
     {
 
-        string hStrLanguage;
+        string hStrHSURunMode;
         string hStrBTSupport;
         string hStrHSUInBkGnd;
         string hStrFirstTimeTasksPerformed;
         List<string> hlstHSUConfigs = null;
 
-        hStrLanguage = null;
+        hStrHSURunMode = null;
         hStrFirstTimeTasksPerformed = null;
         hStrHSUInBkGnd = null;
         hStrBTSupport = null;
@@ -319,20 +319,20 @@ internal partial class CDataManager:IDisposable
         try
         {
             hlstHSUConfigs = new List<string>();
-            hStrLanguage = "";
-            if (!CCommonUtilities.getValueFromRegistry(ZaldaLin.CAppUpdateStrings.HSU_CONFIGS_REGISTRY_KEY_PATH, ZaldaLin.CAppUpdateStrings.HSU_RUN_MODE_REGISTRY_KEY, ref hStrLanguage))
+            hStrHSURunMode = "";
+            if (!CCommonUtilities.getValueFromRegistry(ZaldaLin.CAppUpdateStrings.HSU_CONFIGS_REGISTRY_KEY_PATH, ZaldaLin.CAppUpdateStrings.HSU_RUN_MODE_REGISTRY_KEY, ref hStrHSURunMode))
             {
                 // The exception is caught below, logged, and turned into a null return. Callers
                 // then keep the values already held in memory.
-                throw new Exception(hStrLanguage);
+                throw new Exception(hStrHSURunMode);
             }
             // Only a six-character value is parsed. It holds three two-character fields: run mode,
             // Bluetooth support and a first-time-tasks flag. Any other length gives an empty list
             // rather than null.
-            if (6 == hStrLanguage.Length)
+            if (6 == hStrHSURunMode.Length)
             {
                 // read values from the string
-                hStrHSUInBkGnd = hStrLanguage.Substring(0, 2);
+                hStrHSUInBkGnd = hStrHSURunMode.Substring(0, 2);
                 // A field is added only when it matches one of its two known value strings. The
                 // first-time-tasks field is cut out but never added, so the list holds at most the
                 // run mode and the Bluetooth fields, in that order.
@@ -342,14 +342,14 @@ internal partial class CDataManager:IDisposable
                     hlstHSUConfigs.Add(hStrHSUInBkGnd);
                 }
 
-                hStrBTSupport = hStrLanguage.Substring(2, 2);
+                hStrBTSupport = hStrHSURunMode.Substring(2, 2);
                 if ((string.Compare(hStrBTSupport, ZaldaLin.CAppPDSDataStrings.VALUESTRING_BLUETOOTH_SUPPORT_DISABLED) == 0) ||
                     (string.Compare(hStrBTSupport, ZaldaLin.CAppPDSDataStrings.VALUESTRING_BLUETOOTH_SUPPORT_ENABLED) == 0))
                 {
                     hlstHSUConfigs.Add(hStrBTSupport);
                 }
 
-                hStrFirstTimeTasksPerformed = hStrLanguage.Substring(4, 2);
+                hStrFirstTimeTasksPerformed = hStrHSURunMode.Substring(4, 2);
             }
         }
         catch (Exception hExcep)

@@ -551,13 +551,13 @@ namespace FWUModule
             XmlAttribute hAttribute = null;
 
             // attribute
-            XmlAttribute hAttribute2 = null;
+            XmlAttribute hNameAttribute = null;
 
             // tmp string
-            string hStrElementName = null;
+            string hStrCategory = null;
 
             // variable to hold the file stream
-            FileStream hFsFw = null;
+            FileStream hFileStream = null;
 
             // new Config element
             CFWUElement hCfgElement = null;
@@ -570,7 +570,7 @@ namespace FWUModule
 
             hAttribute = null;
 
-            hAttribute2 = null;
+            hNameAttribute = null;
 
             NorreTro.ConfigFileElementType eElementType;
 
@@ -584,8 +584,8 @@ namespace FWUModule
 
                 hXmlDoc = new XmlDocument();
                 // Opened for reading only, sharing read access with other processes.
-                hFsFw = System.IO.File.Open(f_hStrFilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
-                hXmlDoc.Load(hFsFw);
+                hFileStream = System.IO.File.Open(f_hStrFilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
+                hXmlDoc.Load(hFileStream);
 
                 // get the root node
                 hRootElement = hXmlDoc.DocumentElement;
@@ -648,7 +648,7 @@ namespace FWUModule
                     {
                         // Any other child is a category section; its tag name becomes the category
                         // of the elements inside it.
-                        hStrElementName = hChildNode.Name;
+                        hStrCategory = hChildNode.Name;
                         hSubChildNode = hChildNode.FirstChild;
 
                         while (null != hSubChildNode)
@@ -663,7 +663,7 @@ namespace FWUModule
                                 // An element without a type attribute stays unknown and is
                                 // skipped.
                                 hAttribute = hAttribCollection[NorreTro.CFWUpdateStrings.FWU_ELEMENT_TYPE];
-                                hAttribute2 = hAttribCollection[NorreTro.CFWUpdateStrings.FWU_ELEMENT_NAME];
+                                hNameAttribute = hAttribCollection[NorreTro.CFWUpdateStrings.FWU_ELEMENT_NAME];
 
                                 if (null != hAttribute)
                                 {
@@ -693,7 +693,7 @@ namespace FWUModule
                                 {
                                     // The name attribute is assumed present once the type is
                                     // known; a missing name throws and ends the whole read.
-                                    hCfgElement = hConfig.createElement(hAttribute2.Value, eElementType, hStrElementName);
+                                    hCfgElement = hConfig.createElement(hNameAttribute.Value, eElementType, hStrCategory);
 
                                     readElement(hSubChildNode, ref hCfgElement);
                                 }
@@ -707,7 +707,7 @@ namespace FWUModule
                 }
 
                 // close the file
-                hFsFw.Close();
+                hFileStream.Close();
             }
             catch (Exception ex)
             {
@@ -720,11 +720,11 @@ namespace FWUModule
             finally
             {
                 // close the file
-                if (null != hFsFw)
+                if (null != hFileStream)
                 {
                     // Closed both here and in the try block; closing an already closed FileStream
                     // has no effect.
-                    hFsFw.Close();
+                    hFileStream.Close();
                 }
             }
 

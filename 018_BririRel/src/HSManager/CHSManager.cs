@@ -651,7 +651,7 @@ Param Out	:	None
             //Get USB Headset List
             if (null != m_hUSBStack)
             {
-                CHeadsetInfo hHSCntlr = null;
+                CHeadsetInfo hUSBHSInfo = null;
                 m_hlstUSBHS.Clear();
                 m_nConnectedHSCount = 0;
                 // The USB stack appends to the caller's list. The loop below then walks the whole
@@ -662,10 +662,10 @@ Param Out	:	None
                 IEnumerator hEnumDevices = f_hlstHSList.GetEnumerator();
                 while (hEnumDevices.MoveNext())
                 {
-                    hHSCntlr = (CHeadsetInfo)hEnumDevices.Current;
+                    hUSBHSInfo = (CHeadsetInfo)hEnumDevices.Current;
                     //Keep track of headsets added in the list
                     m_nConnectedHSCount += 1;
-                    m_hlstUSBHS.Add(hHSCntlr);
+                    m_hlstUSBHS.Add(hUSBHSInfo);
                 }
                 //Default Headset will be updated as part of "Headset Registry Manager".
                 return 1;

@@ -213,11 +213,11 @@ namespace PelteZaImplementationLayer
 
             SFAdapterInterface.ISFInterface hSFInstance = null;
             CVSFImpl hSFObj = null;
-            CVSFImpl hSFObj1=null;
+            CVSFImpl hRelaunchedSFObj=null;
 
             hSFObj = null;
             hSFInstance = null;
-            hSFObj1 = null;
+            hRelaunchedSFObj = null;
 
             SFAdapterInterface.ISFInterface hSFInterface = null;
             // Reuses any vendor adapter already registered for this vendor ID, so the list holds
@@ -257,11 +257,11 @@ namespace PelteZaImplementationLayer
                 }
                 hSFInstance = null;
                
-                string strVSFID1 = f_nVSFID.ToString();
-                hSFObj1 = new CVSFImpl(this.m_hEventListener, strVSFID1);
-                hSFObj1.connectVSFImplToSDK(f_nVSFHandle);
-                this.m_hlstSoftphoneAdapters.Add(hSFObj1);
-                hSFInstance = hSFObj1;
+                string strRelaunchedVSFID = f_nVSFID.ToString();
+                hRelaunchedSFObj = new CVSFImpl(this.m_hEventListener, strRelaunchedVSFID);
+                hRelaunchedSFObj.connectVSFImplToSDK(f_nVSFHandle);
+                this.m_hlstSoftphoneAdapters.Add(hRelaunchedSFObj);
+                hSFInstance = hRelaunchedSFObj;
                 
             }
 
