@@ -233,12 +233,10 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
     public string getCurrentDateTime()
     {
         string l_hStrDateTime = null;
-        string l_hStrTimeStamp;
         // DateTime.ToString() uses the current culture's format, so the text differs between
         // locales.
         l_hStrDateTime = DateTime.Now.ToString();
-        l_hStrTimeStamp = l_hStrDateTime;
-        return l_hStrTimeStamp;
+        return l_hStrDateTime;
     }
 
     /// <summary>
@@ -250,7 +248,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
     public UInt32 getPseudoRandomNumber()
     {
         UInt64 key1;
-        UInt32 key, key1High;
+        UInt32 key1High;
         UInt64 key1in2;
         DateTime l_hCurrDateTime = DateTime.Now;
         DateTime l_hStartDateTime = new DateTime(1970, 1, 1);//get the current time and initilize a date time object with 01-01-1970  time in milliseconds
@@ -266,8 +264,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         // Folds the 64-bit value into 32 bits by XOR-ing its high half with its low half. For
         // example, 0x0000019000001234 gives 0x190 ^ 0x1234 = 0x13A4.
         key1High = (UInt32)((key1 >> 32) ^ (key1 & 0xFFFFFFFF));
-        key = key1High;
-        return key;
+        return key1High;
     }
 
     public void cloudLogTimer()
@@ -648,11 +645,9 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
     public virtual string getDefaultHeadsetFromPDS()
     {
         string l_hStrDefaultHeadset = null;
-        string l_hStrReturnedHeadset = null;
         // Falls back to the "none" marker when the PDS data or its default path is missing or
         // empty.
         l_hStrDefaultHeadset = CHeadSetupStrings.DEFAULT_HS_USB_PATH_NONE;
-        l_hStrReturnedHeadset = string.Empty;
         if (null != m_hPDSData)
         {
             l_hStrDefaultHeadset = m_hPDSData.m_hStrDefaultHeadset;
@@ -662,9 +657,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
             }
         }
 
-        l_hStrReturnedHeadset = l_hStrDefaultHeadset;
-
-        return l_hStrReturnedHeadset;
+        return l_hStrDefaultHeadset;
     }
 
     public virtual unsafe bool IfAnyCallPresent()

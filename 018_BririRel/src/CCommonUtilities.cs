@@ -511,12 +511,10 @@ public static partial class CCommonUtilities
 
         hStrAppPath = Application.ExecutablePath;
 
-        string hReturnPath;
         // The trailing backslash is kept. Example: "C:\Tools\hsu.exe" gives "C:\Tools\".
         int nIndex = hStrAppPath.LastIndexOf(Path.DirectorySeparatorChar);
         hStrAppPath = hStrAppPath.Substring(0, nIndex + 1); //CONV: substring takes (start,end)instead of (start,Numberof char).
-        hReturnPath = hStrAppPath;
-        return hReturnPath;
+        return hStrAppPath;
     }
 
     public static Boolean checkIfHSURunInBackground()
@@ -1217,8 +1215,7 @@ public static partial class CCommonUtilities
         {
             while (nHSIndex < f_hlstConnectedHeadsets.Count)
             {
-                int nCountHeadSets = nHSIndex;
-                hHSInfo = f_hlstConnectedHeadsets[nCountHeadSets];
+                hHSInfo = f_hlstConnectedHeadsets[nHSIndex];
                 nHSIndex = nHSIndex + 1;
                 hStrDevicePaths.Add(hHSInfo.m_hStrUSBHSPath);
             }

@@ -110,7 +110,6 @@ namespace PelteZaImplementationLayer
         public SFAdapterInterface.ISFInterface getSFInstance(String f_hStrSoftphone)
         {
             SFAdapterInterface.ISFInterface hSFInterface = null;
-            SFAdapterInterface.ISFInterface hTempSFInterface;
 
             bool bFound = false;
             String strSFCompanyName;
@@ -125,7 +124,6 @@ namespace PelteZaImplementationLayer
 
 
             List<CSoftphoneInfo> hlstSFInfo = null;
-            hTempSFInterface = null;
             hSFInfo = null;
             strSFCompanyName = null;
 
@@ -199,9 +197,7 @@ namespace PelteZaImplementationLayer
                     }
                 }
             }
-            hTempSFInterface = hSFInterface;
-            
-            return hTempSFInterface;
+            return hSFInterface;
         }
 
         public SFAdapterInterface.ISFInterface createAdapterForVSF
@@ -219,7 +215,6 @@ namespace PelteZaImplementationLayer
             hSFInstance = null;
             hRelaunchedSFObj = null;
 
-            SFAdapterInterface.ISFInterface hSFInterface = null;
             // Reuses any vendor adapter already registered for this vendor ID, so the list holds
             // at most one per ID.
             foreach(SFAdapterInterface.ISFInterface hSF in m_hlstSoftphoneAdapters)
@@ -265,9 +260,7 @@ namespace PelteZaImplementationLayer
                 
             }
 
-            hSFInterface = hSFInstance;
-
-            return hSFInterface;
+            return hSFInstance;
 
 
         }

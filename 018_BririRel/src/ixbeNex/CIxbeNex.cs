@@ -89,9 +89,7 @@ namespace ixbeNex {
                     iRes = 4;
                     break;
             }
-            int iRVal = iRes;
-
-            return iRVal;
+            return iRes;
         }
     }
 }
