@@ -2260,7 +2260,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
             l_hSFFactory = CSFFactory.getInstance(this, (ISFEventListenerNative*)m_AppManagerWrapper);
             if (null != l_hSFFactory)
             {
-                l_boIsSupportedSF = (0 != (int)CallSFAdapterAPI(f_hstrSFID, HSEvents.NO_ACTION, "isSupportedSoftphone"));
+                l_boIsSupportedSF = (0 != CallSFAdapterAPI(f_hstrSFID, HSEvents.NO_ACTION, "isSupportedSoftphone"));
                 if (l_boIsSupportedSF)
                 {
                     l_hStrSFName = CCommonUtilities.getSupportedSFName(f_hstrSFID, m_hPDSData.m_hStrLanguage);
@@ -3112,7 +3112,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         int l_nMuteState;
         // Only an adapter result of 1 counts as muted. Any other value, including errors, reads as
         // not muted.
-        l_nMuteState = (int)CallSFAdapterAPI(f_hStrSoftphone, HSEvents.NO_ACTION, "getMuteStatus");
+        l_nMuteState = CallSFAdapterAPI(f_hStrSoftphone, HSEvents.NO_ACTION, "getMuteStatus");
         if (1 == l_nMuteState)
         {
             l_boCheckMuteState = true;
@@ -3245,7 +3245,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         l_eBTHost = ZaldaLin.HSStack.DEFAULT;
         m_eSysTrayIconState = UIDisplayState.UI_DISPLAY_HS_NOT_CONNECTED;
 
-        int l_nBTStackInitTime = (int)m_hPDSData.m_lBTStackInitTime;
+        int l_nBTStackInitTime = m_hPDSData.m_lBTStackInitTime;
 
         // The Bluetooth stack start-up wait applies only to automatic start. A manual start skips
         // the wait.
@@ -3394,7 +3394,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         CSFFactory l_SFFactory = null;
         writeToLog("CAppManager::startSFFactory","Start SFFactory");
         l_SFFactory = null;
-        l_SFFactory = CSFFactory.getInstance((object)this, (ISFEventListenerNative*)m_AppManagerWrapper);
+        l_SFFactory = CSFFactory.getInstance(this, (ISFEventListenerNative*)m_AppManagerWrapper);
     }
 
     private void playMedia()

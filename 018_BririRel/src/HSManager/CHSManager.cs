@@ -159,7 +159,7 @@ namespace HSManager
 
             // List<CHeadsetInfo> does not implement IDisposable, so this cast yields null. The
             // headsets in the list are not disposed here; only the reference is dropped.
-            if (null != (object)m_hlstUSBHS)
+            if (null != m_hlstUSBHS)
             {
                 IDisposable disposableUSBHids = m_hlstUSBHS as IDisposable;
                 if (null != disposableUSBHids)
@@ -168,7 +168,7 @@ namespace HSManager
                 m_hlstUSBHS = null;
             }
 
-            if (null != (object)m_hUSBStack)
+            if (null != m_hUSBStack)
             {
                 IDisposable disposableUSBStack = m_hUSBStack as IDisposable;
                 if (null != disposableUSBStack)
@@ -930,7 +930,7 @@ Param Out	:	None
        *****************************************************************************/
         public void setBluetoothPasskey(String f_hStrBTPasskey)
         {
-            if ((String)null == f_hStrBTPasskey)
+            if (null == f_hStrBTPasskey)
             {
                 return;
             }
@@ -943,7 +943,7 @@ Param Out	:	None
 
         public void updateUSBHeadsetInList(List<CHeadsetInfo> f_hlstUSBHSList)
         {
-            if ((List<CHeadsetInfo>)null == f_hlstUSBHSList)
+            if (null == f_hlstUSBHSList)
                 return;
 
             // The caller's list is emptied and refilled with the same CHeadsetInfo references, so
@@ -1577,7 +1577,7 @@ Param Out	:	None
 
             // Null inputs are dropped silently. An empty message is still logged:
             // disconnectHeadset writes "HSManager::CHSManager::disconnectHeadset: ".
-            if ((string)null == f_hStrFuncnName || (string)null == f_hStrMessage)
+            if (null == f_hStrFuncnName || null == f_hStrMessage)
             {
                 return;
             }
