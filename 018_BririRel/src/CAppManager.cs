@@ -1369,7 +1369,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
 
         if (m_hlstMRUSoftphones.Count > 0)
         {
-            // bug fix for SP selection even if not logged in.when windows default softphone was not logged in to.
+            // Selects a softphone even if it is not logged in, for when the windows default softphone was not logged in to.
             while (l_SFIndex <= 0 && (i < m_hlstMRUSoftphones.Count))
             {
                 Monitor.Enter(m_hlstSoftphoneList);
