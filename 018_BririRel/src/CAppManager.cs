@@ -2819,12 +2819,12 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         // neither.
         if (!(m_hlstInstalledSoftphonesList.Contains(CSoftPhoneStrings.SF_MS_LYNC_DISPLAY_STR)) && !(m_hlstInstalledSoftphoneIdsList.Contains(CHeadSetupStrings.SF_MS_LYNC_ID)) && !(m_hlstInstalledSoftphonesList.Contains(CSoftPhoneStrings.SF_MS_SFB_DISPLAY_STR)) && !(m_hlstInstalledSoftphoneIdsList.Contains(CHeadSetupStrings.SF_MS_SFB_ID)))
         {
-            if (isMSOCInstalled == 1)
+            if (isMSOCInstalled == CHeadSetupStrings.NUM_SF_MS_LYNC_ID)
             {
                 m_hlstInstalledSoftphonesList.Add(CSoftPhoneStrings.SF_MS_LYNC_DISPLAY_STR);
                 m_hlstInstalledSoftphoneIdsList.Add(CHeadSetupStrings.SF_MS_LYNC_ID);
             }
-            if (isMSOCInstalled == 2)
+            if (isMSOCInstalled == CHeadSetupStrings.NUM_SF_MS_SFB_ID)
             {
                 m_hlstInstalledSoftphonesList.Add(CSoftPhoneStrings.SF_MS_SFB_DISPLAY_STR);
                 m_hlstInstalledSoftphoneIdsList.Add(CHeadSetupStrings.SF_MS_SFB_ID);
@@ -3740,13 +3740,13 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         if ((m_hHSManager != null) && (m_hHSManager.isDeviceVendorDefinedUsageSupported()))
         {
             int ret = CCommonUtilities.isMSOCInstalled();
-            if (ret == 1)
+            if (ret == CHeadSetupStrings.NUM_SF_MS_LYNC_ID)
             {
                 // Only for vendor-defined-usage headsets. The installed value 1 maps to Lync and 2
                 // to Skype for Business, and the tray icon is refreshed afterwards.
                 addSoftphoneToList("Microsoft Lync");
             }
-            if (ret == 2)
+            if (ret == CHeadSetupStrings.NUM_SF_MS_SFB_ID)
             {
                 addSoftphoneToList("Skype for Business");
             }
@@ -3761,11 +3761,11 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         if ((m_hHSManager != null) && (m_hHSManager.isDeviceVendorDefinedUsageSupported()))
         {
             int ret = CCommonUtilities.isMSOCInstalled();
-            if (ret == 1)
+            if (ret == CHeadSetupStrings.NUM_SF_MS_LYNC_ID)
             {
                 delSoftphoneFromList("Microsoft Lync");
             }
-            if (ret == 2)
+            if (ret == CHeadSetupStrings.NUM_SF_MS_SFB_ID)
             {
                 delSoftphoneFromList("Skype for Business");
             }

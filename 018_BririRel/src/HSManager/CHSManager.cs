@@ -1439,7 +1439,7 @@ Param Out	:	None
                 m_hToshibaHS = (IHSInterface)hToshibaInstance;
                 if (null != m_hToshibaStack)
                 {
-                    m_bBTStackConflict = (byte)(m_bBTStackConflict | 1);
+                    m_bBTStackConflict = (byte)(m_bBTStackConflict | (int)HSStack.HSSTACK_TOSHIBA);
                 }
 
                 // Handled the same way as Toshiba, but with bit 2. Worked example: if both
@@ -1449,7 +1449,7 @@ Param Out	:	None
                 m_hWidcommHS = (IHSInterface)hWidcommInstance;
                 if (null != m_hWidcommStack)
                 {
-                    m_bBTStackConflict = (byte)(m_bBTStackConflict | 2);
+                    m_bBTStackConflict = (byte)(m_bBTStackConflict | (int)HSStack.HSSTACK_WIDCOMM);
                 }
 
                 writeToLog("HSManager::CHSManager::CHSManager", "Initialize timer.");
