@@ -2804,14 +2804,14 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
     {
         bool UIChanged = false;
 
-        int isMSOCInstalled;
+        int l_nMSOCInstalled;
         bool l_boIsLyncRunning;
         bool l_boIsCommunicatorRunning;
 
 
         l_boIsLyncRunning = CCommonUtilities.isProcessRunning("lync");
         l_boIsCommunicatorRunning = CCommonUtilities.isProcessRunning("communicator");
-        isMSOCInstalled = CCommonUtilities.isMSOCInstalled();
+        l_nMSOCInstalled = CCommonUtilities.isMSOCInstalled();
 
         UIChanged = false;
         // Entries are added only when neither Lync nor Skype for Business is listed yet. From the
@@ -2819,12 +2819,12 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         // neither.
         if (!(m_hlstInstalledSoftphonesList.Contains(CSoftPhoneStrings.SF_MS_LYNC_DISPLAY_STR)) && !(m_hlstInstalledSoftphoneIdsList.Contains(CHeadSetupStrings.SF_MS_LYNC_ID)) && !(m_hlstInstalledSoftphonesList.Contains(CSoftPhoneStrings.SF_MS_SFB_DISPLAY_STR)) && !(m_hlstInstalledSoftphoneIdsList.Contains(CHeadSetupStrings.SF_MS_SFB_ID)))
         {
-            if (isMSOCInstalled == CHeadSetupStrings.NUM_SF_MS_LYNC_ID)
+            if (l_nMSOCInstalled == CHeadSetupStrings.NUM_SF_MS_LYNC_ID)
             {
                 m_hlstInstalledSoftphonesList.Add(CSoftPhoneStrings.SF_MS_LYNC_DISPLAY_STR);
                 m_hlstInstalledSoftphoneIdsList.Add(CHeadSetupStrings.SF_MS_LYNC_ID);
             }
-            if (isMSOCInstalled == CHeadSetupStrings.NUM_SF_MS_SFB_ID)
+            if (l_nMSOCInstalled == CHeadSetupStrings.NUM_SF_MS_SFB_ID)
             {
                 m_hlstInstalledSoftphonesList.Add(CSoftPhoneStrings.SF_MS_SFB_DISPLAY_STR);
                 m_hlstInstalledSoftphoneIdsList.Add(CHeadSetupStrings.SF_MS_SFB_ID);
@@ -2843,7 +2843,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         {
             // With neither installed, any listed entry is removed even if its process is still
             // running.
-            if (isMSOCInstalled == 0)      //handles uninstallation even if the uninstalled softphone has processes running
+            if (l_nMSOCInstalled == 0)      //handles uninstallation even if the uninstalled softphone has processes running
             {
                 if (m_hlstInstalledSoftphonesList.Contains(CSoftPhoneStrings.SF_MS_LYNC_DISPLAY_STR))
                 {
@@ -3739,14 +3739,14 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
     {
         if ((m_hHSManager != null) && (m_hHSManager.isDeviceVendorDefinedUsageSupported()))
         {
-            int ret = CCommonUtilities.isMSOCInstalled();
-            if (ret == CHeadSetupStrings.NUM_SF_MS_LYNC_ID)
+            int l_nMSOCInstalled = CCommonUtilities.isMSOCInstalled();
+            if (l_nMSOCInstalled == CHeadSetupStrings.NUM_SF_MS_LYNC_ID)
             {
                 // Only for vendor-defined-usage headsets. The installed value 1 maps to Lync and 2
                 // to Skype for Business, and the tray icon is refreshed afterwards.
                 addSoftphoneToList("Microsoft Lync");
             }
-            if (ret == CHeadSetupStrings.NUM_SF_MS_SFB_ID)
+            if (l_nMSOCInstalled == CHeadSetupStrings.NUM_SF_MS_SFB_ID)
             {
                 addSoftphoneToList("Skype for Business");
             }
@@ -3760,12 +3760,12 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
     {
         if ((m_hHSManager != null) && (m_hHSManager.isDeviceVendorDefinedUsageSupported()))
         {
-            int ret = CCommonUtilities.isMSOCInstalled();
-            if (ret == CHeadSetupStrings.NUM_SF_MS_LYNC_ID)
+            int l_nMSOCInstalled = CCommonUtilities.isMSOCInstalled();
+            if (l_nMSOCInstalled == CHeadSetupStrings.NUM_SF_MS_LYNC_ID)
             {
                 delSoftphoneFromList("Microsoft Lync");
             }
-            if (ret == CHeadSetupStrings.NUM_SF_MS_SFB_ID)
+            if (l_nMSOCInstalled == CHeadSetupStrings.NUM_SF_MS_SFB_ID)
             {
                 delSoftphoneFromList("Skype for Business");
             }

@@ -240,9 +240,9 @@ public static partial class CCommonUtilities
         XmlNodeList hChildNodeList = null;
 
         //CONV: Change below variable to string
-        string nBDAddress;
+        string hStrBDAddress;
         string hHeadsetName;
-        nBDAddress = null;
+        hStrBDAddress = null;
         hHeadsetName = null;
 
         hChildNode = null;
@@ -265,7 +265,7 @@ public static partial class CCommonUtilities
         hHeadsetName = "";
         hChildNode.InnerText = f_hstHeadset.m_hStrModel;
 
-        nBDAddress = "";
+        hStrBDAddress = "";
 
         hChildNode = getXMLNodeOfThisTag(hChildNodeList, CAppPDSDataStrings.XMLTAG_HEADSET_BDADDRESS);
         if (null == hChildNode)
@@ -273,9 +273,9 @@ public static partial class CCommonUtilities
 
         // The address is written as colon-separated hex, e.g. "00:1A:7D:DA:71:13", the form
         // getBDAddressFromString reads back.
-        nBDAddress = parseBDAddress(f_hstHeadset.m_hpBDAddress);
+        hStrBDAddress = parseBDAddress(f_hstHeadset.m_hpBDAddress);
 
-        hChildNode.InnerText = nBDAddress;
+        hChildNode.InnerText = hStrBDAddress;
 
         hChildNode = getXMLNodeOfThisTag(hChildNodeList, CAppPDSDataStrings.XMLTAG_HEADSET_SCN);
         if (null == hChildNode)

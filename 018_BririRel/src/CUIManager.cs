@@ -84,7 +84,7 @@ partial class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
         }
 
         List<CHeadsetInfo> hlstDiscvdHss = new List<CHeadsetInfo>();
-        int nPairedCnt = 0;
+        int nPairedIndex = 0;
         CHeadsetInfo hHSInfo = null;
 
         writeToLog("CUIManager::showHSDiscovered", "Discovered headsets count: "
@@ -99,10 +99,10 @@ partial class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
 
             // A non-negative result is the index of the match in the paired list. Any negative
             // value means the headset is not paired, and the discovered entry is kept as it is.
-            nPairedCnt = CCommonUtilities.isHeadsetInThisList(hHSInfo, f_hlstPairedHSList);
-            if (0 <= nPairedCnt)
+            nPairedIndex = CCommonUtilities.isHeadsetInThisList(hHSInfo, f_hlstPairedHSList);
+            if (0 <= nPairedIndex)
             {
-                CHeadsetInfo hPairedHSInfo = f_hlstPairedHSList[nPairedCnt];
+                CHeadsetInfo hPairedHSInfo = f_hlstPairedHSList[nPairedIndex];
                 hHSInfo.m_boHSPaired = true;
                 // For a paired headset, the name stored in the paired list replaces the name
                 // reported by discovery.
