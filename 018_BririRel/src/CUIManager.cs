@@ -39,7 +39,7 @@ partial class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
     #region Specialized Member Functions
 
     ///<summary>Destructor.</summary>
-    private void dry()
+    private void releaseResources()
     {
         writeToLog("CUIManager::~CUIManager", "Start");
         writeToLog("CUIManager::~CUIManager", "End");
@@ -1434,15 +1434,15 @@ partial class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
 
     #region Boilerplate code for Dispose pattern.
     /// <summary>
-    /// Dispose() always passes true, and that is the only way this path runs dry().
+    /// Dispose() always passes true, and that is the only way this path runs releaseResources().
     /// </summary>
-    protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool f_boDisposing)
     {
         // Only the true path does anything. Dispose(false) does no work, and the forms held in
         // fields are left as they are.
-        if (A_0)
+        if (f_boDisposing)
         {
-            dry();
+            releaseResources();
         }
     }
 
