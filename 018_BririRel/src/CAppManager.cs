@@ -104,7 +104,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
     private int m_nToConnectBTHSIndex;
     private string m_eOffHookSF;
     private bool m_boManuallyCheckForUpdate;
-    private int m_nhHSStaus;
+    private int m_nHSStatus;
     private bool m_boIsCJConnectedToHSU;
     private CHSUUpdate m_hApplicationUpdater;
     private bool m_boMsgShown;
@@ -233,12 +233,10 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
     public string getCurrentDateTime()
     {
         string l_hStrDateTime = null;
-        string l_hStrTimeStamp;
         // DateTime.ToString() uses the current culture's format, so the text differs between
         // locales.
         l_hStrDateTime = DateTime.Now.ToString();
-        l_hStrTimeStamp = l_hStrDateTime;
-        return l_hStrTimeStamp;
+        return l_hStrDateTime;
     }
 
     /// <summary>
@@ -250,7 +248,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
     public UInt32 getPseudoRandomNumber()
     {
         UInt64 key1;
-        UInt32 key, key1High;
+        UInt32 key1High;
         UInt64 key1in2;
         DateTime l_hCurrDateTime = DateTime.Now;
         DateTime l_hStartDateTime = new DateTime(1970, 1, 1);//get the current time and initilize a date time object with 01-01-1970  time in milliseconds
@@ -266,8 +264,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         // Folds the 64-bit value into 32 bits by XOR-ing its high half with its low half. For
         // example, 0x0000019000001234 gives 0x190 ^ 0x1234 = 0x13A4.
         key1High = (UInt32)((key1 >> 32) ^ (key1 & 0xFFFFFFFF));
-        key = key1High;
-        return key;
+        return key1High;
     }
 
     public void cloudLogTimer()
@@ -287,12 +284,12 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
     public string getHSConnectedAndLogToCloud()
     {
         List<CHeadsetInfo> l_hlsHSInfo = null;
-        string adapre;
-        JObject l_chidsHSName;
+        string l_hStrHSListJson;
+        JObject l_hHSObject;
         JArray l_hJArray = null;
         string l_hsHSName, l_hHSVersion;
         string l_hStrTimeStamp = null;
-        l_chidsHSName = null;
+        l_hHSObject = null;
         l_hStrTimeStamp = null;
         l_hHSVersion = null;
         l_hlsHSInfo = null;
@@ -301,7 +298,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
 
         if (m_hlstHSList == null)
         {
-            adapre = "[]";
+            l_hStrHSListJson = "[]";
         }
         else
         {
@@ -313,8 +310,8 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
             }
             else
             {
-                adapre = "[]";
-                return adapre;
+                l_hStrHSListJson = "[]";
+                return l_hStrHSListJson;
             }
 
             l_hJArray = new JArray();
@@ -322,21 +319,21 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
 
             for (int nCntr = 1; nCntr < l_hlsHSInfo.Count; nCntr++)
             {
-                l_chidsHSName = new JObject();
+                l_hHSObject = new JObject();
                 l_hsHSName = l_hlsHSInfo[nCntr].m_hStrHSName;
                 l_hHSVersion = string.Empty;
                 //add configuration item values
-                l_chidsHSName.Add(new JProperty("HeadSetName", l_hsHSName));
+                l_hHSObject.Add(new JProperty("HeadSetName", l_hsHSName));
                 // The version is always sent as an empty string.
-                l_chidsHSName.Add(new JProperty("HeadSetVersion", l_hHSVersion));
-                l_hJArray.Add(l_chidsHSName);
+                l_hHSObject.Add(new JProperty("HeadSetVersion", l_hHSVersion));
+                l_hJArray.Add(l_hHSObject);
 
             }
             // Collapses the indented JSON onto one line, then starts a new line after each object.
             // For two headsets, that gives one line per headset.
-            adapre = l_hJArray.ToString().Replace(Environment.NewLine, "").Replace("},", "}," + Environment.NewLine);
+            l_hStrHSListJson = l_hJArray.ToString().Replace(Environment.NewLine, "").Replace("},", "}," + Environment.NewLine);
         }
-        return adapre;
+        return l_hStrHSListJson;
 
     }
 
@@ -535,9 +532,9 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         return m_boConnectedToSDK;
     }
 
-    public virtual void setHSStatusOnActiveDeviceChanged(int f_hHSStaus)
+    public virtual void setHSStatusOnActiveDeviceChanged(int f_nHSStatus)
     {
-        m_nhHSStaus = f_hHSStaus;
+        m_nHSStatus = f_nHSStatus;
     }
 
     public void DeleteActiveDeviceTxt()
@@ -572,17 +569,17 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
 
     public virtual int getCallCount()
     {
-        int l_hintCount;
+        int l_nCallCount;
         // A null call list counts as 0 calls.
         if(m_hlstCallList != null)
         {
-            l_hintCount = m_hlstCallList.Count;
+            l_nCallCount = m_hlstCallList.Count;
         }
         else        
         {
-            l_hintCount = 0;
+            l_nCallCount = 0;
         }
-        return l_hintCount;        
+        return l_nCallCount;        
     }
 
     public virtual void discoverHeadsets()
@@ -648,11 +645,9 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
     public virtual string getDefaultHeadsetFromPDS()
     {
         string l_hStrDefaultHeadset = null;
-        string l_hStrReturnedHeadset = null;
         // Falls back to the "none" marker when the PDS data or its default path is missing or
         // empty.
         l_hStrDefaultHeadset = CHeadSetupStrings.DEFAULT_HS_USB_PATH_NONE;
-        l_hStrReturnedHeadset = string.Empty;
         if (null != m_hPDSData)
         {
             l_hStrDefaultHeadset = m_hPDSData.m_hStrDefaultHeadset;
@@ -662,9 +657,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
             }
         }
 
-        l_hStrReturnedHeadset = l_hStrDefaultHeadset;
-
-        return l_hStrReturnedHeadset;
+        return l_hStrDefaultHeadset;
     }
 
     public virtual unsafe bool IfAnyCallPresent()
@@ -1376,7 +1369,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
 
         if (m_hlstMRUSoftphones.Count > 0)
         {
-            // bug fix for SP selection even if not logged in.when windows default softphone was not logged in to.
+            // Selects a softphone even if it is not logged in, for when the windows default softphone was not logged in to.
             while (l_SFIndex <= 0 && (i < m_hlstMRUSoftphones.Count))
             {
                 Monitor.Enter(m_hlstSoftphoneList);
@@ -1445,7 +1438,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         CSFFactory l_hSFFactory = null;
         SFAdapterInterface.ISFInterface l_hSFInterface = null;
         SFAdapterInterfaceNative.ISFInterfaceNative* l_hSFInterfaceNtv = null;
-        bool l_hIsNative = false;
+        bool l_boIsNative = false;
 
         l_hSFFactory = null;
         l_hSFFactory = CSFFactory.getInstance(this, (ISFEventListenerNative*)m_AppManagerWrapper);
@@ -1459,11 +1452,11 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
             
             if (l_hSFInterfaceNtv != null)
             {
-                l_hIsNative = true;
+                l_boIsNative = true;
             }
         }
 
-        return l_hIsNative;
+        return l_boIsNative;
     }
 
     public virtual void setPrimaryUsagePageforHeadset(int f_boVendoeDefinedSupport)
@@ -1598,7 +1591,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         //cloud call to logging service  
         cloudLogTimer();     
 
-        m_nhHSStaus = 0;
+        m_nHSStatus = 0;
         m_boIsCJConnectedToHSU = false;
         m_boMsgShown = false;
         // These static flags are reset after the status timer exists, but that timer's first
@@ -2267,7 +2260,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
             l_hSFFactory = CSFFactory.getInstance(this, (ISFEventListenerNative*)m_AppManagerWrapper);
             if (null != l_hSFFactory)
             {
-                l_boIsSupportedSF = (0 != (int)CallSFAdapterAPI(f_hstrSFID, HSEvents.NO_ACTION, "isSupportedSoftphone"));
+                l_boIsSupportedSF = (0 != CallSFAdapterAPI(f_hstrSFID, HSEvents.NO_ACTION, "isSupportedSoftphone"));
                 if (l_boIsSupportedSF)
                 {
                     l_hStrSFName = CCommonUtilities.getSupportedSFName(f_hstrSFID, m_hPDSData.m_hStrLanguage);
@@ -2811,14 +2804,14 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
     {
         bool UIChanged = false;
 
-        int isMSOCInstalled;
+        int l_nMSOCInstalled;
         bool l_boIsLyncRunning;
         bool l_boIsCommunicatorRunning;
 
 
         l_boIsLyncRunning = CCommonUtilities.isProcessRunning("lync");
         l_boIsCommunicatorRunning = CCommonUtilities.isProcessRunning("communicator");
-        isMSOCInstalled = CCommonUtilities.isMSOCInstalled();
+        l_nMSOCInstalled = CCommonUtilities.isMSOCInstalled();
 
         UIChanged = false;
         // Entries are added only when neither Lync nor Skype for Business is listed yet. From the
@@ -2826,12 +2819,12 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         // neither.
         if (!(m_hlstInstalledSoftphonesList.Contains(CSoftPhoneStrings.SF_MS_LYNC_DISPLAY_STR)) && !(m_hlstInstalledSoftphoneIdsList.Contains(CHeadSetupStrings.SF_MS_LYNC_ID)) && !(m_hlstInstalledSoftphonesList.Contains(CSoftPhoneStrings.SF_MS_SFB_DISPLAY_STR)) && !(m_hlstInstalledSoftphoneIdsList.Contains(CHeadSetupStrings.SF_MS_SFB_ID)))
         {
-            if (isMSOCInstalled == 1)
+            if (l_nMSOCInstalled == CHeadSetupStrings.NUM_SF_MS_LYNC_ID)
             {
                 m_hlstInstalledSoftphonesList.Add(CSoftPhoneStrings.SF_MS_LYNC_DISPLAY_STR);
                 m_hlstInstalledSoftphoneIdsList.Add(CHeadSetupStrings.SF_MS_LYNC_ID);
             }
-            if (isMSOCInstalled == 2)
+            if (l_nMSOCInstalled == CHeadSetupStrings.NUM_SF_MS_SFB_ID)
             {
                 m_hlstInstalledSoftphonesList.Add(CSoftPhoneStrings.SF_MS_SFB_DISPLAY_STR);
                 m_hlstInstalledSoftphoneIdsList.Add(CHeadSetupStrings.SF_MS_SFB_ID);
@@ -2850,7 +2843,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         {
             // With neither installed, any listed entry is removed even if its process is still
             // running.
-            if (isMSOCInstalled == 0)      //handles uninstallation even if the uninstalled softphone has processes running
+            if (l_nMSOCInstalled == 0)      //handles uninstallation even if the uninstalled softphone has processes running
             {
                 if (m_hlstInstalledSoftphonesList.Contains(CSoftPhoneStrings.SF_MS_LYNC_DISPLAY_STR))
                 {
@@ -3119,7 +3112,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         int l_nMuteState;
         // Only an adapter result of 1 counts as muted. Any other value, including errors, reads as
         // not muted.
-        l_nMuteState = (int)CallSFAdapterAPI(f_hStrSoftphone, HSEvents.NO_ACTION, "getMuteStatus");
+        l_nMuteState = CallSFAdapterAPI(f_hStrSoftphone, HSEvents.NO_ACTION, "getMuteStatus");
         if (1 == l_nMuteState)
         {
             l_boCheckMuteState = true;
@@ -3252,7 +3245,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         l_eBTHost = ZaldaLin.HSStack.DEFAULT;
         m_eSysTrayIconState = UIDisplayState.UI_DISPLAY_HS_NOT_CONNECTED;
 
-        int l_nBTStackInitTime = (int)m_hPDSData.m_lBTStackInitTime;
+        int l_nBTStackInitTime = m_hPDSData.m_lBTStackInitTime;
 
         // The Bluetooth stack start-up wait applies only to automatic start. A manual start skips
         // the wait.
@@ -3343,7 +3336,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
     private HSStack resolveBTStackConflict()
     {
         var l_eBTHost = HSStack.DEFAULT;
-        frmConflictResolution l_hDictator = null;
+        frmConflictResolution l_hConflictDialog = null;
         bool l_boIsConflictResolved = false;
         l_eBTHost = ZaldaLin.HSStack.DEFAULT;
   
@@ -3368,11 +3361,11 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
             // dialog. This blocks start-up until the dialog is closed.
             if(( (int)HSStack.KANDY | (int)HSStack.WIDCOMM ) == ( m_hHSFactory.m_bHSStackConflict ))
             {
-                l_hDictator = new frmConflictResolution(m_hPDSData.m_hStrLanguage);
-                l_hDictator.ShowDialog();
-                l_eBTHost = l_hDictator.m_eBTHostToUse;
+                l_hConflictDialog = new frmConflictResolution(m_hPDSData.m_hStrLanguage);
+                l_hConflictDialog.ShowDialog();
+                l_eBTHost = l_hConflictDialog.m_eBTHostToUse;
 
-                l_hDictator.Dispose();
+                l_hConflictDialog.Dispose();
             }
             else
             {
@@ -3401,7 +3394,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         CSFFactory l_SFFactory = null;
         writeToLog("CAppManager::startSFFactory","Start SFFactory");
         l_SFFactory = null;
-        l_SFFactory = CSFFactory.getInstance((object)this, (ISFEventListenerNative*)m_AppManagerWrapper);
+        l_SFFactory = CSFFactory.getInstance(this, (ISFEventListenerNative*)m_AppManagerWrapper);
     }
 
     private void playMedia()
@@ -3646,14 +3639,14 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
             if (false == l_boLoggedInSF)
             {
                 Monitor.Enter(m_hlstSoftphoneList);
-                bool l_hboIsCisco = false;
+                bool l_boIsCiscoJabberListed = false;
 
-                l_hboIsCisco = CCommonUtilities.checkIfSoftPhonePresentInList(m_hlstSoftphoneList, "Cisco Jabber");
+                l_boIsCiscoJabberListed = CCommonUtilities.checkIfSoftPhonePresentInList(m_hlstSoftphoneList, "Cisco Jabber");
 
                 Monitor.Exit(m_hlstSoftphoneList);
 
                 //Work-around for "Tel" calls from Cisco Jabber simulator for 2-Headsets
-                if (false == l_hboIsCisco)
+                if (false == l_boIsCiscoJabberListed)
                 {
                     return;
                 }
@@ -3746,14 +3739,14 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
     {
         if ((m_hHSManager != null) && (m_hHSManager.isDeviceVendorDefinedUsageSupported()))
         {
-            int ret = CCommonUtilities.isMSOCInstalled();
-            if (ret == 1)
+            int l_nMSOCInstalled = CCommonUtilities.isMSOCInstalled();
+            if (l_nMSOCInstalled == CHeadSetupStrings.NUM_SF_MS_LYNC_ID)
             {
                 // Only for vendor-defined-usage headsets. The installed value 1 maps to Lync and 2
                 // to Skype for Business, and the tray icon is refreshed afterwards.
                 addSoftphoneToList("Microsoft Lync");
             }
-            if (ret == 2)
+            if (l_nMSOCInstalled == CHeadSetupStrings.NUM_SF_MS_SFB_ID)
             {
                 addSoftphoneToList("Skype for Business");
             }
@@ -3767,12 +3760,12 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
     {
         if ((m_hHSManager != null) && (m_hHSManager.isDeviceVendorDefinedUsageSupported()))
         {
-            int ret = CCommonUtilities.isMSOCInstalled();
-            if (ret == 1)
+            int l_nMSOCInstalled = CCommonUtilities.isMSOCInstalled();
+            if (l_nMSOCInstalled == CHeadSetupStrings.NUM_SF_MS_LYNC_ID)
             {
                 delSoftphoneFromList("Microsoft Lync");
             }
-            if (ret == 2)
+            if (l_nMSOCInstalled == CHeadSetupStrings.NUM_SF_MS_SFB_ID)
             {
                 delSoftphoneFromList("Skype for Business");
             }
@@ -3785,19 +3778,19 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
     public virtual bool IsOtherSoftphone(string str)
     {
         int i;
-        bool flag;
-        string tmp = null;
+        bool boIsOtherSF;
+        string hStrSupportedSF = null;
 
-        flag = true;
+        boIsOtherSF = true;
         i = 0;
         // Returns true unless the name exactly matches a supported softphone. An empty supported
         // list makes every name "other".
         for (; (i < m_hlstSupportedSoftphoneList.Count); ++i)
         {
-            tmp = (m_hlstSupportedSoftphoneList[i]);
-            if (tmp == str)
+            hStrSupportedSF = (m_hlstSupportedSoftphoneList[i]);
+            if (hStrSupportedSF == str)
             {
-                flag = false;
+                boIsOtherSF = false;
             }
             else
             {
@@ -3806,7 +3799,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
 
             break; 
         }
-        return flag;
+        return boIsOtherSF;
     }
 
 

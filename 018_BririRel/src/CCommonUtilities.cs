@@ -75,30 +75,30 @@ public static partial class CCommonUtilities
     public static void getBDAddressFromString(string f_hStrBDAddressString, byte[] f_hpbBDAddress)
     {
         int nCount;
-        IEnumerator hEnural = null;
+        IEnumerator hEnumOctets = null;
 
-        char[] brakeChars = null;
+        char[] arrSeparators = null;
         string hStrCurrentOctet;
 
         string[] arrStrings = null;
 
-        hEnural = null;
+        hEnumOctets = null;
         hStrCurrentOctet = null;
 
-        brakeChars = new char[1];
-        brakeChars[0] = ':';
+        arrSeparators = new char[1];
+        arrSeparators[0] = ':';
         // The string needs at least six colon-separated hex parts. With fewer, reading Current
         // past the end throws InvalidOperationException. Parts after the sixth are ignored, a part
         // above FF throws OverflowException, and the target array must hold at least six bytes.
         // Example: "00:1A:7D:DA:71:13" fills 0x00, 0x1A, 0x7D, 0xDA, 0x71, 0x13.
-        arrStrings = f_hStrBDAddressString.Split(brakeChars);
+        arrStrings = f_hStrBDAddressString.Split(arrSeparators);
 
-        hEnural = arrStrings.GetEnumerator();
+        hEnumOctets = arrStrings.GetEnumerator();
 
         for (nCount = 0; 6 > nCount; nCount++)
         {
-            hEnural.MoveNext();
-            hStrCurrentOctet = (string)hEnural.Current;
+            hEnumOctets.MoveNext();
+            hStrCurrentOctet = (string)hEnumOctets.Current;
             f_hpbBDAddress[nCount] = Convert.ToByte(hStrCurrentOctet, 16);
         }
     }
@@ -240,9 +240,9 @@ public static partial class CCommonUtilities
         XmlNodeList hChildNodeList = null;
 
         //CONV: Change below variable to string
-        string nBDAddress;
+        string hStrBDAddress;
         string hHeadsetName;
-        nBDAddress = null;
+        hStrBDAddress = null;
         hHeadsetName = null;
 
         hChildNode = null;
@@ -265,7 +265,7 @@ public static partial class CCommonUtilities
         hHeadsetName = "";
         hChildNode.InnerText = f_hstHeadset.m_hStrModel;
 
-        nBDAddress = "";
+        hStrBDAddress = "";
 
         hChildNode = getXMLNodeOfThisTag(hChildNodeList, CAppPDSDataStrings.XMLTAG_HEADSET_BDADDRESS);
         if (null == hChildNode)
@@ -273,9 +273,9 @@ public static partial class CCommonUtilities
 
         // The address is written as colon-separated hex, e.g. "00:1A:7D:DA:71:13", the form
         // getBDAddressFromString reads back.
-        nBDAddress = parseBDAddress(f_hstHeadset.m_hpBDAddress);
+        hStrBDAddress = parseBDAddress(f_hstHeadset.m_hpBDAddress);
 
-        hChildNode.InnerText = nBDAddress;
+        hChildNode.InnerText = hStrBDAddress;
 
         hChildNode = getXMLNodeOfThisTag(hChildNodeList, CAppPDSDataStrings.XMLTAG_HEADSET_SCN);
         if (null == hChildNode)
@@ -511,12 +511,10 @@ public static partial class CCommonUtilities
 
         hStrAppPath = Application.ExecutablePath;
 
-        string hReturnPath;
         // The trailing backslash is kept. Example: "C:\Tools\hsu.exe" gives "C:\Tools\".
         int nIndex = hStrAppPath.LastIndexOf(Path.DirectorySeparatorChar);
         hStrAppPath = hStrAppPath.Substring(0, nIndex + 1); //CONV: substring takes (start,end)instead of (start,Numberof char).
-        hReturnPath = hStrAppPath;
-        return hReturnPath;
+        return hStrAppPath;
     }
 
     public static Boolean checkIfHSURunInBackground()
@@ -627,7 +625,7 @@ public static partial class CCommonUtilities
 
         hRstHeadset = null;
 
-        int nCarrier = 0;
+        int nStartIndex = 0;
 
         // The search resumes just after the previous headset, so passing the last result back in
         // walks every headset of the model in turn. A previous headset that is not in the list
@@ -638,12 +636,12 @@ public static partial class CCommonUtilities
 
             if (index >= 0)
             {
-                nCarrier = index + 1;
+                nStartIndex = index + 1;
             }
         }
 
 
-        for (nHSCount = nCarrier; (f_hlstHeadsets.Count > nHSCount); nHSCount++)
+        for (nHSCount = nStartIndex; (f_hlstHeadsets.Count > nHSCount); nHSCount++)
         {
             hstHeadset = f_hlstHeadsets[nHSCount];
             // Exact, case-sensitive model compare; the first match from the start index wins.
@@ -1202,7 +1200,7 @@ public static partial class CCommonUtilities
     /// <returns></returns>
     public static List<string> getDevicePaths(List<CHeadsetInfo> f_hlstConnectedHeadsets)
     {
-        int nCarrier;
+        int nHSIndex;
         List<string> hStrDevicePaths = null; //CONV
 
         CHeadsetInfo hHSInfo = null;
@@ -1212,14 +1210,13 @@ public static partial class CCommonUtilities
         // Counting starts at index 0, so every headset in the list is included. An empty list
         // gives an empty result. BT entries are not filtered out, so their
         // USB path field is added as it stands.
-        nCarrier = 0;
+        nHSIndex = 0;
         if (null != f_hlstConnectedHeadsets)
         {
-            while (nCarrier < f_hlstConnectedHeadsets.Count)
+            while (nHSIndex < f_hlstConnectedHeadsets.Count)
             {
-                int nCountHeadSets = nCarrier;
-                hHSInfo = f_hlstConnectedHeadsets[nCountHeadSets];
-                nCarrier = nCarrier + 1;
+                hHSInfo = f_hlstConnectedHeadsets[nHSIndex];
+                nHSIndex = nHSIndex + 1;
                 hStrDevicePaths.Add(hHSInfo.m_hStrUSBHSPath);
             }
         }

@@ -39,7 +39,7 @@ partial class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
     #region Specialized Member Functions
 
     ///<summary>Destructor.</summary>
-    private void dry()
+    private void releaseResources()
     {
         writeToLog("CUIManager::~CUIManager", "Start");
         writeToLog("CUIManager::~CUIManager", "End");
@@ -84,7 +84,7 @@ partial class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
         }
 
         List<CHeadsetInfo> hlstDiscvdHss = new List<CHeadsetInfo>();
-        int nPairedCnt = 0;
+        int nPairedIndex = 0;
         CHeadsetInfo hHSInfo = null;
 
         writeToLog("CUIManager::showHSDiscovered", "Discovered headsets count: "
@@ -99,10 +99,10 @@ partial class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
 
             // A non-negative result is the index of the match in the paired list. Any negative
             // value means the headset is not paired, and the discovered entry is kept as it is.
-            nPairedCnt = CCommonUtilities.isHeadsetInThisList(hHSInfo, f_hlstPairedHSList);
-            if (0 <= nPairedCnt)
+            nPairedIndex = CCommonUtilities.isHeadsetInThisList(hHSInfo, f_hlstPairedHSList);
+            if (0 <= nPairedIndex)
             {
-                CHeadsetInfo hPairedHSInfo = f_hlstPairedHSList[nPairedCnt];
+                CHeadsetInfo hPairedHSInfo = f_hlstPairedHSList[nPairedIndex];
                 hHSInfo.m_boHSPaired = true;
                 // For a paired headset, the name stored in the paired list replaces the name
                 // reported by discovery.
@@ -1434,15 +1434,15 @@ partial class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
 
     #region Boilerplate code for Dispose pattern.
     /// <summary>
-    /// Dispose() always passes true, and that is the only way this path runs dry().
+    /// Dispose() always passes true, and that is the only way this path runs releaseResources().
     /// </summary>
-    protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool f_boDisposing)
     {
         // Only the true path does anything. Dispose(false) does no work, and the forms held in
         // fields are left as they are.
-        if (A_0)
+        if (f_boDisposing)
         {
-            dry();
+            releaseResources();
         }
     }
 

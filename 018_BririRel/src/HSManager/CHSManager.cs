@@ -159,7 +159,7 @@ namespace HSManager
 
             // List<CHeadsetInfo> does not implement IDisposable, so this cast yields null. The
             // headsets in the list are not disposed here; only the reference is dropped.
-            if (null != (object)m_hlstUSBHS)
+            if (null != m_hlstUSBHS)
             {
                 IDisposable disposableUSBHids = m_hlstUSBHS as IDisposable;
                 if (null != disposableUSBHids)
@@ -168,7 +168,7 @@ namespace HSManager
                 m_hlstUSBHS = null;
             }
 
-            if (null != (object)m_hUSBStack)
+            if (null != m_hUSBStack)
             {
                 IDisposable disposableUSBStack = m_hUSBStack as IDisposable;
                 if (null != disposableUSBStack)
@@ -651,7 +651,7 @@ Param Out	:	None
             //Get USB Headset List
             if (null != m_hUSBStack)
             {
-                CHeadsetInfo hHSCntlr = null;
+                CHeadsetInfo hUSBHSInfo = null;
                 m_hlstUSBHS.Clear();
                 m_nConnectedHSCount = 0;
                 // The USB stack appends to the caller's list. The loop below then walks the whole
@@ -662,10 +662,10 @@ Param Out	:	None
                 IEnumerator hEnumDevices = f_hlstHSList.GetEnumerator();
                 while (hEnumDevices.MoveNext())
                 {
-                    hHSCntlr = (CHeadsetInfo)hEnumDevices.Current;
+                    hUSBHSInfo = (CHeadsetInfo)hEnumDevices.Current;
                     //Keep track of headsets added in the list
                     m_nConnectedHSCount += 1;
-                    m_hlstUSBHS.Add(hHSCntlr);
+                    m_hlstUSBHS.Add(hUSBHSInfo);
                 }
                 //Default Headset will be updated as part of "Headset Registry Manager".
                 return 1;
@@ -930,7 +930,7 @@ Param Out	:	None
        *****************************************************************************/
         public void setBluetoothPasskey(String f_hStrBTPasskey)
         {
-            if ((String)null == f_hStrBTPasskey)
+            if (null == f_hStrBTPasskey)
             {
                 return;
             }
@@ -943,7 +943,7 @@ Param Out	:	None
 
         public void updateUSBHeadsetInList(List<CHeadsetInfo> f_hlstUSBHSList)
         {
-            if ((List<CHeadsetInfo>)null == f_hlstUSBHSList)
+            if (null == f_hlstUSBHSList)
                 return;
 
             // The caller's list is emptied and refilled with the same CHeadsetInfo references, so
@@ -1439,7 +1439,7 @@ Param Out	:	None
                 m_hToshibaHS = (IHSInterface)hToshibaInstance;
                 if (null != m_hToshibaStack)
                 {
-                    m_bBTStackConflict = (byte)(m_bBTStackConflict | 1);
+                    m_bBTStackConflict = (byte)(m_bBTStackConflict | (int)HSStack.HSSTACK_TOSHIBA);
                 }
 
                 // Handled the same way as Toshiba, but with bit 2. Worked example: if both
@@ -1449,7 +1449,7 @@ Param Out	:	None
                 m_hWidcommHS = (IHSInterface)hWidcommInstance;
                 if (null != m_hWidcommStack)
                 {
-                    m_bBTStackConflict = (byte)(m_bBTStackConflict | 2);
+                    m_bBTStackConflict = (byte)(m_bBTStackConflict | (int)HSStack.HSSTACK_WIDCOMM);
                 }
 
                 writeToLog("HSManager::CHSManager::CHSManager", "Initialize timer.");
@@ -1577,7 +1577,7 @@ Param Out	:	None
 
             // Null inputs are dropped silently. An empty message is still logged:
             // disconnectHeadset writes "HSManager::CHSManager::disconnectHeadset: ".
-            if ((string)null == f_hStrFuncnName || (string)null == f_hStrMessage)
+            if (null == f_hStrFuncnName || null == f_hStrMessage)
             {
                 return;
             }

@@ -110,7 +110,6 @@ namespace PelteZaImplementationLayer
         public SFAdapterInterface.ISFInterface getSFInstance(String f_hStrSoftphone)
         {
             SFAdapterInterface.ISFInterface hSFInterface = null;
-            SFAdapterInterface.ISFInterface hTempSFInterface;
 
             bool bFound = false;
             String strSFCompanyName;
@@ -125,7 +124,6 @@ namespace PelteZaImplementationLayer
 
 
             List<CSoftphoneInfo> hlstSFInfo = null;
-            hTempSFInterface = null;
             hSFInfo = null;
             strSFCompanyName = null;
 
@@ -199,9 +197,7 @@ namespace PelteZaImplementationLayer
                     }
                 }
             }
-            hTempSFInterface = hSFInterface;
-            
-            return hTempSFInterface;
+            return hSFInterface;
         }
 
         public SFAdapterInterface.ISFInterface createAdapterForVSF
@@ -213,13 +209,12 @@ namespace PelteZaImplementationLayer
 
             SFAdapterInterface.ISFInterface hSFInstance = null;
             CVSFImpl hSFObj = null;
-            CVSFImpl hSFObj1=null;
+            CVSFImpl hRelaunchedSFObj=null;
 
             hSFObj = null;
             hSFInstance = null;
-            hSFObj1 = null;
+            hRelaunchedSFObj = null;
 
-            SFAdapterInterface.ISFInterface hSFInterface = null;
             // Reuses any vendor adapter already registered for this vendor ID, so the list holds
             // at most one per ID.
             foreach(SFAdapterInterface.ISFInterface hSF in m_hlstSoftphoneAdapters)
@@ -257,17 +252,15 @@ namespace PelteZaImplementationLayer
                 }
                 hSFInstance = null;
                
-                string strVSFID1 = f_nVSFID.ToString();
-                hSFObj1 = new CVSFImpl(this.m_hEventListener, strVSFID1);
-                hSFObj1.connectVSFImplToSDK(f_nVSFHandle);
-                this.m_hlstSoftphoneAdapters.Add(hSFObj1);
-                hSFInstance = hSFObj1;
+                string strRelaunchedVSFID = f_nVSFID.ToString();
+                hRelaunchedSFObj = new CVSFImpl(this.m_hEventListener, strRelaunchedVSFID);
+                hRelaunchedSFObj.connectVSFImplToSDK(f_nVSFHandle);
+                this.m_hlstSoftphoneAdapters.Add(hRelaunchedSFObj);
+                hSFInstance = hRelaunchedSFObj;
                 
             }
 
-            hSFInterface = hSFInstance;
-
-            return hSFInterface;
+            return hSFInstance;
 
 
         }
