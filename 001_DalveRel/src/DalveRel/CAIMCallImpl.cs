@@ -63,8 +63,8 @@ namespace DalveRel
 			{
 				m_eCallDirection = SFCallEvents.CALL_OUTGOING;
 			}
-			/* Temp fix to solve interoperatbility issue when a call moves from an AIM call (CS) if a non
-			AIM Call (IMS) call is handled at the same time.*/
+			/* The first state is set here for interoperability when a call moves from an AIM call (CS) while a
+			non AIM call (IMS) is handled at the same time.*/
 			if (f_boConfCall == false)
 			{
 				writeToLog("DalveRel::CAIMCallImpl::CAIMCallImpl", "Call State: Ringing", m_lCallIdentifier);

@@ -727,7 +727,7 @@ namespace DorraNia
             }
          }
 
-         /// This is a fix done for normal outgoing call is showing as conference call.
+         /// Keeps a normal outgoing call from showing as a conference call.
          ///If First call in ms_hlstCallList is formed immediately after last call ended. And this call
          ///gets failed ,then CVSFImpl::onCallFailedMsgRecvd function does not actually remove this first
          ///call from the ms_hlstCallList. So, we are facing issue here. 
