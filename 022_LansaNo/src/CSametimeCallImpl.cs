@@ -164,33 +164,33 @@ namespace LansaNo
 		public void setCallState( PelteZaSametimeAdapterDefs.SametimeCallStates f_eCallState)
 		{
 			writeToLog( "LansaNo::CSametimeCallImpl::setCallState", "Start", m_lCallIdentifier );
-			string Hlt_strMsg = "Setting state as ";
+			string hStrMessage = "Setting state as ";
 			switch( f_eCallState )
 			{
 				case PelteZaSametimeAdapterDefs.SametimeCallStates.SAMETIME_CALL_RINGING_STATE:
 					m_eCallState = ZaldaLin.CallState.CALL_RINGING_STATE;
-					Hlt_strMsg += "CALL_RINGING_STATE";
+					hStrMessage += "CALL_RINGING_STATE";
 					break;
 				case PelteZaSametimeAdapterDefs.SametimeCallStates.SAMETIME_CALL_ACTIVE_STATE:
 					m_eCallState = ZaldaLin.CallState.CALL_ACTIVE_STATE;
-					Hlt_strMsg += "CALL_ACTIVE_STATE";
+					hStrMessage += "CALL_ACTIVE_STATE";
 					break;
 				case PelteZaSametimeAdapterDefs.SametimeCallStates.SAMETIME_CALL_ENDED_STATE:
 					m_eCallState = ZaldaLin.CallState.CALL_ENDED_STATE;
-					Hlt_strMsg += "CALL_ENDED_STATE";
+					hStrMessage += "CALL_ENDED_STATE";
 					break;
 				case PelteZaSametimeAdapterDefs.SametimeCallStates.SAMETIME_CALL_HOLD_STATE:
 					m_eCallState = ZaldaLin.CallState.CALL_HOLD_STATE;
-					Hlt_strMsg += "CALL_HOLD_STATE";
+					hStrMessage += "CALL_HOLD_STATE";
 					break;
 				// Unmapped plugin states become CALL_UNKNOWN_STATE instead of keeping the previous
 				// state.
 				default:
 					m_eCallState = ZaldaLin.CallState.CALL_UNKNOWN_STATE;
-					Hlt_strMsg += "CALL_UNKNOWN_STATE";
+					hStrMessage += "CALL_UNKNOWN_STATE";
 					break;
 			}
-			writeToLog( "LansaNo::CSametimeCallImpl::setCallState", Hlt_strMsg, m_lCallIdentifier );
+			writeToLog( "LansaNo::CSametimeCallImpl::setCallState", hStrMessage, m_lCallIdentifier );
 			writeToLog( "LansaNo::CSametimeCallImpl::setCallState", "End", m_lCallIdentifier );
 		}
 
@@ -209,9 +209,9 @@ namespace LansaNo
 				{
 					// For example, call 7 logs "Call - 7 LansaNo::CSametimeCallImpl::acceptCall:
 					// Start".
-					string Hlt_strLog = String.Format("Call - {0} {1}: {2}", f_lCallIdentifier, f_hStrFuncnName,
+					string hStrLogMessage = String.Format("Call - {0} {1}: {2}", f_lCallIdentifier, f_hStrFuncnName,
 						f_hStrMessage);
-					m_hLogManager.writeLog(RalteRia.LogTypes.LOG_TYPE_INFO, Hlt_strLog);
+					m_hLogManager.writeLog(RalteRia.LogTypes.LOG_TYPE_INFO, hStrLogMessage);
 				}
 			}
 		}

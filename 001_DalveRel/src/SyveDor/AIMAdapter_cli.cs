@@ -181,7 +181,7 @@ namespace SyveDor
         /// Teardown that runs from Dispose(true). The log manager is released last, because
         /// disconnect() and the other steps above it still write to the log.
         /// </summary>
-        private void eh()
+        private void releaseResources()
         {
             CLogManagerOptions l_hLogManagerOptions = null;
 
@@ -249,11 +249,11 @@ namespace SyveDor
             {
                 case 0:
                     {
-                        IntPtr local1 = f_mMsg.WParam;
+                        IntPtr l_hWParam = f_mMsg.WParam;
 
                         // The plugin sends its own window handle in WParam when it logs in. Every
                         // later sendMessageToPlugin call targets this handle.
-                        this.m_hWndPlugin = (HWND__*)(int)local1.ToInt64();
+                        this.m_hWndPlugin = (HWND__*)(int)l_hWParam.ToInt64();
 
                         this.onPluginLoggedInMsgRecvd();
 
@@ -267,8 +267,8 @@ namespace SyveDor
                     }
                 case 2:
                     {
-                        IntPtr local2 = f_mMsg.WParam;
-                        int l_lCallIdentifier = (int)local2.ToInt64();
+                        IntPtr l_hWParam = f_mMsg.WParam;
+                        int l_lCallIdentifier = (int)l_hWParam.ToInt64();
 
                         this.onIncomingCallMsgRecvd(l_lCallIdentifier);
 
@@ -276,26 +276,26 @@ namespace SyveDor
                     }
                 case 3:
                     {
-                        IntPtr local3 = f_mMsg.WParam;
-                        int l_lCallIdentifier = (int)local3.ToInt64();
-                        bool local4 = false;
+                        IntPtr l_hWParam = f_mMsg.WParam;
+                        int l_lCallIdentifier = (int)l_hWParam.ToInt64();
+                        bool l_boConfCall = false;
 
-                        IntPtr local5 = f_mMsg.LParam;
+                        IntPtr l_hLParam = f_mMsg.LParam;
                         // An LParam of zero sets the flag passed to onOutGoingCallMsgRecvd to
                         // true. Any other value leaves it false.
-                        if (0 == local5.ToInt32())
+                        if (0 == l_hLParam.ToInt32())
                         {
-                            local4 = true;
+                            l_boConfCall = true;
                         }
 
-                        this.onOutGoingCallMsgRecvd(l_lCallIdentifier, local4);
+                        this.onOutGoingCallMsgRecvd(l_lCallIdentifier, l_boConfCall);
 
                         break;
                     }
                 case 4:
                     {
-                        IntPtr local6 = f_mMsg.WParam;
-                        int l_lCallIdentifier = (int)local6.ToInt64();
+                        IntPtr l_hWParam = f_mMsg.WParam;
+                        int l_lCallIdentifier = (int)l_hWParam.ToInt64();
 
                         this.onCallAcceptedFromPluginMsgRecvd(l_lCallIdentifier);
 
@@ -305,8 +305,8 @@ namespace SyveDor
                 case 5:
                 case 6:
                     {
-                        IntPtr local7 = f_mMsg.WParam;
-                        int l_lCallIdentifier = (int)local7.ToInt64();
+                        IntPtr l_hWParam = f_mMsg.WParam;
+                        int l_lCallIdentifier = (int)l_hWParam.ToInt64();
 
                         this.onCallRejectedMsgRecvd(l_lCallIdentifier);
 
@@ -314,8 +314,8 @@ namespace SyveDor
                     }
                 case 7:
                     {
-                        IntPtr local8 = f_mMsg.WParam;
-                        int l_lCallIdentifier = (int)local8.ToInt64();
+                        IntPtr l_hWParam = f_mMsg.WParam;
+                        int l_lCallIdentifier = (int)l_hWParam.ToInt64();
 
                         this.onEndCallMsgRecvd(l_lCallIdentifier);
 
@@ -323,8 +323,8 @@ namespace SyveDor
                     }
                 case 8:
                     {
-                        IntPtr local9 = f_mMsg.WParam;
-                        int l_lCallIdentifier = (int)local9.ToInt64();
+                        IntPtr l_hWParam = f_mMsg.WParam;
+                        int l_lCallIdentifier = (int)l_hWParam.ToInt64();
 
                         this.onCallCancelledMsgRecvd(l_lCallIdentifier);
 
@@ -343,8 +343,8 @@ namespace SyveDor
                     }
                 case 12:
                     {
-                        IntPtr local10 = f_mMsg.WParam;
-                        int l_lCallIdentifier = (int)local10.ToInt64();
+                        IntPtr l_hWParam = f_mMsg.WParam;
+                        int l_lCallIdentifier = (int)l_hWParam.ToInt64();
 
                         this.onRedialingCallMsgRecvd(l_lCallIdentifier);
 
@@ -352,8 +352,8 @@ namespace SyveDor
                     }
                 case 13:
                     {
-                        IntPtr local11 = f_mMsg.WParam;
-                        int l_lCallIdentifier = (int)local11.ToInt64();
+                        IntPtr l_hWParam = f_mMsg.WParam;
+                        int l_lCallIdentifier = (int)l_hWParam.ToInt64();
 
                         this.onCallMissedMsgRecvd(l_lCallIdentifier);
 
@@ -361,8 +361,8 @@ namespace SyveDor
                     }
                 case 14:
                     {
-                        IntPtr local12 = f_mMsg.WParam;
-                        int l_lCallIdentifier = (int)local12.ToInt64();
+                        IntPtr l_hWParam = f_mMsg.WParam;
+                        int l_lCallIdentifier = (int)l_hWParam.ToInt64();
 
                         this.onCallFailedMsgRecvd(l_lCallIdentifier);
 
@@ -396,12 +396,12 @@ namespace SyveDor
                     }
                 case 21:
                     {
-                        IntPtr local13 = f_mMsg.WParam;
-                        int l_lCallIdentifier = (int)local13.ToInt64();
-                        IntPtr local14 = f_mMsg.LParam;
-                        int l_lVal = (int)local14.ToInt64();
+                        IntPtr l_hWParam = f_mMsg.WParam;
+                        int l_lCallIdentifier = (int)l_hWParam.ToInt64();
+                        IntPtr l_hLParam = f_mMsg.LParam;
+                        int l_lCallState = (int)l_hLParam.ToInt64();
 
-                        this.onSetCallStateMsgRecvd(l_lCallIdentifier, l_lVal);
+                        this.onSetCallStateMsgRecvd(l_lCallIdentifier, l_lCallState);
 
                         break;
                     }
@@ -530,8 +530,8 @@ namespace SyveDor
         }
 
         /// <summary>
-        /// Managed teardown in eh() runs only on an explicit dispose. The finally block makes sure
-        /// the Form base is disposed even if eh() throws.
+        /// Managed teardown in releaseResources() runs only on an explicit dispose. The finally block makes sure
+        /// the Form base is disposed even if releaseResources() throws.
         /// </summary>
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool f_boDisposing)
         {
@@ -543,7 +543,7 @@ namespace SyveDor
 
             try
             {
-                this.eh();
+                this.releaseResources();
             }
             finally
             {

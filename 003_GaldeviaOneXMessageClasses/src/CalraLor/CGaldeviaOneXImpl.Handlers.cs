@@ -52,7 +52,7 @@ namespace CalraLor
         #region Housekeeping functions
         /// <summary>
         /// Writes "function: message" to the adapter's log. Nothing is written before the log
-        /// manager exists, after hh() has released it, or for a null argument.
+        /// manager exists, after releaseResources() has released it, or for a null argument.
         /// </summary>
         private static void writeToLog(string f_hStrFuncnName, string f_hStrMessage)
         {
@@ -343,15 +343,15 @@ namespace CalraLor
         /// </summary>
         private void informAMOfSFEvent(SFEvents f_eSFEvent)
         {
-            ISFEventListener it_hSFEventListener = null;
+            ISFEventListener hSFEventListener = null;
 
-            it_hSFEventListener = m_shSFEventListener as ISFEventListener;
-            if(null == it_hSFEventListener)
+            hSFEventListener = m_shSFEventListener as ISFEventListener;
+            if(null == hSFEventListener)
             {
                 writeToLog("informAMOfSFEvent()", "Cannot notify AppManager");
                 return;
             }
-            it_hSFEventListener.handleSFEvents(f_eSFEvent, m_seSoftPhoneID);
+            hSFEventListener.handleSFEvents(f_eSFEvent, m_seSoftPhoneID);
         }
 
         /// <summary>

@@ -227,7 +227,7 @@ namespace CalraLor
         public virtual void writeToLogFile(String f_hStrFuncnName, String f_hStrMessage, String f_hStrConnecnID)
         {
             string hStrCompleteMessage = null;
-            // Nothing is written once hh() has disposed the log manager, or when the function name
+            // Nothing is written once releaseResources() has disposed the log manager, or when the function name
             // or message is null.
             if(null == m_hLogManager)
             {
@@ -275,7 +275,7 @@ namespace CalraLor
         #endregion //#region ONE_X_CALL_INTERFACE_FUNCTN_IMPLMTN
 
         #region Housekeeping functions
-        private void hh()
+        private void releaseResources()
         {
             // disconnect() runs first, while the socket and log manager still exist. The log
             // manager is disposed last so the earlier steps can still log.
@@ -562,7 +562,7 @@ namespace CalraLor
             finally
             {
                 // If the constructor fails before it finishes, only the Form base is disposed.
-                // hh() is not run for the partly built instance.
+                // releaseResources() is not run for the partly built instance.
                 if(!boDispose)
                 {
                     base.Dispose(true);
@@ -671,19 +671,19 @@ namespace CalraLor
         private void conferenceCallEnded(string f_hStrConferenceId)
         {
             int nCallIndex = 0;
-            M5NS.CGaldeviaOneXCallImpl hCallmmm = null;
+            M5NS.CGaldeviaOneXCallImpl hCallObj = null;
 
             writeToLog("conferenceCallEnded()", String.Format("Remove Conference Call: {0}", f_hStrConferenceId));
 
             writeToLog("conferenceCallEnded()", String.Format("Call Count before: {0}", m_hlstCallList.Count));
             for(nCallIndex = 0; nCallIndex < m_hlstCallList.Count; nCallIndex++)
             {
-                hCallmmm = m_hlstCallList[nCallIndex];
+                hCallObj = m_hlstCallList[nCallIndex];
                 // A conference entry is dropped only if its conference ID matches and it has no
                 // connection ID of its own.
-                if((f_hStrConferenceId == hCallmmm.getConferenceID()) && (string.IsNullOrEmpty(hCallmmm.getConnectionID())))
+                if((f_hStrConferenceId == hCallObj.getConferenceID()) && (string.IsNullOrEmpty(hCallObj.getConnectionID())))
                 {
-                    m_hlstCallList.Remove(hCallmmm);
+                    m_hlstCallList.Remove(hCallObj);
                     // Removal shifts the later entries down by one. For [A, B, C], removing B at
                     // index 1 sets the index back to 0, and the loop's increment then visits C at
                     // index 1.
@@ -696,18 +696,18 @@ namespace CalraLor
         private M5NS.CGaldeviaOneXCallImpl createCallObject(string f_hStrConnecnID, string f_hStrClientID, bool f_boIncomingCall, bool f_boConferenceCall, string f_hStrConferenceID)
         {
             M5NS.CGaldeviaOneXCallImpl hOneXCall = null;
-            M5NS.CGaldeviaOneXCallImpl hOneXCall2 = null;
+            M5NS.CGaldeviaOneXCallImpl hExistingCall = null;
 
             hOneXCall = null;
-            hOneXCall2 = null;
+            hExistingCall = null;
 
             // A connection ID that is already listed returns the existing call, so the list never
             // holds two calls with one ID.
-            hOneXCall2 = getCallOfThisConnecnID(f_hStrConnecnID);
+            hExistingCall = getCallOfThisConnecnID(f_hStrConnecnID);
 
-            if(null != hOneXCall2)
+            if(null != hExistingCall)
             {
-                return hOneXCall2;
+                return hExistingCall;
             }
 
             // Call not already existing so we need to create a new Call object for it
@@ -721,15 +721,15 @@ namespace CalraLor
 
         private void informAMOfCallEvent(SFCallEvents f_eCallEvent, SeldeTo.ICall f_hCallObj)
         {
-            ISFEventListener it_hSFEventListener = null;
+            ISFEventListener hSFEventListener = null;
 
             // If the listener is not an ISFEventListener, this cast throws InvalidCastException. A
             // null listener passes the cast and the event is dropped.
-            it_hSFEventListener = (ISFEventListener)m_shSFEventListener;
+            hSFEventListener = (ISFEventListener)m_shSFEventListener;
 
-            if(null != it_hSFEventListener)
+            if(null != hSFEventListener)
             {
-                it_hSFEventListener.handleCallEvents(f_eCallEvent, f_hCallObj);
+                hSFEventListener.handleCallEvents(f_eCallEvent, f_hCallObj);
             }
         }
 
@@ -741,10 +741,10 @@ namespace CalraLor
         }
         private static void establishTCPConnection()
         {
-            bool boMyEx = false;
+            bool boConnectFailed = false;
             Exception hException = null;
             SocketException hSockExcep = null;
-            Exception hMyEx = null;
+            Exception hConnectException = null;
             IPAddress hIPAdd = null;
             IPEndPoint hIPEndPoint = null;
 
@@ -752,10 +752,10 @@ namespace CalraLor
             hIPEndPoint = null;
             hException = null;
             hSockExcep = null;
-            hMyEx = null;
+            hConnectException = null;
 
             writeToLog("establishTCPConnection()", "Start");
-            boMyEx = false;
+            boConnectFailed = false;
             try
             {
 
@@ -780,19 +780,19 @@ namespace CalraLor
             catch(SocketException hExcep)
             {
                 hSockExcep = hExcep;
-                boMyEx = true;
-                hMyEx = hSockExcep;
+                boConnectFailed = true;
+                hConnectException = hSockExcep;
             }
             catch(Exception hExcep)
             {
                 hException = hExcep;
-                boMyEx = true;
-                hMyEx = hException;
+                boConnectFailed = true;
+                hConnectException = hException;
             }
 
             // After a failed connect m_hListenerSocket is always null again. connect() and the
             // other checks read a null socket as not connected.
-            if(boMyEx)
+            if(boConnectFailed)
             {
                 ms_boOneXRunning = false;
                 stopListening();
@@ -802,7 +802,7 @@ namespace CalraLor
                     m_hListenerSocket.Dispose();
                     m_hListenerSocket = null;
                 }
-                writeToLog("establishTCPConnection()", String.Format("Error: {0}", hMyEx.Message));
+                writeToLog("establishTCPConnection()", String.Format("Error: {0}", hConnectException.Message));
             }
             writeToLog("establishTCPConnection()", "End");
         }
@@ -947,7 +947,7 @@ namespace CalraLor
             int nStartIndex = 0;
             string hString = null;
             string hEndElement = null;
-            int i = 0, j = 0, k = 0;
+            int nEndElementIndex = 0, nElementEnd = 0, nXmlnsIndex = 0;
             string hStrParsedString = null;
 
             hString = null;
@@ -966,8 +966,8 @@ namespace CalraLor
                 return;
             }
 
-            k = f_hReceivedData.IndexOf("xmlns");
-            if(k < 0)
+            nXmlnsIndex = f_hReceivedData.IndexOf("xmlns");
+            if(nXmlnsIndex < 0)
             {
                 return;
             }
@@ -976,7 +976,7 @@ namespace CalraLor
             // "<Foo xmlns=\"a\">x</Foo><Bar xmlns=\"b\">y</Bar>", '<' is at 0 and "xmlns" at 5, so
             // Substring(1, 4) gives "Foo " and then "Foo". The first element in a chunk must
             // therefore carry an xmlns attribute, or nothing in the chunk is parsed.
-            hString = f_hReceivedData.Substring(nStartIndex + 1, (k - 1) - nStartIndex);
+            hString = f_hReceivedData.Substring(nStartIndex + 1, (nXmlnsIndex - 1) - nStartIndex);
 
             hString = hString.Trim();
 
@@ -984,21 +984,21 @@ namespace CalraLor
 
             // Only an explicit closing tag ends an element. A self-closing root, or a chunk that
             // stops before its closing tag, yields no element from this point on.
-            i = f_hReceivedData.IndexOf(hEndElement);
-            if(i < 0)
+            nEndElementIndex = f_hReceivedData.IndexOf(hEndElement);
+            if(nEndElementIndex < 0)
             {
                 return;
             }
 
-            j = i + hEndElement.Length;
+            nElementEnd = nEndElementIndex + hEndElement.Length;
 
-            // In the example, "</Foo>" is found at 19 and is 6 long, so j is 25 and the first
+            // In the example, "</Foo>" is found at 19 and is 6 long, so nElementEnd is 25 and the first
             // element is characters 0 to 24. Parsing then recurses on the remaining "<Bar ...>".
             // An empty remainder ends the recursion at the first check.
-            hStrParsedString = f_hReceivedData.Substring(nStartIndex, j - nStartIndex);
+            hStrParsedString = f_hReceivedData.Substring(nStartIndex, nElementEnd - nStartIndex);
             m_hlstElementNames.Add(hStrParsedString);
 
-            hString = f_hReceivedData.Substring(j);
+            hString = f_hReceivedData.Substring(nElementEnd);
             hString = hString.Trim();
 
             parseReceivedData(hString);
@@ -1074,14 +1074,14 @@ namespace CalraLor
             writeToLog("unregisterHeadSetup()", hString);
             writeToLog("unregisterHeadSetup()", "End");
         }
-        protected override void Dispose(bool f_bEnableDisarray)
+        protected override void Dispose(bool f_boDisposing)
         {
-            if(f_bEnableDisarray)
+            if(f_boDisposing)
             {
-                // The finally block disposes the Form base even if hh() throws.
+                // The finally block disposes the Form base even if releaseResources() throws.
                 try
                 {
-                    hh();
+                    releaseResources();
                 }
                 finally
                 {

@@ -190,14 +190,14 @@ namespace TorneTix
 		[System.Runtime.InteropServices.ComRegisterFunctionAttribute]
 		public static void RegisterFunction (System.Type f_hPluginType)
 		{
-			string ms_hPluginKeyName		= null;
+			string hStrPluginKeyName		= null;
 			Microsoft.Win32.RegistryKey registryKeyLocalMachine											= null;
 			Microsoft.Win32.RegistryKey registryKeyAimPlugins											= null;
 
-			ms_hPluginKeyName =getPluginKeyName(f_hPluginType);
+			hStrPluginKeyName =getPluginKeyName(f_hPluginType);
 
 			registryKeyLocalMachine = Microsoft.Win32.Registry.LocalMachine;
-			registryKeyAimPlugins = registryKeyLocalMachine.CreateSubKey(ms_hPluginKeyName);
+			registryKeyAimPlugins = registryKeyLocalMachine.CreateSubKey(hStrPluginKeyName);
 
 			registryKeyAimPlugins.SetValue("Name", SyveDorDefs.AIMStringDefines.AIM_PLUGIN_NAME);
 			registryKeyAimPlugins.Close();
@@ -207,13 +207,13 @@ namespace TorneTix
 		[System.Runtime.InteropServices.ComUnregisterFunctionAttribute]
 		public static void UnregisterFunction (System.Type f_hPluginType)
 		{
-			string ms_hPluginKeyName											=null;
+			string hStrPluginKeyName											=null;
 			Microsoft.Win32.RegistryKey registryKeyLocalMachine						= null;
 
-			ms_hPluginKeyName =getPluginKeyName(f_hPluginType);
+			hStrPluginKeyName =getPluginKeyName(f_hPluginType);
 
 			registryKeyLocalMachine = Microsoft.Win32.Registry.LocalMachine;
-			registryKeyLocalMachine.DeleteSubKey(ms_hPluginKeyName);
+			registryKeyLocalMachine.DeleteSubKey(hStrPluginKeyName);
 			registryKeyLocalMachine.Close();
 		}
 
@@ -388,13 +388,13 @@ namespace TorneTix
 		/// </summary>
 		private static string getPluginKeyName(System.Type f_hPluginType)
 		{
-			string ms_hPluginKeyName = null;
+			string hStrPluginKeyName = null;
 
-			ms_hPluginKeyName = "";
-			ms_hPluginKeyName = ms_hPluginKeyName + "Software\\America Online\\AIM\\Plugins\\"
+			hStrPluginKeyName = "";
+			hStrPluginKeyName = hStrPluginKeyName + "Software\\America Online\\AIM\\Plugins\\"
 				+ "{" + f_hPluginType.GUID.ToString() + "}";
 
-			return ms_hPluginKeyName;
+			return hStrPluginKeyName;
 		}
 
 		/// <summary>

@@ -60,7 +60,7 @@ namespace DalvoZa
 			return m_hActiveInstance;
 		}
 
-		private void mk()
+		private void releaseResources()
 		{
 			// Shutdown is sent only when the softphone is installed or running and the control
 			// reports itself initialized. Release below happens in all cases.
@@ -259,12 +259,12 @@ namespace DalvoZa
 		{
 			int nRequestId;
 			int nRequestResult;
-			int hParam1;
-			int hParam2;
+			int nParam1;
+			int nParam2;
 			nRequestId = (int)Params[1];
 			nRequestResult = (int)Params[2];
-			hParam1 = (int)Params[3];
-			hParam2 = (int)Params[4];
+			nParam1 = (int)Params[3];
+			nParam2 = (int)Params[4];
 		}
 
 		public static bool getSFConnectedStatus()
@@ -275,13 +275,13 @@ namespace DalvoZa
 		private static void onHoldPendConfEvntRcvd(uint f_dwCallObj)
 		{
 			CShoretelCall hShoretelCall = null;
-			int unCnt = 0;
-			int unListSize = 0;
+			int nIndex = 0;
+			int nListSize = 0;
 			bool boIsConCallIdNew = true;
-			unListSize = ms_hlstShoretelCall.Count;
-			for (unCnt = 0; unCnt < unListSize; ++unCnt)
+			nListSize = ms_hlstShoretelCall.Count;
+			for (nIndex = 0; nIndex < nListSize; ++nIndex)
 			{
-				hShoretelCall = ms_hlstShoretelCall[unCnt];
+				hShoretelCall = ms_hlstShoretelCall[nIndex];
 				if (hShoretelCall.getShoretelCallID() == (int)f_dwCallObj)
 				{
 					boIsConCallIdNew = false;
@@ -292,12 +292,12 @@ namespace DalvoZa
 			// A call id not already tracked, arriving while two or more calls exist, is taken as a
 			// new conference. Every tracked call is tagged with that id; with fewer than two calls
 			// nothing changes.
-			if (boIsConCallIdNew && unListSize >= 2)
+			if (boIsConCallIdNew && nListSize >= 2)
 			{
 				m_nConferenceID = (int)f_dwCallObj;
-				for (unCnt = 0; unCnt < unListSize; ++unCnt)
+				for (nIndex = 0; nIndex < nListSize; ++nIndex)
 				{
-					hShoretelCall = ms_hlstShoretelCall[unCnt];
+					hShoretelCall = ms_hlstShoretelCall[nIndex];
 					hShoretelCall.m_nConferenceID = (int)f_dwCallObj;
 					hShoretelCall.m_boConferenceCall = true;
 				}
@@ -311,8 +311,8 @@ namespace DalvoZa
 			// The flag is set before notifying, so getSFConnectedStatus() already reflects the new
 			// state inside the listener callbacks.
 			ms_boConnected = f_bValue;
-			ISFEventListener handle = null;
-			CShoretelImpl shoretel = null;
+			ISFEventListener hListener = null;
+			CShoretelImpl hShoretelImpl = null;
 
 			switch (f_bValue)
 			{
@@ -320,8 +320,8 @@ namespace DalvoZa
 					{
 						// The offline path clears the stored user name through disconnect() before
 						// SF_OFFLINE is sent.
-						shoretel = CShoretelImpl.getInstance(m_hSFEventListener, m_hStrSoftPhoneID);
-						shoretel.disconnect();
+						hShoretelImpl = CShoretelImpl.getInstance(m_hSFEventListener, m_hStrSoftPhoneID);
+						hShoretelImpl.disconnect();
 						hSFEventListener.handleSFEvents(SFEvents.SF_OFFLINE, m_hStrSoftPhoneID);
 						break;
 					}
@@ -330,8 +330,8 @@ namespace DalvoZa
 					{
 						// The online path reports SF_ONLINE first, then reads the user name and
 						// window handle, which need the line already open.
-						handle = (ISFEventListener)m_hSFEventListener;
-						handle.handleSFEvents(SFEvents.SF_ONLINE, m_hStrSoftPhoneID);
+						hListener = (ISFEventListener)m_hSFEventListener;
+						hListener.handleSFEvents(SFEvents.SF_ONLINE, m_hStrSoftPhoneID);
 						writeToLog("DalvoZa::CShoretelImpl::setSFConnectedStatus", "---> User logged in into Shoretel softphone and call to lineOpen() succeeded");
 
 						ExtractLoggedInUserName();
@@ -484,15 +484,15 @@ namespace DalvoZa
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose(bool A_0)
+		protected override void Dispose(bool f_boDisposing)
 		{
 			// On explicit dispose the control and call list are released first. base.Dispose runs
 			// even if that cleanup throws; the attribute lets corrupted-state exceptions from the
 			// COM control reach this finally.
-			if (A_0)
+			if (f_boDisposing)
 			{
 				try
-				{ mk(); }
+				{ releaseResources(); }
 
 				finally { base.Dispose(true); }
 			}

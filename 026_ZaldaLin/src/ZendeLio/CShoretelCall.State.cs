@@ -14,7 +14,7 @@ namespace ZendeLio
         /// <returns>True if success else false </returns>
         public bool endCall()
         {
-            bool s_boRetVal = false;
+            bool boRetVal = false;
             int nRetval = 0;
             // A conference is dropped through the conference ID, as hold and mute reach it.
             if (isConferenceCall())
@@ -31,14 +31,14 @@ namespace ZendeLio
             {
                 m_eCallState = ZaldaLin.CallState.CALL_ENDED_STATE;
                 writeToLog("ZendeLio::CShoretelCall::endCall", "Ended Active Call From HS - SUCCEED");
-                s_boRetVal = true;
+                boRetVal = true;
             }
             else
             {
                 writeToLog("ZendeLio::CShoretelCall::endCall", "End Active Call From HS - FAILED");
-                s_boRetVal = false;
+                boRetVal = false;
             }
-            return s_boRetVal;
+            return boRetVal;
         }
 
         /// <summary>

@@ -112,7 +112,7 @@ namespace ZendeLio
         /// <returns>True if success else false </returns>
 		public bool acceptCall()
 		{
-			bool s_boRetVal = false;
+			bool boRetVal = false;
 			int nRetval = ShoretelControl.CallAnswer(m_CallId);
 			// The control returns a negative value on failure, and zero or positive on success.
 			// The state changes only on success.
@@ -120,14 +120,14 @@ namespace ZendeLio
 			{
 				m_eCallState = ZaldaLin.CallState.CALL_ACTIVE;
 				writeToLog("ZendeLio::CShoretelCall::acceptCall", "New call Accepted By HS - SUCCEED");
-				s_boRetVal = true;
+				boRetVal = true;
 			}
 			else
 			{
 				writeToLog("ZendeLio::CShoretelCall::acceptCall", "New call Accept By HS - FAILED");
-                s_boRetVal = false;
+                boRetVal = false;
 			}
-			return  s_boRetVal;
+			return  boRetVal;
 		}
 
         /// <summary>
@@ -153,7 +153,7 @@ namespace ZendeLio
         /// <returns>True if success else false </returns>
         public bool rejectCall()
         {
-            bool s_boRetVal = false;
+            bool boRetVal = false;
             // The drop uses the same call ID for ringing and active calls, so this also ends a
             // call that is already connected.
             int nRetval = ShoretelControl.CallDrop(m_CallId);
@@ -163,14 +163,14 @@ namespace ZendeLio
                 // than to an ended state.
                 m_eCallState = ZaldaLin.CallState.CALL_WAITING_USER_INPUT;
                 writeToLog("ZendeLio::CShoretelCall::rejectCall", "Ended Incoming Call From HS - SUCCEED");
-                s_boRetVal = true;
+                boRetVal = true;
             }
             else
             {
                 writeToLog("ZendeLio::CShoretelCall::rejectCall", "End Incoming Call From HS - FAILED");
-                s_boRetVal = false;
+                boRetVal = false;
             }
-            return s_boRetVal;
+            return boRetVal;
         }
 
         /// <summary>
@@ -181,8 +181,8 @@ namespace ZendeLio
         {
             // Always succeeds without changing anything. Volume is not handled through this
             // control.
-            bool s_boRetVal = true;
-            return s_boRetVal;
+            bool boRetVal = true;
+            return boRetVal;
         }
 
         /// <summary>
@@ -191,8 +191,8 @@ namespace ZendeLio
         /// <returns>returns Softphoneid as string</returns>
         public string getSoftphoneID()
         {
-            string s_hStrRetval = m_hStrSoftPhoneID;
-            return s_hStrRetval;
+            string hStrRetVal = m_hStrSoftPhoneID;
+            return hStrRetVal;
         }
 
         /// <summary>
@@ -217,7 +217,7 @@ namespace ZendeLio
                 if(m_CallId > 0)
                     nRetval = ShoretelControl.CallHold(m_CallId);
             }
-            bool s_boRetVal = false;
+            bool boRetVal = false;
 
             // nRetval starts at 0 and only a negative result from the control means failure, so a
             // skipped hold is treated as a successful one.
@@ -232,15 +232,15 @@ namespace ZendeLio
                 m_eCallState = ZaldaLin.CallState.CALL_ON_HOLD;
                 m_bIscallOnHold = true;
                 writeToLog("ZendeLio::CShoretelCall::holdCall", "Holding Active Call From HS - SUCCEED");
-                s_boRetVal = true;
+                boRetVal = true;
 
             }
             else
             {
                 writeToLog("ZendeLio::CShoretelCall::holdCall", "Hold Active Call From HS - FAILED");
-                s_boRetVal = false;
+                boRetVal = false;
             }
-            return s_boRetVal;
+            return boRetVal;
         }
         /// <summary>
         /// used to resume onhold call
@@ -262,7 +262,7 @@ namespace ZendeLio
                 nRetval = ShoretelControl.CallUnhold(m_CallId);
             }
 
-            bool s_boRetVal = false;
+            bool boRetVal = false;
 
             if (nRetval >= 0)
             {
@@ -296,14 +296,14 @@ namespace ZendeLio
                         writeToLog("ZendeLio::CShoretelCall::resumeCall", "Put resumed call in mute state -FAILED");
                     }
                 }
-                s_boRetVal = true;
+                boRetVal = true;
             }
             else
             {
                 writeToLog("ZendeLio::CShoretelCall::resumeCall", "Hold Active Call From HS - FAILED");
-                s_boRetVal = false;
+                boRetVal = false;
             }
-            return s_boRetVal;
+            return boRetVal;
         }
 
 
@@ -325,7 +325,7 @@ namespace ZendeLio
             {
                 nRetVal= ShoretelControl.CallMute(m_CallId, f_bMuteStatus);
             }
-            bool s_boRetVal = false;
+            bool boRetVal = false;
 
             if (nRetVal >= 0)
             {
@@ -337,14 +337,14 @@ namespace ZendeLio
                 // resumeCall later re-applies the last mute that succeeded.
                 m_bIscallMuted = f_bMuteStatus;
                 writeToLog("ZendeLio::CShoretelCall::mute", "Mute Active Call By HS - SUCCEED");
-                s_boRetVal = true;
+                boRetVal = true;
             }
             else
             {
                 writeToLog("ZendeLio::CShoretelCall::mute", "Mute Active Call By HS - FAILED");
-                s_boRetVal = false;
+                boRetVal = false;
             }
-            return s_boRetVal;
+            return boRetVal;
         }
 
 

@@ -289,15 +289,15 @@ namespace MivoMex
                 for (int i = 0; i < lCount; ++i)
                 {
                     //find id of the current iteration call in the list
-                    Int32 m_lCallId = -1;
+                    Int32 lListCallID = -1;
                     // The call id is read from each tracked wrapper; its index in the list carries
                     // no meaning.
-                    m_lCallId= m_hlstSkypeICall[i].getCallID();
+                    lListCallID= m_hlstSkypeICall[i].getCallID();
                     
                     //if call ID is found of the current iteration skype call in the list matches
                     //the call id of the current call then it means we have a call in existing call list
-                    writeToLog("MivoMex::CSkypeCallImpl::checkCallPresence", "call in list = " + m_lCallId);
-                    if (m_lCallId == f_lCallID)
+                    writeToLog("MivoMex::CSkypeCallImpl::checkCallPresence", "call in list = " + lListCallID);
+                    if (lListCallID == f_lCallID)
                     {
                         writeToLog("MivoMex::CSkypeCallImpl::checkCallPresence", "Call is in list yahoo...");
                         //return true to indicate we have call in the list
@@ -320,7 +320,7 @@ namespace MivoMex
         public Boolean eventRequiresSending(Int32 f_lCallID)
         {
                 writeToLog("MivoMex::CSkypeCallImpl::eventRequiresSending", "Start");
-                Int32 lcallFound = 0;
+                Int32 lListCallID = 0;
                 //find total number of calls available in the list
                 Int32 lCount = m_hlstSkypeICall.Count;
                 Boolean boRetVal = false;
@@ -328,14 +328,14 @@ namespace MivoMex
                 //loop through  the call list
                 for (int i = 0; i < lCount; ++i)
                 {
-                    lcallFound = -1;
+                    lListCallID = -1;
                     //find the call id of the skype call in the current iteration index of the call list
-                    lcallFound= m_hlstSkypeICall[i].getCallID();
+                    lListCallID= m_hlstSkypeICall[i].getCallID();
                     writeToLog("MivoMex::CSkypeCallImpl::eventRequiresSending", 
                                     "Call ID in list = " + lCount + "; Call ID to match = " + f_lCallID) ;
                     //check if Call id of the current call is matching with the current iteration index skype call
                     //or not
-                    if (lcallFound == f_lCallID)
+                    if (lListCallID == f_lCallID)
                     {
                         writeToLog("MivoMex::CSkypeCallImpl::eventRequiresSending", "call ID matches");
                         //Finally got the index of the current call in our total call list
@@ -346,8 +346,8 @@ namespace MivoMex
                     }
                 }
 
-                Int32 llCallCount = m_hlstSkypeICall.Count;
-                writeToLog("MivoMex::CSkypeCallImpl::eventRequiresSending", "New Total call in list = " + llCallCount);
+                Int32 lCallCount = m_hlstSkypeICall.Count;
+                writeToLog("MivoMex::CSkypeCallImpl::eventRequiresSending", "New Total call in list = " + lCallCount);
                 if (0 == m_hlstSkypeICall.Count)
                 {
                     boRetVal = true;

@@ -913,15 +913,15 @@ namespace DorraNia
       /// Clean up any resources being used.
       /// </summary>
       [HandleProcessCorruptedStateExceptions]
-      protected override void Dispose(bool A_0)
+      protected override void Dispose(bool f_boDisposing)
       {
-         if (A_0)
+         if (f_boDisposing)
          {
            try
            {
               // Cleanup runs only on explicit disposal. The finally block makes sure the base form
               // is disposed even if cleanup throws.
-              OnFormClosingCleanup();
+              releaseResources();
            }
            finally
            {
@@ -932,7 +932,7 @@ namespace DorraNia
             base.Dispose(false);
       }
 
-      private void OnFormClosingCleanup()
+      private void releaseResources()
       {   
          // The plugin is told to stop event logging before any disconnect, while the window handle
          // is still usable.
