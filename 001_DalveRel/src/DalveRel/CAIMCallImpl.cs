@@ -158,16 +158,12 @@ namespace DalveRel
 		public virtual bool setVolume()
 		{
 
-			bool boStatus;
-			boStatus = false;
-			return boStatus;
+			return false;
 		}
 
 		public virtual string getSoftphoneID()
 		{
-			string stStatus;
-			stStatus = m_hStrSoftPhoneID;
-			return stStatus;
+			return m_hStrSoftPhoneID;
 		}
 
 		/// <summary>
@@ -175,9 +171,7 @@ namespace DalveRel
 		/// </summary>
 		public virtual bool hold(bool f_bHold)
 		{
-			bool boStatus;
-			boStatus = false;
-			return boStatus;
+			return false;
 		}
 
 		public void setCallState(AIMSecondarySessionStates f_eCallState)
@@ -231,9 +225,7 @@ namespace DalveRel
 		}
 		public int getCallID()
 		{
-			int    lStatus;
-			lStatus = m_lCallIdentifier;
-			return lStatus;
+			return m_lCallIdentifier;
 		}
 		/// <summary>
 		/// Nothing is released here; the shared window handle and log manager are not owned by this

@@ -36,8 +36,7 @@ namespace CalraLor
         /// </summary>
         public virtual bool isRedialNotSupported()
         {
-            bool boRetValue = false;
-            return boRetValue;
+            return false;
         }
 
         /// <summary>

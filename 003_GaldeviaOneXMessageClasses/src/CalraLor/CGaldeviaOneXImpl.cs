@@ -77,8 +77,7 @@ namespace CalraLor
         //ignore
         public virtual bool dial()
         {
-            bool boRetValue = false;
-            return boRetValue;
+            return false;
         }
         public virtual bool redial(ref string f_StrRedialUser)
         {
@@ -176,8 +175,7 @@ namespace CalraLor
         //ignore 
         public virtual bool muteCall(bool f_bMuteStatus)
         {
-            bool boRetValue = false;
-            return boRetValue;
+            return false;
         }
         //Returns m_seSoftPhoneID
         public virtual string getID()
@@ -187,8 +185,7 @@ namespace CalraLor
         //ignore
         public virtual bool setAudioInOut(string f_hStrAudioIn, string f_hStrAudioOut)
         {
-            bool boRetValue = false;
-            return boRetValue;
+            return false;
         }
 
         public virtual bool offHook()
@@ -202,20 +199,17 @@ namespace CalraLor
         }
         public virtual bool onHook()
         {
-            bool boRetValue = true;
-            return boRetValue;
+            return true;
         }
         //returns m_boMuteState
         public virtual bool getMuteStatus()
         {
-            bool boRetValue = m_boMuteState;
-            return boRetValue;
+            return m_boMuteState;
         }
         //Returns TRUE(1)
         public virtual bool isSupportedSoftphone()
         {
-            bool boRetValue = true;
-            return boRetValue;
+            return true;
         }
         //Returns 0
         public virtual int getVendorSoftphoneID()
@@ -268,8 +262,7 @@ namespace CalraLor
         public virtual string getNextRequestID()
         {
             // Each request takes the current number and moves it on, so no two requests share an ID.
-            string hStrId = (ms_ulRequestID++).ToString();
-            return hStrId;
+            return (ms_ulRequestID++).ToString();
 
         }
         #endregion //#region ONE_X_CALL_INTERFACE_FUNCTN_IMPLMTN

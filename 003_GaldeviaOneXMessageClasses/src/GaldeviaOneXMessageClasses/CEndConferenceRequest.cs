@@ -102,8 +102,7 @@ namespace GaldeviaOneXMessageClasses
         /// </summary>
         public bool errorFound()
         {
-            bool errorFound = m_boErrorInObject;
-            return errorFound;
+            return m_boErrorInObject;
         }
 
         /// <summary>

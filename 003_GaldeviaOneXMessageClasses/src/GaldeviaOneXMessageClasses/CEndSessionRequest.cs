@@ -69,8 +69,7 @@ namespace GaldeviaOneXMessageClasses
 
         public bool errorFound()
         {
-            bool errorFound = m_boErrorInObject;
-            return errorFound;
+            return m_boErrorInObject;
         }
 
         protected virtual void Dispose(bool bDisposing)

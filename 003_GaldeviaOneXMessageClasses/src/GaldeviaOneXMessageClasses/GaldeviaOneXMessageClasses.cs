@@ -328,8 +328,7 @@ namespace GaldeviaOneXMessageClasses
         [return: MarshalAs(UnmanagedType.U1)]
         public bool errorFound()
         {
-            bool boErrorInObject = m_boErrorInObject;
-            return boErrorInObject;
+            return m_boErrorInObject;
         }
 
 		/// <summary>

@@ -375,8 +375,7 @@ namespace DalvoZa
 
 		public virtual bool dial()
 		{
-			bool boDialSuccess = false;
-			return boDialSuccess;
+			return false;
 		}
 
 		public virtual bool redial(ref string f_StrRedialUser)
@@ -409,27 +408,22 @@ namespace DalvoZa
 			{
 				m_strUsername = null;
 			}
-			bool bSucceeded = true;
-			return bSucceeded;
+			return true;
 		}
 
 		public virtual string getID()
 		{
-			string strID = null;
-			strID = m_hStrSoftPhoneID;
-			return strID;
+			return m_hStrSoftPhoneID;
 		}
 
 		public virtual bool setAudioInOut(string f_hStrAudioIn, string f_hStrAudioOut)
 		{
-			bool boStatus = false;
-			return boStatus;
+			return false;
 		}
 
 		public virtual bool onHook()
 		{
-			bool boOnHookSuccess = true;
-			return boOnHookSuccess;
+			return true;
 		}
 
 		public virtual bool getMuteStatus()
@@ -444,14 +438,12 @@ namespace DalvoZa
 
 		public virtual bool isSupportedSoftphone()
 		{
-			bool boIsSupported = true;
-			return boIsSupported;
+			return true;
 		}
 
 		public virtual int getVendorSoftphoneID()
 		{
-			int nSoftphoneID = 0;
-			return nSoftphoneID;
+			return 0;
 		}
 
 		public virtual void setCapabilities(int f_nSFCaps)
@@ -479,8 +471,7 @@ namespace DalvoZa
 
 		public virtual bool isRedialNotSupported()
 		{
-			bool isRedialNotSupported = false;
-			return isRedialNotSupported;
+			return false;
 		}
 
 		[HandleProcessCorruptedStateExceptions]

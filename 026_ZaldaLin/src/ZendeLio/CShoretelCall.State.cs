@@ -47,8 +47,7 @@ namespace ZendeLio
         /// <returns>state of the call</returns>
         public ZaldaLin.CallState getCallState()
         {
-            ZaldaLin.CallState eRetVal = m_eCallState;
-            return eRetVal;
+            return m_eCallState;
         }
 
         /// <summary>
@@ -70,8 +69,7 @@ namespace ZendeLio
         /// </summary>
         public ZaldaLin.SFCallEvents getCallEvent()
         {
-            ZaldaLin.SFCallEvents eRetVal = m_eSFCallEvnt;
-            return eRetVal;
+            return m_eSFCallEvnt;
         }
 
         /// <summary>

@@ -136,8 +136,7 @@ namespace ZendeLio
         public bool acceptCallOnOffHook()
         {
             // Always reports success and does nothing. This control needs no off-hook step.
-            bool rv = true;
-            return rv;
+            return true;
         }
 
         /// <summary>
@@ -181,8 +180,7 @@ namespace ZendeLio
         {
             // Always succeeds without changing anything. Volume is not handled through this
             // control.
-            bool boRetVal = true;
-            return boRetVal;
+            return true;
         }
 
         /// <summary>
@@ -191,8 +189,7 @@ namespace ZendeLio
         /// <returns>returns Softphoneid as string</returns>
         public string getSoftphoneID()
         {
-            string hStrRetVal = m_hStrSoftPhoneID;
-            return hStrRetVal;
+            return m_hStrSoftPhoneID;
         }
 
         /// <summary>
@@ -350,8 +347,7 @@ namespace ZendeLio
 
         public long getCallTime()
         {
-            long ret = m_callTime;
-            return ret;
+            return m_callTime;
         }
 
 
@@ -361,8 +357,7 @@ namespace ZendeLio
         /// <returns>shoretel call id as int</returns>
         public int getShoretelCallID()
         {
-            int retVal = m_CallId;
-            return retVal;
+            return m_CallId;
         }
 
 
@@ -372,8 +367,7 @@ namespace ZendeLio
         /// <returns>true if the call is conference call else false.</returns>
         public bool isConferenceCall()
         {
-            bool retVal = m_boConferenceCall;
-            return retVal;
+            return m_boConferenceCall;
         }
 
         /// <summary>

@@ -112,8 +112,7 @@ namespace MivoMex
         #region AcceptCallOnOffHook
         public virtual bool acceptCallOnOffHook()
         {
-                bool boRetVal = true;
-            return boRetVal;
+                return true;
         }
         #endregion
 
@@ -163,16 +162,14 @@ namespace MivoMex
         #region Get Softphone ID
         public virtual String getSoftphoneID()
         {
-                String objRet = m_eSoftPhoneID;
-                return objRet;
+                return m_eSoftPhoneID;
         }
         #endregion
         
         #region Get Call Time
         public virtual long getCallTime()
         {
-                long lRet = m_callTime;
-                return lRet;
+                return m_callTime;
         }
         #endregion
 
@@ -392,8 +389,7 @@ namespace MivoMex
         #region get CallDueToRedial
         public Boolean getCallDueToRedial()
         {
-                Boolean boRetVal = m_boRedialCall;
-                return boRetVal;
+                return m_boRedialCall;
         }
         #endregion
 
