@@ -245,7 +245,7 @@ namespace SyveDor
         {
             // Plugin events are numbered upward from 0x465, so the case label is the offset from
             // that base: 0x465 is case 0 and 0x47A is case 21.
-            switch ((f_mMsg.Msg - ((int)0x465)))
+            switch ((f_mMsg.Msg - 0x465))
             {
                 case 0:
                     {

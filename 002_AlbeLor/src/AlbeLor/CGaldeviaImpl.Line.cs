@@ -735,7 +735,7 @@ namespace AlbeLor
             }
 
             // The handle is boxed as a uint, which the call's line requests unbox.
-            CGaldeviaCallImpl hCallObj = new CGaldeviaCallImpl(this, ms_eSoftPhoneID, (object)f_hCall, eDirection);
+            CGaldeviaCallImpl hCallObj = new CGaldeviaCallImpl(this, ms_eSoftPhoneID, f_hCall, eDirection);
             hCallObj.setCallState(CallState.CALL_RINGING);
             ms_hlstGaldeviaCall.Add(hCallObj);
 
