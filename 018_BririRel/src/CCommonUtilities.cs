@@ -678,7 +678,7 @@ public static partial class CCommonUtilities
         hIconPath = string.Format("{0}{1}\\{2}",
                                  hIconPath,
                                 CHeadSetupStrings.IMAGES_PATH_STRING,
-                                Module1.dbm("HEADSETUP_APPLICATION_IMAGE_STR", hStrLanguageTemp));
+                                Module1.getLanguageString("HEADSETUP_APPLICATION_IMAGE_STR", hStrLanguageTemp));
 
         return hIconPath;
     }
@@ -740,55 +740,55 @@ public static partial class CCommonUtilities
 
         if (0 == string.Compare(f_eSoftPhone, CHeadSetupStrings.SF_SKYPE_ID))
         {
-            hStrSFName = Module1.dbm("SKYPE_SF_STR", f_hStrLanguage);
+            hStrSFName = Module1.getLanguageString("SKYPE_SF_STR", f_hStrLanguage);
         }
         else if (0 == string.Compare(f_eSoftPhone, CHeadSetupStrings.SF_CISCO_ID))
         {
-            hStrSFName = Module1.dbm("CISCO_IP_COMM_SF_STR", f_hStrLanguage);
+            hStrSFName = Module1.getLanguageString("CISCO_IP_COMM_SF_STR", f_hStrLanguage);
         }
         else if (0 == string.Compare(f_eSoftPhone, CHeadSetupStrings.SF_SAMETIME_ID))
         {
-            hStrSFName = Module1.dbm("SAMETIME_IP_SF_STR", f_hStrLanguage);
+            hStrSFName = Module1.getLanguageString("SAMETIME_IP_SF_STR", f_hStrLanguage);
         }
         else if (0 == string.Compare(f_eSoftPhone, CHeadSetupStrings.SF_AVAYAONEX_ID))
         {
-            hStrSFName = Module1.dbm("GALDEVIA_ONEX_IP_SF_STR", f_hStrLanguage);
+            hStrSFName = Module1.getLanguageString("GALDEVIA_ONEX_IP_SF_STR", f_hStrLanguage);
         }
         else if (0 == string.Compare(f_eSoftPhone, CHeadSetupStrings.SF_AVAYAC_ID))
         {
-            hStrSFName = Module1.dbm("GALDEVIA_COMM_IP_SF_STR", f_hStrLanguage);
+            hStrSFName = Module1.getLanguageString("GALDEVIA_COMM_IP_SF_STR", f_hStrLanguage);
         }
         else if (0 == string.Compare(f_eSoftPhone, CHeadSetupStrings.SF_AVAYAONEXAGENT_ID))
         {
-            hStrSFName = Module1.dbm("GALDEVIA_ONEX_AGENT_SF_STR", f_hStrLanguage);
+            hStrSFName = Module1.getLanguageString("GALDEVIA_ONEX_AGENT_SF_STR", f_hStrLanguage);
         }
         else if (0 == string.Compare(f_eSoftPhone, CHeadSetupStrings.SF_SHORETEL_ID))
         {
-            hStrSFName = Module1.dbm("SHORETEL_SF_STR", f_hStrLanguage);
+            hStrSFName = Module1.getLanguageString("SHORETEL_SF_STR", f_hStrLanguage);
         }
         else if (0 == string.Compare(f_eSoftPhone, CHeadSetupStrings.SF_SWYX_ID))
         {
-            hStrSFName = Module1.dbm("SWYX_SF_STR", f_hStrLanguage);
+            hStrSFName = Module1.getLanguageString("SWYX_SF_STR", f_hStrLanguage);
         }
         else if (0 == string.Compare(f_eSoftPhone, CHeadSetupStrings.SF_NETPHONE_ID))
         {
-            hStrSFName = Module1.dbm("NETPHONE_SF_STR", f_hStrLanguage);
+            hStrSFName = Module1.getLanguageString("NETPHONE_SF_STR", f_hStrLanguage);
         }
         else if (0 == string.Compare(f_eSoftPhone, CHeadSetupStrings.SF_3CX_ID))
         {
-            hStrSFName = Module1.dbm("3CX_SF_STR", f_hStrLanguage);
+            hStrSFName = Module1.getLanguageString("3CX_SF_STR", f_hStrLanguage);
         }
         else if (0 == string.Compare(f_eSoftPhone, CHeadSetupStrings.SF_BROADSOFT_ID))
         {
-            hStrSFName = Module1.dbm("BROADSOFT_SF_STR", f_hStrLanguage);
+            hStrSFName = Module1.getLanguageString("BROADSOFT_SF_STR", f_hStrLanguage);
         }
         else if (0 == string.Compare(f_eSoftPhone, CHeadSetupStrings.SF_TELEPO_ID))
         {
-            hStrSFName = Module1.dbm("TELEPO_SF_STR", f_hStrLanguage);
+            hStrSFName = Module1.getLanguageString("TELEPO_SF_STR", f_hStrLanguage);
         }
         else if (0 == string.Compare(f_eSoftPhone, CHeadSetupStrings.SF_GALDEVIA_EQUINOX_ID))
         {
-            hStrSFName = Module1.dbm("EQUINOX_SF_STR", f_hStrLanguage);
+            hStrSFName = Module1.getLanguageString("EQUINOX_SF_STR", f_hStrLanguage);
         }
         // An ID not listed above gives an empty string.
         return hStrSFName;

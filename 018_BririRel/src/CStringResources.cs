@@ -88,29 +88,4 @@ internal partial class Module1
     {
         return CStringResources.getLanguageString(f_hStrKey, f_hStrLanguage);
     }
-
-    public static string dgl(string f_hStrKey, string f_hStrLanguage)
-    {
-        return CStringResources.getLanguageString(f_hStrKey, f_hStrLanguage);
-    }
-
-    public static string dmt(string f_hStrKey, string f_hStrLanguage)
-    {
-        return CStringResources.getLanguageString(f_hStrKey, f_hStrLanguage);
-    }
-
-    public static string etu(string f_hStrKey, string f_hStrLanguage)
-    {
-        return CStringResources.getLanguageString(f_hStrKey, f_hStrLanguage);
-    }
-
-    public static string dbm(string f_hStrKey, string f_hStrLanguage)
-    {
-        return CStringResources.getLanguageString(f_hStrKey, f_hStrLanguage);
-    }
-
-    public static string dnp(string f_hStrKey, string f_hStrLanguage)
-    {
-        return CStringResources.getLanguageString(f_hStrKey, f_hStrLanguage);
-    }
 }

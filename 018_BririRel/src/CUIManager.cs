@@ -141,87 +141,87 @@ partial class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
         switch (f_eAppMessageID)
         {
         case AppMessages.AMSG_HEADSET_CONNECTED:
-            f_hStrMessage = Module1.dgl("APPMSG_HEADSET_CONNECTED_MSG_STR", m_hStrCurrentLanguage);
+            f_hStrMessage = Module1.getLanguageString("APPMSG_HEADSET_CONNECTED_MSG_STR", m_hStrCurrentLanguage);
             break;
         case AppMessages.AMSG_REDIALING:
-            f_hStrMessage = Module1.dgl("APPMSG_REDIALING_MSG_STR", m_hStrCurrentLanguage);
+            f_hStrMessage = Module1.getLanguageString("APPMSG_REDIALING_MSG_STR", m_hStrCurrentLanguage);
             break;
         case AppMessages.AMSG_HS_DISCONNECTED:
-            f_hStrMessage = Module1.dgl("APPMSG_HEADSET_DISCONNECTED_MSG_STR", m_hStrCurrentLanguage);
+            f_hStrMessage = Module1.getLanguageString("APPMSG_HEADSET_DISCONNECTED_MSG_STR", m_hStrCurrentLanguage);
             break;
         case AppMessages.AMSG_HSCONNECT_FAILED:
-            f_hStrMessage = Module1.dgl("APPMSG_HEADSET_CONNECT_FAILED_MSG_STR", m_hStrCurrentLanguage);
+            f_hStrMessage = Module1.getLanguageString("APPMSG_HEADSET_CONNECT_FAILED_MSG_STR", m_hStrCurrentLanguage);
             break;
         case AppMessages.AMSG_END_APPLICATION_BTDEVICE_MISSING:
-            f_hStrMessage = Module1.dgl("APPMSG_END_APPLICN_BT_DEVICE_MISSING_MSG_STR", m_hStrCurrentLanguage);
+            f_hStrMessage = Module1.getLanguageString("APPMSG_END_APPLICN_BT_DEVICE_MISSING_MSG_STR", m_hStrCurrentLanguage);
             break;
         case AppMessages.AMSG_REDIAL_NOT_SUPPORTED:
             // The two looked-up strings are joined with no separator, so any spacing must come
             // from the localized text itself.
-            f_hStrMessage = Module1.dgl("REDIAL_NOT_SUPPORTED_STR", m_hStrCurrentLanguage)
-                            + Module1.dgl("AIM_SF_STR", m_hStrCurrentLanguage);
+            f_hStrMessage = Module1.getLanguageString("REDIAL_NOT_SUPPORTED_STR", m_hStrCurrentLanguage)
+                            + Module1.getLanguageString("AIM_SF_STR", m_hStrCurrentLanguage);
             break;
         case AppMessages.AMSG_REDIAL_FAILED_NOHISTORY:
-            f_hStrMessage = Module1.dgl("APPMSG_REDIAL_FAILED_NO_HISTORY_FOUND_STR", m_hStrCurrentLanguage);
+            f_hStrMessage = Module1.getLanguageString("APPMSG_REDIAL_FAILED_NO_HISTORY_FOUND_STR", m_hStrCurrentLanguage);
             break;
         case AppMessages.AMSG_DEFAULT_HS_CHANGED_TO:
-            f_hStrMessage = Module1.dgl("APPMSG_DEFAULT_HS_CHANGED_TO_STR", m_hStrCurrentLanguage);
+            f_hStrMessage = Module1.getLanguageString("APPMSG_DEFAULT_HS_CHANGED_TO_STR", m_hStrCurrentLanguage);
             break;
         case AppMessages.AMSG_SURE_TO_DELETE_HEADSET:
-            f_hStrMessage = Module1.dgl("APPMSG_SURE_TO_DELETE_HEADSET_STR", m_hStrCurrentLanguage);
+            f_hStrMessage = Module1.getLanguageString("APPMSG_SURE_TO_DELETE_HEADSET_STR", m_hStrCurrentLanguage);
             break;
         case AppMessages.AMSG_WAITING_FOR_REBOOT:
-            f_hStrMessage = Module1.dgl("APPMSG_WAITING_FOR_REBOOT_STR", m_hStrCurrentLanguage);
+            f_hStrMessage = Module1.getLanguageString("APPMSG_WAITING_FOR_REBOOT_STR", m_hStrCurrentLanguage);
             break;
         case AppMessages.AMSG_ASK_USER_IF_DOWNLOAD:
-            f_hStrMessage = Module1.dgl("APPMSG_ASK_USER_IF_DOWNLOAD_STR", m_hStrCurrentLanguage);
+            f_hStrMessage = Module1.getLanguageString("APPMSG_ASK_USER_IF_DOWNLOAD_STR", m_hStrCurrentLanguage);
             break;
         case AppMessages.AMSG_NO_UPDATE_AVAILABLE:
-            f_hStrMessage = Module1.dgl("APPMSG_NO_UPDATE_AVAILABLE_STR", m_hStrCurrentLanguage);
+            f_hStrMessage = Module1.getLanguageString("APPMSG_NO_UPDATE_AVAILABLE_STR", m_hStrCurrentLanguage);
             break;
         case AppMessages.AMSG_DOWNLOAD_IN_PROGRESS:
-            f_hStrMessage = Module1.dgl("APPMSG_DOWNLOAD_IN_PROGRESS_STR", m_hStrCurrentLanguage);
+            f_hStrMessage = Module1.getLanguageString("APPMSG_DOWNLOAD_IN_PROGRESS_STR", m_hStrCurrentLanguage);
             break;
         case AppMessages.AMSG_UNABLE_TO_CHECK_UPDATES:
-            f_hStrMessage = Module1.dgl("APPMSG_UNABLE_TO_CHECK_FOR_UPDATE_STR", m_hStrCurrentLanguage);
+            f_hStrMessage = Module1.getLanguageString("APPMSG_UNABLE_TO_CHECK_FOR_UPDATE_STR", m_hStrCurrentLanguage);
             break;
         case AppMessages.AMSG_FILE_CORRUPTED:
-            f_hStrMessage = Module1.dgl("APPMSG_ERROR_IN_DOWNLOAD_STR", m_hStrCurrentLanguage);
+            f_hStrMessage = Module1.getLanguageString("APPMSG_ERROR_IN_DOWNLOAD_STR", m_hStrCurrentLanguage);
             break;
         case AppMessages.AMSG_SURE_TO_REVERT_PREVIOUS_VERSION:
             // The two localized strings are shown on separate lines. The same "{0}\n{1}" pattern
             // is used in the other two-part messages.
-            f_hStrMessage = string.Format("{0}\n{1}", Module1.dgl("APPMSG_SURE_TO_REVERT_PREVIOUS_VERSION_STR", m_hStrCurrentLanguage),
-                                          Module1.dgl("APPMSG_APP_CLOSED_AND_UNINSTALLED_STR", m_hStrCurrentLanguage));
+            f_hStrMessage = string.Format("{0}\n{1}", Module1.getLanguageString("APPMSG_SURE_TO_REVERT_PREVIOUS_VERSION_STR", m_hStrCurrentLanguage),
+                                          Module1.getLanguageString("APPMSG_APP_CLOSED_AND_UNINSTALLED_STR", m_hStrCurrentLanguage));
             break;
         case AppMessages.AMSG_ONLY_NUMBERS_ALLOWED_IN_PIN:
-            f_hStrMessage = Module1.dgl("APPMSG_ONLY_NUMBERS_ALLOWED_IN_PIN_STR", m_hStrCurrentLanguage);
+            f_hStrMessage = Module1.getLanguageString("APPMSG_ONLY_NUMBERS_ALLOWED_IN_PIN_STR", m_hStrCurrentLanguage);
             break;
         case AppMessages.AMSG_CONNECT_ONLY_ONE_HEADSET:
-            f_hStrMessage = string.Format("{0}\n{1}", Module1.dgl("APPMSG_CONNECT_ONLY_ONE_HEADSET_STR", m_hStrCurrentLanguage),
-                                          Module1.dgl("APPMSG_DISCONNECT_OTHER_HEADSETS_STR", m_hStrCurrentLanguage));
+            f_hStrMessage = string.Format("{0}\n{1}", Module1.getLanguageString("APPMSG_CONNECT_ONLY_ONE_HEADSET_STR", m_hStrCurrentLanguage),
+                                          Module1.getLanguageString("APPMSG_DISCONNECT_OTHER_HEADSETS_STR", m_hStrCurrentLanguage));
             break;
         case AppMessages.AMSG_PIN_CHANGED:
-            f_hStrMessage = Module1.dgl("APPMSG_PIN_CHANGED_STR", m_hStrCurrentLanguage);
+            f_hStrMessage = Module1.getLanguageString("APPMSG_PIN_CHANGED_STR", m_hStrCurrentLanguage);
             break;
         case AppMessages.AMSG_PIN_CHANGE_FAILED:
-            f_hStrMessage = Module1.dgl("APPMSG_PIN_CHANGE_FAILED_STR", m_hStrCurrentLanguage);
+            f_hStrMessage = Module1.getLanguageString("APPMSG_PIN_CHANGE_FAILED_STR", m_hStrCurrentLanguage);
             break;
         case AppMessages.AMSG_HSU_INSTALLED_WITHOUT_ADMIN_RIGHTS:
-            f_hStrMessage = string.Format("{0}\n{1}", Module1.dgl("APPMSG_HSU_INSTALLED_WITHOUT_ADMIN_RIGHTS_STR", m_hStrCurrentLanguage),
-                                          Module1.dgl("APPMSG_REINSTALL_HSU_WITH_ADMIN_RIGHTS_STR", m_hStrCurrentLanguage));
+            f_hStrMessage = string.Format("{0}\n{1}", Module1.getLanguageString("APPMSG_HSU_INSTALLED_WITHOUT_ADMIN_RIGHTS_STR", m_hStrCurrentLanguage),
+                                          Module1.getLanguageString("APPMSG_REINSTALL_HSU_WITH_ADMIN_RIGHTS_STR", m_hStrCurrentLanguage));
             break;
         case AppMessages.AMSG_SHOW_UI_ONLY_FOR_MSOC:
-            f_hStrMessage = Module1.dgl("APPMSG_CALL_CONTROL_FOR_MSOC_ONLY_STR", m_hStrCurrentLanguage);
+            f_hStrMessage = Module1.getLanguageString("APPMSG_CALL_CONTROL_FOR_MSOC_ONLY_STR", m_hStrCurrentLanguage);
             break;
         case AppMessages.AMSG_WAIT_WHILE_HSU_BEING_UPDATED:
-            f_hStrMessage = Module1.dgl("APPMSG_WAIT_WHILE_HSU_BEING_UPDATED_STR", m_hStrCurrentLanguage);
+            f_hStrMessage = Module1.getLanguageString("APPMSG_WAIT_WHILE_HSU_BEING_UPDATED_STR", m_hStrCurrentLanguage);
             break;
         case AppMessages.AMSG_DUAL_SP_NOT_SUPPORTED_WARNING_MSG:
-            f_hStrMessage = Module1.dgl("APPMSG_DUAL_SP_NOT_SUPPORTED_WARNG_MSG_STR", m_hStrCurrentLanguage);
+            f_hStrMessage = Module1.getLanguageString("APPMSG_DUAL_SP_NOT_SUPPORTED_WARNG_MSG_STR", m_hStrCurrentLanguage);
             break;
         case AppMessages.AMSG_NO_FILE:
-            f_hStrMessage = Module1.dgl("APPMSG_NO_FILE_MSG_STR", m_hStrCurrentLanguage);
+            f_hStrMessage = Module1.getLanguageString("APPMSG_NO_FILE_MSG_STR", m_hStrCurrentLanguage);
             break;
         // Any ID not listed, such as AMSG_HEADSET_NOT_PRESENT or AMSG_NO_INDICATION, yields an
         // empty string and false.
@@ -348,7 +348,7 @@ partial class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
         string hStrList = null; //1. Is changed for every change in language.
         hStrList = "";
         // The lookup runs on every call, so the result always follows the current language.
-        hStrList = Module1.dgl("DEFAULT_LIST_OPTION_STR", m_hStrCurrentLanguage);
+        hStrList = Module1.getLanguageString("DEFAULT_LIST_OPTION_STR", m_hStrCurrentLanguage);
         return hStrList;
     }
 
@@ -1395,28 +1395,28 @@ partial class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
         {
         case ZaldaLin.UIDisplayState.UISTATE_HS_NOT_CONNECTED:
             hStrIconPath = hStrIconPath + ZaldaLin.CHeadSetupStrings.SYSTRAY_HS_NOT_CONNECTED_ICON_STRING;
-            f_hStrIconDescripn = Module1.dgl("UISTATE_HS_NOT_CONNECTED_STR", m_hStrCurrentLanguage);
+            f_hStrIconDescripn = Module1.getLanguageString("UISTATE_HS_NOT_CONNECTED_STR", m_hStrCurrentLanguage);
             break;
         case ZaldaLin.UIDisplayState.UISTATE_HS_IDLE:
             hStrIconPath = hStrIconPath + ZaldaLin.CHeadSetupStrings.SYSTRAY_HS_IDLE_ICON_STRING;
-            f_hStrIconDescripn = Module1.dgl("UISTATE_HS_IDLE_STR", m_hStrCurrentLanguage);
+            f_hStrIconDescripn = Module1.getLanguageString("UISTATE_HS_IDLE_STR", m_hStrCurrentLanguage);
             break;
         case ZaldaLin.UIDisplayState.UISTATE_HS_INUSE:
             hStrIconPath = hStrIconPath + ZaldaLin.CHeadSetupStrings.SYSTRAY_HS_IN_USE_ICON_STRING;
-            f_hStrIconDescripn = Module1.dgl("UISTATE_HS_IN_USE_STR", m_hStrCurrentLanguage);
+            f_hStrIconDescripn = Module1.getLanguageString("UISTATE_HS_IN_USE_STR", m_hStrCurrentLanguage);
             break;
         case ZaldaLin.UIDisplayState.UISTATE_HS_MUTED:
             hStrIconPath = hStrIconPath + ZaldaLin.CHeadSetupStrings.SYSTRAY_HS_MUTED_ICON_STRING;
-            f_hStrIconDescripn = Module1.dgl("UISTATE_HS_MUTED_STR", m_hStrCurrentLanguage);
+            f_hStrIconDescripn = Module1.getLanguageString("UISTATE_HS_MUTED_STR", m_hStrCurrentLanguage);
             break;
         case ZaldaLin.UIDisplayState.UISTATE_NO_LOGGED_SOFTPHONE:
             hStrIconPath = hStrIconPath + ZaldaLin.CHeadSetupStrings.SYSTRAY_NO_LOGGED_SOFTPHONE_ICON_STRING;
-            f_hStrIconDescripn = Module1.dgl("UISTATE_NO_LOGGED_SOFTPHONE_STR", m_hStrCurrentLanguage);
+            f_hStrIconDescripn = Module1.getLanguageString("UISTATE_NO_LOGGED_SOFTPHONE_STR", m_hStrCurrentLanguage);
             break;
         // An unknown state leaves the path at the images folder, and the tray text falls back to
         // the application name.
         default:
-            f_hStrIconDescripn = Module1.dgl("ALDEZA_CALL_APPLICATION_NAME_STR", m_hStrCurrentLanguage);
+            f_hStrIconDescripn = Module1.getLanguageString("ALDEZA_CALL_APPLICATION_NAME_STR", m_hStrCurrentLanguage);
             break;
         }
 

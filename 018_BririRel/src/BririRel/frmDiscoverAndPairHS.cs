@@ -108,7 +108,7 @@ namespace BririRel
 	      if(hTempHeadset.m_boHSPaired)
 	      {
 	      	hTempFoundHeadset.SubItems.Add(
-	      	  Module1.dmt("HEADSET_PAIRED_STR", m_hStrCurrentLanguage));
+	      	  Module1.getLanguageString("HEADSET_PAIRED_STR", m_hStrCurrentLanguage));
 	      }
 	      else
 	      {
@@ -276,10 +276,10 @@ namespace BririRel
 				  m_hbtnPair.Enabled = false;
 				  m_hbtnPair.Visible = false;
 				  
-				  hStrDisplayText = Module1.dmt("PAIR_WIZARD_STEP_1OF4_TITLE_STR", m_hStrCurrentLanguage) 
-				                  + " - " + Module1.dmt("PAIR_WIZARD_INTRODUCTION_TITLE_STR", m_hStrCurrentLanguage);
-				  hStrOptionDescription = Module1.dmt("PAIR_WIZARD_INTRODUCTION_DESCRPN_STR", m_hStrCurrentLanguage);
-				  hStrNextActionDescription = Module1.dmt("PAIR_WIZARD_INTRODUCTION_NEXT_ACTION_STR", m_hStrCurrentLanguage);
+				  hStrDisplayText = Module1.getLanguageString("PAIR_WIZARD_STEP_1OF4_TITLE_STR", m_hStrCurrentLanguage) 
+				                  + " - " + Module1.getLanguageString("PAIR_WIZARD_INTRODUCTION_TITLE_STR", m_hStrCurrentLanguage);
+				  hStrOptionDescription = Module1.getLanguageString("PAIR_WIZARD_INTRODUCTION_DESCRPN_STR", m_hStrCurrentLanguage);
+				  hStrNextActionDescription = Module1.getLanguageString("PAIR_WIZARD_INTRODUCTION_NEXT_ACTION_STR", m_hStrCurrentLanguage);
 				  m_hlblOptionTitle.Text = hStrDisplayText;
 				  m_hlblOptionDescription.Text = hStrOptionDescription;
 				  m_hlblNextButtonDescription.Text = hStrNextActionDescription;
@@ -323,10 +323,10 @@ namespace BririRel
 				  m_hbtnPair.Visible = false;
 				  				  
  		      m_hbtnRefreshDiscoveredHSList.Focus();
-  				hStrDisplayText = Module1.dmt("PAIR_WIZARD_STEP_2OF4_TITLE_STR", m_hStrCurrentLanguage) 
-				                  + " - " + Module1.dmt("PAIR_WIZARD_DISCVD_HS_TITLE_STR", m_hStrCurrentLanguage);
-				  hStrOptionDescription = Module1.dmt("PAIR_WIZARD_DISCVD_HS_DESCRPN_STR", m_hStrCurrentLanguage);
-				  hStrNextActionDescription = Module1.dmt("PAIR_WIZARD_DISCVD_HS_NEXT_ACTION_STR", m_hStrCurrentLanguage);
+  				hStrDisplayText = Module1.getLanguageString("PAIR_WIZARD_STEP_2OF4_TITLE_STR", m_hStrCurrentLanguage) 
+				                  + " - " + Module1.getLanguageString("PAIR_WIZARD_DISCVD_HS_TITLE_STR", m_hStrCurrentLanguage);
+				  hStrOptionDescription = Module1.getLanguageString("PAIR_WIZARD_DISCVD_HS_DESCRPN_STR", m_hStrCurrentLanguage);
+				  hStrNextActionDescription = Module1.getLanguageString("PAIR_WIZARD_DISCVD_HS_NEXT_ACTION_STR", m_hStrCurrentLanguage);
   				m_hlblOptionTitle.Text = hStrDisplayText;
 				  m_hlblOptionDescription.Text = hStrOptionDescription;
 				  m_hlblNextButtonDescription.Text = hStrNextActionDescription;
@@ -341,7 +341,7 @@ namespace BririRel
 			    	if(!string.IsNullOrEmpty(hTempHsListItem.SubItems[2].Text))
 			    	{
 			    		hTempHsListItem.SubItems[2].Text = 
-			    		  Module1.dmt("HEADSET_PAIRED_STR", m_hStrCurrentLanguage);
+			    		  Module1.getLanguageString("HEADSET_PAIRED_STR", m_hStrCurrentLanguage);
 			    	}
 			    }
 			    m_hlstViewDiscoveredHS.Refresh();
@@ -375,10 +375,10 @@ namespace BririRel
 				  m_hbtnPair.Visible = true;
 				  m_hbtnPair.Focus();
 				  
-				  hStrDisplayText = Module1.dmt("PAIR_WIZARD_STEP_3OF4_TITLE_STR", m_hStrCurrentLanguage) 
-				                  + " - " + Module1.dmt("PAIR_WIZARD_PAIRING_TITLE_STR", m_hStrCurrentLanguage);
-				  hStrOptionDescription = Module1.dmt("PAIR_WIZARD_PAIRING_DESCRPN_STR", m_hStrCurrentLanguage);
-				  hStrNextActionDescription = Module1.dmt("PAIR_WIZARD_PAIRING_NEXT_ACTION_STR", m_hStrCurrentLanguage);
+				  hStrDisplayText = Module1.getLanguageString("PAIR_WIZARD_STEP_3OF4_TITLE_STR", m_hStrCurrentLanguage) 
+				                  + " - " + Module1.getLanguageString("PAIR_WIZARD_PAIRING_TITLE_STR", m_hStrCurrentLanguage);
+				  hStrOptionDescription = Module1.getLanguageString("PAIR_WIZARD_PAIRING_DESCRPN_STR", m_hStrCurrentLanguage);
+				  hStrNextActionDescription = Module1.getLanguageString("PAIR_WIZARD_PAIRING_NEXT_ACTION_STR", m_hStrCurrentLanguage);
  		      m_hlblOptionTitle.Text = hStrDisplayText;
 				  m_hlblOptionDescription.Text = hStrOptionDescription;
 				  m_hlblNextButtonDescription.Text = hStrNextActionDescription;
@@ -408,8 +408,8 @@ namespace BririRel
 				  m_hbtnPair.Visible = true;
 				  m_hbtnCancel.Focus();
 
-  				hStrDisplayText = Module1.dmt("PAIR_WIZARD_STEP_4OF4_TITLE_STR", m_hStrCurrentLanguage) 
-				                  + " - " + Module1.dmt("PAIR_WIZARD_WAIT_PAIRING_TITLE_STR", m_hStrCurrentLanguage);
+  				hStrDisplayText = Module1.getLanguageString("PAIR_WIZARD_STEP_4OF4_TITLE_STR", m_hStrCurrentLanguage) 
+				                  + " - " + Module1.getLanguageString("PAIR_WIZARD_WAIT_PAIRING_TITLE_STR", m_hStrCurrentLanguage);
 				  m_hlblOptionTitle.Text = hStrDisplayText;
 				  // The wait panel has no description text, only the title.
 				  m_hlblOptionDescription.Text = ZaldaLin.CAppPDSDataStrings.EMPTY_STRING;		  
@@ -434,9 +434,9 @@ namespace BririRel
 				  m_hbtnNext.Visible = false;
 				  m_hbtnPair.Enabled = false;
 				  m_hbtnPair.Visible = false; 
-  				hStrDisplayText = Module1.dmt("PAIR_WIZARD_STEP_4OF4_TITLE_STR", m_hStrCurrentLanguage) 
-				                  + " - " + Module1.dmt("PAIR_WIZARD_PAIRING_STATUS_TITLE_STR", m_hStrCurrentLanguage);
-				  hStrOptionDescription = Module1.dmt("PAIR_WIZARD_PAIRING_STATUS_DESCRPN_STR", m_hStrCurrentLanguage);
+  				hStrDisplayText = Module1.getLanguageString("PAIR_WIZARD_STEP_4OF4_TITLE_STR", m_hStrCurrentLanguage) 
+				                  + " - " + Module1.getLanguageString("PAIR_WIZARD_PAIRING_STATUS_TITLE_STR", m_hStrCurrentLanguage);
+				  hStrOptionDescription = Module1.getLanguageString("PAIR_WIZARD_PAIRING_STATUS_DESCRPN_STR", m_hStrCurrentLanguage);
 				  m_hlblOptionTitle.Text = hStrDisplayText;
 				  m_hlblOptionDescription.Text = hStrOptionDescription;
 
@@ -452,7 +452,7 @@ namespace BririRel
 					  m_hbtnFinish.Enabled = false;
 					  m_hlblPairingSucess.Visible = false;
 					  m_hlblPairingFailed.Visible = true;
-  					hStrNextActionDescription = Module1.dmt("PAIR_WIZARD_RETRY_PAIR_NEXT_ACTION_STR", m_hStrCurrentLanguage);
+  					hStrNextActionDescription = Module1.getLanguageString("PAIR_WIZARD_RETRY_PAIR_NEXT_ACTION_STR", m_hStrCurrentLanguage);
 					  m_hlblNextButtonDescription.Text = hStrNextActionDescription;
 		        m_hpicBoxPairingFailed.Visible = true;
 		        m_hpicBoxPairingDone.Visible = false;					  
@@ -467,7 +467,7 @@ namespace BririRel
 					  m_hbtnFinish.Focus();
 					  m_hlblPairingSucess.Visible = true;
 					  m_hlblPairingFailed.Visible = false;
-  					hStrNextActionDescription = Module1.dmt("PAIR_WIZARD_FINISH_END_NEXT_ACTION_STR", m_hStrCurrentLanguage);
+  					hStrNextActionDescription = Module1.getLanguageString("PAIR_WIZARD_FINISH_END_NEXT_ACTION_STR", m_hStrCurrentLanguage);
 					  m_hlblNextButtonDescription.Text = hStrNextActionDescription;
 		        m_hpicBoxPairingFailed.Visible = false;
 		        m_hpicBoxPairingDone.Visible = true;					  
@@ -537,8 +537,8 @@ namespace BririRel
 				if(0 > m_nSelectedHSIndex)
 				{
 					hStrTemp = "";
-					hStrTemp = Module1.dmt("SELECT_HEADSET_FROM_DISCOVERED_LIST_STR", m_hStrCurrentLanguage);
-          hStrAppTitle = Module1.dmt("ALDEZA_CALL_APPLICATION_NAME_STR", m_hStrCurrentLanguage);
+					hStrTemp = Module1.getLanguageString("SELECT_HEADSET_FROM_DISCOVERED_LIST_STR", m_hStrCurrentLanguage);
+          hStrAppTitle = Module1.getLanguageString("ALDEZA_CALL_APPLICATION_NAME_STR", m_hStrCurrentLanguage);
           MessageBox.Show(hStrTemp, hStrAppTitle);
 					boRtnCode = false;
 					return (boRtnCode);
@@ -571,8 +571,8 @@ namespace BririRel
 				{
 					hStrMsg = "";
 					hStrAppTitle = "";
-					hStrMsg = Module1.dmt("ENTER_VALID_HEADSET_NAME_STR", m_hStrCurrentLanguage);
-					hStrAppTitle = Module1.dmt("ALDEZA_CALL_APPLICATION_NAME_STR", m_hStrCurrentLanguage);
+					hStrMsg = Module1.getLanguageString("ENTER_VALID_HEADSET_NAME_STR", m_hStrCurrentLanguage);
+					hStrAppTitle = Module1.getLanguageString("ALDEZA_CALL_APPLICATION_NAME_STR", m_hStrCurrentLanguage);
 					MessageBox.Show(hStrMsg, hStrAppTitle);
 					boRtnCode = false;
 					return (boRtnCode);
@@ -619,8 +619,8 @@ namespace BririRel
 			writeToLog("BririRel::frmDiscoverAndPairHS::handleFrmCloseEvent", "Start");
 			hStrMsg = "";
 			hStrAppTitle = "";
-			hStrMsg = Module1.dmt("CANCEL_DISCOVERY_WIZARD_MESSAGE_STR", m_hStrCurrentLanguage);
-			hStrAppTitle = Module1.dmt("ALDEZA_CALL_APPLICATION_NAME_STR", m_hStrCurrentLanguage);
+			hStrMsg = Module1.getLanguageString("CANCEL_DISCOVERY_WIZARD_MESSAGE_STR", m_hStrCurrentLanguage);
+			hStrAppTitle = Module1.getLanguageString("ALDEZA_CALL_APPLICATION_NAME_STR", m_hStrCurrentLanguage);
 			eDlgResult = MessageBox.Show(hStrMsg, hStrAppTitle, MessageBoxButtons.YesNo);
 			return (eDlgResult);
 		}
@@ -753,7 +753,7 @@ namespace BririRel
   		m_hbtnFinish.Visible = false;
 			m_hbtnFinish.Enabled = false;
 			
-			this.Text = Module1.dmt("PAIR_WIZARD_UI_TITLE_STR", m_hStrCurrentLanguage);
+			this.Text = Module1.getLanguageString("PAIR_WIZARD_UI_TITLE_STR", m_hStrCurrentLanguage);
 			displayWizardControls();
 			writeToLog("BririRel::frmDiscoverAndPairHS::frmDiscoverAndPairHS_Load", "End");
 		}
@@ -791,7 +791,7 @@ namespace BririRel
 				{					
 					hSelectedHS = m_hlstViewDiscoveredHS.Items[m_nSelectedHSIndex];
 					hSelectedHS.Text = m_hStrPairedName;
-					hSelectedHS.SubItems[2].Text = Module1.dmt("HEADSET_PAIRED_STR", m_hStrCurrentLanguage);				
+					hSelectedHS.SubItems[2].Text = Module1.getLanguageString("HEADSET_PAIRED_STR", m_hStrCurrentLanguage);				
 				}
 				m_hlstViewDiscoveredHS.Refresh();
 			}
@@ -875,7 +875,7 @@ namespace BririRel
 			{
 			  hException = eEx;
         hStrExceptionNotice = "";
-        hStrExceptionNotice = Module1.dmt("CRASHED_ERROR_LOG_STR", m_hStrCurrentLanguage) + hException.Message;
+        hStrExceptionNotice = Module1.getLanguageString("CRASHED_ERROR_LOG_STR", m_hStrCurrentLanguage) + hException.Message;
         writeToLog("BririRel::frmDiscoverAndPairHS::m_hbtnPair_Click", hStrExceptionNotice);
 			}
 			finally

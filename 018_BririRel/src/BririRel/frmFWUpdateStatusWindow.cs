@@ -779,12 +779,12 @@ namespace BririRel
             {
                 case NorreTro.FWUProcessState.EN_FWUPGRADE_DOWNLOADFROMSERVER:
                     {
-                        l_strText = Module1.etu("DOWNLOADING_UPDATE_FROM_SERVER_STR", m_hStrAppLanguage);
+                        l_strText = Module1.getLanguageString("DOWNLOADING_UPDATE_FROM_SERVER_STR", m_hStrAppLanguage);
                         break;
                     }
                 case NorreTro.FWUProcessState.EN_FWSERVERDOWNFAILED:
                     {
-                        l_strText = Module1.etu("DOWNLOADING_FROM_SERVER_FAILED_STR", m_hStrAppLanguage);
+                        l_strText = Module1.getLanguageString("DOWNLOADING_FROM_SERVER_FAILED_STR", m_hStrAppLanguage);
                         break;
                     }
                 case NorreTro.FWUProcessState.EN_FWUPGRADE_FWUPGRADESTATUS:
@@ -796,7 +796,7 @@ namespace BririRel
                         }
                         else
                         {
-                            l_strText = Module1.etu("UPDATE_DOWNLOADING_STR", m_hStrAppLanguage);
+                            l_strText = Module1.getLanguageString("UPDATE_DOWNLOADING_STR", m_hStrAppLanguage);
                         }
                         // Logging only when the percent is exactly 1 keeps it to one entry per
                         // phase instead of one for each progress message.
@@ -823,7 +823,7 @@ namespace BririRel
                         }
                         else
                         {
-                            l_strText = Module1.etu("FWUPDATE_UPDATE_VERIFYING_STR", m_hStrAppLanguage);
+                            l_strText = Module1.getLanguageString("FWUPDATE_UPDATE_VERIFYING_STR", m_hStrAppLanguage);
                         }
                         if (1 == m_nFWPercentComplete)
                         {
@@ -840,7 +840,7 @@ namespace BririRel
                         }
                         else
                         {
-                            l_strText = Module1.etu("FEATURE_UPDATE_STR", m_hStrAppLanguage);
+                            l_strText = Module1.getLanguageString("FEATURE_UPDATE_STR", m_hStrAppLanguage);
                         }
 
                         if (1 == m_nFWPercentComplete)
@@ -860,7 +860,7 @@ namespace BririRel
                         }
                         else
                         {
-                            l_strText = Module1.etu("UPDATE_SUCCEEDED_STR", m_hStrAppLanguage);
+                            l_strText = Module1.getLanguageString("UPDATE_SUCCEEDED_STR", m_hStrAppLanguage);
                         }
 
                         if (1 == m_nFWPercentComplete)
@@ -880,7 +880,7 @@ namespace BririRel
                         }
                         else
                         {
-                            l_strText = Module1.etu("UPDATE_FAILED_STR", m_hStrAppLanguage);
+                            l_strText = Module1.getLanguageString("UPDATE_FAILED_STR", m_hStrAppLanguage);
                         }
 
                         if (1 == m_nFWPercentComplete)
@@ -903,7 +903,7 @@ namespace BririRel
                         }
                         else
                         {
-                            l_strText = Module1.etu("FWUPDATE_DEVICE_REBOOTING_STR", m_hStrAppLanguage);
+                            l_strText = Module1.getLanguageString("FWUPDATE_DEVICE_REBOOTING_STR", m_hStrAppLanguage);
                         }
                         writeToLog("frmFWUpdateStatusWindow::updateProcessState()",
                                     "Device Rebooting");
@@ -929,22 +929,22 @@ namespace BririRel
                     switch (m_eFWUpdateCurrentStep)
                     {
                         case NorreTro.FWU_Step.EN_STEP1:
-                            l_sb = l_sb.Append(Module1.etu("FIRMWARE_UPDATE_STEP_1OF6_STR", m_hStrAppLanguage));
+                            l_sb = l_sb.Append(Module1.getLanguageString("FIRMWARE_UPDATE_STEP_1OF6_STR", m_hStrAppLanguage));
                             break;
                         case NorreTro.FWU_Step.EN_STEP2:
-                            l_sb = l_sb.Append(Module1.etu("FIRMWARE_UPDATE_STEP_2OF6_STR", m_hStrAppLanguage));
+                            l_sb = l_sb.Append(Module1.getLanguageString("FIRMWARE_UPDATE_STEP_2OF6_STR", m_hStrAppLanguage));
                             break;
                         case NorreTro.FWU_Step.EN_STEP3:
-                            l_sb = l_sb.Append(Module1.etu("FIRMWARE_UPDATE_STEP_3OF6_STR", m_hStrAppLanguage));
+                            l_sb = l_sb.Append(Module1.getLanguageString("FIRMWARE_UPDATE_STEP_3OF6_STR", m_hStrAppLanguage));
                             break;
                         case NorreTro.FWU_Step.EN_STEP4:
-                            l_sb = l_sb.Append(Module1.etu("FIRMWARE_UPDATE_STEP_4OF6_STR", m_hStrAppLanguage));
+                            l_sb = l_sb.Append(Module1.getLanguageString("FIRMWARE_UPDATE_STEP_4OF6_STR", m_hStrAppLanguage));
                             break;
                         case NorreTro.FWU_Step.EN_STEP5:
-                            l_sb = l_sb.Append(Module1.etu("FIRMWARE_UPDATE_STEP_5OF6_STR", m_hStrAppLanguage));
+                            l_sb = l_sb.Append(Module1.getLanguageString("FIRMWARE_UPDATE_STEP_5OF6_STR", m_hStrAppLanguage));
                             break;
                         case NorreTro.FWU_Step.EN_STEP6:
-                            l_sb = l_sb.Append(Module1.etu("FIRMWARE_UPDATE_STEP_6OF6_STR", m_hStrAppLanguage));
+                            l_sb = l_sb.Append(Module1.getLanguageString("FIRMWARE_UPDATE_STEP_6OF6_STR", m_hStrAppLanguage));
                             break;
                     }
                     // If the step has no matching case, the text starts with " - ".
@@ -1068,7 +1068,7 @@ namespace BririRel
                 m_hEventListener.getFirmwareFileSize();
                 // The label is written again directly, overriding any text from the
                 // updateProcessState call just above.
-                m_hlblUpdateStatusText.Text = Module1.etu("DOWNLOADING_UPDATE_FROM_SERVER_STR", m_hStrAppLanguage);
+                m_hlblUpdateStatusText.Text = Module1.getLanguageString("DOWNLOADING_UPDATE_FROM_SERVER_STR", m_hStrAppLanguage);
             }
         }
 

@@ -150,7 +150,7 @@ namespace BririRel
             m_htimerCheckDownloadSize.Enabled = false;
             m_hbtnOk.Enabled = true;
 
-            strLiteralValue = Module1.dnp("HSU_UPDATE_DOWNLOAD_FAILED_STR", m_hStrAppLanguage);
+            strLiteralValue = Module1.getLanguageString("HSU_UPDATE_DOWNLOAD_FAILED_STR", m_hStrAppLanguage);
             CUIDisplayUtilities.adjustTextOn2Labels(strLiteralValue,
                 m_hlblWarning, m_hlblWarningContd, m_hlblWarningContd.Width);
         }
@@ -229,7 +229,7 @@ namespace BririRel
         {
             string strLiteralValue = null;
             writeToLog("frmHSUDownloadStatus::loadDefaults()", "");
-            strLiteralValue = Module1.dnp("WAIT_WHILE_DOWNLOADING_HSU_UPDATE_STR", m_hStrAppLanguage);
+            strLiteralValue = Module1.getLanguageString("WAIT_WHILE_DOWNLOADING_HSU_UPDATE_STR", m_hStrAppLanguage);
             CUIDisplayUtilities.adjustTextOn2Labels(strLiteralValue, 
                 m_hlblWarning, m_hlblWarningContd, m_hlblWarningContd.Width);            
             m_hbtnOk.Text = getFrmStringLiteral("m_hbtnOk.Text");
