@@ -1459,12 +1459,12 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
         return l_boIsNative;
     }
 
-    public virtual void setPrimaryUsagePageforHeadset(int f_boVendoeDefinedSupport)
+    public virtual void setPrimaryUsagePageforHeadset(int f_nVendorDefinedSupport)
     {
         // Applies to every entry, including the placeholder at index 0.
         for (int nIndex = 0; nIndex < (m_hlstHSList.Count); ++nIndex)
         {
-            m_hHSManager.setPrimaryUsagePageforConnectedHeadset(m_hlstHSList[nIndex], f_boVendoeDefinedSupport);
+            m_hHSManager.setPrimaryUsagePageforConnectedHeadset(m_hlstHSList[nIndex], f_nVendorDefinedSupport);
         }
     }
     #endregion
@@ -2999,7 +2999,7 @@ internal partial class CAppManager: IHSEventListener, ISFEventListener, IUIEvent
             }
         }
         
-        bool l_boVendoeDefinedSupport = false;
+        bool l_boVendorDefinedSupport = false;
 
         m_hlstHSList.Add(f_hHeadset);
         if (m_hHSManager.isThisDeviceVendorDefinedUsageSupported(f_hHeadset))

@@ -1008,9 +1008,9 @@ partial class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
         return boLaunchOption;
     }
 
-    public virtual void setPrimaryUsagePageforHeadset(int f_boVendoeDefinedSupport)
+    public virtual void setPrimaryUsagePageforHeadset(int f_nVendorDefinedSupport)
     {
-        m_hUIEventListener.setPrimaryUsagePageforHeadset(f_boVendoeDefinedSupport);
+        m_hUIEventListener.setPrimaryUsagePageforHeadset(f_nVendorDefinedSupport);
     }
 
     public virtual bool getNotifyOfUpdateOption()

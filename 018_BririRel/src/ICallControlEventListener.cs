@@ -43,7 +43,7 @@ interface ICallControlEventListener
     /// The int argument carries the vendor-defined usage support setting despite its bool-style
     /// prefix.
     /// </summary>
-    void setPrimaryUsagePageforHeadset(int f_boVendoeDefinedSupport);
+    void setPrimaryUsagePageforHeadset(int f_nVendorDefinedSupport);
     [return: MarshalAs(UnmanagedType.U1)]
     bool getNotifyOfUpdateOption();
     string getRedialSoftphone();

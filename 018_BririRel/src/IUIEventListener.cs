@@ -42,7 +42,7 @@ interface IUIEventListener
     string getCurrentLanguage();
     [return: MarshalAs(UnmanagedType.U1)]
     bool getAppLaunchOption();
-    void setPrimaryUsagePageforHeadset(int f_boVendoeDefinedSupport);
+    void setPrimaryUsagePageforHeadset(int f_nVendorDefinedSupport);
     [return: MarshalAs(UnmanagedType.U1)]
     bool getNotifyOfUpdateOption();
     string getRedialSoftphone();

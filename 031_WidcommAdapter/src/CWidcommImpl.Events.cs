@@ -276,7 +276,7 @@ namespace WidcommAdapter
         {
         }
 
-        public virtual void setPrimaryUsagePageforHeadset(int f_boVendoeDefinedSupport)
+        public virtual void setPrimaryUsagePageforHeadset(int f_nVendorDefinedSupport)
         {
         }
 

@@ -237,7 +237,7 @@ namespace HSAdapterInterface
         /// Despite the prefix, the parameter is an int, so any usage-page value can be passed, not
         /// only 0 or 1.
         /// </summary>
-        void setPrimaryUsagePageforHeadset(int f_boVendoeDefinedSupport);
+        void setPrimaryUsagePageforHeadset(int f_nVendorDefinedSupport);
 
         /// <summary>
         /// Called to get Tue/False value for device vendor defined support

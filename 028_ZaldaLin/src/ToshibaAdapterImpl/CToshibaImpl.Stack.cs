@@ -1035,7 +1035,7 @@ namespace ToshibaAdapterImpl
         {
         }
 
-        public virtual void setPrimaryUsagePageforHeadset(int f_boVendoeDefinedSupport)
+        public virtual void setPrimaryUsagePageforHeadset(int f_nVendorDefinedSupport)
         {
         }
 

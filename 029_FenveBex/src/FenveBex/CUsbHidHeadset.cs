@@ -1893,10 +1893,10 @@ namespace FenveBex
         }
 
         /// <summary>This function sets the setPrimaryUsagePageforHeadset.</summary>
-        public virtual void setPrimaryUsagePageforHeadset(int f_boVendoeDefinedSupport)
+        public virtual void setPrimaryUsagePageforHeadset(int f_nVendorDefinedSupport)
         {
             // Writes the vendor usage at once. The value passed is sent as is.
-            deviceSetUnsetUsage(HID_USAGE_PAGE_VENDOR_DEFINED, HID_VENDOR_USAGE_GLOBAL_COLLECTION_TERMINATOR, f_boVendoeDefinedSupport);
+            deviceSetUnsetUsage(HID_USAGE_PAGE_VENDOR_DEFINED, HID_VENDOR_USAGE_GLOBAL_COLLECTION_TERMINATOR, f_nVendorDefinedSupport);
             writeToDevice();
 
         }
