@@ -1,5 +1,5 @@
 // Stand-in for the AIM client (the AccCore SDK host) that loads the AIM plug-in AIMPlugin.dll
-// (023_BribeDex) through AccCoreLib.IAccPlugin: it signs a user on with a session that implements
+// (BribeDex) through AccCoreLib.IAccPlugin: it signs a user on with a session that implements
 // AccCoreLib.AccSession, hands it to the plug-in's Init, raises the session's secondary-session
 // (voice call) state changes, carries out the plug-in's Accept, Reject and EndSession on those
 // sessions, and calls Shutdown at sign-off. A test drives it. Events are raised from the host

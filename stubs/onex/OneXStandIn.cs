@@ -1,5 +1,5 @@
-// Stand-in for the API side of the "Galdevia" one-X Communicator, which the one-X adapter (003) reaches
-// over TCP on 127.0.0.1:6225: it answers the adapter's requests with the XML of 003's response classes
+// Stand-in for the API side of the "Galdevia" one-X Communicator, which the one-X adapter reaches
+// over TCP on 127.0.0.1:6225: it answers the adapter's requests with the XML of the one-X response classes
 // and raises its session events, each message followed by a zero byte as the adapter sends its own.
 // A test drives it through its methods; as a program (mono OneXStandIn.exe [-p:port] [-d:folder]) it
 // marks one-X installed in the registry and reads commands appended to <folder>/control (default
