@@ -130,8 +130,8 @@ namespace ToshibaAdapterImpl
         /// </summary>
         private unsafe int connectSDP()
         {
-            int f_lStatus = 0;
-            uint f_ulHandle = 0;
+            int lStatus = 0;
+            uint ulHandle = 0;
 
             this.log("ToshibaAdapterImpl::CToshibaImpl::connectSDP", " : connectSDP() start.");
             if ((null == this.m_hstPairingHS) || (null == this.m_hstPairingHS.m_hpBDAddress))
@@ -150,10 +150,10 @@ namespace ToshibaAdapterImpl
                     }
                     Marshal.FreeHGlobal(hPin);
                 }
-                f_lStatus = Module1.BtConnectSDP(pbBDAddress, &f_ulHandle, Module1.g_plStatus, m_hWnd, WM_APP_CONNECTSDP, null);
+                lStatus = Module1.BtConnectSDP(pbBDAddress, &ulHandle, Module1.g_plStatus, m_hWnd, WM_APP_CONNECTSDP, null);
             }
-            this.m_ulSDPHandle = f_ulHandle;
-            if (0 == f_lStatus)
+            this.m_ulSDPHandle = ulHandle;
+            if (0 == lStatus)
             {
                 this.log("ToshibaAdapterImpl::CToshibaImpl::connectSDP", " : connectSDP() failure.");
                 Module1.PostMessageW(m_hWnd, WM_APP_CONNECTSDP, TOSBTAPI_NM_CONNECTSDP_ERROR, null);
@@ -273,16 +273,16 @@ namespace ToshibaAdapterImpl
         /// </summary>
         private unsafe int callLinkedHeadset(HfHeadsetCall f_hCall)
         {
-            int f_lStatus = 0;
+            int lStatus = 0;
             int nRet;
 
             fixed (byte* pbBDAddress = this.m_hpHeadsetToConnect)
             {
-                nRet = f_hCall(pbBDAddress, &f_lStatus);
+                nRet = f_hCall(pbBDAddress, &lStatus);
             }
             if (0 == nRet)
             {
-                this.dispBtHFPError(f_lStatus);
+                this.dispBtHFPError(lStatus);
             }
             return nRet;
         }
@@ -345,16 +345,16 @@ namespace ToshibaAdapterImpl
         /// </summary>
         private unsafe void releaseResources()
         {
-            int f_lStatus = 0;
+            int lStatus = 0;
 
             this.log("ToshibaAdapterImpl::CToshibaImpl::releaseResources", " : releaseResources() start.");
-            Module1.HfCancelNotify(&f_lStatus);
+            Module1.HfCancelNotify(&lStatus);
             if (null != this.m_hpHeadsetToConnect)
             {
                 fixed (byte* pbBDAddress = this.m_hpHeadsetToConnect)
                 {
-                    Module1.HfUnPluginVoice(pbBDAddress, &f_lStatus);
-                    Module1.HfDisConnect(pbBDAddress, &f_lStatus);
+                    Module1.HfUnPluginVoice(pbBDAddress, &lStatus);
+                    Module1.HfDisConnect(pbBDAddress, &lStatus);
                 }
                 this.m_hpHeadsetToConnect = null;
             }
@@ -714,7 +714,7 @@ namespace ToshibaAdapterImpl
         /// </summary>
         public virtual unsafe int disconnectHeadset()
         {
-            int f_lStatus = 0;
+            int lStatus = 0;
             int nRet;
 
             this.log("ToshibaAdapterImpl::CToshibaImpl::disconnectHeadset", " : disconnectHeadset() start.");
@@ -724,12 +724,12 @@ namespace ToshibaAdapterImpl
             }
             fixed (byte* pbBDAddress = this.m_hpHeadsetToConnect)
             {
-                Module1.HfUnPluginVoice(pbBDAddress, &f_lStatus);
-                nRet = Module1.HfDisConnect(pbBDAddress, &f_lStatus);
+                Module1.HfUnPluginVoice(pbBDAddress, &lStatus);
+                nRet = Module1.HfDisConnect(pbBDAddress, &lStatus);
             }
             if (0 == nRet)
             {
-                this.dispBtHFPError(f_lStatus);
+                this.dispBtHFPError(lStatus);
                 return 0;
             }
             // The state is not connected before the stack's ServiceReleased arrives, so that

@@ -281,7 +281,7 @@ namespace ToshibaAdapterImpl
             if (null != pDevInfo)
             {
                 this.log("ToshibaAdapterImpl::CToshibaImpl::discoverHeadset", " : discoverHeadset() start.");
-                int f_lStatus = Module1.BtDiscoverRemoteDevice2(
+                int lStatus = Module1.BtDiscoverRemoteDevice2(
                                         (BTDEVINFOLIST**)(((int)pDevInfo) + 4),
                                         0,
                                         (int*)pDevInfo,
@@ -290,7 +290,7 @@ namespace ToshibaAdapterImpl
                                         pDevInfo);
                 // A zero status means the request was not started, so no notifications will arrive
                 // from the stack.
-                if (0 == f_lStatus)
+                if (0 == lStatus)
                 {
                     // If this method failed, POST the messages that end the discovery.
                     Module1.PostMessageW(m_hWnd, WM_APP_DISCOVERDEVICE2, TOSBTAPI_NM_DISCOVERDEVICE2_START, pDevInfo);
@@ -1294,7 +1294,7 @@ namespace ToshibaAdapterImpl
             }
             else
             {
-                int f_lStatus = Module1.HfNotify(
+                int lStatus = Module1.HfNotify(
                     (HFNOTIFYINFO*)pNotifyParam,
                     (int*)(((int)pNotifyParam) + 40),
                     m_hWnd,
@@ -1302,7 +1302,7 @@ namespace ToshibaAdapterImpl
                     pNotifyParam);
                 // On a synchronous failure no notifications will follow, so the block is released
                 // here. On success it stays with the pending request and must not be freed.
-                if (0 == f_lStatus)
+                if (0 == lStatus)
                 {
                     this.log("ToshibaAdapterImpl::CToshibaImpl::onNotify", " : OnNotify() failure");
                     dispBtHFPError(*(int*)(((int)pNotifyParam) + 40));
