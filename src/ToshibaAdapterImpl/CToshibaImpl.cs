@@ -455,35 +455,35 @@ namespace ToshibaAdapterImpl
         /// </summary>
         protected override void WndProc(ref Message f_mMsg)
         {
-            int f_nLParam;
-            uint f_nWParam;
-            int f_nMsg;
+            int nLParam;
+            uint nWParam;
+            int nMsg;
             IntPtr hParam;
 
             hParam = f_mMsg.WParam;
             // wParam carries the notification code; for HFP notify messages it packs a class in
             // the high 16 bits and a command in the low 16 bits.
-            f_nWParam = (uint)hParam.ToInt64();
+            nWParam = (uint)hParam.ToInt64();
 
             hParam = f_mMsg.LParam;
             // lParam carries a pointer to a native block that belongs to the notification, most
             // often an int error code.
-            f_nLParam = (int)hParam.ToInt64();
+            nLParam = (int)hParam.ToInt64();
 
-            f_nMsg = f_mMsg.Msg;
+            nMsg = f_mMsg.Msg;
             // The result is an offset from WM_APP_NOTIFYEVENT. For example, WM_APP_DISCOVERDEVICE2
             // 0x8007 becomes 6.
-            f_nMsg -= WM_APP_NOTIFYEVENT;
+            nMsg -= WM_APP_NOTIFYEVENT;
 
-            switch (f_nMsg)
+            switch (nMsg)
             {
                 case 0:
                     this.log("ToshibaAdapterImpl::CToshibaImpl::WndProc", " : WM_APP_NOTIFYEVENT received.");
-                    btNotifyEventAnswer(f_nWParam, f_nLParam);
+                    btNotifyEventAnswer(nWParam, nLParam);
                     return;
                 case 1:
                     this.log("ToshibaAdapterImpl::CToshibaImpl::WndProc", " : WM_APP_CONNECT received.");
-                    onConnectRsp(f_nWParam, f_nLParam);
+                    onConnectRsp(nWParam, nLParam);
                     return;
                 // Offset 2 is not handled here and falls through to the base window procedure like
                 // any unknown message.
@@ -491,31 +491,31 @@ namespace ToshibaAdapterImpl
                     break;
                 case 3:
                     this.log("ToshibaAdapterImpl::CToshibaImpl::WndProc", " : WM_APP_IMCOMING received.");
-                    onIncomingRsp(f_nWParam, f_nLParam);
+                    onIncomingRsp(nWParam, nLParam);
                     return;
                 case 4:
                     this.log("ToshibaAdapterImpl::CToshibaImpl::WndProc", " : WM_APP_HFPNOTIFY received.");
-                    onHFNotyfyRsp(f_nWParam, f_nLParam);
+                    onHFNotyfyRsp(nWParam, nLParam);
                     return;
                 case 5:
                     this.log("ToshibaAdapterImpl::CToshibaImpl::WndProc", " : WM_APP_LISTEN received.");
-                    onHFListenRsp(f_nWParam, f_nLParam);
+                    onHFListenRsp(nWParam, nLParam);
                     return;
                 case 6:
                     this.log("ToshibaAdapterImpl::CToshibaImpl::WndProc", " : WM_APP_DISCOVERDEVICE2 received.");
-                    discoverRemoteDeviceAnswer(f_nWParam, f_nLParam);
+                    discoverRemoteDeviceAnswer(nWParam, nLParam);
                     return;
                 case 7:
                     this.log("ToshibaAdapterImpl::CToshibaImpl::WndProc", " : WM_APP_CONNECTSDP received.");
-                    connectSDPAnswer(f_nWParam, f_nLParam);
+                    connectSDPAnswer(nWParam, nLParam);
                     return;
                 case 8:
                     this.log("ToshibaAdapterImpl::CToshibaImpl::WndProc", " : WM_APP_SS2 received.");
-                    serviceSearchAnswer(f_nWParam, f_nLParam);
+                    serviceSearchAnswer(nWParam, nLParam);
                     return;
                 case 9:
                     this.log("ToshibaAdapterImpl::CToshibaImpl::WndProc", " : WM_APP_SA2 received.");
-                    attributeSearchAnswer(f_nWParam, f_nLParam);
+                    attributeSearchAnswer(nWParam, nLParam);
                     return;
                 default:
                     break;
@@ -533,11 +533,11 @@ namespace ToshibaAdapterImpl
         private unsafe void onConnectRsp(uint f_nWParam, int f_nLParam)
         {
             int* pErrorCode;
-            uint f_nMessage;
+            uint nMessage;
 
             pErrorCode = (int*)f_nLParam;
-            f_nMessage = f_nWParam;
-            switch (f_nMessage)
+            nMessage = f_nWParam;
+            switch (nMessage)
             {
                 case TOSBTHFAPI_NM_CONNECT_SCOCONNECTED:
                     this.log("ToshibaAdapterImpl::CToshibaImpl::onConnectRsp", " : TOSBTHFAPI_NM_CONNECT_SCOCONNECTED Received.");
@@ -613,13 +613,13 @@ namespace ToshibaAdapterImpl
         /// </summary>
         private void onIncomingRsp(uint f_nWParam, int f_nLParam)
         {
-            int f_nState;
+            int nState;
 
-            f_nState = this.getState();
+            nState = this.getState();
             // Shifted by one so that case 0 is state 1. For example, state 7 becomes case 6 and
             // goes to onUnHoldRsp.
-            f_nState -= 1;
-            switch (f_nState)
+            nState -= 1;
+            switch (nState)
             {
                 case 0:
                     {
@@ -674,11 +674,11 @@ namespace ToshibaAdapterImpl
         private unsafe void onOutgoingSFRsp(uint f_nWParam, int f_nLParam)
         {
             int* pErrorCode;
-            uint f_nMessage;
+            uint nMessage;
 
             pErrorCode = (int*)f_nLParam;
-            f_nMessage = f_nWParam;
-            switch (f_nMessage)
+            nMessage = f_nWParam;
+            switch (nMessage)
             {
                 case TOSBTHFAPI_NM_INCOMING_END:
                     {
@@ -734,11 +734,11 @@ namespace ToshibaAdapterImpl
         private unsafe void onIncomingSFRsp(uint f_nWParam, int f_nLParam)
         {
             int* pErrorCode;
-            uint f_nMessage;
+            uint nMessage;
 
             pErrorCode = (int*)f_nLParam;
-            f_nMessage = f_nWParam;
-            switch (f_nMessage)
+            nMessage = f_nWParam;
+            switch (nMessage)
             {
                 case TOSBTHFAPI_NM_INCOMING_END:
                     {
@@ -793,11 +793,11 @@ namespace ToshibaAdapterImpl
         private unsafe void onUnHoldRsp(uint f_nWParam, int f_nLParam)
         {
             int* pErrorCode;
-            uint f_nMessage;
+            uint nMessage;
 
             pErrorCode = (int*)f_nLParam;
-            f_nMessage = f_nWParam;
-            switch (f_nMessage)
+            nMessage = f_nWParam;
+            switch (nMessage)
             {
                 case TOSBTHFAPI_NM_INCOMING_END:
                     {
@@ -851,12 +851,12 @@ namespace ToshibaAdapterImpl
         private unsafe void onHFListenRsp(uint f_nWParam, int f_nLParam)
         {
             int* pErrorCode;
-            uint f_nMessage;
+            uint nMessage;
 
             pErrorCode = (int*)f_nLParam;
-            f_nMessage = f_nWParam;
+            nMessage = f_nWParam;
 
-            switch (f_nMessage)
+            switch (nMessage)
             {
                 case TOSBTHFAPI_NM_LISTEN_ERROR:
                     {
@@ -901,17 +901,17 @@ namespace ToshibaAdapterImpl
         /// </summary>
         private void onHFNotyfyRsp(uint f_nWParam, int f_nLParam)
         {
-            uint f_nClass;
-            int f_nCommand;
-            int f_nState;
+            uint nClass;
+            int nCommand;
+            int nCurrentState;
 
             // The low 16 bits give the HF_CMD command and the high 16 bits the class. For example,
             // wParam 0x4080000C gives command 12 (CallSetupIncoming) in class 0x40800000 (RESULT).
-            f_nCommand = (int)(f_nWParam & 0xFFFF);
+            nCommand = (int)(f_nWParam & 0xFFFF);
             f_nWParam = f_nWParam & 0xFFFF0000;
 
-            f_nClass = f_nWParam;
-            switch (f_nClass)
+            nClass = f_nWParam;
+            switch (nClass)
             {
                 case TOSBTHFAPI_NM_NOTIFY_ERROR:
                     {
@@ -931,11 +931,11 @@ namespace ToshibaAdapterImpl
                 case TOSBTHFAPI_NM_NOTIFY_RESULT:
                     {
                         this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : TOSBTHFAPI_NM_NOTIFY_RESULT Received.");
-                        if (HF_CMD.Service == f_nCommand)
+                        if (HF_CMD.Service == nCommand)
                         {
                             this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : Service Level Connection established.");
                         }
-                        else if(HF_CMD.ServiceReleased == f_nCommand)
+                        else if(HF_CMD.ServiceReleased == nCommand)
                         {
                             this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : Service Level Connection Released.");
                             // Only reacts when the state is not already 1, so a link that is
@@ -954,27 +954,27 @@ namespace ToshibaAdapterImpl
                                 this.sendEvent(HSEvents.HSINGICATION_CONNECTIONFAILED);
                             }
                         }
-                        else if (HF_CMD.CHLD == f_nCommand)
+                        else if (HF_CMD.CHLD == nCommand)
                         {
                             this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : Phone Number display.");
                         }
-                        else if (HF_CMD.SCOCONN == f_nCommand)
+                        else if (HF_CMD.SCOCONN == nCommand)
                         {
                             this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : SCO Connect.");
                         }
-                        else if (HF_CMD.SCODISCONN == f_nCommand)
+                        else if (HF_CMD.SCODISCONN == nCommand)
                         {
                             this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : SCO Disconnect.");
                         }
-                        else if (HF_CMD.DIALNumber == f_nCommand)
+                        else if (HF_CMD.DIALNumber == nCommand)
                         {
                             this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : ATDnnnn... Received.");
                         }
-                        else if(HF_CMD.DIALMemory == f_nCommand)
+                        else if(HF_CMD.DIALMemory == nCommand)
                         {
                             this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : ATD>nnn Received.");
                         }
-                        else if (HF_CMD.BLDN == f_nCommand)
+                        else if (HF_CMD.BLDN == nCommand)
                         {
                             this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : AT+BLDN Received.");
                             // State 5 (outgoing from the headset) is set first so that endCall
@@ -983,54 +983,54 @@ namespace ToshibaAdapterImpl
                             this.endCall();
                             this.sendEvent(HSEvents.HSINDICATION_RINGERSTOP);
                         }
-                        else if (HF_CMD.CCWAEnable == f_nCommand)
+                        else if (HF_CMD.CCWAEnable == nCommand)
                         {
                             this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : AT+CCWA=1 Received.");
                         }
-                        else if (HF_CMD.CLIPEnable == f_nCommand)
+                        else if (HF_CMD.CLIPEnable == nCommand)
                         {
                             this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : AT+CLIP=1 Received.");
                         }
-                        else if (HF_CMD.VTS == f_nCommand)
+                        else if (HF_CMD.VTS == nCommand)
                         {
                             this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : AT+VTS Received.");
                         }
-                        else if (HF_CMD.CallSetupCancel == f_nCommand)
+                        else if (HF_CMD.CallSetupCancel == nCommand)
                         {
                             this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : AT+CALLSETUP=0 Received.");
                             // Call-setup changes from the headset are the points where the next
                             // queued call command may run.
                             processNextCommand();
                         }
-                        else if (HF_CMD.CallSetupIncoming == f_nCommand)
+                        else if (HF_CMD.CallSetupIncoming == nCommand)
                         {
                             this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : AT+CALLSETUP=1 Received.");
                             processNextCommand();
                         }
-                        else if (HF_CMD.CallSetupOutgoing == f_nCommand)
+                        else if (HF_CMD.CallSetupOutgoing == nCommand)
                         {
                             // CallSetupOutgoing does not take a queued command, unlike the other
                             // call-setup values.
                             this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : AT+CALLSETUP=2 Received.");
                         }
-                        else if (HF_CMD.CallSetupOther == f_nCommand)
+                        else if (HF_CMD.CallSetupOther == nCommand)
                         {
                             this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : AT+CALLSETUP=3 Received.");
                             processNextCommand();
                         }
-                        else if (HF_CMD.CALLCancel == f_nCommand)
+                        else if (HF_CMD.CALLCancel == nCommand)
                         {
                             this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : AT+CALL=0 Received.");
                             processNextCommand();
                         }
-                        else if (HF_CMD.CALLIncoming == f_nCommand)
+                        else if (HF_CMD.CALLIncoming == nCommand)
                         {
                             this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : AT+CALL=1 Received.");
                             // The headset reports the call as up. Incoming (3) and unhold (7) move
                             // to active (6) and report HSINDICATION_START; outgoing from this side
                             // (4) waits without a change.
-                            f_nState = this.getState();
-                            switch (f_nState)
+                            nCurrentState = this.getState();
+                            switch (nCurrentState)
                             {
                                 case 3:
                                     {
@@ -1058,11 +1058,11 @@ namespace ToshibaAdapterImpl
                                     }
                             }
                         }
-                        else if (HF_CMD.ATA == f_nCommand)
+                        else if (HF_CMD.ATA == nCommand)
                         {
                             this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : AT+ATA Received.");
                         }
-                        else if (HF_CMD.COMMANDCancel == f_nCommand)
+                        else if (HF_CMD.COMMANDCancel == nCommand)
                         {
                             int nState;
                             this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : AT+CHUP Received.");
@@ -1092,19 +1092,19 @@ namespace ToshibaAdapterImpl
                                     break;
                             }
                         }
-                        else if (HF_CMD.SCOEnable == f_nCommand)
+                        else if (HF_CMD.SCOEnable == nCommand)
                         {
                             this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : HF_EVENT_BT_ENABLE_RFBD Received.");
                         }
-                        else if (HF_CMD.SCODisable == f_nCommand)
+                        else if (HF_CMD.SCODisable == nCommand)
                         {
                             this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : HF_EVENT_BT_DISABLE_RFBD Received.");
                         }
-                        else if (HF_CMD.RFCOMMEnable == f_nCommand)
+                        else if (HF_CMD.RFCOMMEnable == nCommand)
                         {
                             this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : HF_EVENT_BT_ENABLE_RFCOMM Received.");
                         }
-                        else if (HF_CMD.BluetoothDCEnd == f_nCommand)
+                        else if (HF_CMD.BluetoothDCEnd == nCommand)
                         {
                             this.log("ToshibaAdapterImpl::CToshibaImpl::onHFNotyfyRsp", " : HF_EVENT_BT_MNG_END Received.");
                         }
@@ -1127,10 +1127,10 @@ namespace ToshibaAdapterImpl
         /// </summary>
         private void connectSDPAnswer(uint f_nWParam, int f_nLParam)
         { 
-            uint f_nMessage;
+            uint nMessage;
 
-            f_nMessage = f_nWParam;
-            switch (f_nMessage)
+            nMessage = f_nWParam;
+            switch (nMessage)
             {
                 case TOSBTAPI_NM_CONNECTSDP_ERROR:
                     {
@@ -1181,7 +1181,7 @@ namespace ToshibaAdapterImpl
         private int isHandsFreeDevice(uint f_dwClassOfDevice)
         {
             int nRet;
-            uint f_nClassOfDevice;
+            uint nClassOfDevice;
 
             if (0x400 != (f_dwClassOfDevice & 0x1F00))
             {
@@ -1190,8 +1190,8 @@ namespace ToshibaAdapterImpl
             else
             {
                 // Minor classes 0x04 and 0x08 are accepted; other audio devices are rejected.
-                f_nClassOfDevice = f_dwClassOfDevice & 0xFC;
-                switch (f_nClassOfDevice)
+                nClassOfDevice = f_dwClassOfDevice & 0xFC;
+                switch (nClassOfDevice)
                 {
                     case 0x04:
                         this.log("ToshibaAdapterImpl::CToshibaImpl::isHandsFreeDevice", " : Headset profile.");
@@ -1660,12 +1660,12 @@ namespace ToshibaAdapterImpl
             m_boCanProcess = 1;
             if (m_hCommandList.Count > 0)
             {
-                int f_nState = 0;
+                int nState = 0;
                 // Removed before it is run, so a command that queues or processes again from
                 // inside its handler does not see itself.
-                f_nState = m_hCommandList[0];
+                nState = m_hCommandList[0];
                 m_hCommandList.RemoveAt(0);
-                switch (f_nState)
+                switch (nState)
                 {
                     case AdapterState.STATE_INCOMING_CALL:
                         this.log("ToshibaAdapterImpl::CToshibaImpl::processNextCommand", "Process incoming call");
