@@ -236,7 +236,7 @@ namespace ToshibaAdapterImpl
         public virtual int getDiscoveredHeadsetList(List<CHeadsetInfo> f_hlstHSList)
         {
             int nRet;
-            CHeadsetInfo f_hHS = null;
+            CHeadsetInfo hHS = null;
 
             this.log("ToshibaAdapterImpl::CToshibaImpl::getDiscoveredHeadsetList", " : getDiscoveredHeadsetList() Start.");
             
@@ -251,10 +251,10 @@ namespace ToshibaAdapterImpl
                 // the new ones.
                 f_hlstHSList.Clear();
                 // Copy list.
-                foreach (CHeadsetInfo f_hHSInfo in this.m_hlstDiscoveredHSList)
+                foreach (CHeadsetInfo hHSInfo in this.m_hlstDiscoveredHSList)
                 {
-                    f_hHS = f_hHSInfo;
-                    f_hlstHSList.Add(f_hHS);
+                    hHS = hHSInfo;
+                    f_hlstHSList.Add(hHS);
                 }
                 this.log("ToshibaAdapterImpl::CToshibaImpl::getDiscoveredHeadsetList", " : getDiscoveredHeadsetList() End.");
                 nRet = 1;
@@ -354,7 +354,7 @@ namespace ToshibaAdapterImpl
         public static CToshibaImpl getInstance(object f_hEventListener)
         {
             CToshibaImpl hRet;
-            IHSEventListener f_hListener = null;
+            IHSEventListener hListener = null;
 
             if (null == m_hActiveInstance)
             {
@@ -363,9 +363,9 @@ namespace ToshibaAdapterImpl
                     hRet = null;
                     return hRet;
                 }
-                f_hListener = f_hEventListener as IHSEventListener;
+                hListener = f_hEventListener as IHSEventListener;
                 m_hActiveInstance = new CToshibaImpl();
-                m_hActiveInstance.m_hEventListener = f_hListener;
+                m_hActiveInstance.m_hEventListener = hListener;
             }
             hRet = m_hActiveInstance;
             return hRet;
@@ -381,13 +381,13 @@ namespace ToshibaAdapterImpl
         /// </summary>
         public virtual void setSupportedModels(List<string> f_hlstModels)
         {
-            string f_hStrModels;
+            string hStrModels;
 
-            f_hStrModels = null;
-            foreach (string f_hStrModelsRef in f_hlstModels)
+            hStrModels = null;
+            foreach (string hStrModelsRef in f_hlstModels)
             {     
-                f_hStrModels = f_hStrModelsRef;
-                this.m_hlstModels.Add(f_hStrModels);
+                hStrModels = hStrModelsRef;
+                this.m_hlstModels.Add(hStrModels);
             }
         }
 
@@ -1636,8 +1636,8 @@ namespace ToshibaAdapterImpl
         /// </summary>
         private unsafe void convertNatToCli(byte[] f_hbDest, byte* f_pbSource)
         {
-            IntPtr f_hBuffer = (IntPtr)f_pbSource;
-            Marshal.Copy(f_hBuffer, f_hbDest, 0, 6);
+            IntPtr hBuffer = (IntPtr)f_pbSource;
+            Marshal.Copy(hBuffer, f_hbDest, 0, 6);
         }
 
         /// <summary>
@@ -1646,8 +1646,8 @@ namespace ToshibaAdapterImpl
         /// </summary>
         private unsafe void convertCliToNat(byte* f_pbDest, byte[] f_hbSource)
         {
-            IntPtr f_hBuffer = (IntPtr)f_pbDest;
-            Marshal.Copy(f_hbSource, 0, f_hBuffer, 6);
+            IntPtr hBuffer = (IntPtr)f_pbDest;
+            Marshal.Copy(f_hbSource, 0, hBuffer, 6);
         }
 
         /// <summary>
