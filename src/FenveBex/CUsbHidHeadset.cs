@@ -1154,11 +1154,11 @@ namespace FenveBex
         ///<returns>Returns 1 on Success.</returns>
         public virtual int swapActiveAndHeldCall()
         {
-            int boAreOutputReportsWritten, boRetVal;
+            int nOutputReportsWritten, nRetVal;
 
             string functionName = null;
             functionName = "swapActiveAndHeldCall";
-            boAreOutputReportsWritten = 0;
+            nOutputReportsWritten = 0;
 
             writeToLog(functionName, "Start");
 
@@ -1170,14 +1170,14 @@ namespace FenveBex
                 if (!m_boIsHoldCall && UsbHeadsetState.USB_HS_ACTIVE == getHSState())
                 {
                     holdCall();
-                    boRetVal = 1;
-                    return boRetVal;
+                    nRetVal = 1;
+                    return nRetVal;
                 }
                 else if (m_boIsHoldCall && UsbHeadsetState.USB_HS_IDLE == getHSState())
                 {
                     unHoldCall(0);
-                    boRetVal = 0;
-                    return boRetVal;
+                    nRetVal = 0;
+                    return nRetVal;
                 }
 
                 // For swap call, the offhook going low timeout has not been implemented.
@@ -1187,21 +1187,21 @@ namespace FenveBex
                 //offhook = 0
                 deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_OFF_HOOK, 0);
                 m_boOffHookStatus = false;
-                boAreOutputReportsWritten = writeToDevice() ? 1 : 0;
+                nOutputReportsWritten = writeToDevice() ? 1 : 0;
 
                 //Remark Talk so that swap call action happens, which is done through telephony key and mapped to the Talk button in HID descriptor list.
                 //offhook = 1
                 deviceSetUnsetUsage(HID_USAGE_PAGE_LED, HID_LED_USAGE_OFF_HOOK, 1);
                 m_boOffHookStatus = true;
-                boAreOutputReportsWritten = writeToDevice() ? 1 : 0;
+                nOutputReportsWritten = writeToDevice() ? 1 : 0;
             }
 
             //Post swap, led state to be maintained same as Active as a single call is only getting swapped.
             setHSState(UsbHeadsetState.USB_HS_ACTIVE);
             writeToLog(functionName, "End");
-            boRetVal = boAreOutputReportsWritten;
+            nRetVal = nOutputReportsWritten;
 
-            return boRetVal;
+            return nRetVal;
         }
 
         /// <summary>This function handles Swap Call Event from AM.</summary>
