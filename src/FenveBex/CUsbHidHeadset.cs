@@ -70,10 +70,10 @@ namespace FenveBex
         unsafe private _HID_DEVICE* m_pHidDevice;
 
         /// <summary>Mutex for synchronization between READ thread and PROCESS thread, in the read report.</summary>
-        private Mutex m_pMutexForHS;
+        private Mutex m_hMutexForHS;
 
         /// <summary>Semaphore to process second(duplicate) READ report, after processing first READ report.</summary>
-        private Semaphore m_pSemBtwReadAndProcess;
+        private Semaphore m_hSemBtwReadAndProcess;
 
         /// <summary>Struct to hold Headset properties.</summary>
         private CHeadsetInfo m_hstHeadsetInfo;
@@ -264,9 +264,9 @@ namespace FenveBex
             // The state is read under the mutex shared with the read and process threads. Each
             // call locks on its own, so a condition that calls getHSState() several times can see
             // different states between calls.
-            m_pMutexForHS.WaitOne();
+            m_hMutexForHS.WaitOne();
             UsbHeadsetState eState = m_eHeadsetState;
-            m_pMutexForHS.ReleaseMutex();
+            m_hMutexForHS.ReleaseMutex();
 
             return eState;
         }
@@ -277,9 +277,9 @@ namespace FenveBex
             writeToLog("FenveBex::CUsbHidHeadset::setHSState", "Start");
             // Only the state field is protected by the mutex. The other flags are written without
             // it.
-            m_pMutexForHS.WaitOne();
+            m_hMutexForHS.WaitOne();
             m_eHeadsetState = f_eState;
-            m_pMutexForHS.ReleaseMutex();
+            m_hMutexForHS.ReleaseMutex();
             writeToLog("Set HS state to :", Convert.ToString((int)m_eHeadsetState));
             writeToLog("FenveBex::CUsbHidHeadset::setHSState", "End");
         }
@@ -1927,7 +1927,7 @@ namespace FenveBex
                     // whoever waits on it for this report is not left blocked.
                     if (m_boIgnoreInputReportState)
                     {
-                        m_pSemBtwReadAndProcess.Release();
+                        m_hSemBtwReadAndProcess.Release();
                     }
                     else
                     {
