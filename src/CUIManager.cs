@@ -355,8 +355,7 @@ partial class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
     /// <returns>Returns a list of paired headsets.</returns>
     public virtual List<CHeadsetInfo> getListOfAttachedHeadsets()
     {
-        List<CHeadsetInfo> hlstPairedHeadsets = m_hUIEventListener.getListOfPairedHeadsets();
-        return hlstPairedHeadsets;
+        return m_hUIEventListener.getListOfPairedHeadsets();
     }
 
     /// <summary>
@@ -375,8 +374,7 @@ partial class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
     /// <returns>Returns true if delete done. False if not</returns>
     public virtual bool deleteHeadset(CHeadsetInfo f_hHSToDelete)
     {
-        bool boDeleted = m_hUIEventListener.deleteHeadset(f_hHSToDelete);
-        return boDeleted;
+        return m_hUIEventListener.deleteHeadset(f_hHSToDelete);
     }
 
     public virtual bool updateHSImageFile(string f_hStrModel)
@@ -826,8 +824,7 @@ partial class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
 
     public virtual bool changeAudioModeSetting(bool f_boSetting)
     {
-        bool boFeedback = m_hUIEventListener.changeAudioModeSetting(f_boSetting);
-        return boFeedback;
+        return m_hUIEventListener.changeAudioModeSetting(f_boSetting);
     }
 
     /// <summary>
@@ -982,8 +979,7 @@ partial class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
 
     public virtual bool IfAnyCallPresent()
     {
-        bool boAnyCallPresent = m_hUIEventListener.IfAnyCallPresent();
-        return boAnyCallPresent;
+        return m_hUIEventListener.IfAnyCallPresent();
     }
 
     public virtual void displayAllUIComponents()
@@ -998,14 +994,12 @@ partial class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
 
     public virtual CHeadsetInfo getConnectedHeadset()
     {
-        CHeadsetInfo hConnectedHeadset = m_hUIEventListener.getConnectedHeadset();
-        return hConnectedHeadset;
+        return m_hUIEventListener.getConnectedHeadset();
     }
 
     public virtual bool getAppLaunchOption()
     {
-        bool boLaunchOption = m_hUIEventListener.getAppLaunchOption();
-        return boLaunchOption;
+        return m_hUIEventListener.getAppLaunchOption();
     }
 
     public virtual void setPrimaryUsagePageforHeadset(int f_nVendorDefinedSupport)
@@ -1015,20 +1009,17 @@ partial class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
 
     public virtual bool getNotifyOfUpdateOption()
     {
-        bool boNotifyOfUpdate = m_hUIEventListener.getNotifyOfUpdateOption();
-        return boNotifyOfUpdate;
+        return m_hUIEventListener.getNotifyOfUpdateOption();
     }
 
     public virtual string getRedialSoftphone()
     {
-        string hStrRedialSoftphone = m_hUIEventListener.getRedialSoftphone();
-        return hStrRedialSoftphone;
+        return m_hUIEventListener.getRedialSoftphone();
     }
 
     public virtual List<CSoftphoneInfo> getLoggedInSoftphonesList()
     {
-        List<CSoftphoneInfo> hlstLoggedInSPs = m_hUIEventListener.getLoggedInSoftphonesList();
-        return hlstLoggedInSPs;
+        return m_hUIEventListener.getLoggedInSoftphonesList();
     }
 
     public virtual List<CSoftphoneInfo> getInstalledSoftphoneInfoList()
@@ -1074,37 +1065,31 @@ partial class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
 
     public virtual List<string> getInstallededSoftphonesList()
     {
-        List<string> hlstInstalledSPs = m_hUIEventListener.getInstallededSoftphonesList();
-        return hlstInstalledSPs;
+        return m_hUIEventListener.getInstallededSoftphonesList();
     }
 
     public virtual List<string> getInstallededSoftphoneIdsList()
     {
-        List<string> hlstInstalledSPIDs = m_hUIEventListener.getInstallededSoftphoneIdsList();
-        return hlstInstalledSPIDs;
+        return m_hUIEventListener.getInstallededSoftphoneIdsList();
     }
 
     public virtual List<CSoftphoneInfo> getOtherSoftphonesList()
     {
-        List<CSoftphoneInfo> hlstOtherSoftphonesList = m_hUIEventListener.getOtherSoftphonesList();
-        return hlstOtherSoftphonesList;
+        return m_hUIEventListener.getOtherSoftphonesList();
     }
     public virtual List<CSoftphoneDetails> getSoftphoneDetailsList()
     {
-        List<CSoftphoneDetails> hlstSPDetails = m_hUIEventListener.getSoftphoneDetailsList();
-        return hlstSPDetails;
+        return m_hUIEventListener.getSoftphoneDetailsList();
     }
 
     public virtual int getSFLoginCount()
     {
-        int nSFLoginStatusCount = m_hUIEventListener.getSFLoginCount();
-        return nSFLoginStatusCount;
+        return m_hUIEventListener.getSFLoginCount();
     }
 
     public virtual bool getLoggedInStatusOfOtherSF()
     {
-        bool boLoggedInStatus = m_hUIEventListener.getLoggedInStatusOfOtherSF();
-        return boLoggedInStatus;
+        return m_hUIEventListener.getLoggedInStatusOfOtherSF();
     }
     public virtual void setLoggedInStatusOfOtherSF(bool f_hboLoggedInStatus)
     {
@@ -1113,8 +1098,7 @@ partial class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
 
     public virtual int getCountOfOtherLoggedInSF()
     {
-        int nCountOfOtherLoggedInSFs = m_hUIEventListener.getCountOfOtherLoggedInSF();
-        return nCountOfOtherLoggedInSFs;
+        return m_hUIEventListener.getCountOfOtherLoggedInSF();
     }
 
     public virtual void setCountOfOtherLoggedInSF()
@@ -1124,8 +1108,7 @@ partial class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
 
     public virtual int addSoftphoneToList(string f_hStrSoftphone)
     {
-        int nIndex = m_hUIEventListener.addSoftphoneToList(f_hStrSoftphone);
-        return nIndex;
+        return m_hUIEventListener.addSoftphoneToList(f_hStrSoftphone);
     }
 
     public virtual void setDefaultSFID(string f_hStrDefaultSF)
@@ -1260,14 +1243,12 @@ partial class CUIManager : ICallControlEventListener, IDiscoveryUIEventListener,
 
     public virtual bool isDeviceVendorDefinedUsageSupported()
     {
-        bool boVendorDefinedSupported = m_hUIEventListener.isDeviceVendorDefinedUsageSupported();
-        return boVendorDefinedSupported;
+        return m_hUIEventListener.isDeviceVendorDefinedUsageSupported();
     }
 
     public virtual bool isThisDeviceVendorDefinedUsageSupported(CHeadsetInfo f_hHeadset)
     {
-        bool boVendorDefinedSupported = m_hUIEventListener.isThisDeviceVendorDefinedUsageSupported(f_hHeadset);
-        return boVendorDefinedSupported;
+        return m_hUIEventListener.isThisDeviceVendorDefinedUsageSupported(f_hHeadset);
     }
 
     #region Private Member Functions
