@@ -24,7 +24,7 @@ namespace CalleZo
         private int m_lUpdateCheckInterval;
         private static RalteRia.CLogManager ms_hLogManager = null;
         private static CHSUUpdate ms_hActiveInstance;
-        private static Object ms_shUpdateEventListener;
+        private static Object ms_hUpdateEventListener;
         private IntPtr ms_hHwnd;
         private ServiceController m_hServiceController;
         private static string m_hStrCommonProgramFiles;
@@ -687,7 +687,7 @@ namespace CalleZo
                 checkServiceStatus();
                 m_eAUState = AUState.AUSTATE_NO_ACTIVITY;
 
-                ms_shUpdateEventListener = f_hUpdateEventListener;
+                ms_hUpdateEventListener = f_hUpdateEventListener;
 
                 m_lUpdateCheckInterval = f_lUpdateCheckInterval;
                 m_boDownloadingHSUSetup = false;
@@ -722,7 +722,7 @@ namespace CalleZo
         {
             IAUEventListener hAUEventListener = null;
 
-            hAUEventListener = (IAUEventListener)ms_shUpdateEventListener;
+            hAUEventListener = (IAUEventListener)ms_hUpdateEventListener;
             hAUEventListener.handleAUEvents(f_hAUevent);
         }
 

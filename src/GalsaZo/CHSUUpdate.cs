@@ -33,7 +33,7 @@ namespace GalsaZo
         private unsafe HWND__* ms_hHwnd;
         private ServiceController m_hServiceController;
         private static CHSUUpdate ms_hActiveInstance;
-        private static object ms_shUpdateEventListener;
+        private static object ms_hUpdateEventListener;
         private static string ms_hStrCommonProgramFiles;
 
         private static string m_hStrHSUUpdateURL;
@@ -179,7 +179,7 @@ namespace GalsaZo
                 {
                     exc = exDUsiRegistry;
                     writeToLog("GalsaZo::CHSUUpdate::checkForUpdates", "Exception occured while accessing the registries. Error message                 is: " + exc.Message);
-                    ((IAUEventListener)ms_shUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::checkForUpdates", "Exception occured while accessing the registries. Error message \t\t\t\t\t\t\t                 is: " + exc.Message);
+                    ((IAUEventListener)ms_hUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::checkForUpdates", "Exception occured while accessing the registries. Error message \t\t\t\t\t\t\t                 is: " + exc.Message);
                     return;
                 }
                 finally
@@ -285,7 +285,7 @@ namespace GalsaZo
                         {
                             handleErrorWhileGettingSetup(exParseXml, strExcepn);
                             writeToLog("GalsaZo::CHSUUpdate::downloadApplicationUpdate", "Ending as error: " + strExcepn);
-                            ((IAUEventListener)ms_shUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::downloadApplicationUpdate", "Ending as error: " + strExcepn);
+                            ((IAUEventListener)ms_hUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::downloadApplicationUpdate", "Ending as error: " + strExcepn);
                         }
 
                         m_boDownloadingHSUSetup = true;
@@ -327,7 +327,7 @@ namespace GalsaZo
             }
             catch (Exception exc)
             {
-                ((IAUEventListener)ms_shUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::startDownload", "download Application Update error " + exc.Message);
+                ((IAUEventListener)ms_hUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::startDownload", "download Application Update error " + exc.Message);
             }
 
         }
@@ -459,7 +459,7 @@ namespace GalsaZo
         protected override unsafe void WndProc(ref Message f_mMsg)
         {
             int lParam = (Int32)f_mMsg.LParam;
-            IAUEventListener hAUEventListener = (IAUEventListener)ms_shUpdateEventListener;
+            IAUEventListener hAUEventListener = (IAUEventListener)ms_hUpdateEventListener;
 
             switch (f_mMsg.Msg)
             {
@@ -567,7 +567,7 @@ namespace GalsaZo
             {
                 ms_hLogManager = new CLogManager("HSUUpdate");
 
-                ms_shUpdateEventListener = f_hUpdateEventListener;
+                ms_hUpdateEventListener = f_hUpdateEventListener;
 
                 writeToLog("GalsaZo::CHSUUpdate::CHSUUpdate", "Enter");
 
@@ -630,7 +630,7 @@ namespace GalsaZo
         /* Function used to notify the about the event to the event listener*/
         private void sendHSUUpdateEvent(AUEvents f_hAUevent)
         {
-            ((IAUEventListener)ms_shUpdateEventListener).handleAUEvents(f_hAUevent);
+            ((IAUEventListener)ms_hUpdateEventListener).handleAUEvents(f_hAUevent);
         }
 
         /* Function used to read the infomration from the some server updating the UI as per the state */
@@ -692,7 +692,7 @@ namespace GalsaZo
             {
                 exc = exUpdateInfo;
                 writeToLog("GalsaZo::CHSUUpdate::checkUpdateInformation", "Exception occured while accessing the registries or probably parsing                 the XML. Exception : " + exc.Message);
-                ((IAUEventListener)ms_shUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::checkUpdateInformation", "Exception occured while accessing the registries or probably parsing \t\t\t                the XML. Exception : " + exc.Message);
+                ((IAUEventListener)ms_hUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::checkUpdateInformation", "Exception occured while accessing the registries or probably parsing \t\t\t                the XML. Exception : " + exc.Message);
                 m_eAUState = AUState.AU_STATE_IDLE;
                 writeToLog("GalsaZo::CHSUUpdate::checkUpdateInformation", "Set file type as NONE");
                 sendHSUUpdateEvent(AUEvents.AU_EVENT_NETWORK_ERROR);
@@ -781,42 +781,42 @@ namespace GalsaZo
             {
                 reader.Close();
                 writeToLog("GalsaZo::CHSUUpdate::readHSUVersionFile", "Exception : " + exKeyNotFound.Message);
-                ((IAUEventListener)ms_shUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::readHSUVersionFile", "Key Not Found Exception : " + exKeyNotFound.Message);
+                ((IAUEventListener)ms_hUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::readHSUVersionFile", "Key Not Found Exception : " + exKeyNotFound.Message);
                 throw;
             }
             catch (XmlException exXml)
             {
                 reader.Close();
                 writeToLog("GalsaZo::CHSUUpdate::readHSUVersionFile", "Exception : " + exXml.Message);
-                ((IAUEventListener)ms_shUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::readHSUVersionFile", "Xml Exception : " + exXml.Message);
+                ((IAUEventListener)ms_hUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::readHSUVersionFile", "Xml Exception : " + exXml.Message);
                 throw;
             }
             catch (InvalidOperationException exInvalidOp)
             {
                 reader.Close();
                 writeToLog("GalsaZo::CHSUUpdate::readHSUVersionFile", "Exception : " + exInvalidOp.Message);
-                ((IAUEventListener)ms_shUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::readHSUVersionFile", "Invalid Operation Exception : " + exInvalidOp.Message);
+                ((IAUEventListener)ms_hUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::readHSUVersionFile", "Invalid Operation Exception : " + exInvalidOp.Message);
                 throw;
             }
             catch (FileNotFoundException exFileNotFound)
             {
                 reader.Close();
                 writeToLog("GalsaZo::CHSUUpdate::readHSUVersionFile", "Exception : " + exFileNotFound.Message);
-                ((IAUEventListener)ms_shUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::readHSUVersionFile", "File Not Found Exception : " + exFileNotFound.Message);
+                ((IAUEventListener)ms_hUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::readHSUVersionFile", "File Not Found Exception : " + exFileNotFound.Message);
                 throw;
             }
             catch (DirectoryNotFoundException exDNotFound)
             {
                 reader.Close();
                 writeToLog("GalsaZo::CHSUUpdate::readHSUVersionFile", "Exception : " + exDNotFound.Message);
-                ((IAUEventListener)ms_shUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::readHSUVersionFile", "Directory Not Found Exception : " + exDNotFound.Message);
+                ((IAUEventListener)ms_hUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::readHSUVersionFile", "Directory Not Found Exception : " + exDNotFound.Message);
                 throw;
             }
             catch (Exception exc)
             {
                 reader.Close();
                 writeToLog("GalsaZo::CHSUUpdate::readHSUVersionFile", "Exception : " + exc.Message);
-                ((IAUEventListener)ms_shUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::readHSUVersionFile", "Exception : " + exc.Message);
+                ((IAUEventListener)ms_hUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::readHSUVersionFile", "Exception : " + exc.Message);
                 throw;
             }
             finally
@@ -866,7 +866,7 @@ namespace GalsaZo
         /* This is used to handle error */
         private void handleErrorWhileGettingSetup(Exception f_hException, string f_hStrDownloadMgrExcepn)
         {
-            IAUEventListener hAUEventListener = (IAUEventListener)ms_shUpdateEventListener;
+            IAUEventListener hAUEventListener = (IAUEventListener)ms_hUpdateEventListener;
 
             writeToLog("GalsaZo::CHSUUpdate::handleErrorWhileGettingSetup", "Exception occured during parsing the XML or while creating the new               thread for download. Exception : " + f_hException.Message);
 
@@ -929,7 +929,7 @@ namespace GalsaZo
             catch (Exception exServiceOpration)
             {
                 writeToLog("GalsaZo::CHSUUpdate::checkServiceStatus", "Error occured while checking for the service                       status and the error message is " + exServiceOpration.Message);
-                ((IAUEventListener)ms_shUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::checkServiceStatus", "Error occured while checking for the service\t\t\t             status and the error message is " + exServiceOpration.Message);
+                ((IAUEventListener)ms_hUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::checkServiceStatus", "Error occured while checking for the service\t\t\t             status and the error message is " + exServiceOpration.Message);
             }
 
             writeToLog("GalsaZo::CHSUUpdate::checkServiceStatus", "End");
@@ -988,7 +988,7 @@ namespace GalsaZo
             {
                 exc = exLauchAppl;
                 writeToLog("GalsaZo::CHSUUpdate::removeHSUFromStartUp", "Exception occured during removing startup                   registry entries: " + exc.Message);
-                ((IAUEventListener)ms_shUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::removeHSUFromStartUp", "Exception occured during removing startup \t\t\t\t\t                    registry entries: " + exc.Message);
+                ((IAUEventListener)ms_hUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::removeHSUFromStartUp", "Exception occured during removing startup \t\t\t\t\t                    registry entries: " + exc.Message);
             }
             finally
             {
@@ -1084,7 +1084,7 @@ namespace GalsaZo
             catch (Exception exc)
             {
                 writeToLog("GalsaZo::CHSUUpdate::updateHeadSetup", "Exception: " + exc.ToString());
-                ((IAUEventListener)ms_shUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::updateHeadSetup", "Exception: " + exc.Message);
+                ((IAUEventListener)ms_hUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::updateHeadSetup", "Exception: " + exc.Message);
             }
             finally
             {
@@ -1237,7 +1237,7 @@ namespace GalsaZo
                 catch (Exception exGetHSUUpdateURL)
                 {
                     writeToLog("GalsaZo::CHSUUpdate::getHSUUpdateURL", "Exception occured while accessing the registries. Error message                 is: " + exGetHSUUpdateURL.Message);
-                    ((IAUEventListener)ms_shUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::getHSUUpdateURL", "Exception occured while accessing the registries. Error message \t\t\t\t\t\t\t   is: " + exGetHSUUpdateURL.Message);
+                    ((IAUEventListener)ms_hUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::getHSUUpdateURL", "Exception occured while accessing the registries. Error message \t\t\t\t\t\t\t   is: " + exGetHSUUpdateURL.Message);
                     return String.Empty;
                 }
                 finally
@@ -1373,7 +1373,7 @@ namespace GalsaZo
             catch (Exception exc)
             {
                 writeToLog("GalsaZo::CHSUUpdate::checkAndUpdateService", "Exception: " + exc.Message);
-                ((IAUEventListener)ms_shUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::checkAndUpdateService", "Exception: " + exc.Message);
+                ((IAUEventListener)ms_hUpdateEventListener).insertAzureTableData(true, "GalsaZo::CHSUUpdate::checkAndUpdateService", "Exception: " + exc.Message);
             }
             finally
             {
