@@ -194,7 +194,7 @@ namespace BririRel
         public void displayPairedHeadsetsList(List<CHeadsetInfo> f_hlstPairedHeadsetsList)
         {
             {
-                int LoopCount;
+                int l_nLoopCount;
                 CHeadsetInfo l_hHSInfo = null;
                 CHeadsetInfo l_hSelectedHS = null;
 
@@ -216,15 +216,15 @@ namespace BririRel
 
                 // Walks backwards and always inserts at slot 1, so the final order matches the
                 // paired list. For [A,B,C,D] the result is [A,D], then [A,C,D], then [A,B,C,D].
-                LoopCount = f_hlstPairedHeadsetsList.Count - 1;
+                l_nLoopCount = f_hlstPairedHeadsetsList.Count - 1;
                 // Caps the combo at 6 entries. With 8 headsets A..H only H,G,F,E,D get inserted,
                 // giving [A,D,E,F,G,H], so the earliest entries after A are dropped.
-                while (0 < LoopCount && m_hcmbUseHeadset.Items.Count < 6)
+                while (0 < l_nLoopCount && m_hcmbUseHeadset.Items.Count < 6)
                 {
-                    l_hHSInfo = f_hlstPairedHeadsetsList[LoopCount];
+                    l_hHSInfo = f_hlstPairedHeadsetsList[l_nLoopCount];
                     m_hcmbUseHeadset.Items.Insert(1, l_hHSInfo.m_hStrHSName);
                     m_hlstDisplayedHS.Insert(1, l_hHSInfo);
-                    --LoopCount;
+                    --l_nLoopCount;
                 }
                 organizeDefaultHSDisplay();
             }
