@@ -431,10 +431,10 @@ namespace BririRel
 
             // Reading Handle forces the window handle to be created now, so external senders have
             // a target before the form is shown.
-            IntPtr l_mptrDumWindow = Handle;
+            IntPtr l_hWindowHandle = Handle;
             // The handle is cast to 32 bits, which keeps only the low half of a 64-bit handle
             // value.
-            m_hThisWnd = (int)(l_mptrDumWindow.ToInt64());
+            m_hThisWnd = (int)(l_hWindowHandle.ToInt64());
         }
 
         /// <summary>
@@ -542,9 +542,9 @@ namespace BririRel
                         {
                             m_hlblWarningContd.Font = new Font(m_hlblWarning.Font, m_hlblWarning.Font.Style);
                             m_hlblWarningContd.TextAlign = m_hlblWarning.TextAlign;
-                            Color dumColor;
-                            dumColor = m_hlblWarning.ForeColor;
-                            m_hlblWarningContd.ForeColor = dumColor;
+                            Color l_hFirstLineColor;
+                            l_hFirstLineColor = m_hlblWarning.ForeColor;
+                            m_hlblWarningContd.ForeColor = l_hFirstLineColor;
                             m_hlblWarningContd.Height = m_hlblWarning.Height;
                             m_hlblWarningContd.Top = (m_hlblWarning.Top + m_hlblWarning.Height);
                         }
@@ -569,9 +569,9 @@ namespace BririRel
                             // so make the same settings as for the first line
                             m_hlblFWU1DoneMsgLine2.Font = new Font(m_hlblFWU1DoneMsgLine1.Font, m_hlblFWU1DoneMsgLine1.Font.Style);
                             m_hlblFWU1DoneMsgLine2.TextAlign = m_hlblFWU1DoneMsgLine1.TextAlign;
-                            Color dumColor;
-                            dumColor = m_hlblFWU1DoneMsgLine1.ForeColor;
-                            m_hlblFWU1DoneMsgLine2.ForeColor = dumColor;
+                            Color l_hFirstLineColor;
+                            l_hFirstLineColor = m_hlblFWU1DoneMsgLine1.ForeColor;
+                            m_hlblFWU1DoneMsgLine2.ForeColor = l_hFirstLineColor;
                             m_hlblFWU1DoneMsgLine2.Height = m_hlblFWU1DoneMsgLine1.Height;
                             m_hlblFWU1DoneMsgLine2.Top = (m_hlblFWU1DoneMsgLine1.Top + m_hlblFWU1DoneMsgLine1.Height);
 
