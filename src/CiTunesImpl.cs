@@ -201,7 +201,6 @@ public partial class CiTunesImpl : IMediaPlayerFunctions, IDisposable
         }
         ms_boiTunesInstalled = false;
 
-        Exception exc = null;
         try {
             hRegistryKeyRoot = Registry.LocalMachine;
 
@@ -213,9 +212,8 @@ public partial class CiTunesImpl : IMediaPlayerFunctions, IDisposable
                 ms_boiTunesInstalled = true;
             }
         }
-        catch (System.Exception exce)
+        catch (System.Exception exc)
         {
-            exc = exce;
             ms_boiTunesInstalled = false;
             writeToLog("CiTunesImpl::isInstalled", "Error: " + exc.Message);
         }
