@@ -15,7 +15,7 @@ public partial class CSkypeCallImpl : ICall, IDisposable
 
     #region private_variables
     private CallState m_eCallStaus;
-    private String m_eSoftPhoneID;
+    private String m_hStrSoftPhoneID;
 
     //Pointer to call listener interface
     private ICallListener m_hCallListener;
@@ -44,7 +44,7 @@ public partial class CSkypeCallImpl : ICall, IDisposable
         m_hCallListener.writeLog(LogTypes.LOGINFO, "\t SF \t CSkypeCallImpl::CSkypeCallImpl \t Start");
         m_hlstSkypeICall = new List<CSkypeICall>();
         m_eCallStaus = CallState.ECALL_INVALID;
-        m_eSoftPhoneID = f_hStrSoftPhoneID;
+        m_hStrSoftPhoneID = f_hStrSoftPhoneID;
         // EUNKNOWN_CALL means the direction is not yet known; setCallDirection replaces only this
         // value.
         m_eSFCallEvnt = SFCallEvents.EUNKNOWN_CALL;
@@ -127,7 +127,7 @@ public partial class CSkypeCallImpl : ICall, IDisposable
     #region getSoftphoneID
     public virtual string getSoftphoneID()
     {
-        return m_eSoftPhoneID;
+        return m_hStrSoftPhoneID;
     }
     #endregion
 

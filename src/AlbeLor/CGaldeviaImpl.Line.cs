@@ -103,7 +103,7 @@ namespace AlbeLor
                 InitializeComponent();
 
                 ms_hSFEventListener = f_hSFEventListener;
-                ms_eSoftPhoneID = f_hStrSoftPhoneID;
+                ms_hStrSoftPhoneID = f_hStrSoftPhoneID;
                 ms_hlstGaldeviaCall = new List<CGaldeviaCallImpl>();
                 ms_boMuteStatus = false;
                 ms_boConnected = false;
@@ -261,7 +261,7 @@ namespace AlbeLor
                 writeToLog("AlbeLor::CGaldeviaImpl::informAMGaldeviaLoggedIn", "No listener to inform");
                 return;
             }
-            hSFEventListener.handleSFEvents(SFEvents.SF_ONLINE, ms_eSoftPhoneID);
+            hSFEventListener.handleSFEvents(SFEvents.SF_ONLINE, ms_hStrSoftPhoneID);
 
             writeToLog("AlbeLor::CGaldeviaImpl::informAMGaldeviaLoggedIn", "End");
         }
@@ -288,7 +288,7 @@ namespace AlbeLor
             ISFEventListener hSFEventListener = ms_hSFEventListener as ISFEventListener;
             if (null != hSFEventListener)
             {
-                hSFEventListener.handleSFEvents(SFEvents.SF_OFFLINE, ms_eSoftPhoneID);
+                hSFEventListener.handleSFEvents(SFEvents.SF_OFFLINE, ms_hStrSoftPhoneID);
             }
 
             writeToLog("AlbeLor::CGaldeviaImpl::informAMGaldeviaLoggedOut", "End");
@@ -735,7 +735,7 @@ namespace AlbeLor
             }
 
             // The handle is boxed as a uint, which the call's line requests unbox.
-            CGaldeviaCallImpl hCallObj = new CGaldeviaCallImpl(this, ms_eSoftPhoneID, f_hCall, eDirection);
+            CGaldeviaCallImpl hCallObj = new CGaldeviaCallImpl(this, ms_hStrSoftPhoneID, f_hCall, eDirection);
             hCallObj.setCallState(CallState.CALL_RINGING);
             ms_hlstGaldeviaCall.Add(hCallObj);
 

@@ -20,7 +20,7 @@ namespace AlbeLor
         /// Data members
         ///</summary>
         static CGaldeviaImpl ms_hActiveInstance = null;                //Property to save the active instance
-        static String ms_eSoftPhoneID = null;                       //Variable to save the ID of the Softphone
+        static String ms_hStrSoftPhoneID = null;                       //Variable to save the ID of the Softphone
         static Object ms_hSFEventListener = null;                   //Variable to save the SF Event listener
        
         static bool ms_boMuteStatus = false;                        //Mute Status of the Call
@@ -228,7 +228,7 @@ namespace AlbeLor
         /// </summary>
         public virtual String getID()
         {
-            return ms_eSoftPhoneID;
+            return ms_hStrSoftPhoneID;
         }
         #endregion
 

@@ -350,7 +350,7 @@ namespace CalraLor
                 writeToLog("informAMOfSFEvent()", "Cannot notify AppManager");
                 return;
             }
-            hSFEventListener.handleSFEvents(f_eSFEvent, m_seSoftPhoneID);
+            hSFEventListener.handleSFEvents(f_eSFEvent, ms_hStrSoftPhoneID);
         }
 
         /// <summary>

@@ -34,7 +34,7 @@ namespace CalraLor
         bool m_boOneXInstalled = false;
         static bool ms_boOneXRunning = false;
         static CGaldeviaOneXImpl m_shActiveInstance = null;
-        static string m_seSoftPhoneID = null;
+        static string ms_hStrSoftPhoneID = null;
         static object m_shSFEventListener = null;
         static SNApplogManager.CLogManager m_hLogManager = null;
         bool m_boMuteState = false;
@@ -177,10 +177,10 @@ namespace CalraLor
         {
             return false;
         }
-        //Returns m_seSoftPhoneID
+        //Returns ms_hStrSoftPhoneID
         public virtual string getID()
         {
-            return m_seSoftPhoneID;
+            return ms_hStrSoftPhoneID;
         }
         //ignore
         public virtual bool setAudioInOut(string f_hStrAudioIn, string f_hStrAudioOut)
@@ -523,7 +523,7 @@ namespace CalraLor
 
                 writeToLog("CGaldeviaOneXImpl()", "Start");
                 m_shSFEventListener = f_hSFEventListener;
-                m_seSoftPhoneID = f_hStrSFID;
+                ms_hStrSoftPhoneID = f_hStrSFID;
                 // Installation is checked before connect(), which refuses to do anything while
                 // m_boOneXInstalled is false.
                 checkIfOneXIsInstalled();
@@ -704,7 +704,7 @@ namespace CalraLor
             }
 
             // Call not already existing so we need to create a new Call object for it
-            hOneXCall = new M5NS.CGaldeviaOneXCallImpl(this, m_hListenerSocket, m_seSoftPhoneID, f_hStrConnecnID, f_hStrClientID, f_boIncomingCall, f_boConferenceCall, f_hStrConferenceID);
+            hOneXCall = new M5NS.CGaldeviaOneXCallImpl(this, m_hListenerSocket, ms_hStrSoftPhoneID, f_hStrConnecnID, f_hStrClientID, f_boIncomingCall, f_boConferenceCall, f_hStrConferenceID);
 
             m_hlstCallList.Add(hOneXCall);
             writeToLog("createCallObject()", String.Format("Call count: {0}", m_hlstCallList.Count));

@@ -32,7 +32,7 @@ namespace DorraNia
             writeToLog(@"DorraNia::CVSFImpl::CVSFImpl", "Start");
 
             ms_hSFEventListener = f_hSFEventListener as ISFEventListener;
-            ms_eSoftPhoneID = String.Format("{0}{1}", CHeadSetupStrings.SF_UNSUPPORTED_SF_ID, f_hStrVSFID);
+            m_hStrSoftPhoneID = String.Format("{0}{1}", CHeadSetupStrings.SF_UNSUPPORTED_SF_ID, f_hStrVSFID);
 
             // A vendor ID that is not a number matches no vendor ID in CSFFactory.
             if (!Int32.TryParse(f_hStrVSFID, out m_nUnsupportedSFID))
@@ -266,7 +266,7 @@ namespace DorraNia
             writeToLog(@"DorraNia::CVSFImpl::notifyAMofSFEvent", "Cannot notify AppManager");
             return;
          }
-         hSFEventListener.handleSFEvents(f_eSFEvent, ms_eSoftPhoneID);
+         hSFEventListener.handleSFEvents(f_eSFEvent, m_hStrSoftPhoneID);
       }
 
       /// <summary>

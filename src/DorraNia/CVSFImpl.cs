@@ -132,7 +132,7 @@ namespace DorraNia
       /// <summary>
       /// This ID is passed to every call object the adapter creates, and getID returns it.
       /// </summary>
-      private string ms_eSoftPhoneID;
+      private string m_hStrSoftPhoneID;
 
       /// <summary>
       /// Mute Status
@@ -268,7 +268,7 @@ namespace DorraNia
 
       public virtual string getID()
       {
-         return ms_eSoftPhoneID;
+         return m_hStrSoftPhoneID;
       }
 
       public virtual bool setAudioInOut(string f_hStrAudioIn, string f_hStrAudioOut)
@@ -658,7 +658,7 @@ namespace DorraNia
             return;
          }
 
-         hCallObj = new CVSFCallImpl(m_hWndPlugin, f_lCallIdentifier, ms_eSoftPhoneID,
+         hCallObj = new CVSFCallImpl(m_hWndPlugin, f_lCallIdentifier, m_hStrSoftPhoneID,
                                                 VSFCallDirection.VSF_CALL_DIRECTION_INCOMING,
                                                 ms_hLogManager, false);
 
@@ -736,7 +736,7 @@ namespace DorraNia
          if ((ms_hlstCallList.Count == 0) ||
              (f_lCallIdentifier != ms_hlstCallList[0].getCallID()))
          {
-            hCallObj = new CVSFCallImpl(m_hWndPlugin, f_lCallIdentifier, ms_eSoftPhoneID,
+            hCallObj = new CVSFCallImpl(m_hWndPlugin, f_lCallIdentifier, m_hStrSoftPhoneID,
                                                    VSFCallDirection.VSF_CALL_DIRECTION_OUTGOING,
                                                    ms_hLogManager, f_boConferenceCall);
 
@@ -774,7 +774,7 @@ namespace DorraNia
             return;
          
          CVSFCallImpl hCallObj = 
-            new CVSFCallImpl(m_hWndPlugin, f_lCallIdentifier, ms_eSoftPhoneID,
+            new CVSFCallImpl(m_hWndPlugin, f_lCallIdentifier, m_hStrSoftPhoneID,
                              VSFCallDirection.VSF_CALL_DIRECTION_INCOMING,
                              ms_hLogManager, false);
 
@@ -879,7 +879,7 @@ namespace DorraNia
       {
          writeToLog(@"DorraNia::CVSFImpl::onRedialingCallMsgRecvd", @"Start");
          // Redialing always creates a new outgoing call, with no duplicate-ID check.
-         CVSFCallImpl hCallObj = new CVSFCallImpl(m_hWndPlugin, f_lCallIdentifier, ms_eSoftPhoneID,
+         CVSFCallImpl hCallObj = new CVSFCallImpl(m_hWndPlugin, f_lCallIdentifier, m_hStrSoftPhoneID,
                                   VSFCallDirection.VSF_CALL_DIRECTION_OUTGOING, ms_hLogManager, false);
          List<CVSFCallImpl> hlstCallList = ms_hlstCallList;
          if (null != hlstCallList)

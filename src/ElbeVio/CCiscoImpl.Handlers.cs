@@ -276,7 +276,7 @@ namespace ElbeVio
                 m_hCallObj = null;
             }
 
-            m_hCallObj = new CCiscoCallImpl((HWND__*)m_hWndCiscoHandler.ToPointer(), ms_eSoftPhoneID, f_eCallDirection, ms_hLogManager);
+            m_hCallObj = new CCiscoCallImpl((HWND__*)m_hWndCiscoHandler.ToPointer(), ms_hStrSoftPhoneID, f_eCallDirection, ms_hLogManager);
         }
 
         /// <summary>
@@ -331,7 +331,7 @@ namespace ElbeVio
                 writeToLog("ElbeVio::CCiscoImpl::notifyAMofSFEvent", "Cannot notify AppManager");
                 return;
             }
-            hSFEventListener.handleSFEvents(f_eSFEvent, ms_eSoftPhoneID);
+            hSFEventListener.handleSFEvents(f_eSFEvent, ms_hStrSoftPhoneID);
         }
 
         #endregion

@@ -116,7 +116,7 @@ namespace ElbeVio
         /// <returns>The ID</returns>
         public virtual string getID()
         {
-            return ms_eSoftPhoneID;
+            return ms_hStrSoftPhoneID;
         }
 
         public virtual bool setAudioInOut(string f_hStrAudioIn, string f_hStrAudioOut)
@@ -501,7 +501,7 @@ namespace ElbeVio
                 ms_hLogManager = new CLogManager("Cisco");
 
                 ms_hSFEventListener = f_hSFEventListener;
-                ms_eSoftPhoneID = f_hStrSoftPhoneID;
+                ms_hStrSoftPhoneID = f_hStrSoftPhoneID;
                 m_hWndCiscoHandler = (IntPtr)0;
 
                 connect();
@@ -624,7 +624,7 @@ namespace ElbeVio
 
         private System.ComponentModel.Container components;
         private static CCiscoImpl ms_hActiveInstance;
-        private static string ms_eSoftPhoneID;
+        private static string ms_hStrSoftPhoneID;
         private static object ms_hSFEventListener;
 
         //Used to Store the Call Error Codes

@@ -36,7 +36,7 @@ namespace MivoMex
         /// <summary>
         /// This variable holds softphone ID.
         /// </summary>
-        private string m_eSoftPhoneID;
+        private string m_hStrSoftPhoneID;
         
         /// <summary>
         /// private variable for call listener.
@@ -82,7 +82,7 @@ namespace MivoMex
                 writeToLog("MivoMex::CSkypeCallImpl::CSkypeCallImpl", "Start");
                 m_hlstSkypeICall = new List<CSkypeICall>();
                 m_eCallStaus = CallState.CALL_STATE_NONE;
-                m_eSoftPhoneID = f_hStrSoftPhoneID;
+                m_hStrSoftPhoneID = f_hStrSoftPhoneID;
                 m_eSFCallEvnt = SFCallEvents.CALL_CREATED;
                 m_boRedialCall = false;
                 m_boIsHoldFromRemoteEnd = false;
@@ -162,7 +162,7 @@ namespace MivoMex
         #region Get Softphone ID
         public virtual String getSoftphoneID()
         {
-                return m_eSoftPhoneID;
+                return m_hStrSoftPhoneID;
         }
         #endregion
         

@@ -37,7 +37,7 @@ namespace SyveDor
         private static CLogManager m_shLogManager;
         private System.ComponentModel.Container components = null;
         private static CAIMImpl m_shActiveInstance;
-        private static string m_seSoftPhoneID;
+        private static string ms_hStrSoftPhoneID;
         private static object m_shSFEventListener;
         private SF_ERROR m_eSFError;
         private string m_hStrHandleInfoFileName;
@@ -128,7 +128,7 @@ namespace SyveDor
 
         public virtual string getID()
         {
-            return m_seSoftPhoneID;
+            return ms_hStrSoftPhoneID;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]

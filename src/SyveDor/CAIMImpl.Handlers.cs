@@ -32,7 +32,7 @@ namespace SyveDor
                 this.writeToLog("SyveDor::CAIMImpl::CAIMImpl", "Start");
 
                 m_shSFEventListener = f_hSFEventListener;
-                m_seSoftPhoneID = f_hStrSFID;
+                ms_hStrSoftPhoneID = f_hStrSFID;
                 m_shlstCallList = new List<CAIMCallImpl>();
                 m_eSFError = SF_ERROR.SF_SUCCESS;
                 m_boPluginIsRunning = false;
@@ -380,7 +380,7 @@ namespace SyveDor
                 return null;
             }
 
-            CAIMCallImpl hCallObj = new CAIMCallImpl((IntPtr)this.m_hWndPlugin, f_lCallIdentifier, m_seSoftPhoneID,
+            CAIMCallImpl hCallObj = new CAIMCallImpl((IntPtr)this.m_hWndPlugin, f_lCallIdentifier, ms_hStrSoftPhoneID,
                                                      f_eCallDirection, m_shLogManager, f_boConfCall);
             m_shlstCallList.Add(hCallObj);
             return hCallObj;
@@ -465,7 +465,7 @@ namespace SyveDor
                 this.writeToLog("SyveDor::CAIMImpl::notifyAMofSFEvent", "Cannot notify AppManager");
                 return;
             }
-            hSFEventListener.handleSFEvents(f_eSFEvent, m_seSoftPhoneID);
+            hSFEventListener.handleSFEvents(f_eSFEvent, ms_hStrSoftPhoneID);
         }
 
         /// <summary>
