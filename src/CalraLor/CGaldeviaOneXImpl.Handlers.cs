@@ -344,7 +344,7 @@ namespace CalraLor
         {
             ISFEventListener hSFEventListener = null;
 
-            hSFEventListener = m_shSFEventListener as ISFEventListener;
+            hSFEventListener = ms_hSFEventListener as ISFEventListener;
             if(null == hSFEventListener)
             {
                 writeToLog("informAMOfSFEvent()", "Cannot notify AppManager");

@@ -33,9 +33,9 @@ namespace CalraLor
         static Thread m_hPollingForOneXThread = null;
         bool m_boOneXInstalled = false;
         static bool ms_boOneXRunning = false;
-        static CGaldeviaOneXImpl m_shActiveInstance = null;
+        static CGaldeviaOneXImpl ms_hActiveInstance = null;
         static string ms_hStrSoftPhoneID = null;
-        static object m_shSFEventListener = null;
+        static object ms_hSFEventListener = null;
         static SNApplogManager.CLogManager m_hLogManager = null;
         bool m_boMuteState = false;
         SF_ERROR m_eSFError;
@@ -68,11 +68,11 @@ namespace CalraLor
         /// </summary>
         public static CGaldeviaOneXImpl getInstance(object f_hSFEventListener, String f_hStrSFID)
         {
-            if(null == m_shActiveInstance || m_shActiveInstance.IsDisposed)
+            if(null == ms_hActiveInstance || ms_hActiveInstance.IsDisposed)
             {
-                m_shActiveInstance = new CGaldeviaOneXImpl(f_hSFEventListener, f_hStrSFID);
+                ms_hActiveInstance = new CGaldeviaOneXImpl(f_hSFEventListener, f_hStrSFID);
             }
-            return m_shActiveInstance;
+            return ms_hActiveInstance;
         }
         //ignore
         public virtual bool dial()
@@ -522,7 +522,7 @@ namespace CalraLor
                 m_hLogManager = new SNApplogManager.CLogManager("GaldeviaOneX");
 
                 writeToLog("CGaldeviaOneXImpl()", "Start");
-                m_shSFEventListener = f_hSFEventListener;
+                ms_hSFEventListener = f_hSFEventListener;
                 ms_hStrSoftPhoneID = f_hStrSFID;
                 // Installation is checked before connect(), which refuses to do anything while
                 // m_boOneXInstalled is false.
@@ -718,7 +718,7 @@ namespace CalraLor
 
             // If the listener is not an ISFEventListener, this cast throws InvalidCastException. A
             // null listener passes the cast and the event is dropped.
-            hSFEventListener = (ISFEventListener)m_shSFEventListener;
+            hSFEventListener = (ISFEventListener)ms_hSFEventListener;
 
             if(null != hSFEventListener)
             {

@@ -33,12 +33,12 @@ namespace SyveDor
         private unsafe HWND__* m_hWndPlugin;
         private static string ms_hStrLastParticipant;
         private bool m_boPluginIsRunning;
-        private static List<CAIMCallImpl> m_shlstCallList;
-        private static CLogManager m_shLogManager;
+        private static List<CAIMCallImpl> ms_hlstCallList;
+        private static CLogManager ms_hLogManager;
         private System.ComponentModel.Container components = null;
-        private static CAIMImpl m_shActiveInstance;
+        private static CAIMImpl ms_hActiveInstance;
         private static string ms_hStrSoftPhoneID;
-        private static object m_shSFEventListener;
+        private static object ms_hSFEventListener;
         private SF_ERROR m_eSFError;
         private string m_hStrHandleInfoFileName;
 
@@ -49,12 +49,12 @@ namespace SyveDor
         /// </summary>
         public static CAIMImpl getInstance(object f_hSFEventListener, string f_hStrSFID)
         {
-            if (null == m_shActiveInstance || m_shActiveInstance.IsDisposed)
+            if (null == ms_hActiveInstance || ms_hActiveInstance.IsDisposed)
             {
-                m_shActiveInstance = new CAIMImpl(f_hSFEventListener, f_hStrSFID);
+                ms_hActiveInstance = new CAIMImpl(f_hSFEventListener, f_hStrSFID);
             }
 
-            return m_shActiveInstance;
+            return ms_hActiveInstance;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -214,15 +214,15 @@ namespace SyveDor
                 this.emptyHandleInformationFile();
             }
 
-            if ((null != m_shlstCallList))
+            if ((null != ms_hlstCallList))
             {
-                IDisposable l_hDisposeableCallList = m_shlstCallList as IDisposable;
+                IDisposable l_hDisposeableCallList = ms_hlstCallList as IDisposable;
                 if (null != l_hDisposeableCallList)
                 {
                     l_hDisposeableCallList.Dispose();
                 }
 
-                m_shlstCallList = null;
+                ms_hlstCallList = null;
             }
 
             if (null != components)
@@ -230,14 +230,14 @@ namespace SyveDor
                 components.Dispose();
             }
 
-            if (null != m_shLogManager)
+            if (null != ms_hLogManager)
             {
-                if (null != m_shLogManager)
+                if (null != ms_hLogManager)
                 {
-                    m_shLogManager.Dispose();
+                    ms_hLogManager.Dispose();
                 }
 
-                m_shLogManager = null;
+                ms_hLogManager = null;
             }
         }
 
@@ -465,15 +465,15 @@ namespace SyveDor
             l_hCycCall = null;
             l_hFoundCycCall = null;
 
-            if (null == m_shlstCallList)
+            if (null == ms_hlstCallList)
             {
                 return null;
             }
 
             int l_lLoopIndex = 0;
-            while (l_lLoopIndex < m_shlstCallList.Count)
+            while (l_lLoopIndex < ms_hlstCallList.Count)
             {
-                l_hCycCall = m_shlstCallList[l_lLoopIndex];
+                l_hCycCall = ms_hlstCallList[l_lLoopIndex];
 
                 if (f_lCallID == l_hCycCall.getCallID())
                 {

@@ -28,12 +28,12 @@ namespace SyveDor
             {
                 InitializeComponent();
 
-                m_shLogManager = new CLogManager("AIM");
+                ms_hLogManager = new CLogManager("AIM");
                 this.writeToLog("SyveDor::CAIMImpl::CAIMImpl", "Start");
 
-                m_shSFEventListener = f_hSFEventListener;
+                ms_hSFEventListener = f_hSFEventListener;
                 ms_hStrSoftPhoneID = f_hStrSFID;
-                m_shlstCallList = new List<CAIMCallImpl>();
+                ms_hlstCallList = new List<CAIMCallImpl>();
                 m_eSFError = SF_ERROR.SF_SUCCESS;
                 m_boPluginIsRunning = false;
                 this.m_hWndPlugin = null;
@@ -367,7 +367,7 @@ namespace SyveDor
         /// </summary>
         private unsafe CAIMCallImpl createCallObject(int f_lCallIdentifier, AIMCallDirection f_eCallDirection, bool f_boConfCall)
         {
-            if (null == m_shlstCallList)
+            if (null == ms_hlstCallList)
             {
                 this.writeToLog("SyveDor::CAIMImpl::createCallObject", "Ending as call list not created");
                 return null;
@@ -381,8 +381,8 @@ namespace SyveDor
             }
 
             CAIMCallImpl hCallObj = new CAIMCallImpl((IntPtr)this.m_hWndPlugin, f_lCallIdentifier, ms_hStrSoftPhoneID,
-                                                     f_eCallDirection, m_shLogManager, f_boConfCall);
-            m_shlstCallList.Add(hCallObj);
+                                                     f_eCallDirection, ms_hLogManager, f_boConfCall);
+            ms_hlstCallList.Add(hCallObj);
             return hCallObj;
         }
 
@@ -399,7 +399,7 @@ namespace SyveDor
             }
 
             hCallObj.setCallState(f_eCallState);
-            m_shlstCallList.Remove(hCallObj);
+            ms_hlstCallList.Remove(hCallObj);
             this.writeToLog("SyveDor::CAIMImpl::releaseCallObject", String.Format("Notifying AppManager = {0}", f_eCallEvent));
             this.notifyAMofCallEvent(f_eCallEvent, hCallObj);
             hCallObj.Dispose();
@@ -411,7 +411,7 @@ namespace SyveDor
         /// </summary>
         private void removeCallsThatAreOver()
         {
-            foreach (CAIMCallImpl hCallObj in m_shlstCallList.ToArray())
+            foreach (CAIMCallImpl hCallObj in ms_hlstCallList.ToArray())
             {
                 CallState eCallState = hCallObj.getCallState();
                 if ((CallState.CALL_ENDED_STATE == eCallState) ||
@@ -419,7 +419,7 @@ namespace SyveDor
                     (CallState.CALL_MISSED_STATE == eCallState) ||
                     (CallState.CALL_FAILED_STATE == eCallState))
                 {
-                    m_shlstCallList.Remove(hCallObj);
+                    ms_hlstCallList.Remove(hCallObj);
                     hCallObj.Dispose();
                 }
             }
@@ -430,14 +430,14 @@ namespace SyveDor
         /// </summary>
         private void endAllCalls()
         {
-            if (null == m_shlstCallList)
+            if (null == ms_hlstCallList)
             {
                 return;
             }
 
             this.removeCallsThatAreOver();
-            CAIMCallImpl[] hCallObjs = m_shlstCallList.ToArray();
-            m_shlstCallList.Clear();
+            CAIMCallImpl[] hCallObjs = ms_hlstCallList.ToArray();
+            ms_hlstCallList.Clear();
             foreach (CAIMCallImpl hCallObj in hCallObjs)
             {
                 hCallObj.setCallState(AIMSecondarySessionStates.AIMSecondarySessionState_Ended);
@@ -448,7 +448,7 @@ namespace SyveDor
 
         private void notifyAMofCallEvent(SFCallEvents f_eCallEvent, CAIMCallImpl f_hCallObj)
         {
-            ISFEventListener hSFEventListener = m_shSFEventListener as ISFEventListener;
+            ISFEventListener hSFEventListener = ms_hSFEventListener as ISFEventListener;
             if (null == hSFEventListener)
             {
                 this.writeToLog("SyveDor::CAIMImpl::notifyAMofCallEvent", "Cannot notify AppManager");
@@ -459,7 +459,7 @@ namespace SyveDor
 
         private void notifyAMofSFEvent(SFEvents f_eSFEvent)
         {
-            ISFEventListener hSFEventListener = m_shSFEventListener as ISFEventListener;
+            ISFEventListener hSFEventListener = ms_hSFEventListener as ISFEventListener;
             if (null == hSFEventListener)
             {
                 this.writeToLog("SyveDor::CAIMImpl::notifyAMofSFEvent", "Cannot notify AppManager");
@@ -473,12 +473,12 @@ namespace SyveDor
         /// </summary>
         private void writeToLog(string f_hStrFuncnName, string f_hStrMessage)
         {
-            if ((null != m_shLogManager) &&
+            if ((null != ms_hLogManager) &&
                 (null != f_hStrFuncnName) &&
                 (null != f_hStrMessage))
             {
                 string hStrLogMessage = String.Format("{0}: {1}", f_hStrFuncnName, f_hStrMessage);
-                m_shLogManager.writeLog(LogTypes.LOG_TYPE_INFO, hStrLogMessage);
+                ms_hLogManager.writeLog(LogTypes.LOG_TYPE_INFO, hStrLogMessage);
             }
         }
 
