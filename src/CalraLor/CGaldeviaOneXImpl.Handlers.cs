@@ -344,13 +344,13 @@ namespace CalraLor
         {
             ISFEventListener hSFEventListener = null;
 
-            hSFEventListener = m_shSFEventListener as ISFEventListener;
+            hSFEventListener = ms_hSFEventListener as ISFEventListener;
             if(null == hSFEventListener)
             {
                 writeToLog("informAMOfSFEvent()", "Cannot notify AppManager");
                 return;
             }
-            hSFEventListener.handleSFEvents(f_eSFEvent, m_seSoftPhoneID);
+            hSFEventListener.handleSFEvents(f_eSFEvent, ms_hStrSoftPhoneID);
         }
 
         /// <summary>
