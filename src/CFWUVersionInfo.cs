@@ -362,14 +362,16 @@ public class CFWUVersionInfo : System.IDisposable
     }
 
     /// <summary>
-    /// Null or empty names are ignored. The two getter calls fill the address and destination only
-    /// if those fields are still empty.
+    /// Null or empty names are ignored. A new name clears the address and destination, and the two
+    /// getter calls build them anew from it.
     /// </summary>
     public void setHS_FWFileName( string f_hStrHSFileName)
     {
         if( !string.IsNullOrEmpty( f_hStrHSFileName))
         {
             m_hStrHeadset_FWFileName = f_hStrHSFileName;
+            m_hStrHS_FWWebAddress = string.Empty;
+            m_hStrHeadset_FWDestn = string.Empty;
 
             // current web address has become invalid, generate a new calue
             getHS_FWWebAddress();
@@ -387,6 +389,8 @@ public class CFWUVersionInfo : System.IDisposable
         if( !string.IsNullOrEmpty( f_hStrBaseSFileName))
         {
             m_hStrBaseS_FWFileName = f_hStrBaseSFileName;
+            m_hStrBaseS_FWWebAddress = string.Empty;
+            m_hStrBaseS_FWDestn = string.Empty;
 
             // current web address has become invalid, generate a new calue
             getBaseS_FWWebAddress();

@@ -160,6 +160,20 @@ public class FirmwareTests : IDisposable
     }
 
     [Fact]
+    public void ANewFirmwareFileNameGivesItsOwnAddressAndDestination()
+    {
+        CFWUVersionInfo hInfo = new CFWUVersionInfo("Fenlanix USB-DHSG", "http://localhost/fw/");
+        hInfo.setHS_FWFileName("hs-2.0.bin");
+        hInfo.setBaseS_FWFileName("base-2.0.bin");
+        hInfo.setHS_FWFileName("hs-2.1.bin");
+        hInfo.setBaseS_FWFileName("base-2.1.bin");
+        Assert.EndsWith("/hs-2.1.bin", hInfo.getHS_FWWebAddress());
+        Assert.EndsWith("hs-2.1.bin", hInfo.getHS_FWFileDestn());
+        Assert.EndsWith("/base-2.1.bin", hInfo.getBaseS_FWWebAddress());
+        Assert.EndsWith("base-2.1.bin", hInfo.getBaseS_FWFileDestn());
+    }
+
+    [Fact]
     public void ProductConfigFileIsReadAndTheChangedValuesAreWrittenBack()
     {
         string hStrFile = Path.Combine(m_hStrStore, "ProductConfig.dat");
