@@ -1000,8 +1000,12 @@ namespace TorneTix
 		if (null != hThisCall)
 		{
 			writeToLog(f_lCallID,"TorneTix::CTorneTix::onAcceptCallMsgRecvd","Accept Call.");
+			// Set before the accept, so the client's Online event for this call is swallowed in
+			// informCallIsAccepted even when it is raised while accepting.
+			ms_eConsumeThisState	=AccSecondarySessionState.ASS_ONLINE;
 			if (!hThisCall.acceptCall())
 			{
+				ms_eConsumeThisState	=AccSecondarySessionState.ASS_UNKNOWN;
 				callActionFailed(hThisCall.getCallID());
 				writeToLog("TorneTix::CTorneTix::onAcceptCallMsgRecvd","Exception: Call not accepted.");
 				removeThisCall(hThisCall);
@@ -1010,9 +1014,6 @@ namespace TorneTix
 			{
 				writeToLog("TorneTix::CTorneTix::onAcceptCallMsgRecvd","ConsumeSecSessionChangeEvent: Online.");
 				callStateChanged(hThisCall.getCallID(),hThisCall.getCallState());
-				// Set after the accept, so the client's Online event for this call is swallowed in
-				// informCallIsAccepted.
-				ms_eConsumeThisState	=AccSecondarySessionState.ASS_ONLINE;
 			}
 		}
 		writeToLog("TorneTix::CTorneTix::onAcceptCallMsgRecvd","End");
@@ -1057,16 +1058,17 @@ namespace TorneTix
 		call = getThisCall(f_lCallID);
 		if (null!=call)
 		{
+			// Set before the reject, so an Offline event raised while rejecting is already marked
+			// for consumption. A failed reject leaves no pending consume.
+			ms_eConsumeThisState = AccSecondarySessionState.ASS_OFFLINE;	
 			if (call.rejectCall())
 			{
 				writeToLog(f_lCallID,"TorneTix::CTorneTix::onRejectCallMsgRecvd","ConsumeSecSessionChangeEvent: Offline.");
-				// Marked only after a successful reject. A failed reject leaves no pending
-				// consume.
-				ms_eConsumeThisState = AccSecondarySessionState.ASS_OFFLINE;	
 				callStateChanged(call.getCallID(),call.getCallState());
 			}
 			else
 			{
+				ms_eConsumeThisState =AccSecondarySessionState.ASS_UNKNOWN;
 				writeToLog("TorneTix::CTorneTix::onRejectCallMsgRecvd","Exception: Call reject action failed.");
 				callActionFailed(call.getCallID());
 			}
