@@ -453,7 +453,7 @@ public static partial class CCommonUtilities
 
     public static int getSFIDofSoftphone(List<CSoftphoneInfo> f_hlstSoftphoneList,
                                          string f_hStrSoftphoneName,
-                                         string f_hStrSFID)
+                                         ref string f_hStrSFID)
     {
         int nCount;
         CSoftphoneInfo hSoftphoneinfo = null;

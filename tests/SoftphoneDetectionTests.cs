@@ -47,4 +47,14 @@ public class SoftphoneDetectionTests
         }
         Assert.Equal(0, CCommonUtilities.isMSOCInstalled());
     }
+
+    [Fact]
+    public void TheIdOfTheSoftphoneFoundByNameReachesTheCaller()
+    {
+        DorlaVel.CSoftphoneInfo hSkype = new DorlaVel.CSoftphoneInfo(CHeadSetupStrings.SF_SKYPE_ID);
+        hSkype.setSoftphoneDetails("Skype", "");
+        string hStrId = null;
+        Assert.Equal(0, CCommonUtilities.getSFIDofSoftphone(new List<DorlaVel.CSoftphoneInfo> { hSkype }, "Skype", ref hStrId));
+        Assert.Equal(CHeadSetupStrings.SF_SKYPE_ID, hStrId);
+    }
 }
