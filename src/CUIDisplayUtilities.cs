@@ -146,9 +146,9 @@ public static class CUIDisplayUtilities
             }
             else
             {
-                // Every major version other than 5 lands here, and only the minor number decides
-                // between the two Win7 values.
-                if (0 == osInfo.Version.Minor)
+                // Every major version other than 5 lands here: Win7_32 on a 32-bit system, Win7 on
+                // a 64-bit system.
+                if (!Environment.Is64BitOperatingSystem)
                 {
                     enOSVersion = OSVersion.Win7_32;
                 }
