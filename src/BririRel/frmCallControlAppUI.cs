@@ -2375,7 +2375,7 @@ namespace BririRel
 
                 if (0 == string.Compare(l_hSF.m_hStrSoftphoneName, CSoftPhoneStrings.OTHER_SF_DISPLAY_STR))
                 {
-                    l_nOtherSFIndex = startPos;
+                    l_nOtherSFIndex = f_hlstSFDetails.IndexOf(l_hSF);
                 }
             }
             if (l_nOtherSFIndex >= 0) { f_hlstSFDetails.RemoveAt(l_nOtherSFIndex); }
