@@ -3,7 +3,7 @@
 // on signals but has no custom commands. When the program runs under mono-service, this wraps
 // mono-service's run loop: while the service runs it writes its state and hands every command that
 // ServiceManagerStandIn.cs put in <temp>/ServiceManagerStandIn/<name>/commands/ to OnCustomCommand,
-// oldest first. On Windows, or in a program not run by mono-service, it does nothing. (The program
+// oldest first, and deletes its file once it is handled. On Windows, or in a program not run by mono-service, it does nothing. (The program
 // that compiles it declares System.Runtime.CompilerServices.ModuleInitializerAttribute.)
 using System;
 using System.IO;
@@ -72,7 +72,6 @@ namespace ServiceManagerStandIn
                 {
                     int nCommand;
                     string hStrCommand = File.ReadAllText(hStrFile);
-                    File.Delete(hStrFile);
                     if (int.TryParse(hStrCommand.Trim(), out nCommand))
                     {
                         try
@@ -84,6 +83,7 @@ namespace ServiceManagerStandIn
                             Console.Error.WriteLine("{0}: command {1}: {2}", f_hService.ServiceName, nCommand, hException.InnerException);
                         }
                     }
+                    File.Delete(hStrFile);
                 }
                 Thread.Sleep(100);
             }

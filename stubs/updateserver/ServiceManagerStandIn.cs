@@ -143,7 +143,7 @@ namespace ServiceManagerStandIn
         }
 
         /// <summary>
-        /// Hands a custom command (128-255) to the running service's OnCustomCommand.
+        /// Hands a custom command (128-255) to the running service's OnCustomCommand and waits until it is handled.
         /// </summary>
         public void ExecuteCommand(int f_nCommand)
         {
@@ -161,6 +161,12 @@ namespace ServiceManagerStandIn
             string hStrName = string.Format("{0:D20}-{1}", DateTime.UtcNow.Ticks, Guid.NewGuid().ToString("N"));
             File.WriteAllText(Path.Combine(hStrCommands, hStrName + ".tmp"), f_nCommand.ToString());
             File.Move(Path.Combine(hStrCommands, hStrName + ".tmp"), Path.Combine(hStrCommands, hStrName + ".cmd"));
+            // The service writes the registry, and Mono keeps each key in a file that it rewrites whole: a read of the
+            // key by the caller while the service writes finds it empty. So the caller goes on once the command is handled.
+            while (File.Exists(Path.Combine(hStrCommands, hStrName + ".cmd")) && ServiceControllerStatus.Running == readStatus(m_hStrServiceName))
+            {
+                Thread.Sleep(20);
+            }
         }
 
         public void WaitForStatus(ServiceControllerStatus f_eDesiredStatus, TimeSpan f_hTimeout)
