@@ -3,8 +3,9 @@
 // on signals but has no custom commands. When the program runs under mono-service, this wraps
 // mono-service's run loop: while the service runs it writes its state and hands every command that
 // ServiceManagerStandIn.cs put in <temp>/ServiceManagerStandIn/<name>/commands/ to OnCustomCommand,
-// oldest first, and deletes its file once it is handled. On Windows, or in a program not run by mono-service, it does nothing. (The program
-// that compiles it declares System.Runtime.CompilerServices.ModuleInitializerAttribute.)
+// oldest first, and deletes its file once it is handled. On Windows, or in a program not run by
+// mono-service, it does nothing. (The program that compiles it declares
+// System.Runtime.CompilerServices.ModuleInitializerAttribute.)
 using System;
 using System.IO;
 using System.Reflection;

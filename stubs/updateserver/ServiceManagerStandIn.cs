@@ -160,10 +160,11 @@ namespace ServiceManagerStandIn
             string hStrCommands = Path.Combine(getStateFolder(m_hStrServiceName), "commands");
             string hStrName = string.Format("{0:D20}-{1}", DateTime.UtcNow.Ticks, Guid.NewGuid().ToString("N"));
             File.WriteAllText(Path.Combine(hStrCommands, hStrName + ".tmp"), f_nCommand.ToString());
-            File.Move(Path.Combine(hStrCommands, hStrName + ".tmp"), Path.Combine(hStrCommands, hStrName + ".cmd"));
+            string hStrCommandFile = Path.Combine(hStrCommands, hStrName + ".cmd");
+            File.Move(Path.Combine(hStrCommands, hStrName + ".tmp"), hStrCommandFile);
             // The service writes the registry, and Mono keeps each key in a file that it rewrites whole: a read of the
             // key by the caller while the service writes finds it empty. So the caller goes on once the command is handled.
-            while (File.Exists(Path.Combine(hStrCommands, hStrName + ".cmd")) && ServiceControllerStatus.Running == readStatus(m_hStrServiceName))
+            while (File.Exists(hStrCommandFile) && ServiceControllerStatus.Running == readStatus(m_hStrServiceName))
             {
                 Thread.Sleep(20);
             }
